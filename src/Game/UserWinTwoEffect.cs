@@ -1,0 +1,9 @@
+namespace Game
+{
+    /// <summary>
+    /// Second win effect; all behaviour comes from UserSceneEffect.
+    /// </summary>
+    public class UserWinTwoEffect : UserSceneEffect
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it carries no fields or behaviour of its own.
+/// </summary>
+public class PreventMultipleBuildInstance : MonoBehaviour {
+
+
+
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class StorageMonsters : MonoBehaviour
+{
+    public UIAtlas avatars_monsters_units_atlas;
+    public UIAtlas avatars_monsters_spells_atlas;
+    public UIAtlas avatars_monsters_heroes_atlas;
+
+    public static StorageMonsters Instance;
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Intelligence, Agility and Strength share the units atlas; Hero has its own atlas here.
+    /// Unlisted affiliations return null. Throws if no StorageMonsters has run Awake.
+    /// </summary>
+    public static UIAtlas GetAvatarsAtlas(Card.Affiliation affiliation_)
+    {
+        UIAtlas atlas_ = null;
+
+        switch (affiliation_)
+        {
+            case Card.Affiliation.Intelligence:
+            case Card.Affiliation.Agility:
+            case Card.Affiliation.Strength:
+                atlas_ = Instance.avatars_monsters_units_atlas;
+                break;
+
+            case Card.Affiliation.Spell:
+                atlas_ = Instance.avatars_monsters_spells_atlas;
+                break;
+
+            case Card.Affiliation.Hero:
+                atlas_ = Instance.avatars_monsters_heroes_atlas;
+                break;
+        }
+
+        return atlas_;
+    }
+    void OnDestroy()
+    {
+    }
+}

@@ -1,0 +1,1117 @@
+using System.Collections;
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+using RWUtility;
+
+namespace ZalteNia
+{   
+	public partial class AbilityOnClickDelegates
+	{
+		/// <summary>
+		/// Copies the clicked card for card_'s player into the section matching the copy's
+		/// affiliation. If the copy can't be placed there, it goes to the graveyard instead.
+		/// </summary>
+		public static IEnumerator Simulati(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SimulatiVanish, clicked_card_);
+			}
+
+			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, clicked_card_.ID);
+
+			if (BNorm)
+			{
+				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress("1819");
+			}
+
+			IBattleFieldSection seciton_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), newCard_.MyAffiliation);
+
+			if (RWUtils.IsValid<IBattleFieldSection>(seciton_, "1494 seciton " + newCard_.MyAffiliation))
+			{
+				if (BNorm)
+				{
+					GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
+					// Hidden before SetDropZone so the copy doesn't show on the field until the
+					// appear effect has played. In simulation it is never hidden.
+					GameActions.HideCard(newCard_);
+				}
+
+				if (GameCardFunctions.GetCanBePlacedOnTheBattleField(newCard_, true))
+				{
+					GameActions.SetDropZone(card_, newCard_, seciton_.ID);
+
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SimulatiAppear, newCard_);
+						yield return CoroutinesYieldsCollection.GetForDuration(3f);
+						GameActions.ShowCard(newCard_);
+					}
+
+					// The success path hands off to PlayCard and does not call EndTurn here. Only
+					// the failure paths end the turn in this method.
+					GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Duplicated);
+				}
+				else
+				{
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+
+					GameActions.SendToGraveyard(card_, newCard_, true, DeathReason.NoPlaceInDestination);
+
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+					
+					GameActions.EndTurn();
+				}
+			}
+			else
+			{
+				GameActions.EndTurn();
+			}
+		}
+
+		/// <summary>
+		/// Copies the clicked card for the opponent of card_'s player.
+		/// </summary>
+		public static IEnumerator Replicate(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, clicked_card_.ID);
+			// Ownership must change before the section lookup below, which uses newCard_.Player,
+			// so the copy goes to the opponent's battlefield.
+			GameActions.SetOwner(card_, newCard_, OwnerTools.GetOpponent(card_.Player));
+
+			if (BNorm)
+			{
+				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress("1875");
+			}
+
+			IBattleFieldSection seciton_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(newCard_.Player), newCard_.MyAffiliation);
+
+			if (RWUtils.IsValid<IBattleFieldSection>(seciton_, "1547 seciton " + newCard_.MyAffiliation))
+			{
+				if (BNorm)
+				{
+					GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
+					GameActions.HideCard(newCard_);
+				}
+
+				if (GameCardFunctions.GetCanBePlacedOnTheBattleField(newCard_, true))
+				{
+					// Removes the copy's whole default power points, so it does not arrive with
+					// the base strength of the card it copies.
+					GameActions.AddPowerPointsToCard(card_, newCard_, -newCard_.DefaultParams.powerPoints, false);
+
+					GameActions.SetDropZone(card_, newCard_, seciton_.ID);
+
+					if (BNorm)
+					{						
+						yield return CoroutinesYieldsCollection.GetForDuration(0.2f);
+
+						if (BNorm)
+						{
+							GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CampaignReplicateTargetEffect, clicked_card_);
+						}
+						
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+						
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CampaignReplicateEffect, newCard_);
+						yield return CoroutinesYieldsCollection.GetForDuration(3f);
+						GameActions.ShowCard(newCard_);
+					}
+
+					// Unlike Simulati, the copy is never played through PlayCard. The turn just
+					// ends.
+					GameActions.EndTurn();
+				}
+				else
+				{
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+
+					GameActions.SendToGraveyard(card_, newCard_, true, DeathReason.NoPlaceInDestination);
+
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+
+					GameActions.EndTurn();
+				}
+			}
+			else
+			{
+				GameActions.EndTurn();
+			}
+		}
+
+		public static IEnumerator Immunity(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			// Clears paralysis without checking GetCanBeAffectedBy.
+			GameActions.SetParalyzed(card_, clicked_card_, false);
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ImmunityCardEffect, clicked_card_);
+				yield return CoroutinesYieldsCollection.GetForDuration(2f);
+			}
+			
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator Frostmage(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			// Damage comes from additionalInt in the caster's default params.
+			int damage_ = card_.DefaultParams.additionalInt;
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FrostmageMissile, card_, clicked_card_);
+				yield return CoroutinesYieldsCollection.GetForDuration(2f);
+			}
+
+			// Checked after the missile wait, so the missile is always shown even when the target
+			// turns out unaffected and takes no damage.
+			if (GameCardFunctions.GetCanBeAffectedBy(clicked_card_, card_))
+			{
+				GameActions.GiveDamageToCard(card_, clicked_card_, damage_);
+			}
+			
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator ExiledGuard(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ExiledGuard, clicked_card_);
+				yield return CoroutinesYieldsCollection.GetForDuration(0.75f);
+			}
+
+			// Always takes exactly 1 power point.
+			GameActions.AddPowerPointsToCard(card_, clicked_card_, -1, true);
+			
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator Domination(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			if (BNorm)
+			{
+				IGameCard hero_ = OwnerTools.GetActiveHero(card_.Player).HeroCard;
+
+				if (hero_.IsMB("1"))
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.DominationHero, hero_);
+					yield return CoroutinesYieldsCollection.GetForDuration(2f);
+				}
+			}
+			
+			// Ownership changes before ReturnToHand, so the card goes to the activating player's
+			// hand.
+			GameActions.SetOwner(card_, clicked_card_, card_.Player);
+
+			if (BNorm)
+			{
+				yield return MB.StartCoroutine(ReturnToHand(card_, clicked_card_, onFinish));
+			}
+			else
+			{
+				// Simulation runs the same routine through RunSimCoroutine instead of
+				// MB.StartCoroutine.
+				RWUtils.RunSimCoroutine(ReturnToHand(card_, clicked_card_, onFinish));
+			}
+			
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator Withering(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			// The last argument is true only when this is our card. It matches the branch below
+			// that closes our own graveyard or hides the waiting message for the other player.
+			GameActions.DestroyCard(card_, clicked_card_, true, card_.IsMine());
+
+			if (BNorm)
+			{
+				yield return CoroutinesYieldsCollection.GetForDuration(2f);
+
+				if (card_.IsMine())
+				{
+					OwnerTools.GetGraveyardMB(clicked_card_.Player).CloseAndAffectHideButton();
+				}
+				else
+				{
+					WaitingForOtherPlayerToChooseFromGraveyardMessage.Hide();
+				}
+			}
+
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator AmatuarBurglar(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			if (BNorm)
+			{
+				GameActions.ActivateEffectFromTo(clicked_card_, card_, VisualEffectsManager.VisualEffectType.Burglar, UserObject.Owner.None, false);
+			}
+
+			if (BNorm)
+			{
+				yield return CoroutinesYieldsCollection.GetForDuration(1f);
+			}
+
+			// Mathf.Clamp(1, 0, pp) caps the theft at what the target actually has: pp 3 steals 1,
+			// pp 0 steals 0, so an empty target gives nothing and the burglar gains nothing.
+			int clamppedPowerPoints_ = Mathf.Clamp(1, 0, GameCardFunctions.GetPowerPointsWithActiveGainOnly(clicked_card_));
+			// Subtract from the target and add the same amount to the burglar, so the two cards'
+			// combined power points stay unchanged.
+			GameActions.AddPowerPointsToCard(card_, clicked_card_, -clamppedPowerPoints_, true);
+			GameActions.AddPowerPointsToCard(card_, card_, clamppedPowerPoints_, true);
+
+			GameActions.EndTurn();
+		}
+
+		/// <summary>
+		/// Like Simulati, but played as Create. If no section is found, no branch here ends the
+		/// turn.
+		/// </summary>
+		public static IEnumerator Illusion(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CampaignIllusionDisappearEffect, clicked_card_);
+			}
+
+			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, clicked_card_.ID);
+
+			if (BNorm)
+			{
+				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress("2038");
+			}
+
+			IBattleFieldSection seciton_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), newCard_.MyAffiliation);
+
+			if (seciton_ != null)
+			{
+				if (BNorm)
+				{
+					GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
+					GameActions.HideCard(newCard_);
+				}
+
+				// Obviously should be placeable if copied from logic card but in case of great campaign illusion, never know, could still say that errors
+				if (GameCardFunctions.GetCanBePlacedOnTheBattleField(newCard_, true))
+				{
+					GameActions.SetDropZone(card_, newCard_, seciton_.ID);
+
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CampaignIllusionAppearEffect, newCard_);
+
+						yield return CoroutinesYieldsCollection.GetForDuration(3f);
+						
+						GameActions.ShowCard(newCard_);
+					}
+
+					GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Create);
+				}
+				else
+				{
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+
+					GameActions.SendToGraveyard(card_, newCard_, true, DeathReason.NoPlaceInDestination);
+
+					if (BNorm)
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+					}
+					
+					GameActions.EndTurn();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Destroys the clicked card and puts a copy of it into that card's section.
+		/// </summary>
+		public static IEnumerator CallTheDead(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Sacrifice1, clicked_card_);
+				yield return CoroutinesYieldsCollection.GetForDuration(1f);
+			}
+
+			// The ID is copied before the target is destroyed below.
+			int copyID_ = clicked_card_.ID;
+			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, copyID_);
+
+			if (BNorm && GameManagerFunctions.bCreateCardOrDifferentAffiliationEffectInProgress)
+			{
+				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress();
+			}
+
+			if (RWUtils.IsValid<IBattleFieldSection>(clicked_card_.DropZone, "checndjnx nx"))
+			{
+				// Read before DestroyCard, so the new card goes into the section the destroyed
+				// card was in.
+				IBattleFieldSection dropZone_ = clicked_card_.DropZone;
+
+				// Wasnt destroyed before, because would screw up creating card relations, when card was attached to something
+				if (BNorm)
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SummonSkeleton, newCard_, clicked_card_);
+
+					yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
+
+					GameActions.ShowCard(newCard_);
+				}
+
+				GameActions.DestroyCard(card_, clicked_card_, false);
+					
+				if (BNorm)
+				{
+					yield return CoroutinesYieldsCollection.GetForDuration(0.8f);
+				}
+
+				GameActions.SetDropZone(card_, newCard_, dropZone_.ID, true);
+
+				if (BNorm)
+				{
+					yield return CoroutinesYieldsCollection.GetForDuration(2f);
+				}
+
+				GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Create);
+			}
+			else
+			{
+				GameActions.EndTurn();
+			}
+		}
+
+		/// <summary>
+		/// Replaces the clicked card with the next summonable unit one level above our hero level.
+		/// </summary>
+		public static IEnumerator Metamorphosis_BattleFormation(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			bool bCanSwitchRarityUp_ = card_.IsBelowMyHeroLevel();
+
+			// Only allowed while the card is below our hero level. Otherwise the message is shown
+			// and the method exits without creating anything or recording history.
+			if (!bCanSwitchRarityUp_)
+			{
+				if (BNorm)
+				{
+					yield return GameMessageManager.ShowMessageYield("tap_card_not_found");
+				}
+
+				GameManager.HideAllUIMessages();
+				yield break;
+			}
+
+			if (BNorm)
+			{
+				if (GameCardFunctions.GetPowerPointsWithActiveGainOnly(clicked_card_) > 0)
+				{
+					if (BNorm)
+					{
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MetamorphosisWhenTargetHasPP, clicked_card_);
+						yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
+					}
+					
+					GameActions.SetPowerPointsToCard(card_, clicked_card_, 0);
+				}
+			}
+
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (BNorm)
+			{
+				GameActions.ShowWithZoom(clicked_card_);
+
+				GameMessageManager.ShowMessage("try_to_summon_unit_with_one_level_higher_than_yours");
+
+				yield return new WaitForSecondsRealtime(GameManagerFunctions.BubbleConfirmationLifeTimer);
+
+				GameMessageManager.HideMessage();
+
+				yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+
+				GameActions.HideCard(clicked_card_);
+			}
+			else
+			{
+				// One frame in simulation stands in for the presentation waits above.
+				yield return CoroutinesYieldsCollection.GetForFrames(1);
+			}
+
+			int nextSummonableUnitWithOneLevelAboveHeroLevel_ = card_.GetNextSummonableUnitWithOneLevelAboveHeroLevel();
+
+			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, nextSummonableUnitWithOneLevelAboveHeroLevel_, -2, true, true, false, false);
+
+			if (BNorm && GameManagerFunctions.bCreateCardOrDifferentAffiliationEffectInProgress)
+			{
+				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress();
+			}
+
+			// Compared before Initiate rewrites clicked_card_.
+			bool bDifferentAffiliation_ = newCard_.MyAffiliation != clicked_card_.MyAffiliation;
+
+			GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
+
+			// HIDE before visual changes
+			IBattleFieldSection dropZoneToSet_ = clicked_card_.DropZone;
+
+			// Fallback when the clicked card has no section: use the section on our battlefield
+			// that matches the new card's affiliation.
+			if (RWUtils.IsNull<IBattleFieldSection>(dropZoneToSet_, ""))
+			{
+				dropZoneToSet_ = GameCardFunctions.GetDropZone(newCard_, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), newCard_.MyAffiliation));
+
+				RWDebug.DevLogError("Something could fail logic, drop zone invalid, message dev 7261", card_);
+			}
+
+			if (BNorm)
+			{
+				if (card_.MyAffiliation == Card.Affiliation.BattleFormation)
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BattleFormationMetamorpkosis_BattleFormation, clicked_card_);
+				}
+				else
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Metamorphosis, clicked_card_);
+				}
+
+				yield return CoroutinesYieldsCollection.GetForDuration(1f);
+
+				GameActions.ActivateEffectOnCard(newCard_, VisualEffectsManager.VisualEffectType.MetamorphosisEffectForSomeFramesWhenCardInstantiated, UserObject.Owner.None, false);
+
+				// Needed because only then appears metamprhosis effect correctly
+				newCard_.SysMB.gameObject.SetActive(true);
+				newCard_.PreInitBuild(false, false);
+
+				if (bDifferentAffiliation_)
+				{
+					GameActions.SetDropZone(card_, newCard_, dropZoneToSet_.ID, true);
+
+					dropZoneToSet_.RefreshGrid();
+					newCard_.DropZone.RefreshGrid();
+
+					GameActions.HideCard(newCard_);
+
+					yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
+				}
+
+				GameActions.HideCard(clicked_card_);
+
+				yield return CoroutinesYieldsCollection.GetForDuration(0.45f);
+			}
+
+			GameActions.Initiate(card_, clicked_card_, nextSummonableUnitWithOneLevelAboveHeroLevel_, false);
+
+			// Setting the last drop zone lets bUpdateLastDropZoneGrid below refresh the section
+			// the card came from.
+			clicked_card_.SetLastDropZone(dropZoneToSet_, false);
+
+			// No animation and forced hide: the card is revealed later by the metamorphosis
+			// effects, not by this refresh.
+			GameCard.SetDropZoneParams c = new GameCard.SetDropZoneParams();
+			c.bSmoothDestinationGrid = false;
+			c.bForceHide = true;
+			c.bAnimate = false;
+			c.bUpdateDestinationGrid = true;
+			c.bUpdateLastDropZoneGrid = true;
+			GameCard.SetDropZoneParams params_ = c;
+			GameActions.RefreshBattleFieldSection(clicked_card_, params_);
+			
+			if (BNorm)
+			{
+				if (bDifferentAffiliation_)
+				{
+					// When Cards are HIDDEN with different affiliation, animation --new version 2.0.51
+					Vector3 posToRise_ = new Vector3(0f, 10f, 66.7f);
+
+					RWUtils.SpringToWorldPosition(newCard_, posToRise_, 5f);
+
+					newCard_.SetBCanChangeHiddenBeyondZero(true);
+
+					yield return CoroutinesYieldsCollection.GetForDuration(0.1f);
+				}
+
+				GameActions.DestroyCard(card_, newCard_, false);
+			}
+			else
+			{
+				newCard_.SetBCanChangeHiddenBeyondZero(true);
+			}
+
+			if (BNorm)
+			{
+				GameActions.ActivateEffectOnCard(newCard_, VisualEffectsManager.VisualEffectType.MetamorphosisEffectForSomeFramesWhenCardInstantiated, UserObject.Owner.None, false);
+
+				// Needed because only then appears metamprhosis effect correctly
+				newCard_.SysMB.gameObject.SetActive(true);
+				newCard_.PreInitBuild(false, false);
+
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MetamorphosisShowCard, clicked_card_);
+
+				yield return CoroutinesYieldsCollection.GetForDuration(0.45f);
+
+				GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.BattleFormationMetamorpkosis_BattleFormation, newCard_);
+
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ChangedCardEffect2def_RefreshWhenGraveyardFull, newCard_);
+
+				RWUtils.Do<GameCard>(newCard_ as GameCard, (x) =>
+				{
+					x.BChangedParamsWhileOnBattleField = true;
+				});
+
+				if (GameCardFunctions.IsNormalSummonable(newCard_))
+				{
+					GameActions.AddToHistoryForSummoning(card_);
+				}
+
+				if (GameCardFunctions.GetCanBePlacedOnTheBattleField(newCard_, true))
+				{
+					if (clicked_card_.IsHidden)
+					{
+						GameActions.ShowCard(newCard_);
+					}
+
+					newCard_.SetMyAffiliation_UpdateDropZoneGrid(dropZoneToSet_.MyAffiliation);
+
+					GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Metamorphosis);
+
+					if (bDifferentAffiliation_)
+					{
+						// Side to side animation when changing
+						newCard_.SysMB.visibleCardMB.AddSpringPositionForPosition(Vector3.zero, MovingSoldier.MovingSoldierAnimationSpeedFast, false, true, 3f);
+					}
+
+					newCard_.SetBCanChangeHiddenBeyondZero(true);
+				}
+				else
+				{
+					GameActions.SendToGraveyardInCaseNoPlaceInDestinationAndSummoned(card_, newCard_, true, true);
+				}	
+			}
+		}
+
+		public static IEnumerator Metamorphosis(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			// Option 1 summons a new card one rarity up. Option 2 turns the clicked card into one
+			// of rarity one above. Any other value logs and ends the turn.
+			int option_ = RWUtils.Get<GameCard.TurnExtraParamsType, int>(card_.TurnExtraParams, GameCard.TurnExtraParamsType.BattleFormationOption, "1");
+
+			// Option cards are cleared before either branch runs.
+			GameManagerFunctions.RemoveOptionCards(RWUtils.GManager);
+
+			if (BNorm)
+			{
+				GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate_hero, OwnerTools.GetActiveHero(card_.Player).HeroCard);
+			}
+
+			switch (option_)
+			{
+				case 1:
+					yield return CreateAndSummonCardOneRarityAbove(card_, clicked_card_);
+					break;
+
+				case 2:
+					yield return ChangeCardToOtherCardOneRarityAboveOrBelow(card_, clicked_card_, true);
+					break;
+
+				default:
+					RWDebug.LogError("NO CASE FOUND " + option_);
+					GameActions.EndTurn();
+					break;
+			}
+		}
+
+		public static IEnumerator Reincarnation(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
+		{
+			if (BNorm)
+			{
+				// Reincarnation goes one rarity down, while Metamorphosis option 2 goes one rarity
+				// up with the same routine.
+				yield return ChangeCardToOtherCardOneRarityAboveOrBelow(card_, clicked_card_, false);
+			}
+			else
+			{
+				RWUtils.RunSimCoroutine(ChangeCardToOtherCardOneRarityAboveOrBelow(card_, clicked_card_, false));
+			}
+		}
+
+		public static int GetRandomIDForUnitInRarityAboveOrBelow(IGameCard card_, bool bRarityAbove_, Predicate<Card.Params> extraCondition_)
+		{
+			// Returns Ability.NO_CARD when no unit of the neighbouring rarity passes
+			// extraCondition_. Rarity comes from card_, not from whoever triggered the ability.
+			int id_ = Ability.NO_CARD;
+
+			Card.Rarity rarity_;
+
+			if (bRarityAbove_)
+			{
+				rarity_ = RWUtils.GetAbove(card_.MyRarity);
+			}
+			else
+			{
+				rarity_ = RWUtils.GetBelow(card_.MyRarity);
+			}
+
+			List<int> ids_ = new List<int>();
+
+			ids_ = RWUtils.GetIDs(Card.Params.GetUnitsWithRarity(rarity_, extraCondition_));
+
+			if (ids_.Count > 0)
+			{
+				// Only drawn when there is at least one candidate, so an empty list uses up no
+				// shared random number. Index range is 0..Count, and RWUtils.Get falls back to -1
+				// if the index is out of range.
+				int randomID_ = GameManagerFunctions.GetSharedRandomNumber(GameManager.Me, 0, ids_.Count);
+
+				id_ = RWUtils.Get<int>(ids_, randomID_, "2558", -1);
+			}
+
+			return id_;
+		}
+
+		private static IEnumerator CreateAndSummonCardOneRarityAbove(IGameCard byCard_, IGameCard card_)
+		{
+			int id_ = Ability.NO_CARD;
+
+			if (GameManager.BDebuggingMode && GamePlaySettingsManager.ForceIDForRandomParamsAbilities != -1)
+            {
+                // DEV SETTING
+                id_ = GamePlaySettingsManager.ForceIDForRandomParamsAbilities;
+            }
+            else
+            {
+				IBattleFieldSection playerSection_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), card_.MyAffiliation);
+				bool b_ = BattleFieldSectionFunctions.GetCanBePlacedOn(playerSection_);
+
+				// Try to summon card in the same section first
+				if (b_)
+				{
+					// Order of tries: same affiliation if our own section has room, otherwise any
+					// affiliation whose section on our battlefield has room.
+					id_ = GetRandomIDForUnitInRarityAboveOrBelow(card_, true, (x) =>
+					{
+						return x.affiliation == card_.MyAffiliation;
+					});
+				}
+				else
+				{
+					id_ = GetRandomIDForUnitInRarityAboveOrBelow(card_, true, (x) =>
+					{
+						return BattleFieldSectionFunctions.GetCanBePlacedOn(
+							UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), x.affiliation));
+					});
+				}
+
+				// Last resort ignores free space. If this card then can't be placed, the failure
+				// callback sends it to the graveyard.
+				if (id_ == Ability.NO_CARD)
+				{
+					id_ = GetRandomIDForUnitInRarityAboveOrBelow(card_, true, (x) =>
+					{
+						return x.affiliation == card_.MyAffiliation;
+					});
+				}
+			}
+
+			IGameCard newCard_ = null;
+
+			if (BNorm)
+			{
+                yield return AbilityDelegates.CreateCardAndPlaceOnBattleFieldWithEffect(byCard_, id_, true, VisualEffectsManager.VisualEffectType.Reincarnate, 2f, 5f, 
+					(x) =>
+					{
+						newCard_ = x;
+					
+						GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
+					}, 
+					() =>
+					{
+						GameActions.SendToGraveyard(byCard_, newCard_, true, DeathReason.NoPlaceInDestination, true, true);
+					}
+				);
+			}
+			else
+			{
+                RWUtils.RunSimCoroutine(AbilityDelegates.CreateCardAndPlaceOnBattleFieldWithEffect(byCard_, id_, true, VisualEffectsManager.VisualEffectType.None, 1f, 5f,
+					(x) =>
+					{
+						newCard_ = x;
+					},
+					() =>
+					{
+						GameActions.SendToGraveyard(byCard_, newCard_, true, DeathReason.NoPlaceInDestination, true, true);
+					}
+				));
+			}
+
+			if (BNorm)
+			{
+				yield return CoroutinesYieldsCollection.GetForDuration(1f);
+			}
+			
+			// newCard_ is only set inside the creation callback, so this relies on that callback
+			// having run before this point.
+			if (newCard_.InBattleField())
+			{
+				GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Create);
+			}
+			else
+			{
+				GameActions.EndTurn();
+			}
+		}
+
+		/// <summary>
+		/// Shared by Metamorphosis and Reincarnation. bRarityAbove_ picks the direction relative to
+		/// the clicked card's rarity.
+		/// </summary>
+		private static IEnumerator ChangeCardToOtherCardOneRarityAboveOrBelow(IGameCard card_, IGameCard clicked_card_, bool bRarityAbove_)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+			
+			int idToChangeInto_ = Ability.NO_CARD;
+
+			// Captured before Initiate, because Initiate changes clicked_card_ into the new card
+			// and its affiliation with it.
+			var previousAffiliation_ = clicked_card_.MyAffiliation;
+
+			if (GameManager.BDebuggingMode && GamePlaySettingsManager.ForceIDForRandomParamsAbilities != -1)
+			{
+				// DEV SETTING
+				idToChangeInto_ = GamePlaySettingsManager.ForceIDForRandomParamsAbilities;
+			}
+			else
+			{
+				idToChangeInto_ = GetRandomIDForUnitInRarityAboveOrBelow(clicked_card_, bRarityAbove_, (Card.Params lParams_) =>
+				{
+					// Candidates must be units. A different affiliation is only allowed if that
+					// section on card_'s player battlefield can take a card. This compares with
+					// card_'s affiliation, not the clicked card's.
+					return lParams_.IsUnit && (card_.MyAffiliation != lParams_.affiliation ? 
+							BattleFieldSectionFunctions.GetCanBePlacedOn(UserBattleFieldFunctions.
+							GetSection(OwnerTools.GetBattleField(card_.Player), lParams_.affiliation)) : 
+							// For same affilaition, no need to check anything else
+							true);
+				});
+			}
+
+			if (RWDebug.IsDebug)
+			{
+                Card.Params params_ = Card.Params.GetCopyByID(idToChangeInto_);
+
+                if (RWUtils.IsValid<Card.Params>(params_, "1871")) 
+				{
+					var cardName_ = params_.name;
+
+					if (RWDebug.IsDebug)
+					{
+						RWDebug.GameStory(card_, clicked_card_, "***AbilityLogic*** " + card_.Name + " Change " + clicked_card_.Name + " to: " + cardName_);
+					}
+
+				}
+			}
+
+			float waitForEffectToFinish = 2f;
+
+			// History was already recorded above, so a failed draw still counts as an activation
+			// and only ends the turn.
+			if (idToChangeInto_ == Ability.NO_CARD)
+			{
+				GameActions.EndTurn();
+				yield break;
+			}
+
+            Card.Params params__ = Card.Params.GetCopyByID(idToChangeInto_);
+
+			// A different affiliation means the card moves sections. That decides between the
+			// dummy-card animation and whether the old grid is smoothed.
+			bool bDifferentAffiliation_ = params__ != null && previousAffiliation_ != params__.affiliation;
+
+			// If Hero ( MB Card) show animation
+			if (BNorm && clicked_card_.IsMB("1888"))
+			{
+				if (bRarityAbove_)
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate, clicked_card_);
+					GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate_hero, OwnerTools.GetActiveHero(card_.Player).HeroCard);
+
+					if (bDifferentAffiliation_)
+					{
+                        Card.Params paramsById_ = Card.Params.GetCopyByID(idToChangeInto_);
+
+                        if (RWUtils.IsValid<Card.Params>(paramsById_, "2887")) 
+						{
+							var dropZone_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(clicked_card_.Player), paramsById_.affiliation);
+							int sectionID_ = dropZone_.ID;
+
+							// The invisible dummy sits in the destination section so the effect
+							// plays where the card will land. It is then swapped in for
+							// clicked_card_.
+							var dummyCard_ = AbilityDelegates.CreateDummyInvisibleCard(card_, sectionID_);
+
+							if (BNorm)
+							{
+								yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress("2178");
+							}
+
+							GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate, dummyCard_);
+							yield return CoroutinesYieldsCollection.GetForDuration(waitForEffectToFinish);
+
+							GameActions.DestroyCardAndReplaceWithOtherCardOnBattleField(clicked_card_, dummyCard_);
+							
+							yield return CoroutinesYieldsCollection.GetForDuration(1f);
+						}
+					}
+					else
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(waitForEffectToFinish);
+						GameActions.HideCard(clicked_card_);
+					}
+				}
+				else
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate, clicked_card_);
+					GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate_hero, OwnerTools.GetActiveHero(card_.Player).HeroCard);
+
+					if (bDifferentAffiliation_)
+					{
+						int sectionID_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(clicked_card_.Player), Card.Params.GetCopyByID(idToChangeInto_).affiliation).ID;
+						var dummyCard_ = AbilityDelegates.CreateDummyInvisibleCard(card_, sectionID_);
+
+						if (BNorm)
+						{
+							yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress("2200");
+						}
+
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate, dummyCard_);
+						yield return CoroutinesYieldsCollection.GetForDuration(waitForEffectToFinish);
+
+						GameActions.DestroyCardAndReplaceWithOtherCardOnBattleField(clicked_card_, dummyCard_);
+
+						yield return CoroutinesYieldsCollection.GetForDuration(1f);
+					}
+					else
+					{
+						yield return CoroutinesYieldsCollection.GetForDuration(waitForEffectToFinish);
+						GameActions.HideCard(clicked_card_);
+					}
+				}
+			}
+
+			// The changed card is only played when it is ours. Transforming an opponent's card
+			// just ends the turn.
+			bool bNotMyCard_ = clicked_card_.Player != card_.Player;
+
+			GameActions.Initiate(card_, clicked_card_, idToChangeInto_, true, bNotMyCard_);
+			
+			GameCard.SetDropZoneParams params_ = new GameCard.SetDropZoneParams()
+			{
+				dropZoneID = idToChangeInto_,
+
+				bSmoothDestinationGrid = false, 
+				bForceHide = true, 
+				bAnimate = false, 
+				bUpdateDestinationGrid = true, 
+				bUpdateLastDropZoneGrid = true, 
+				bSmoothLastDropZoneGrid = !bDifferentAffiliation_
+			};
+			GameActions.RefreshBattleFieldSection(clicked_card_, params_);
+			
+			if (BNorm)
+			{
+				GameActions.ShowCard(clicked_card_);
+
+				GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate_hero, OwnerTools.GetActiveHero(card_.Player).HeroCard);
+
+				RWUtils.Do<GameCard>(RWUtils.Cast<GameCard>(clicked_card_, "2222"), (x) =>
+				{
+					x.BChangedParamsWhileOnBattleField = true;
+				});
+			}
+
+			if (bNotMyCard_)
+			{
+				GameActions.EndTurn();
+			}
+			else
+			{
+                GameActions.PlayCard(clicked_card_, PlayCardFromAbilityType.Initiate);
+			}
+		}
+
+		/// <summary>
+		/// Gives immunity to every affectable card in the clicked section.
+		/// </summary>
+		public static IEnumerator ManaShield(IGameCard card_, IBattleFieldSection clicked_section_)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			// The target set is fixed before the effect wait, so only cards present and affectable
+			// at activation get immunity. Null entries are skipped.
+			List<IGameCard> cards_ = new List<IGameCard>();
+
+			foreach (IGameCard iCard in clicked_section_.Cards)
+			{
+				if (RWUtils.IsNull<IGameCard>(iCard, "1"))
+				{
+					continue;
+				}
+
+				if (iCard.GetCanBeAffectedBy(card_))
+				{
+					cards_.Add(iCard);
+				}
+			}
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ManaShield, null);
+				yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
+			}
+
+			foreach (IGameCard iCard in cards_)
+			{
+				GameActions.SetImmuned(card_, iCard, true, true, true);
+			}
+
+			GameActions.EndTurn();
+		}
+
+		/// <summary>
+		/// Sends every summoned, affectable card in the clicked section to the graveyard.
+		/// </summary>
+		public static IEnumerator Banishment(IGameCard card_, IBattleFieldSection clicked_section_)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			List<IGameCard> cards_ = new List<IGameCard>();
+
+			// Targets are collected first, so sending cards to the graveyard doesn't change the
+			// section's card collection while it is being iterated. Only summoned, affectable
+			// cards are taken.
+			foreach (IGameCard iCard in clicked_section_.Cards)
+			{
+				if (iCard.IsSummoned && iCard.GetCanBeAffectedBy(card_))
+				{
+					cards_.Add(iCard);
+				}
+			}
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Banishment, null);
+
+				var mbCards_ = RWUtils.GetMBGameCards(cards_);
+				// Each card rises 50 units and then flies to a fixed world point, staggered by
+				// 0.1s per card.
+				foreach (GameCard iCard_ in mbCards_)
+				{
+					if (RWUtils.IsNull<GameCard>(iCard_, "1931"))
+					{
+						continue;
+					}
+
+					var destination_ = iCard_.GetTransform().localPosition + Vector3.up * 50f;
+					iCard_.SpringLocalPositionTo(destination_, 5f);
+					
+					yield return CoroutinesYieldsCollection.GetForDuration(0.1f);
+				}
+
+				foreach (GameCard iCard_ in mbCards_)
+				{
+					if (RWUtils.IsNull<GameCard>(iCard_, "1941"))
+					{
+						continue;
+					}
+
+					var destination_ = new Vector3(0f, 0f, 41f);
+					RWUtils.SpringToWorldPosition(iCard_, destination_, 5f);
+
+					yield return CoroutinesYieldsCollection.GetForDuration(0.1f);
+				}
+
+				yield return CoroutinesYieldsCollection.GetForDuration(2.5f);
+			}
+
+			// Removal happens after the animation, with DeathReason.Killed.
+			foreach (IGameCard iCard in cards_)
+			{
+				GameActions.SendToGraveyard(card_, iCard, true, DeathReason.Killed);
+			}
+
+			GameActions.EndTurn();
+		}
+
+		public static IEnumerator NegationRitual(IGameCard card_, IBattleFieldSection clicked_section_)
+		{
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (BNorm)
+			{
+				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.NegationRitual, null);
+				yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
+			}
+
+			if (RWUtils.IsValid<IBattleFieldSection>(clicked_section_, "2051"))
+			{
+				foreach (IGameCard iCard in clicked_section_.Cards)
+				{
+					if (RWUtils.IsNull<IGameCard>(iCard, "2055"))
+					{
+						continue;
+					}
+
+					if (!iCard.GetCanBeAffectedBy(card_))
+					{
+						continue;
+					}
+
+					// Each affected card is paralysed and also gains 2 power points. Immunity
+					// elsewhere clears only the paralysis.
+					GameActions.SetParalyzed(card_, iCard, true);
+					GameActions.AddPowerPointsToCard(card_, iCard, 2, true);
+
+					if (BNorm)
+					{
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.NegationRitualCardEffect, iCard);
+					}
+				}
+			}			
+
+			if (BNorm)
+			{
+				yield return CoroutinesYieldsCollection.GetForDuration(4f);
+			}
+
+			GameActions.EndTurn();
+		}
+	}
+}

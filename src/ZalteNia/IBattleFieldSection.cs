@@ -1,0 +1,11 @@
+namespace ZalteNia
+{
+    /// <summary>
+    /// A battlefield row that accepts dropped cards and belongs to one affiliation.
+    /// </summary>
+    public interface IBattleFieldSection : IDropZone
+    {
+        bool BHaveWeatherAbilityOnMe { get; set; }
+        Card.Affiliation MyAffiliation { get; }
+    }
+}

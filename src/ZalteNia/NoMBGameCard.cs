@@ -1,0 +1,4 @@
+namespace ZalteNia
+{
+    public class NoMBGameCard : GameCardSM {}
+}

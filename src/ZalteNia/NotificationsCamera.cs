@@ -1,0 +1,44 @@
+using UnityEngine;
+
+namespace ZalteNia
+{
+    /// <summary>
+    /// A static front for one notifications camera. The last instance to run Awake is the one used.
+    /// </summary>
+    public class NotificationsCamera : GameCamera
+    {
+        private static NotificationsCamera instance;
+
+        protected override void Awake()
+        {
+            base.Awake();
+
+            instance = this;
+        }
+
+        /// <summary>
+        /// Calls made before Awake log an error and are dropped, so the camera is not enabled for
+        /// that object.
+        /// </summary>
+        static public void AddGameObject(GameObject gameObject_)
+        {
+            if (instance == null)
+            {
+                RWDebug.LogError("NotificationsCamera.AddGameObject: instance is null!");
+                return;
+            }
+
+            instance.AddGameObjectInternal(gameObject_);
+        }
+        static public void RemoveGameObject(GameObject gameObject_)
+        {
+            if (instance == null)
+            {
+                RWDebug.LogError("NotificationsCamera.RemoveGameObject: instance is null!");
+                return;
+            }
+
+            instance.RemoveGameObjectInternal(gameObject_);
+        }
+    }
+}

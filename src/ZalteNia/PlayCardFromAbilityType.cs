@@ -1,0 +1,15 @@
+namespace ZalteNia
+{
+    /// <summary>
+    /// How an ability put a card into play; implicit numbering shifts if values are inserted.
+    /// </summary>
+    public enum PlayCardFromAbilityType {
+        Draw,
+        SetAbility,
+        Create,
+        Summon,
+        Initiate,
+        Duplicated,
+        Command
+    }
+}

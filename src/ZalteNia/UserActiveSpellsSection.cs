@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZalteNia {
+    /// <summary>
+    /// Plain drop zone; all of its behaviour comes from DropZone.
+    /// </summary>
+    public class UserActiveSpellsSection : DropZone, IUserActiveSpellsSection {
+    }
+}
