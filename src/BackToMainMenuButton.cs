@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UC;
 
 /// <summary>
 /// Leaves any scene for the main menu after that scene's own exit work. Only one click is ever

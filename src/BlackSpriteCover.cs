@@ -2,15 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DeckBuilder;
-using DG.Tweening;
 using MainMenu;
 using ZalteNia;
 using Singleplayer;
-using Singleplayer.UI;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.SceneManagement;
-using RWNetworking;
 
 /// <summary>
 /// Full-screen black sprite with a collider. It covers the screen while a scene loads, fades out,

@@ -1,5 +1,4 @@
 using System.Collections;
-using UC;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 

@@ -3,7 +3,11 @@ using UnityEngine;
 
 public abstract class Button3DBase : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled };
+    /// <summary>
+    /// Enabled and None name the Normal look and Active the Pressed look, for buttons that are
+    /// only switched on and off.
+    /// </summary>
+    public enum State { Normal, Hover, Pressed, Disabled, Enabled = Normal, None = Normal, Active = Pressed };
 
     public System.Action OnClicked;
 

@@ -1,4 +1,3 @@
-using UC;
 
 /// <summary>
 /// _bRespondToEvents blocks both press and hover. _bIgnorePress blocks presses only, so hover still

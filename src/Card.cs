@@ -20,7 +20,12 @@ public class Card : Piece
         Nature      =       2,
         Monsters    =       3,
         Mercenaries =       4,
-        Dwarves     =       5
+        Dwarves     =       5,
+
+        /// <summary>
+        /// Belonging to no race: the same value as None.
+        /// </summary>
+        Neutral     =       None
     }
 
     public enum Affiliation
@@ -43,6 +48,15 @@ public class Card : Piece
         Unique      =       3,
         Rare        =       4,
         Basic       =       5
+    }
+
+    /// <summary>
+    /// How a card drawn onto the board by an ability appears.
+    /// </summary>
+    public enum AppearOptions
+    {
+        Normal,
+        NameAndIconOnTheBattlefield
     }
 
     public static class SetSortingOrderAndLayerConstants

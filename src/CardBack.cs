@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GameSparks.Core;
 using UnityEngine;
-using RW;
 
 /// <summary>
 /// Card back definition read from GSData. All holds the list from the last Initiate call.

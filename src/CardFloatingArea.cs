@@ -1,4 +1,3 @@
-using ZalteNia.Animation;
 using ZalteNia;
 using UnityEngine;
 

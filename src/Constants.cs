@@ -148,6 +148,22 @@ public static class Constants
 	public const float DURATION_BETWEEN_DRAWING_CARDS_WHILE_ROUND_CHANGING = 0.1f;
 	public const float DURATION_BETWEEN_DRAWING_CARDS_WHILE_GAMING = 1;
 	public const float DURATION_BETWEEN_BURNING_CARDS_FROM_DECK = 2;
+	/// <summary>
+	/// How long a card burns before it leaves the board; a burned card's move waits this plus 0.6.
+	/// </summary>
+	public const float CARD_BURN_ANIMATION_TIME = 1.0f;
+	/// <summary>
+	/// Frames waited after a card is dropped, so that the drop has settled before the next step.
+	/// </summary>
+	public const int AMOUNT_OF_FRAMES_PREVENT_DROP_DELAY_BUG = 2;
+	/// <summary>
+	/// The longest a tutorial sequence step is waited for, in seconds.
+	/// </summary>
+	public const float TUTORIAL_MAX_DURATION = 30f;
+	/// <summary>
+	/// The emote a hero plays when its player leaves the match.
+	/// </summary>
+	public static readonly Action<HeroPlayEmotesPanel> PLAY_EMOTE_YOW = x => x.PlayEmote(ZalteNia.UserControllers.UserAvatars.HeroEmoteType.Forfeit);
 	#endregion
 	
 	#region InputManager
@@ -2909,7 +2925,8 @@ public static class Constants
         campaignStage,
         eventCampaignStage,
         eventCampaignType,
-        OpponenetLeftReason
+        OpponenetLeftReason,
+        WinnerPlayer,
     }
 	#endregion
 	
@@ -2929,7 +2946,15 @@ public static class Constants
         None,
         Adventure,
         EventCampaign,
-        RankedBot
+        RankedBot,
+        /// <summary>
+        /// No match played yet in this session.
+        /// </summary>
+        Unknown,
+        /// <summary>
+        /// Matchmaking against any searching player (ranked or unranked search).
+        /// </summary>
+        RANDOM_USER,
 	}
 	#endregion
 
@@ -2965,11 +2990,28 @@ public static class Constants
         InEventCampaignMenu,
         InFriendlyChallengeMenu,
         InEventCampaignGame,
+        /// <summary>
+        /// No status known. Added at the end, so no member before it moves.
+        /// </summary>
+        NONE,
+        /// <summary>
+        /// The status set right after login: the same value as Online.
+        /// </summary>
+        ONLINE = Online,
     }
 	#endregion
 	#endregion
 
 	#region AdventureGameController
+	/// <summary>
+	/// The player's adventure status counts the stages won on the current map type: 0 after a
+	/// reset, 6 when the sixth and last stage is won (the map type is then finished).
+	/// </summary>
+	public enum UserAdventureProgress
+	{
+		CompletedAdventure = 6,
+	}
+
 	#region AdventureTypesAndIcons
 	public enum AchievementKind
 	{
@@ -3134,6 +3176,17 @@ public static class Constants
         DeckBuilder_DraggedCardIntoTheDeck = 41,
         DeckBuilder_FilledDeck = 42,
         DeckBuilder_DoneCreatingDeck = 43,
+
+        /// <summary>
+        /// These names mark a stage by the step where it ends, so each one shares that step's
+        /// value and keeps the rising order; none of them takes a value of its own.
+        /// </summary>
+        SkippedTutorial = Tutorial_SeenRound2EndMessage,
+        Opened_CardRewardsMessages_And_Packs = MainMenu_SeenDeckOfCardsReward,
+        SPGame_TopBarMightBeHelpful = Singleplayer_SeenCarouselMessage,
+        SkippedOpenedChestX2 = Shop_OpenedFirstChest,
+        DeckBuilder_JustCreatingANewDeck = DeckBuilder_ChosedADeckRace,
+        DeckBuilder_Done = DeckBuilder_DoneCreatingDeck,
 
         FinishedUserOnBoarding = 1000,
     }

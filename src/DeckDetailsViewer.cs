@@ -1,5 +1,3 @@
-using GarneVel.Language;
-using RW.UI;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZalteNia;
-using ZalteNia.CoroutineManager;
 
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using TMPro;
 using Newtonsoft.Json;
-using I2.Loc;
 using GameSparks.Core;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using TMPro;
 
-public class OpenShopInPacksModeButton : Button3DBaseSingletons< OpenShopInPacksModeButton >
+public class OpenShopInPacksModeButton : Button3DBaseSingleton< OpenShopInPacksModeButton >
 {
     [SerializeField]
     private TextMeshPro _timeLeft;

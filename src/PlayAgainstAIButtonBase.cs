@@ -1,5 +1,4 @@
 using System;
-using GameSparks.RT;
 using ZalteNia;
 using UnityEngine;
 

@@ -22,7 +22,15 @@ public class RWAssetBundle {
         Prefabs_1,
         GlobalPrefabs, GlobalShaders, Global_InnkeeperMessages,
         Scenes,
-        Global_OneTimeMessages
+        Global_OneTimeMessages,
+        /// <summary>
+        /// The prefabs the scenes spawn at run time, and their per-platform variants.
+        /// </summary>
+        Gameplay_Objects, Global_Gameplay_Objects,
+        /// <summary>
+        /// No bundle given: StorageManager then picks the default gameplay bundle.
+        /// </summary>
+        Invalid = -1,
     };
 
     private AssetBundle _myAssetBundle;

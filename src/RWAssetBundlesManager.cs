@@ -391,7 +391,8 @@ public class RWAssetBundlesManager : MonoBehaviour {
 	{
 		// The manifest is left out here because LoadOrDownloadAssetBundlesManifest loads it by
 		// itself.
-		var allButManifest_ = RWUtils.FindAll(_bundlesToLoadForIntroScene, x => x.MyType != RWAssetBundle.Type.Manifest);
+		var allButManifest_ = new Dictionary<RWAssetBundle.Type, RWAssetBundle>(_bundlesToLoadForIntroScene);
+		allButManifest_.Remove(RWAssetBundle.Type.Manifest);
 		yield return MBInstance.Instance.StartCoroutine(LoadOrDownloadAssetBundles(allButManifest_));
 	}
 

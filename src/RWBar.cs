@@ -1,4 +1,3 @@
-using BundleSystem;
 using UnityEngine;
 
     public class RWBar : MonoBehaviour

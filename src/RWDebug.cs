@@ -84,7 +84,7 @@ public static class RWDebug
         GameStory(null, new List<IGameCard>(), story);
     }
 
-    public static void GameStory(IGameCard byCard_, IGameCard onCard_, string story)
+    public static void GameStory(this IGameCard byCard_, IGameCard onCard_, string story)
     {
         IGameCard byCard_2 = byCard_;
         List<IGameCard> onCards_ = new List<IGameCard>();
@@ -406,6 +406,14 @@ public static class RWDebug
         {
             LogWError(object_);
         }
+    }
+
+    /// <summary>
+    /// An error meant for the developers, with the object it concerns.
+    /// </summary>
+    public static void DevLogError(object object_, object context_)
+    {
+        LogError(object_ + " (context: " + (context_ == null ? "null" : context_.ToString()) + ")");
     }
 
     /// <summary>

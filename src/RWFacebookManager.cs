@@ -5,12 +5,9 @@ using Facebook.Unity;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
-using ApplicationModel;
-using UnityEngine.UI;
 using System;
 using System.Security.Cryptography;
 using MainMenu;
-using UnityEngine.Playables;
 using UnityEngine.Purchasing;
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
-using RWResources;
 
 /// <summary>
 /// Sends player data to GameSparks as durable requests and resends them when a response times out.

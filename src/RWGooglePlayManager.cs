@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames;
-using RWResources;
 
 /// <summary>
 /// Signs the player in through Google Play Games, then connects that account to GameSparks.

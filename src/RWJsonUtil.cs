@@ -433,7 +433,11 @@ public static class RWJsonUtil {
         return str_;
     }
 
-    public static string ToPrint<T, TPrint>(this List<T> list_, Func<T, TPrint> getValueToPrint_, bool bBreakLines_ = false) {
+    /// <summary>
+    /// With gameObjectToIdLegend each value is preceded by the name of the item's GameObject
+    /// ("Card_3=181"), for lists of components.
+    /// </summary>
+    public static string ToPrint<T, TPrint>(this List<T> list_, Func<T, TPrint> getValueToPrint_, bool bBreakLines_ = false, bool gameObjectToIdLegend = false) {
         string str_ = string.Empty;
 
         if (list_ == null)
@@ -442,6 +446,9 @@ public static class RWJsonUtil {
         if (getValueToPrint_.IsNull())
             return str_;
         for (int iList_ = 0; iList_ < list_.Count; iList_++) {
+            UnityEngine.Component component_ = list_[iList_] as UnityEngine.Component;
+            if (gameObjectToIdLegend && component_ != null)
+                str_ += component_.gameObject.name + "=";
             str_ += getValueToPrint_(list_[iList_]);
             if (iList_ < list_.Count - 1)
                 str_ += bBreakLines_ == false ? " ," : "\n";

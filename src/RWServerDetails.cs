@@ -20,6 +20,7 @@ public class RWServerDetails {
 	/////
 	public const bool IS_STEAM = false;
 	public const bool IS_BAZAAR = false;
+	public const bool IS_FACEBOOK_GAMEROOM = false;
 
 	static string[] VERSIONS_PC = { "0.7.04" };
 	static string[] VERSIONS_ANDROID = { "0.7.04" };

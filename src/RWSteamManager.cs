@@ -3,7 +3,6 @@ using System.Collections;
 using GameSparks.Core;
 using GameSparks.Api.Responses;
 using Steamworks;
-using I2.Loc;
 using GameSparks.Api.Requests;
 
 

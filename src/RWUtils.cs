@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using GameSparks.Core;
 using ZalteNia;
-using ZalteNia.Camera.Scripts;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using DeckBuilder;
 
 public static partial class RWUtils
@@ -298,15 +296,15 @@ public static partial class RWUtils
     }
     //--------------------------------------------------------------------------------------------
     //For multilanguage
-    public static string GetOtherStringIfNullOrEmptyForMultilanguage(this string this_, string other_, string logIfError_)
+    public static string GetOtherStringIfNullOrEmptyForMultilanguage(this string _stringToCheck, string _stringIfNull, string _debugIdentifier = "")
     {
-        if (string.IsNullOrEmpty(this_))
+        if (string.IsNullOrEmpty(_stringToCheck))
         {
             // Always warns, whether or not the tag is empty.
-            RWDebug.LogWarning(logIfError_ + " string is null or empty! returning [ " + other_ + " ] instead.");
-            return other_;
+            RWDebug.LogWarning(_debugIdentifier + " string is null or empty! returning [ " + _stringIfNull + " ] instead.");
+            return _stringIfNull;
         }
-        return this_;
+        return _stringToCheck;
     }
 
     //--------------------------------------------------------------------------------------------
@@ -453,14 +451,14 @@ public static partial class RWUtils
             this_.SetActive(!this_.activeSelf);
         }
     }
-    public static void SetActiveWithLog(this GameObject this_, bool value_, string logIfError_)
+    public static void SetActiveWithLog(this GameObject this_, bool value_, string logIfError_ = "")
     {
         if (this_.IsValid(logIfError_))
         {
             this_.SetActive(value_);
         }
     }
-    public static void SetActiveWithLog(this Transform this_, bool value_, string logIfError_)
+    public static void SetActiveWithLog(this Transform this_, bool value_, string logIfError_ = "")
     {
         if (this_.IsValid(logIfError_))
         {
@@ -572,7 +570,7 @@ public static partial class RWUtils
         List<CardInDeck> list_ = new List<CardInDeck>();
         foreach (var card_ in cards_)
         {
-            list_.Add(card_);
+            list_.Add((CardInDeck)card_);
         }
         return list_;
     }
@@ -630,7 +628,7 @@ public static partial class RWUtils
         return null;
     }
     //--------------------------------------------------------------------------------------------
-    public static Transform Editor_GetChildThatContainsStringInName(GameObject parent_, string string_)
+    public static Transform Editor_GetChildThatContainsStringInName(this GameObject parent_, string string_)
     {
         if (parent_ == null)
         {
@@ -640,7 +638,7 @@ public static partial class RWUtils
         return Editor_GetChildThatContainsStringInName(parent_.transform, string_);
     }
 
-    public static Transform Editor_GetChildThatContainsStringInName(Transform parent_, string string_, string andNotContains_ = "")
+    public static Transform Editor_GetChildThatContainsStringInName(this Transform parent_, string string_, string andNotContains_ = "")
     {
         var function_ = new Func<Transform, Transform>(lParent_ =>
         {
@@ -686,7 +684,7 @@ public static partial class RWUtils
         List<CardToTransmute> list_ = new List<CardToTransmute>();
         foreach (var item in cards_)
         {
-            list_.Add(item);
+            list_.Add((CardToTransmute)item);
         }
         return list_;
     }

@@ -1,5 +1,4 @@
 using System;
-using BundleSystem;
 using TMPro;
 using UnityEngine;
 

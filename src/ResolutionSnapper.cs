@@ -1,6 +1,4 @@
-using Stores;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Has no members; attaching it adds no behaviour.

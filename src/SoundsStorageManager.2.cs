@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ZalteNia;
+using ZalteNia.UserControllers.UserAvatars;
 
 public static partial class SoundsStorageManager
 {

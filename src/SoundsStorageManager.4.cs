@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ZalteNia;
 using UnityEngine;
+using ZalteNia.UserControllers.UserAvatars;
 
 public static partial class SoundsStorageManager
 {

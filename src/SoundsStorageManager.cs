@@ -46,7 +46,7 @@ public static partial class SoundsStorageManager
     /// <summary>
     /// Null unless id, emote type and index are all present.
     /// </summary>
-    private static AudioClip FindLoadedHeroEmoteClipForID(int id_, ZalteNia.HeroEmoteType type_, int index_)
+    private static AudioClip FindLoadedHeroEmoteClipForID(int id_, ZalteNia.UserControllers.UserAvatars.HeroEmoteType type_, int index_)
     {
         if (_loadedHeroEmotesClips.ContainsKey(id_))
         {

@@ -1304,7 +1304,7 @@ public class StorageManager : MonoBehaviour
     /// on mobile and "SmallRewardCard_PC" elsewhere. Prefab names in the bundles must follow this
     /// pattern.
     /// </summary>
-    static string GetMultiPlatformName(string baseName_)
+    public static string GetMultiPlatformName(string baseName_)
     {
         string name_ = baseName_;
         if (RWUtils.IsMobile)

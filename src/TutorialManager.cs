@@ -4,7 +4,6 @@ using System;
 using GameSparks.Api.Requests;
 using UnityEngine.SceneManagement;
 using ZalteNia;
-using UnityEngine.UI;
 using GameSparks.Core;
 
 /// <summary>

@@ -22,7 +22,19 @@ public class TutorialMessage : OnBoardingMessageBiggerBase
 		Draw2CardsEachRound = 6,
 		AffiliationsPart1 = 7,
 		AffiliationsPart2 = 8,
-		AffiliationsPart3 = 9
+		AffiliationsPart3 = 9,
+
+		/// <summary>
+		/// The names the tutorial flow shows its steps by; each is the step above at the same
+		/// point of the tutorial, so it gets that step's texts, layout and onboarding status.
+		/// </summary>
+		YourPowerPointTotalIsNowHighered = PowerValue,
+		EndOfFirstRound = Round1End,
+		EndOfSecondRound = Round2End,
+		DodgingMeansNoDamageToThePlayer = Draw2CardsEachRound,
+		AffiliationsExplanation = AffiliationsPart1,
+		AffiliationShowOnPress = AffiliationsPart2,
+		NewCardsWillAffectAffiliationStrength = AffiliationsPart3,
 	}
 
 	/// <summary>

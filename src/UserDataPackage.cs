@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MiniJSON;
 using ZalteNia;
 /// <summary>
 /// Holds the player's cards, decks, friends, quests and shop data. Methods ending in Locally change
@@ -9,7 +8,7 @@ using ZalteNia;
 /// </summary>
 public class UserDataPackage
 {
-	public bool IsInitiated;
+	public bool BInitiated;
 
 	public List<int> Heroes = new List<int>();
 	

@@ -69,6 +69,17 @@ public static class UserProfile
     public static bool BShouldReportMatchResults { get { return !TutorialManager.InTutorialMode && OnBoardingStatus > Constants.UserOnBoardingStatus.SkippedOpenedChestX2 && !ZalteNia.GameManager.BDebuggingMode; } }
     public static bool BFinishedFirstOnBoarding { get { return RWPlayer.Me.BFinishedOnBoarding; } }
 
+    /// <summary>
+    /// Onboarding milestones that menus compare OnBoardingStatus with.
+    /// </summary>
+    public static class OnBoardingValues
+    {
+        /// <summary>
+        /// The first onboarding (tutorial, first games, first deck) is over.
+        /// </summary>
+        public const Constants.UserOnBoardingStatus FinishedFirst = Constants.UserOnBoardingStatus.FinishedUserOnBoarding;
+    }
+
     public static void SetlanguageAtIntroScene(LanguageType type_, Action onSuccess_ = null, Action onFailed_ = null)
     {
         // Appended after the caller's callback, so inside onSuccess_ CurrentLanguage still returns
@@ -802,7 +813,7 @@ public static class UserProfile
 
         // UpdatePlayerStatus does nothing until this flag is set, so it has to be set before the
         // GetUserData chain below calls it.
-        _currentData.IsInitiated = true;
+        _currentData.BInitiated = true;
 
         if (RWUtils.IsMobile)
             RWOneSignalManager.InitiateInfo();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GarneVel.Language;
 
 public class UserRunesAmountDisplay : AmountDisplayBase
 {

@@ -644,7 +644,8 @@ public class VirtualGood
 		gold4b,
 		gold5b,
 		gold6b,
-		easterpackbundle1
+		easterpackbundle1,
+		recover_health
 	}
 
 	public class LanguageTexts

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GarneVel.Language;
 using UnityEngine.SceneManagement;
 
 public class YesNoScreen : MenuPanel

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using GameSparks.Core;
 using GameSparks;
 using GameSparks.Api.Messages;

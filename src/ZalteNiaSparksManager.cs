@@ -1540,7 +1540,7 @@ public class ZalteNiaSparksManager : MonoBehaviour
     {
         // This sends the same getOnBoardingQuests event as GetOnBoardingQuests, but through RWSend
         // with a resend action.
-        RWUtils.RWSend<LogEventRequest_getOnBoardingQuests>(new LogEventRequest_getOnBoardingQuests().SetDurable(true), onFinish_, () =>
+        RWUtils.RWSend<LogEventRequest_getOnBoardingQuests>(new LogEventRequest_getOnBoardingQuests().SetDurable(true), (bool lBSuccess_, LogEventResponse lResponse_) => RWUtils.Run(onFinish_, lBSuccess_ ? lResponse_.ScriptData : null), () =>
         {
             GetOnConnectedInstructions(onFinish_);
         }, false);

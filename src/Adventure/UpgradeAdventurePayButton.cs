@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using UnityEngine.Assertions;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 

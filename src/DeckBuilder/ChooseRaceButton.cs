@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UC;
 using UnityEngine;
 
 namespace DeckBuilder

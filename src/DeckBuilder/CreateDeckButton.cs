@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UC;
 
 namespace DeckBuilder
 {

@@ -1,5 +1,4 @@
 using TMPro;
-using UC;
 using UnityEngine;
 
 namespace DeckBuilder

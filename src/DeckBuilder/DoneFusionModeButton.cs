@@ -1,4 +1,3 @@
-using UC;
 using UnityEngine;
 
 namespace DeckBuilder

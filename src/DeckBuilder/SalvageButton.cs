@@ -1,4 +1,3 @@
-using Network_Utilities;
 using System;
 using System.Collections;
 using System.Linq;

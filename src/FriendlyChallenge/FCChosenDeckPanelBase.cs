@@ -1,7 +1,6 @@
 using GameSparks.Core;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace FriendlyChallenge
 {

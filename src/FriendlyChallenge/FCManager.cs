@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameSparks.Core;
 using GameSparks.Api.Requests;
-using GameSparks.RT;
 
 namespace FriendlyChallenge
 {

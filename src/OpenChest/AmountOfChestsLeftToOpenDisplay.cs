@@ -1,4 +1,3 @@
-using RuinsWars.Debug;
 using TMPro;
 using UnityEngine;
 

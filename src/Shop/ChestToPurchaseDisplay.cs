@@ -1,5 +1,3 @@
-using RuinsWars;
-using RuinsWars.Debug;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;

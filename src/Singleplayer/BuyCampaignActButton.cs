@@ -1,7 +1,6 @@
 using GameSparks.Api.Responses;
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Singleplayer
 {

@@ -9,12 +9,6 @@ namespace ZalteNia
     {
         #region Campaign heroes
 
-        /// <summary>
-        /// When this is false, abilities skip waits and visuals. Hero abilities end the turn at
-        /// once, and nested coroutines go through RWUtils.RunSimCoroutine instead of being awaited.
-        /// </summary>
-        private static bool BNorm { get { return GameManager.BNormal; } }
-
         public static IEnumerator PrimordialWatcherHeroCampaign(IGameCard this_)
         {
             if (!BNorm) { GameActions.EndTurn(); yield break; }
@@ -40,7 +34,7 @@ namespace ZalteNia
         public static void TheLadyOfTheLakeUnitCampaignRegister(IGameCard this_)
         {
             // he is superimmuned
-            GameActions.SetSuperImmuned(this_, this_, true);
+            GameActions.SetSuperImmuned(this_, this_, true, true);
             GameActions.AddToHistoryForAbilityActivation(this_);
             GameActions.SetBWorkInActivePassToo(this_, true);
 
@@ -181,7 +175,7 @@ namespace ZalteNia
         private static IEnumerator TheElderSistersCampaign_CreateAnddTalk(IGameCard this_, int id_, CampaignDialogueBubble.MessageType messageType_)
         {
             float duration_ = 0f;
-            CampaignInGameDialogueManager.DialogueBubbleOpponent.Do(!GameManager.BDebuggingMode ? "TheElderSistersHeroCampaign_0" : string.Empty, x => { duration_ = x.SetDialogue(messageType_); });
+            CampaignInGameDialogueManager.DialogueBubbleOpponent.Do(!GameManager.BDebuggingMode ? "TheElderSistersHeroCampaign_0" : string.Empty, x => { x.SetDialogue(messageType_); duration_ = x.GetStayDuration(); });
             CampaignInGameDialogueManager.ShowAbilitySpecialDialogue();
 
             float timeBeforeCreation_ = Time.time;
@@ -276,7 +270,7 @@ namespace ZalteNia
                     {
                         int abilityID_ = params_.id;
 
-                        GameActions.Initiate(this_, iCard_, abilityID_);
+                        GameActions.Initiate(this_, iCard_, abilityID_, true);
                         iCard_.LastPowerPointsValue = GameCardFunctions.GetPowerPoints(iCard_);
                     }
                 }
@@ -353,7 +347,7 @@ namespace ZalteNia
 
                 yield return CoroutinesYieldsCollection.GetForDuration(0.7f);
                 GameActions.ShowCard(card_);
-                GameActions.ShakeBoard(0.04f, xDamping_: 0.0005f);
+                GameActions.ShakeBoard(0.04f, 0f, 0f, 0.0005f, 0.1f, 1f);
                 yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
             }
             else
@@ -380,7 +374,7 @@ namespace ZalteNia
                     if (BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.6f);
 
                     GameActions.ShowCard(mbThis_);
-                    GameActions.ShakeBoard(0.03f, xDamping_: 0.0005f);
+                    GameActions.ShakeBoard(0.03f, 0f, 0f, 0.0005f, 0.1f, 1f);
                     if (BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
                 }
             }
@@ -468,15 +462,16 @@ namespace ZalteNia
             // Ownership moves and the card is initiated before it is dropped, so it enters the
             // board as this player's card.
             GameActions.SetOwner(this_, card_, this_.Player, false);
-            GameActions.Initiate(this_, card_);
+            GameActions.Initiate(this_, card_, card_.ID, false);
             if (BNorm) card_.Cast().Do(x => { x.PlayFromMiddleGridToUserHandAnimation(); });
             if (BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.6f);
             // The condition uses <=, so this yields AMOUNT_OF_FRAMES_PREVENT_DROP_DELAY_BUG + 1
             // frames (for a value of 2, three frames) before the drop, and only in BNorm.
             for (int index_ = 0; BNorm && index_ <= Constants.AMOUNT_OF_FRAMES_PREVENT_DROP_DELAY_BUG; index_++) yield return null;
-            GameActions.DropOnBoard(card_, this_, false);
-            if (BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-            GameActions.EndTurn();
+            // Placed on this player's row of its affiliation and played; PlayCardFromDeck ends the
+            // turn when the card cannot be placed.
+            if (BNorm) yield return PlayCardFromDeck(this_, card_);
+            else RWUtils.RunSimCoroutine(PlayCardFromDeck(this_, card_));
         }
 
         public static IEnumerator BurnUnitFromOpponentDeckToYourGraveyard(IGameCard this_, IGameCard card_, DeathReason reason_)

@@ -9,25 +9,6 @@ namespace ZalteNia
 {	
 	public static partial class AbilityDelegates
 	{
-		//Basic
-		private static bool BNorm
-		{
-			// This is true outside simulation. Every visual step, coroutine start and delay below
-			// is gated on it.
-			get
-			{
-				return !RWUtils.BSimulationInProgress;
-			}
-		}
-		
-		private static MonoBehaviour MB
-		{
-			get
-			{
-				// This is the host that real-time coroutines run on.
-				return GameManager.MeMB;
-			}
-		}
 		
 		//================================================ Change of variables ================================================//
 		
@@ -307,7 +288,7 @@ namespace ZalteNia
 		}
 
 		
-		//Basic for any cards from a dropzone. The dropzone must provide GetSomeHiddenCards
+		//Basic for any cards from a dropzone: up to amount_ random cards that pass extraCondition_
 		private static IEnumerator ShowOpponentCards(IGameCard this_, IDropZone fromDropZone_, int amount_, Predicate<IGameCard> extraCondition_ = null
 			, bool bKeepOnMiddle_ = false
 			, Action<List<IGameCard>> _onKeptOnMiddle = null
@@ -315,8 +296,7 @@ namespace ZalteNia
 			, Action onNoCards_ = null
 			)
 		{
-			QuickCheck qCheck_ = new QuickCheck("228ABDEA-DBE4-4333-8F7B-3F167B7588C3");
-			List<IGameCard> selectedCards_ = fromDropZone_.GetSomeHiddenCards(amount_, extraCondition_);
+			List<IGameCard> selectedCards_ = AbilityLogic.GetRandomCards(this_, fromDropZone_.Cards, amount_, extraCondition_);
 
 			// onNoCards_ replaces the turn end when nothing can be shown. Without a callback, the
 			// turn ends so the ability does not stall.
@@ -338,7 +318,6 @@ namespace ZalteNia
 			}
 
 			ShowCards(this_, selectedCards_, bKeepOnMiddle_, _onKeptOnMiddle, bHideFromOwner_);
-			qCheck_.Dispose();
 		}
 
 		private static void ShowCards(IGameCard this_, List<IGameCard> cards_, bool bKeepOnMiddle_ = false, Action<List<IGameCard>> _onKeptOnMiddle = null, bool bHideFromOwner_ = false)

@@ -1,10 +1,8 @@
-using RWAbilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using static RWAbilities.Ability;
+using static ZalteNia.Ability;
 
 namespace ZalteNia
 {
@@ -35,19 +33,6 @@ namespace ZalteNia
         {
             // The array holds this card's own ID three times; the pair formation passes it twice.
             ActivateMyBattleFormation(this_, true, new int[] { this_.ID, this_.ID, this_.ID });
-            yield break;
-        }
-
-        public static IEnumerator Blacksmith(IGameCard this_)
-        {
-            List<IGameCard> list = Ability.GetAbilityInfluenceableCards(this_);
-            // Needs three or more influenceable cards for the card to give itself 7 power; the
-            // turn ends either way.
-            if (list.Count >= 3)
-            {
-                GameActions.AddPowerPointsToCard(this_, this_, 7);
-            }
-            GameActions.EndTurn();
             yield break;
         }
 

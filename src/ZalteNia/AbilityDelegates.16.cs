@@ -13,7 +13,7 @@ namespace ZalteNia
         /// either ends the turn itself or passes control to TryClickCard, TryClickSection or
         /// ActivateMyBattleFormation.
         /// </summary>
-        private static IEnumerator TheKeystone(IGameCard this_, object extra)
+        private static IEnumerator TheKeystone(IGameCard this_)
         {
             // Registration must happen before EndTurn so that the follow-up runs on the next draw
             // from the deck.
@@ -47,7 +47,7 @@ namespace ZalteNia
         }
 
 
-        private static IEnumerator Naturesmith(IGameCard this_, object extra)
+        private static IEnumerator Naturesmith(IGameCard this_)
         {
             GameActions.RegisterGlobalDelegateObject(this_, this_,
                 AbilityRegisteredDelegates.DelegateName.Naturesmith, AbilityRegisteredObject.Type.OnDrawingCardFromDeck, 999);

@@ -9,14 +9,6 @@ namespace ZalteNia
     public static partial class AbilityDelegates
     {
         /// <summary>
-        /// Every visual effect, wait and GetOrCreateMB call in this file is gated on this flag.
-        /// When it is false, the same game logic runs with no presentation, which is how background
-        /// simulation skips animations. The property is read again on each access, so each nested
-        /// check sees the value at that moment.
-        /// </summary>
-        private static bool BNorm => dontusePlutonixBNorm;
-
-        /// <summary>
         /// Plays a random influenceable card from the deck as a spell. If there is none, it shows
         /// the no-cards effect and ends the turn.
         /// </summary>
@@ -182,7 +174,7 @@ namespace ZalteNia
 
                 if (section_.IsValid("475 " + card_.MyAffiliation))
                 {
-                    GameActions.SetDropZone(this_, card_, section_.ID);
+                    GameActions.SetDropZone(this_, card_, section_.ID, true);
                 }
                 else
                 {
@@ -246,7 +238,7 @@ namespace ZalteNia
                 }
 
                 // Ownership moves to this_.Player before the spell is played.
-                GameActions.SetOwner(this_, card_, this_.Player);
+                GameActions.SetOwner(this_, card_, this_.Player, true);
                 card_.BDrawnFromDeck = true;
                 GameActions.PlayCardSpell(card_);
             }
@@ -271,99 +263,29 @@ namespace ZalteNia
         {
             if (BNorm)
             {
-                if (BNorm)
-                {
-                    if (this_.Player == RWUtils.Me)
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BanishmentEffect, null, null, this_.Player);
-                    else
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BanishmentEffectOpponent, null, null, this_.Player);
-                    
-                    yield return CoroutinesYieldsCollection.GetForDuration(2f);
-                }
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Banishment, null, null, this_.Player);
+                yield return CoroutinesYieldsCollection.GetForDuration(2f);
             }
 
-            List<IGameCard> opponentsCards_ = this_.Player.GetGraveyard().Cards;
-
-            // Try to return an Action from the Opponent's Graveyard to their Hand
-            if (opponentsCards_.Count > 0)
-            {
-                System.Predicate<IGameCard> actionPredicate = card_ => card_.IsSpell();
-
-                // Only spells are offered. A graveyard holding only units ends the turn as if it
-                // were empty.
-                List<IGameCard> actions = opponentsCards_.Where(x => actionPredicate(x)).ToList();
-
-                if (actions.Count > 0)
-                {
-                    // The spell list is passed twice together with its size, so three spells pass
-                    // 3. ResurrectGeneric passes a fixed 2 instead.
-                    GameActions.SimpleAcquireCard(this_, this_.Player, actions, actions, null, actions.Count);
-
-                    // If the AlternativeCast trigger reports true, AfterBattleMagician is recorded
-                    // instead of Banishment. ResurrectGeneric makes the same choice.
-                    Ability.SetAbilityMisc(this_,
-                        !this_.ProcessSpecialEvent(SpecialEventHandling.SpecialEvent.AlternativeCast, null, null, SpecialEventType.Trigger).ToBool()
-                            ? AbilityAffectsID.Misc.Banishment
-                            : AbilityAffectsID.Misc.AfterBattleMagician);
-
-                    if (RWDebug.IsDebug)
-                    {
-                        RWDebug.GameStory(this_, null, outdebug => $"Setting ability misc on {outdebug}");
-                    }
-
-                    // This branch does not call EndTurn, unlike the two branches that find
-                    // nothing.
-                    if (BNorm)
-                        yield return CoroutinesManager.StartRoutine(GameActions.ResolveAcquirement());
-                }
-                else
-                {
-                    if (BNorm)
-                        yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-
-                    GameActions.EndTurn();
-                }
-            }
-            else
-            {
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-
-                GameActions.EndTurn();
-            }
+            // The section-click routine runs on its own; this coroutine ends right after starting
+            // it and does not end the turn itself.
+            TryClickSection(this_);
         }
 
         public static IEnumerator CoveringFire(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CoveringFireLaunch, this_, this_, this_.Player);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-            }
-
-            // DamageCalculation is processed before ModifyAttackOrder. This method never calls
-            // EndTurn.
-            this_.ProcessSpecialEvent(SpecialEventHandling.SpecialEvent.DamageCalculation,
-                ProcessSpecialEvent_DamageCalculation, "440");
-
-            this_.ProcessSpecialEvent(SpecialEventHandling.SpecialEvent.ModifyAttackOrder,
-                SpecialEventHandling.NotAnOption, "441");
+            // Activates this player's battle formation with the values 110 and 110 as they
+            // stand.
+            ActivateMyBattleFormation(this_, true, new int[] {110, 110});
+            yield break;
         }
 
         public static IEnumerator DreamCatcher(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Dreamcatcher, this_, this_, this_.Player);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-            }
-
-            // No EndTurn is called after the shield.
-            GameActions.ApplyWizardsShield(this_);
+            // Offers the three battle formation options; the click handler places this card on
+            // the row of the chosen option (1 Strength, 2 Agility, 3 Intelligence).
+            ActivateMyBattleFormation(this_, true, this_.ID, this_.ID, this_.ID);
+            yield break;
         }
 
         public static IEnumerator RhangerTheArchon(IGameCard this_)
@@ -400,22 +322,15 @@ namespace ZalteNia
 
         public static IEnumerator CaptainScourge(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CaptainScourgeLaunch,
-                    this_, this_, this_.Player);
+            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
 
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-            }
+            // Three or more influenceable cards grant a flat +5 to this_; fewer grant nothing,
+            // and the turn ends either way.
+            if (cards_.Count >= 3)
+                GameActions.AddPowerPointsToCard(this_, this_, 5);
 
-            TryClickCard(this_, null, TryModifyInfluencableCards_AllButHimself);
-
-            // Removes this_ from the candidates so it cannot target itself.
-            void TryModifyInfluencableCards_AllButHimself(List<IGameCard> cards_)
-            {
-                cards_.RemoveAll(x => x == this_);
-            }
+            GameActions.EndTurn();
+            yield break;
         }
 
         public static IEnumerator Alchemist(IGameCard this_)
@@ -441,23 +356,15 @@ namespace ZalteNia
             }
 
             // The ability is set before PlayCard, so PlayCard runs with the granted ability.
-            GameActions.SetAbility(this_, this_, cardParams_.id);
+            GameActions.SetAbility(this_, this_, cardParams_.id, true);
             GameActions.PlayCard(this_, PlayCardFromAbilityType.SetAbility);
         }
 
         public static IEnumerator Armorsmith(IGameCard this_)
         {
-            if (BNorm)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ArmorsmithEffect, this_);
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                }
-            }
-
-            Armorsmith_Modify(this_);
-            GameActions.EndTurn();
+            // Armorsmith is the Blacksmith's variant (it shares its voice lines and its place in
+            // Constants.GainAbilityAndPlayIt): it gains a random Humans ability and plays it.
+            return Blacksmith(this_);
         }
 
         public static IEnumerator Blacksmith(IGameCard this_)
@@ -494,7 +401,7 @@ namespace ZalteNia
                     yield return CoroutinesYieldsCollection.GetForDuration(4f);
             }
 
-            GameActions.SetAbility(this_, this_, cardParams_.id);
+            GameActions.SetAbility(this_, this_, cardParams_.id, true);
 
             if (RWDebug.IsDebug)
             {
@@ -513,28 +420,9 @@ namespace ZalteNia
 
         public static IEnumerator TheMountainKeeper(IGameCard this_)
         {
-            // Keeps only cards whose graveyard ID differs from this_.Owner.
-            List<IGameCard> cards_ =
-                Ability.GetAbilityInfluenceableCards(this_, card_ => card_.GetGraveyard().ID != this_.Owner);
-
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(
-                    VisualEffectsManager.VisualEffectType.TheMountainKeeperEnervateEffect, this_);
-            }
-
-            foreach (IGameCard card_ in cards_)
-            {
-                // Both stats drop by one through IndexMod with no floor here, so a modifier of 0
-                // becomes -1.
-                card_.MyAttack.IndexMod -= 1;
-                card_.MyDefense.IndexMod -= 1;
-            }
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-
-            GameActions.EndTurn();
+            // Reveals three cards of the opponent's hand without a filter or callback.
+            ShowOpponentHand(this_, 3, null, false, null, false);
+            yield break;
         }
 
         public static IEnumerator GuildMaster(IGameCard this_)
@@ -549,7 +437,7 @@ namespace ZalteNia
             if (cards_.Count > 0)
             {
                 IGameCard card_ = AbilityLogic.GetRandomCard(this_, cards_);
-                GameActions.SetOwner(this_, card_, this_.Player);
+                GameActions.SetOwner(this_, card_, this_.Player, true);
 
                 if (card_.GetCanBePlacedOnTheBattleField())
                 {
@@ -573,15 +461,12 @@ namespace ZalteNia
 
         public static IEnumerator Innkeeper(IGameCard this_)
         {
+            // Runs the passive handler once in active mode; it records the activation and ends
+            // the turn, and the passive pass adds the power from then on.
             if (BNorm)
-            {
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            GameActions.AddToHistoryForAbilityActivation(this_);
-            // Innkeeper_EndMethod is passed to PlayCard, and nothing in this method ends the turn.
-            GameActions.PlayCard(this_, PlayCardFromAbilityType.EndTurn, Innkeeper_EndMethod);
+                yield return AbilityPassiveDelegates.Innkeeper(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.Innkeeper(this_, true));
         }
 
         public static IEnumerator GryphonRider(IGameCard this_)
@@ -598,119 +483,77 @@ namespace ZalteNia
 
         public static IEnumerator ManaShield(IGameCard this_)
         {
-            IGameCard heroCard_ = OwnerTools.GetActiveHero(this_.Player).HeroCard;
-            // With no hero, the hit effect gets an empty list rather than null, so the animation
-            // runs with no target.
-            List<IGameCard> cards_ = new List<IGameCard>();
-
-            if (!heroCard_.IsNull("627"))
-            {
-                cards_ = new List<IGameCard>() {heroCard_};
-            }
+            // History is recorded before any waiting, so the activation is logged even while
+            // the effects are still playing.
+            GameActions.AddToHistoryForAbilityActivation(this_);
 
             if (BNorm)
             {
-                GameActions.ActivateEffectFromTo(this_, this_,
-                    VisualEffectsManager.VisualEffectType.ManaShieldLaunch);
+                yield return CoroutinesYieldsCollection.GetForDuration(1f);
 
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ManaShield);
 
-                GameActions.ActivateEffectFromTo(this_, cards_,
-                    VisualEffectsManager.VisualEffectType.ManaShieldHit);
+                GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Blizzard,
+                    null, null, this_.Player);
 
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(.5f);
+                GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Firewall,
+                    null, null, this_.Player);
+
+                GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.Thunderstorm,
+                    null, null, this_.Player);
+
+                // Only sections flagged with unhallowed ground get a destroy call for that
+                // effect, one call per flagged section.
+                foreach (BattleFieldSection section_ in this_.Player.GetBattleField().GetSections().Values)
+                {
+                    if (section_.BHaveUnhallowedGroundOnMe)
+                    {
+                        GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.UnhallowedGround,
+                            null, null, this_.Player, section_);
+                    }
+                }
+
+                yield return CoroutinesYieldsCollection.GetForDuration(4);
             }
 
-            // A missing hero is handled only after the animation, so the launch effect still
-            // plays.
-            if (heroCard_.IsNull("684"))
+            // The section flags are cleared outside the BNorm block, so the match state
+            // changes even when no effects are played; only the visuals depend on BNorm.
+            this_.Player.GetBattleField().GetSections().ForEachValue(dSection_ =>
             {
-                GameActions.EndTurn();
-                yield break;
-            }
+                dSection_.BHaveUnhallowedGroundOnMe = false;
+                dSection_.BHaveWeatherAbilityOnMe = false;
+            });
 
-            GameActions.AddToHistoryForAbilityActivation(this_, GameActions.RecallCardType.Hero);
-            GameActions.ApplyManaShield(heroCard_);
             GameActions.EndTurn();
         }
 
         public static IEnumerator Enervation(IGameCard this_)
         {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            if (BNorm)
-            {
-                GameActions.ActivateEffectFromTo(this_,
-                    cards_, VisualEffectsManager.VisualEffectType.EnervationLaunch);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            Enervation_Modify(this_, cards_);
-            GameActions.EndTurn();
+            // The click routine is started on Ability.MB and not awaited; from here that
+            // routine drives the rest of the flow.
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator WitchsCurse(IGameCard this_)
         {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            // Only cards with current attack above 1 are cursed. With attacks 1, 2 and 5, all
-            // three get the visual effect but only the 2 and 5 cards change.
-            List<IGameCard> filteredcards_ = cards_.Where(x => x.MyAttack.CurrentValue > 1).ToList();
-
-            if (BNorm)
-            {
-                GameActions.ActivateEffectFromTo(this_,
-                    cards_, VisualEffectsManager.VisualEffectType.Witch, null, true, 1.4f);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.1f);
-            }
-
-            WitchsCurse_Modify(this_, filteredcards_);
-            GameActions.EndTurn();
+            // The click handler of this ability does the work and ends the turn.
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator DarkHatred(IGameCard this_)
         {
-            List<IGameCard> cards1_ = new List<IGameCard> { this_ };
-            // A one-item list holding the unit opposing this_ on the hidden battlefield.
-            List<IGameCard> cards2_ = new List<IGameCard> { this_.GetOpposingUnitFromHiddenBattleField(true) };
-
-            if (BNorm)
-            {
-                GameActions.ActivateEffectFromTo(this_,
-                    cards1_, VisualEffectsManager.VisualEffectType.DarkHatredLaunch, VisualEffectsManager.VisualEffectType.DarkHatred);
-                GameActions.ActivateEffectFromTo(this_,
-                    cards2_, VisualEffectsManager.VisualEffectType.DarkHatredLaunchActive, VisualEffectsManager.VisualEffectType.DarkHatred);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            // The card itself and the opposing unit get the same modification, in that order. No
-            // EndTurn is called here.
-            DarkHatred_Modify(this_, cards1_);
-            DarkHatred_Modify(this_, cards2_);
+            // The click handler of this ability does the work and ends the turn.
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator SneakAttack(IGameCard this_)
         {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            if (BNorm)
-                GameActions.ActivateEffectFromTo(this_, cards_,
-                    VisualEffectsManager.VisualEffectType.SneakAttack);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.45f);
-
-            // Swaps attack and defense on every influenceable card.
-            SneakAttack_SwapAttackAndDefense(cards_);
-
-            GameActions.EndTurn();
+            // The click handler of this ability does the work and ends the turn.
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator NephilimOfficer(IGameCard this_)
@@ -740,7 +583,7 @@ namespace ZalteNia
                     if (BNorm)
                         yield return CoroutinesYieldsCollection.GetForDuration(0.7f);
 
-                    GameActions.ShakeBoard();
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                         yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
@@ -757,24 +600,12 @@ namespace ZalteNia
 
         public static IEnumerator GorgaFighter(IGameCard this_)
         {
+            // Runs the passive handler once in active mode; the passive pass adds +1 to each
+            // influenced card from then on.
             if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.GorgaFighterInspire, this_);
-                // The Shocked target depends on whether this_ belongs to RWUtils.Me.
-                if (this_.Player == RWUtils.Me) GameActions.Shocked(this_, RWUtils.OGC);
-                else GameActions.Shocked(this_, RWUtils.MGC);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
-            }
-
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            // Adds 1 attack to every influenceable card, tagged with this_.MyName.
-            GameActions.ModifyAttackByCount(cards_, 1, this_.MyName);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+                yield return AbilityPassiveDelegates.GorgaFighter(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.GorgaFighter(this_, true));
         }
 
         public static IEnumerator Scouting(IGameCard this_)
@@ -844,7 +675,7 @@ namespace ZalteNia
                         GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AssassinEntrance,
                             this_);
 
-                    GameActions.ShakeBoard();
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                         yield return CoroutinesYieldsCollection.GetForDuration(0.7f);
@@ -859,239 +690,54 @@ namespace ZalteNia
 
         public static IEnumerator LightningBolt(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.LightningBoltLaunch, this_,
-                    this_, this_.Player);
-
-                GameActions.ShakeBoard();
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-            }
-
-            TryClickCard(this_, null, Check_HasAttack2OrLess);
-            // yield break ends the iterator. The local function below is only a declaration and
-            // runs only through the reference passed to TryClickCard.
+            TryClickCard(this_);
             yield break;
-
-            bool Check_HasAttack2OrLess(List<IGameCard> cards_)
-            {
-                // True if any candidate's effected attack is 2 or less. Attacks 3 and 2 give true,
-                // attacks 3 and 4 give false.
-                return cards_.Exists(x => x.MyAttack.EffectedSum <= 2);
-            }
         }
 
         public static IEnumerator BadunaWarrior(IGameCard this_)
         {
+            // The list is read before any waiting, so the visuals target the cards that were
+            // influenceable when the power started.
+            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
+
             if (BNorm)
             {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BadunaWarriorLaunch,
-                    this_, this_, this_.Player);
+                yield return CoroutinesYieldsCollection.GetForDuration(1);
 
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
+                foreach (IGameCard card_ in cards_)
+                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Baduna, card_);
             }
 
-            // No EndTurn is called here.
-            BadunaWarrior_Modify(this_);
+            if (BNorm)
+                yield return AbilityPassiveDelegates.BadunaWarrior(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.BadunaWarrior(this_, true));
         }
 
         public static IEnumerator DeadlyArcher(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.DeadlyArcherLaunch,
-                    this_, this_, this_.Player);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-            }
-
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            // Adds 1 attack to every influenceable card, like GorgaFighter.
-            GameActions.ModifyAttackByCount(cards_, 1, this_.MyName);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator DeathFromAbove(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.DeathFromAbove, this_);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.1f);
-            }
-
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            // Subtracts 1 defense from every influenceable card.
-            GameActions.ModifyDefenseByCount(cards_, -1, this_.MyName);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-
-            GameActions.EndTurn();
-        }
-
-        public static IEnumerator AzureEnchanter(IGameCard this_)
-        {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            if (BNorm)
-            {
-                GameActions.ActivateEffectFromTo(this_,
-                    cards_, VisualEffectsManager.VisualEffectType.AzureEnchanter, null);
-
-                yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            // cards_ was gathered before the animation and is captured here. The modification runs
-            // in PlayCard's callback, not in this method.
-            GameActions.PlayCard(this_, PlayCardFromAbilityType.EndTurn,
-                card_ => { AzureEnchanter_Modify(card_, cards_);});
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator FacelessKnight(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FacelessKnightDissolve, this_);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            TryClickCard(this_, null, TryModifyInfluencableCards_OpponentsPassOrActiveBattlefield);
-
-            void TryModifyInfluencableCards_OpponentsPassOrActiveBattlefield(List<IGameCard> cards_)
-            {
-                // Keeps only candidates of this_.OwnerGameCard's affiliation that are on the
-                // passive or active battlefield.
-                cards_.RemoveAll(
-                        x =>
-                            !(x.MyAffiliation == this_.OwnerGameCard.MyAffiliation &&
-                            (x.IsOnPassiveBattleField() || x.IsOnActiveBattleField()))
-                    );
-            }
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator MasterTamer(IGameCard this_)
         {
-            DropZone deck_ = OwnerTools.GetDeck(this_.Player);
-            List<IGameCard> cards_, filteredcards_;
-
-            // The count checked is this_.Player's own deck. When it is empty, nothing is taken and
-            // the turn ends.
-            if (deck_.Cards.Count > 0)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MasterTamer, this_);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-                }
-
-                cards_ = Ability.GetAbilityInfluenceableCards(this_);
-                // Attack of 3 or less, so a card at 3 is taken and one at 4 is not.
-                filteredcards_ = cards_.Where(x => x.MyAttack.CurrentValue <= 3).ToList();
-                // Ownership changes for the whole list before any card is placed.
-                GameActions.SetOwner(this_, filteredcards_, this_.Player);
-
-                foreach (IGameCard card_ in filteredcards_)
-                {
-                    if (card_.GetCanBePlacedOnTheBattleField())
-                    {
-                        GameActions.RefreshBattleFieldSection(card_);
-                    }
-                    else
-                    {
-                        // Unlike GuildMaster, no death reason is passed.
-                        GameActions.SendToGraveyard(this_, card_);
-                    }
-                }
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(2f);
-            }
-
-            GameActions.EndTurn();
-        }
-
-        public static IEnumerator Wizard(IGameCard this_)
-        {
             if (BNorm)
-            {
-                GameActions.ActivateEffectFromTo(this_, this_,
-                    VisualEffectsManager.VisualEffectType.WizardLaunch);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-                GameActions.ApplyWizardsShield(this_);
-            }
-
-            TryClickCard(this_, null, TryModifyInfluencableCards_OpponentsPassBattlefield);
-
-            void TryModifyInfluencableCards_OpponentsPassBattlefield(List<IGameCard> cards_)
-            {
-                // Keeps only candidates of this_.OwnerGameCard's affiliation on the passive
-                // battlefield.
-                cards_.RemoveAll(
-                        x => !(x.MyAffiliation == this_.OwnerGameCard.MyAffiliation && x.IsOnPassiveBattleField())
-                    );
-            }
-        }
-
-        public static IEnumerator Firemancer(IGameCard this_)
-        {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FireStormAccepted, this_);
-
-                this_.MyShocked = true;
-
-                yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            // Targets this_.Player's own battlefield section for this_'s affiliation. No EndTurn
-            // is called here.
-            OwnerTools.TryDestroyIfValid(OwnerTools.GetBattleField(this_.Player).GetSection(this_.MyAffiliation));
-        }
-
-        public static IEnumerator Hexer(IGameCard this_)
-        {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.HexerActivation, this_);
-
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-            }
-
-            // Candidates with no ability are dropped before their abilities are removed.
-            List<IGameCard> abilities = Ability.GetAbilityInfluenceableCards(this_, TryModify_OnlyAbilities);
-            // If the IsTrapperKeeper trigger is false, only the opponent's section matching
-            // OwnerGameCard's affiliation is used. If it is true, all of the opponent's active
-            // bank cards are used.
-            List<IGameCard> cards_ = !this_.ProcessSpecialEvent(SpecialEventHandling.SpecialEvent.IsTrapperKeeper, null, null, SpecialEventType.Trigger).ToBool()
-                    ? OwnerTools.GetBattleField(Owner.Opponent)
-                        .GetSection(this_.OwnerGameCard.MyAffiliation).ActiveBankCards
-                    : OwnerTools.GetBattleField(Owner.Opponent).GetAllActiveBankCards();
-            // Only cards whose ability is inactive are modified.
-            List<IGameCard> filteredcards_ = cards_.Where(x => !x.MyAbility.IsActive).ToList();
-
-            // Abilities are removed before the modification runs.
-            Hexer_RemoveAbility(this_, abilities);
-            Hexer_Modify(this_, filteredcards_);
-
-            GameActions.EndTurn();
-
-            void TryModify_OnlyAbilities(List<IGameCard> dCards_)
-            {
-                dCards_.RemoveAll(x => x.MyAbility == null);
-            }
+                yield return AbilityPassiveDelegates.MasterTamer(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.MasterTamer(this_, true));
         }
 
         public static IEnumerator LoreMaster(IGameCard this_)
@@ -1137,7 +783,7 @@ namespace ZalteNia
 
                 // The card is moved even when it cannot be placed. In that case the turn ends
                 // after the wait without playing it.
-                GameActions.SetDropZone(this_, card_, section_.ID);
+                GameActions.SetDropZone(this_, card_, section_.ID, true);
 
                 if (BNorm)
                     yield return CoroutinesYieldsCollection.GetForDuration(4f);
@@ -1164,7 +810,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(2f);
                 }
 
-                GameActions.SetDropZone(this_, card_, OwnerTools.GetHand(this_.Player).ID);
+                GameActions.SetDropZone(this_, card_, OwnerTools.GetHand(this_.Player).ID, true);
 
                 GameActions.EndTurn();
             }
@@ -1191,7 +837,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(1.42f);
 
                     GameActions.ShowCard(mbThis_);
-                    GameActions.ShakeBoard();
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                         yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
@@ -1226,7 +872,7 @@ namespace ZalteNia
                 yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
             }
 
-            // Reads the opponent's graveyard, while the acquirement still goes to this_.Player.
+            // The pick is made from the opponent's graveyard.
             if (BNorm)
                 yield return ResurrectGeneric(this_, OwnerTools.GetOpponent(this_.Player));
             else
@@ -1234,224 +880,134 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Offers the visible graveyard cards of fromPlayer_ that match OwnerGameCard's affiliation
-        /// and carry no ability. The acquirement always goes to this_.Player.
+        /// Lets this_'s player pick a card to summon from the graveyard of fromPlayer_: its own
+        /// graveyard or the opponent's. The click handler of the ability summons the picked card.
         /// </summary>
         public static IEnumerator ResurrectGeneric(IGameCard this_, UserObject.Owner fromPlayer_)
         {
-            List<IGameCard> cards_ = OwnerTools.GetGraveyard(fromPlayer_)
-                .GetCardsOfType(this_.OwnerGameCard.MyAffiliation);
-            // Hidden cards are dropped before the ability split, so they appear in neither list.
-            cards_ = cards_.Where(x => x.AllowedToSee()).ToList();
-            List<IGameCard> filteredcards_ = cards_.Where(x => x.MyAbility.IsNull()).ToList();
-
-            // If every visible card has an ability, this is treated as no cards and the turn ends.
-            if (filteredcards_.Count > 0)
-            {
-                // The remaining cards, those with an ability, are passed separately. With five
-                // visible cards of which three have no ability, three are offered and two go in
-                // cards2_.
-                List<IGameCard> cards2_ = cards_.Where(x => !filteredcards_.Contains(x)).ToList();
-
-                GameActions.SimpleAcquireCard(this_, this_.Player, filteredcards_, cards_, cards2_, 2);
-
-                Ability.SetAbilityMisc(this_,
-                        !this_.ProcessSpecialEvent(SpecialEventHandling.SpecialEvent.AlternativeCast, null, null, SpecialEventType.Trigger).ToBool()
-                            ? AbilityAffectsID.Misc.Resurrection
-                            : AbilityAffectsID.Misc.AfterBattleMagician);
-
-                if (RWDebug.IsDebug)
-                {
-                    RWDebug.GameStory(this_, null, outdebug => $"Setting ability misc on {outdebug}");
-                }
-
-                if (BNorm)
-                    yield return CoroutinesManager.StartRoutine(GameActions.ResolveAcquirement());
-            }
-            else
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.NoCardsLeftEffect, null,
-                        null, this_.Player);
-                }
-
-                GameActions.EndTurn();
-            }
+            // The player picks a card from the graveyard of fromPlayer_; the click handler of the
+            // ability summons it.
+            return fromPlayer_ == this_.Player
+                ? AskForGraveyardCardToSummon_Start(this_)
+                : AskForGraveyardCardToSummon_ForOpponent_Start(this_);
         }
 
         public static IEnumerator OverwhelmingForce(IGameCard this_)
         {
-            if (BNorm)
+            // Strictly more cards on this_.Player's battlefield is required; a tie counts as
+            // not having more, and the power just ends the turn.
+            bool bMeHaveMore_ = this_.Player.GetBattleField().GetCards().Count >
+                                this_.Player.GetOpponent().GetBattleField().GetCards().Count;
+
+            if (bMeHaveMore_)
             {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.OverwhelmingForce, this_);
-                // The Shocked target depends on whether this_ belongs to RWUtils.Me.
-                if (this_.Player == RWUtils.Me) GameActions.Shocked(this_, RWUtils.OHC);
-                else GameActions.Shocked(this_, RWUtils.MHC);
+                List<IGameCard> summonedCards_ = Ability.GetAbilityInfluenceableCards(this_);
+
                 if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
+                {
+                    GameActions.ActivateVisualEffect(
+                        VisualEffectsManager.VisualEffectType.OverwhelmingForceEffect);
+
+                    yield return CoroutinesYieldsCollection.GetForDuration(2);
+                }
+
+                // Each card gains its own active-gain points again, which doubles that gain.
+                // Example: a card with 3 active-gain points receives 3 more. Cards with zero
+                // or negative gain are skipped.
+                foreach (IGameCard c in summonedCards_)
+                {
+                    if (c.GetPowerPointsWithActiveGainOnly() > 0)
+                        GameActions.AddPowerPointsToCard(this_, c, c.GetPowerPointsWithActiveGainOnly());
+                }
             }
-
-            IGameCard heroCard = OwnerTools.GetActiveHero(this_.Player).HeroCard;
-            OverwhelmingForce_ModifyAttack(this_, heroCard);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
 
             GameActions.EndTurn();
         }
 
         public static IEnumerator Ambassador(IGameCard this_)
         {
-            if (BNorm)
+            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
+
+            // With nothing to choose from, the turn ends without starting the click routine.
+            if (cards_.Count == 0)
             {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Ambassador, this_);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
+                GameActions.EndTurn();
+
+                yield break;
             }
 
-            // Cards are collected before the reset, because afterwards every card has an attack
-            // IndexMod of 1. Only cards that move from 0 to 1 get the effect below.
-            List<IGameCard> cards1_ = OwnerTools.GetDeck(this_.Player).Cards.Where(x => x.MyAttack.IndexMod == 0).ToList();
-            // Assigns rather than adds, so any earlier modifier is overwritten. A card at attack
-            // -1 and defense -1 ends at attack 1 and defense 0.
-            OwnerTools.GetDeck(this_.Player).Cards.GetMulti(x => { x.MyAttack.IndexMod = 1; x.MyDefense.IndexMod = 0; });
-
-            List<IGameCard> cards2_ = OwnerTools.GetDeck(this_.Opponent).Cards.Where(x => x.MyAttack.IndexMod == 0).ToList();
-            OwnerTools.GetDeck(this_.Opponent).Cards.GetMulti(x => { x.MyAttack.IndexMod = 1; x.MyDefense.IndexMod = 0; });
-
-            if (BNorm)
+            // The callback runs after a successful choice and sends every influenceable card
+            // to the middle, not just one.
+            Action onSuccess_ = () =>
             {
-                GameActions.ActivateEffectFromTo(this_, cards1_, VisualEffectsManager.VisualEffectType.NephilimOfficer,
-                    OwnerTools.GetDeck(this_.Player), true, 0.5f);
-                GameActions.ActivateEffectFromTo(this_, cards2_, VisualEffectsManager.VisualEffectType.NephilimOfficer,
-                    OwnerTools.GetDeck(this_.Opponent), true, 0.5f);
+                for (int i = 0; i < cards_.Count; ++i)
+                {
+                    IGameCard card_ = cards_[i];
 
-                yield return CoroutinesYieldsCollection.GetForDuration(1f);
-            }
+                    if (BNorm)
+                    {
+                        var mbCard_ = card_.GetAsMB();
 
-            GameActions.EndTurn();
+                        GameActions.SetFlippedCard(mbCard_, false);
+
+                        GameActions.SendToMiddle(mbCard_, true, mbCard_.Player);
+
+                        mbCard_.RefreshMyVisualEffects();
+
+                        // The list entry is replaced with the MonoBehaviour card, so later
+                        // users of cards_ see the scene object.
+                        cards_[i] = mbCard_;
+
+                        // Middle glows are refreshed after each card is sent, so the glow
+                        // state stays current during the loop.
+                        GameCard.RefreshMiddleGridsGlows();
+                    }
+                    else
+                    {
+                        GameActions.SendToMiddle(card_, true, card_.Player);
+                    }
+                }
+            };
+
+            TryClickCard(this_, null, onSuccess_, cards_);
         }
 
         public static IEnumerator MortarTeam(IGameCard this_)
         {
             if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MortarTeam, this_);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            List<IGameCard> cards1_ = this_.GetBankReference().Where(x => x.MyAttack.IndexMod == 0).ToList();
-            // The attack IndexMod is set to 1, not increased. A card at 2 drops to 1 and one at -1
-            // rises to 1.
-            this_.GetBankReference().GetMulti(x => x.MyAttack.IndexMod = 1);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            // No EndTurn follows the attack in this method.
-            this_.Attack();
+                yield return AbilityPassiveDelegates.MortarTeam(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.MortarTeam(this_, true));
         }
 
         public static IEnumerator Soothsayer(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Soothsayer, this_);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            // Lowers the defense IndexMod of this_.Player's active bank cards by 1. Doomcaller
-            // does the same to the opponent's cards.
-            OwnerTools.GetBattleField(this_.Player).GetAllActiveBankCards().GetMulti(x => x.MyDefense.IndexMod = x.MyDefense.IndexMod - 1);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator Doomcaller(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Doomcaller, this_);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            // Same as Soothsayer, but for the opponent's active bank cards.
-            OwnerTools.GetBattleField(this_.Opponent).GetAllActiveBankCards().GetMulti(x => x.MyDefense.IndexMod = x.MyDefense.IndexMod - 1);
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator ArmedForBattle(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ArmedForBattle, this_);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            // Raises attack by 1 on this_.Player's active bank cards.
-            OwnerTools.GetBattleField(this_.Player).GetAllActiveBankCards().GetMulti(x => {
-                x.MyAttack.IndexMod = x.MyAttack.IndexMod + 1;
-            });
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator LogisticOfficer(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.LogisticOfficer, this_);
-                // With no braces, this if/else only picks the Shocked target. The wait below is
-                // not inside it and runs whenever the outer block runs.
-                if (BNorm)
-                    if (this_.Player == RWUtils.Me) GameActions.Shocked(this_, RWUtils.OGC);
-                    else GameActions.Shocked(this_, RWUtils.MGC);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
-            }
-
-            // Raises defense by 1 on this_.Player's active bank cards.
-            OwnerTools.GetBattleField(this_.Player).GetAllActiveBankCards().GetMulti(x => {
-                x.MyDefense.IndexMod = x.MyDefense.IndexMod + 1;
-            });
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator Marksman(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Marksman, this_);
-                if (BNorm)
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            // Lowers attack by 1 on the opponent's active bank cards.
-            OwnerTools.GetBattleField(this_.Opponent).GetAllActiveBankCards().GetMulti(x => {
-                x.MyAttack.IndexMod = x.MyAttack.IndexMod - 1;
-            });
-
-            if (BNorm)
-                yield return CoroutinesYieldsCollection.GetForDuration(0.25f);
-
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator ManaLeech(IGameCard this_)
@@ -1469,7 +1025,7 @@ namespace ZalteNia
             {
                 if (BNorm)
                 {
-                    GameActions.FadeSoundIn(SoundsViaNetworkManager.SoundType.ManaLeech_CardDeckLoop_SFX);
+                    GameActions.FadeSoundIn(SoundsViaNetworkManager.SoundType.ManaLeech_CardDeckLoop_SFX, 0.5f);
 
                     GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ManaLeechCardGlow,
                         this_, this_, this_.Player);
@@ -1499,74 +1055,30 @@ namespace ZalteNia
 
         public static IEnumerator Transcendence(IGameCard this_)
         {
-            List<IGameCard> cards_ =
-                    Ability.GetAbilityInfluenceableCards(this_, card_ => card_.GetGraveyard().ID != this_.Owner);
-            // Only spells are modified.
-            List<IGameCard> filteredcards_ = cards_.Where(x => x.IsSpell()).ToList();
-
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.TranscendenceLaunch, this_);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
-            }
-
-            Transcendence_Modify(this_, filteredcards_);
-            GameActions.EndTurn();
+            TryClickCard(this_);
+            yield break;
         }
 
         public static IEnumerator LazarusTheArchlich(IGameCard this_)
         {
             if (BNorm)
             {
-                // Reuses the Transcendence launch effect.
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.TranscendenceLaunch, this_);
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.LazarusTheArchlich, this_);
                 yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
             }
 
-            // Acquires one Undead card, excluding heroes.
-            GameActions.SimpleAcquireCardType(this_, this_.Player, Card.Affiliation.Undead, 1, card_ => !card_.IsHero());
-            Ability.SetAbilityMisc(this_, AbilityAffectsID.Misc.LazarusTheArchlich);
-
-            if (RWDebug.IsDebug)
-            {
-                RWDebug.GameStory(this_, null, outdebug => $"Setting ability misc on {outdebug}");
-            }
-
+            // Same graveyard choice as Resurrection.
             if (BNorm)
-                yield return CoroutinesManager.StartRoutine(GameActions.ResolveAcquirement());
+                yield return ResurrectGeneric(this_, this_.Player);
+            else
+                RWUtils.RunSimCoroutine(ResurrectGeneric(this_, this_.Player));
         }
 
         public static IEnumerator Necromancer(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Necromancer,
-                    this_, this_, this_.Player);
-
-                yield return CoroutinesYieldsCollection.GetForDuration(1.25f);
-            }
-
-            List<IGameCard> cards_ = this_.Player.GetGraveyard().Cards;
-
-            // Try to Summon a Unit from the Graveyard
-            if (cards_.Count > 0)
-            {
-                // When animating, the summon is yielded. In simulation it runs through
-                // RunSimCoroutine.
-                if (BNorm)
-                {
-                    yield return Necromancer_ModifyAndPlayCard(this_, cards_);
-                }
-                else
-                {
-                    RWUtils.RunSimCoroutine(Necromancer_ModifyAndPlayCard(this_, cards_));
-                }
-            }
-            else
-            {
-                // An empty graveyard ends the turn with no effect.
-                GameActions.EndTurn();
-            }
+            // No candidate list is passed, and both trailing flags are false.
+            TryClickCard(this_, null, null, null, false, false);
+            yield break;
         }
     }
 }

@@ -9,16 +9,6 @@ namespace ZalteNia
 {
     public static partial class AbilityDelegates
     {
-        /// <summary>
-        /// Gates the sounds, visual effects and waits. Game-state changes sit outside these checks.
-        /// </summary>
-        private static bool BNorm => true;
-        /// <summary>
-        /// Static abilities cannot start coroutines themselves, so they borrow this MonoBehaviour
-        /// as the host.
-        /// </summary>
-        private static MonoBehaviour MB => SimulatedGameBoard.GetOrCreateMB;
-        private static int NO_ABILITY { get; }
         //1
         public static IEnumerator UnholyOrder(IGameCard this_)
         {
@@ -128,8 +118,8 @@ namespace ZalteNia
             var oppPP = amountToTakeFromOpponent;
 
             GameActions.AddPowerPointsToPlayer(this_, OwnerTools.GetOpponent(this_.Player),
-                myPP);
-            GameActions.AddPowerPointsToPlayer(this_, this_.Player, oppPP);
+                myPP, true);
+            GameActions.AddPowerPointsToPlayer(this_, this_.Player, oppPP, true);
         }
 
         //4
@@ -196,7 +186,7 @@ namespace ZalteNia
                     // real cards stay hidden. They are shown after 1.1 seconds.
                     ExecuteOnDummiesCardsInFuturePositionsOnBattleField(
                         RWUtils.GetOrCreateMBGameCards(cards_),
-                        action_);
+                        action_, 4f);
 
                     if (BNorm)
                     {
@@ -223,58 +213,9 @@ namespace ZalteNia
         //5
         public static IEnumerator Sacrifice(IGameCard this_)
         {
-            if (BNorm)
-            {
-                // The click routine is started, not awaited, so this coroutine ends at once. The
-                // first callback runs when the click fails and only ends the turn. The second runs
-                // on success.
-                MB.StartCoroutine(AbilityOnClick.Try_ClickAbilityRoutine(this_,
-                    () =>
-                    {
-                        if (BNorm)
-                        {
-                            GameActions.EndTurn();
-                        }
-                        else
-                        {
-                            GameManager.Me.GameBoardMB.EndTurn();
-                        }
-                    },
-                    () =>
-                    {
-                        var hero_ = OwnerTools.GetActiveHero(this_.Player);
-                        IGameCard unit = this_;
-
-                        // Turns off the disappear effect before the kill. Only a GameCard has this
-                        // flag.
-                        if (UserObjectFunctions.IsMB(unit, "432"))
-                        {
-                            (unit as GameCard).BActivateCardDissapearEffect = false;
-                        }
-
-                        // On success the owner's active hero takes damage equal to this card's
-                        // stored MyPowerPoints, and then the card is killed.
-                        hero_.ReceiveDamage(RWUtils.Get(this_.ExtraParams,
-                            GameCard.ExtraParamsType.MyPowerPoints, ""));
-
-                        GameActions.KillUnitAuto(unit);
-                    }));
-            }
-            else
-            {
-                RWUtils.RunSimCoroutine(AbilityOnClick.Try_ClickAbilityRoutine(this_,
-                    () => { GameManager.Me.GameBoardMB.EndTurn(); },
-                    () =>
-                    {
-                        var hero_ = OwnerTools.GetActiveHero(this_.Player);
-                        IGameCard unit = this_;
-
-                        hero_.ReceiveDamage(1);
-
-                        GameActions.KillUnitAuto(unit);
-                    }));
-            }
-
+            // The click routine is started, not awaited; the click handler of the ability does
+            // the rest and ends the turn.
+            TryClickCard(this_);
             yield break;
         }
 
@@ -436,7 +377,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(2f);
                     }
 
-                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f);
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                     {
@@ -547,7 +488,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(1f);
                     }
 
-                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f);
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                     {
@@ -605,7 +546,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(2f);
                     }
 
-                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f);
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
                     GameActions.ShowCard(mbThis_);
                 }
             }
@@ -696,7 +637,7 @@ namespace ZalteNia
                         yield return CoroutinesYieldsCollection.GetForDuration(2f);
                     }
 
-                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f);
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 
                     if (BNorm)
                     {
@@ -855,7 +796,7 @@ namespace ZalteNia
                     yield return CoroutinesYieldsCollection.GetForDuration(0.2f);
                 }
 
-                GameActions.ShakeBoard(0.2f, 0.17f, 0.1f, 0.004f, 0.1f);
+                GameActions.ShakeBoard(0.2f, 0.17f, 0.1f, 0.004f, 0.1f, 1f);
                 // This wait is yielded outside a BNorm check.
                 yield return wait_;
 
@@ -864,7 +805,7 @@ namespace ZalteNia
                     yield return CoroutinesYieldsCollection.GetForDuration(1f);
                 }
 
-                GameActions.ShakeBoard(0.2f, 0.17f, 0.1f, 0.004f, 0.1f);
+                GameActions.ShakeBoard(0.2f, 0.17f, 0.1f, 0.004f, 0.1f, 1f);
 
                 // Created as a Logic card. The effects below apply only when the created card is a
                 // GameCard.
@@ -896,7 +837,7 @@ namespace ZalteNia
                         mbCard_, null, UserObject.Owner.None, Card.Affiliation.None);
 
                     GameActions.ShowCard(mbCard_);
-                    GameActions.ShakeBoard(0.5f, 0.5f, 0.1f, 0.015f, 0.1f);
+                    GameActions.ShakeBoard(0.5f, 0.5f, 0.1f, 0.015f, 0.1f, 1f);
                     GameActions.ActivateVisualEffect(
                         VisualEffectsManager.VisualEffectType.CardSmashEffect,
                         mbCard_, null, UserObject.Owner.None, Card.Affiliation.None);
@@ -949,7 +890,7 @@ namespace ZalteNia
 
                     foreach (var c in newCards_)
                     {
-                        if (c.InBattleField)
+                        if (c.InBattleField())
                         {
                             GameActions.ActivateVisualEffect(
                                 VisualEffectsManager.VisualEffectType.Harpies, c, null,
@@ -1009,7 +950,7 @@ namespace ZalteNia
                     }
 
                     GameActions.ShowCard(mbThis_);
-                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f);
+                    GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
                 }
             }
 
@@ -1097,107 +1038,9 @@ namespace ZalteNia
         //31
         public static IEnumerator TheMortician(IGameCard this_)
         {
-            // Passed to the click routine as its card list. When it comes back empty, the card to
-            // recreate falls back to Get_getCardPrefabToCreate.
-            var graveyardCards_ = new List<IGameCard>();
-            var bSuccess_ = false;
-
-            if (BNorm)
-            {
-                // Awaited, unlike TryClickCard, so bSuccess_ and graveyardCards_ hold the pick's
-                // outcome before the checks below.
-                yield return MB.StartCoroutine(
-                    AbilityOnClick.Try_ClickAbilityRoutine(this_,
-                        null, () => bSuccess_ = true,
-                        graveyardCards_));
-            }
-            else
-            {
-                RWUtils.RunSimCoroutine(
-                    AbilityOnClick.Try_ClickAbilityRoutine(this_,
-                        null, () => bSuccess_ = true, graveyardCards_));
-            }
-
-            if (bSuccess_ && RWUtils.IsValid(RWUtils.Cast<GameCard>(this_, "1968"),
-                "card UnityEngine.Random", LogType.Error))
-            {
-                // The sound is played only when a file name is set. A name that does not match the
-                // enum becomes NoSound.
-                if (!string.IsNullOrEmpty(AbilityInfo.RandomSoundFileName))
-                {
-                    GameActions.PlaySoundImmediately(
-                        AbilityInfo.RandomSoundFileName.ToEnum(
-                            SoundsViaNetworkManager.SoundType.NoSound)
-                    );
-                }
-
-                if (BNorm)
-                {
-                    GameActions.ActivateEffectFromTo(this_, this_,
-                        VisualEffectsManager.VisualEffectType.ChooseCard,
-                        OwnerTools.GetOpponent(this_.Player));
-                }
-
-
-                if (BNorm)
-                {
-                    yield return
-                        CoroutinesYieldsCollection
-                            .GetForDuration(0.2f);
-                }
-
-                GameActions.ActivateVisualEffect(
-                    VisualEffectsManager.VisualEffectType.Undertaker,
-                    this_, null,
-                    this_.Player, Card.Affiliation.None);
-                // Recreates the first card from the click list when there is one. The new card
-                // belongs to this card's player.
-                var cardInDeck_ = AbilityDelegates.CreateCard(this_,
-                    graveyardCards_.Any()
-                        ? graveyardCards_.First().DeskFunctions.GetNetworkPrefabId
-                        : DeskFunctions.Get_getCardPrefabToCreate(),
-                    this_.Player);
-
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                }
-
-                if (UserObjectFunctions.IsMB(DeskFunctions.Get_getDeck(this_.Player),
-                    "2141"))
-                {
-                    GameActions.ShowCard(RWUtils.Cast<GameCard>(cardInDeck_,
-                        "2147"));
-
-                    if (BNorm)
-                    {
-                        yield return CoroutinesYieldsCollection
-                            .GetForDuration(0.4f);
-                    }
-                }
-
-                GameActions.Send_DeckIdle(this_.Player);
-                var timer_ = 0f;
-
-                // Waits frame by frame for the configured jump animation time before
-                // PlaceToDeckNearTransform. Time.deltaTime is summed, so the wait follows real
-                // frame time.
-                while (timer_ <
-                       UserConfigurationManager.AllCardsJumpAnimationTime)
-                {
-                    yield return CoroutinesYieldsCollection
-                        .doNothingEndOfFrame;
-                    timer_ += Time.deltaTime;
-                }
-
-                GameActions.PlaceToDeckNearTransform(this_, cardInDeck_,
-                    this_.transform, true);
-            }
-
-            // Reached both after a successful pick and when bSuccess_ stays false.
-            GameActions.EndTurn();
-
-            yield break;
+            // Raise the dead: the player picks a card from the opponent's graveyard, and the click
+            // handler of the ability summons it.
+            return AskForGraveyardCardToSummon_ForOpponent_Start(this_);
         }
 
         //32
@@ -1310,141 +1153,8 @@ namespace ZalteNia
         //37
         public static IEnumerator EnergySteal(IGameCard this_)
         {
-            // The pick range is 8 to 8. Only a selection accepted by the pick, BGoodSelection,
-            // continues past the check below.
-            var pick_ = new PickForAbility(new PickForAbilityRange(8, 8));
-            List<IGameCard> cards_ = null;
-
-            if (BNorm)
-            {
-                yield return MB.StartCoroutine(
-                    AbilityOnClick.Try_ClickAbilityRoutine_WithPick(this_, pick_.Range,
-                        null, () => { cards_ = pick_.Cards; }));
-            }
-            else
-            {
-                RWUtils.RunSimCoroutine(
-                    AbilityOnClick.Try_ClickAbilityRoutine_WithPick(this_, pick_.Range,
-                        null, () => { cards_ = pick_.Cards; }));
-            }
-
-            if (!pick_.BGoodSelection)
-            {
-                yield break;
-            }
-
-            List<IGameCard> finalRewardCards_ = new List<IGameCard>();
-            List<IGameCard> unifiedRewards_;
-
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(
-                    VisualEffectsManager.VisualEffectType.EnergySteal,
-                    this_, null, UserObject.Owner.None, Card.Affiliation.None);
-
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
-                }
-            }
-
-            // Keeps only picked cards whose owner has the same opponent as this card's owner.
-            cards_ = cards_.FindAll(x =>
-                OwnerTools.GetOpponent(x.Player) == OwnerTools.GetOpponent(this_.Player));
-
-            foreach (var c in cards_)
-            {
-                var deckCards_ = OwnerTools.GetDeck(c.Player).Cards;
-
-                if (deckCards_.Count == 0)
-                {
-                    continue;
-                }
-
-                // The random index runs from 0 to Count − 1, and GetSafeCardIndexWithOffset keeps
-                // it inside the deck. An empty deck was skipped above, so Count − 1 is never
-                // negative here.
-                var indexOffset = GameManagerFunctions.GetSharedRandomNumber(GameManager.Me,
-                    0, deckCards_.Count - 1);
-                var card_ =
-                    deckCards_[
-                        CardSortFunctions.GetSafeCardIndexWithOffset(deckCards_.Count, 0,
-                            indexOffset)];
-
-                finalRewardCards_.Add(card_);
-                // The drawn card is summoned for this card's player, not for the deck's owner.
-                GameActions.SummonCard(this_, card_, this_.Player);
-            }
-
-            unifiedRewards_ = Utils.CastList<GameCard, IGameCard>(
-                RewardFilter.GetDiscoveredCardsMB(finalRewardCards_, cloneBeforeCurrency_: false)
-            );
-
-            // Any card picking or summoning still in progress is allowed to finish before
-            // Rewarder.Init replaces the reward list.
-            if (unifiedRewards_.Count > 0)
-            {
-                if (BNorm)
-                {
-                    yield return Rewarder.WaitForBPickingCardInProgress();
-                }
-                else
-                {
-                    yield return Rewarder.WaitForBPickingCardInProgress();
-                }
-
-                if (BNorm)
-                {
-                    yield return Rewarder.WaitForBPickingCardInProgress();
-                }
-                else
-                {
-                    yield return Rewarder.WaitForBPickingCardInProgress();
-                }
-
-                if (BNorm)
-                {
-                    yield return ManageCardSummoning.WaitForBPickingCardInProgress(this_);
-                }
-                else
-                {
-                    yield return ManageCardSummoning.WaitForBPickingCardInProgress(this_);
-                }
-
-                Rewarder.Init(new List<RewardObject>
-                    {new RewardObject(RewardObject.Type.Cards, -8, unifiedRewards_)});
-                Rewarder.BCheckIfReviewedCardFitsOwnerDeck = true;
-                // Waits for the choice to be made and for the picked cards to finish moving before
-                // the turn ends.
-                Rewarder.BShowRewardChoice();
-
-                if (BNorm)
-                {
-                    yield return
-                        Rewarder.WaitForBPickingCardInProgress();
-                }
-                else
-                {
-                    yield return
-                        Rewarder.WaitForBPickingCardInProgress();
-                }
-
-                if (BNorm)
-                {
-                    yield return
-                        Rewarder
-                            .WaitForBPickedCardsMotionFinished();
-                }
-                else
-                {
-                    yield return
-                        Rewarder
-                            .WaitForBPickedCardsMotionFinished();
-                }
-            }
-
-            GameActions.EndTurn();
-
+            // The click handler of the ability does the work and ends the turn.
+            TryClickCard(this_);
             yield break;
         }
     }

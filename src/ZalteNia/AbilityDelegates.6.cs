@@ -3,30 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 
 namespace ZalteNia
 {
     public static partial class AbilityDelegates
     {
-        private static bool BNorm
-        {
-            get
-            { return RWAIData.ASimData.GetBNorm(); }
-        }
-
-        private static MonoBehaviour MB
-        {
-            get
-            { return RWAIData.ASimData.GetMB(); }
-        }
-
-        private static int NO_ABILITY
-        {
-            get { return 300; }
-        }
-
 
         public static IEnumerator Ashenwalker(IGameCard this_)
         {
@@ -161,93 +143,22 @@ namespace ZalteNia
 
         public static IEnumerator UndeadArmy(IGameCard this_)
         {
-            IBattleFieldSection iSection_ = UserBattleFieldFunctions.GetSection(this_.Player.GetBattleField(), Card.Affiliation.Undead);
-
-            if (iSection_ != null)
-            {
-                int amount_ = 6 - iSection_.Cards.Count;
-
-                if (amount_ > 0)
-                {
-                    if (BNorm)
-                    {
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.UndeadArmy, null, null, this_.Player, Card.Affiliation.None);
-                        yield return CoroutinesYieldsCollection.GetForDuration(2f);
-
-                    }
-
-                    List<IGameCard> newCards_ = CreateCards(this_, 302, amount_, iSection_.ID, false, true, false, false, false);
-                    if (BNorm)
-                    {
-                        yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
-                        newCards_.ForEach(dCard_ => GameActions.ShowCard(dCard_));
-                    }
-                    
-                }
-            }
-            else
-            {
-                "1532Combat Power is Zero".ErrorWithContext(this_, null);
-            }
-
+            GameActions.AddToHistoryForAbilityActivation(this_);
             GameActions.EndTurn();
-
             yield break;
         }
 
         public static IEnumerator GhostTouch(IGameCard this_)
         {
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-            }
-
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            if (cards_.Count > 0)
-            {
-                IGameCard card_ = AbilityLogic.GetRandomCard(this_, cards_);
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.GhostTouch, card_);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-                }
-
-                GameActions.SendToHand(card_);
-            }
-
-            GameActions.EndTurn();
-
+            TryClickCard(this_);
             yield break;
         }
         public static IEnumerator Spiderlings(IGameCard this_)
         {
             if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Spiderlings, this_, null, UserObject.Owner.None);
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(1f);
-
-                    for (int i = 0; i < 4; i++)
-                    {
-                        if (BNorm)
-                        {
-                            GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SpiderlingsWeb, null, null, this_.Player.Opponent());
-                            yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                        }
-                    }
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-                }
-
-                List<Player> opponents_ = GameManager.Me.Players.FindAll(dPlayer_ => !dPlayer_.BGivenUp);
-
-                int randomOpp_ = Utils.Rand.Range(0, opponents_.Count);
-
-                GameActions.AddPowerPointsToOpponents(this_, 4, true, randomOpp_);
-            }
-            GameActions.EndTurn();
-
-            yield break;
+                yield return AbilityPassiveDelegates.Spiderlings(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.Spiderlings(this_, true));
         }
 
         /// <summary>
@@ -280,114 +191,14 @@ namespace ZalteNia
         public static IEnumerator ElementalSpirits(IGameCard this_)
         {
             if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(1f);
-            }
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_).FindAll(dCard_=> dCard_.MyAffiliation != Card.Affiliation.None);
-            List<IGameCard> forInfluenceCards_ = new List<IGameCard>();
-
-            IGameCard cardToInfluence_ = AbilityLogic.GetRandomCard(this_, influenceableCards_, null, false);
-
-            if (cardToInfluence_ != null)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ElementalSpiritsEffect, cardToInfluence_, null, UserObject.Owner.None, Card.Affiliation.None);
-                    GameActions.SetFlippedCard(cardToInfluence_, false);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-
-                }
-                forInfluenceCards_.Add(cardToInfluence_);
-                influenceableCards_.Remove(cardToInfluence_);
-
-                GameActions.SendToMiddle(forInfluenceCards_);
-            }
-
-            GameActions.AddPowerPointsToCard(this_, this_, 10, true);
-            GameActions.EndTurn();
-
-
-            yield break;
+                yield return AbilityPassiveDelegates.ElementalSpirits(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.ElementalSpirits(this_, true));
         }
 
         public static IEnumerator Typhus(IGameCard this_)
         {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-            List<IGameCard> randomCards_ = RWUtils.GetRandomCards(4, 0, cards_.Count - 1, cards_);
-
-            List<IGameCard> forInfluenceCards_ = new List<IGameCard>();
-            List<IGameCard> forDestructionCards_ = new List<IGameCard>();
-
-            int iPowerPoints_ = 10;
-            for (int i = 0; i < randomCards_.Count; i++)
-            {
-                IGameCard dRandomCard_ = randomCards_[i];
-
-                if ((GameCardFunctions.BCanBeDestroyed(dRandomCard_) && dRandomCard_.PowerPoints > iPowerPoints_))
-                {
-                    forDestructionCards_.Add(dRandomCard_);
-                }
-                else
-                {
-                    if (dRandomCard_.MyAffiliation == Card.Affiliation.None)
-                    {
-                        continue;
-                    }
-                    forInfluenceCards_.Add(dRandomCard_);
-                }
-            }
-
-            //If only one destroyable card was found nice sized to cause a destruction, and none was found for influence, get a single random card.
-            if (forInfluenceCards_.Count == 0 && forDestructionCards_.Count == 1)
-            {
-                IGameCard card_ = AbilityLogic.GetRandomCard(this_, cards_, null, false);
-
-                if (card_ != null)
-                {
-                    IGameCard dRandomCard = card_;
-
-                    if (dRandomCard.MyAffiliation != Card.Affiliation.None)
-                    {
-                        forInfluenceCards_.Add(dRandomCard);
-                    }
-                }
-            }
-
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Typhus, this_, null, UserObject.Owner.None, Card.Affiliation.None);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
-
-                foreach (IGameCard dCard_ in forInfluenceCards_)
-                {
-                    GameActions.SetFlippedCard(dCard_, false);
-                }
-                
-                foreach (IGameCard dCard_ in forDestructionCards_)
-                {
-                    GameActions.HideCard(dCard_);
-                }
-                yield return CoroutinesYieldsCollection.GetForDuration(1f);
-            }
-
-            GameActions.SendToMiddle(forInfluenceCards_);
-            GameActions.AddPowerPointsToCard(this_, this_, iPowerPoints_ - forDestructionCards_.Count, true);
-            foreach (IGameCard dCard_ in forDestructionCards_)
-            {
-                GameActions.DestroyCard(this_, dCard_, true);
-            }
-
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-                foreach (IGameCard dCard_ in forDestructionCards_)
-                {
-                    GameActions.ShowCard(dCard_);
-                }
-            }
-
-            GameActions.EndTurn();
-
+            TryClickCard(this_);
             yield break;
         }
 
@@ -424,119 +235,15 @@ namespace ZalteNia
 
         public static IEnumerator PowerLust(IGameCard this_)
         {
-            GameActions.AddToHistoryForAbilityActivation(this_);
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.2f);
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.PowerLust, null, null, UserObject.Owner.None, Card.Affiliation.None);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.6f);
-            }
-            bool shownWhisper = false;
-            for (int i = 0; i < GameManager.Me.Players.Count; i++)
-            {
-                Player player = GameManager.Me.Players[i];
-                if (player.BGivenUp)
-                {
-                    continue;
-                }
-
-                int powerPoints_ = 0;
-                bool bHasControl = false;
-                bool bHuracan = false;
-
-                foreach (IGameCard dCard_ in player.GetBoard().Cards)
-                {
-                    powerPoints_ += dCard_.PowerPoints;
-                    bHasControl = bHasControl || dCard_.MyAffiliation == this_.MyAffiliation;
-                    bHuracan = bHuracan || UserObjectFunctions.IsMB(dCard_, "53Whisper 1");
-                    
-                }
-
-                if (bHasControl)
-                {
-                    if (BNorm && !shownWhisper && !bHuracan)
-                    {
-                        shownWhisper = true;
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Whisper, null, null, UserObject.Owner.None, Card.Affiliation.None);
-                        yield return CoroutinesYieldsCollection.GetForDuration(0.8f);
-                    }
-                    continue;
-                }
-
-                List<IGameCard> cardsToSacrifice_ = Ability.GetAbilityInfluenceableCards(this_, player);
-                int iCardsToSacrifice_ = Mathf.CeilToInt(powerPoints_ / 3f);
-
-                for (int j = 0; j < iCardsToSacrifice_; j++)
-                {
-                    if (cardsToSacrifice_.Count == 0)
-                    {
-                        break;
-                    }
-
-                    IGameCard dCardToSacrifice_ = AbilityLogic.GetRandomCard(this_, cardsToSacrifice_, null, false);
-                }
-            }
-
-            GameActions.EndTurn();
-
+            // The click handler of this ability does the work and ends the turn.
+            TryClickCard(this_);
             yield break;
         }
 
         public static IEnumerator Symbiosis(IGameCard this_)
         {
-            bool bCard_ = false;
-            bool bFound_ = false;
-
-            IGameCard cardToDestroy_ = null;
-
-            for (int i = 0; i < TurnOrderController.Instance.Players.Count; i++)
-            {
-                Player player = TurnOrderController.Instance.Players[i];
-                if (player == GameManager.Me || player.SimulatedPlayer == this_.Player)
-                {
-                    continue;
-                }
-                foreach (IGameCard dCard in player.GetBoard().Cards)
-                {
-                    if (dCard == this_)
-                    {
-                        bCard_ = true;
-                    }
-                    if (dCard.MyAffiliation != Card.Affiliation.None && dCard.MyAffiliation != Card.Affiliation.Heroes)
-                    {
-                        bFound_ = true;
-                        cardToDestroy_ = dCard;
-                    }
-
-                    if (bCard_ && bFound_)
-                    {
-                        break;
-                    }
-                }
-
-                if (bCard_ && bFound_)
-                {
-                    break;
-                }
-            }
-
-            if (bCard_ && bFound_)
-            {
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Symbiosis);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.4f);
-                }
-                GraveyardCorout(this_, cardToDestroy_, this_);
-
-                GameActions.SendToGraveyard(this_, cardToDestroy_, true);
-            }
-            
-
-            GameActions.EndTurn();
-
+            // The click handler of this ability does the work and ends the turn.
+            TryClickCard(this_);
             yield break;
         }
 
@@ -579,8 +286,8 @@ namespace ZalteNia
                     yield return CoroutinesYieldsCollection.GetForDuration(4f);
                 }
             }
-            GameActions.ForceExtraTurns(this_, opponent_, 1);
-            GameActions.SetNextTurnsAsUnPassable(this_, opponent_, 1);
+            GameActions.ForceExtraTurns(this_, opponent_, 1, true);
+            GameActions.SetNextTurnsAsUnPassable(this_, opponent_, 1, true);
 
             GameActions.EndTurn();
 
@@ -589,27 +296,7 @@ namespace ZalteNia
 
         public static IEnumerator Charm(IGameCard this_)
         {
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
-            }
-
-            Player opponent_ = this_.Player.Opponent();
-
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_, opponent_).FindAll(dCard_ => !dCard_.BPlayerFrontLine);
-            IGameCard randomCard_ = AbilityLogic.GetRandomCard(this_, cards_);
-
-            if (randomCard_ != null)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Charm, randomCard_);
-                    yield return CoroutinesYieldsCollection.GetForDuration(8f);
-                }
-                GameActions.MoveFormation(this_, randomCard_);
-            }
-            GameActions.EndTurn();
-
+            TryClickCard(this_);
             yield break;
         }
 
@@ -731,149 +418,17 @@ namespace ZalteNia
 
         public static IEnumerator KingChopa(IGameCard this_)
         {
-            IGameCard cardToCopy_ = AbilityLogic.GetRandomCard(this_, Ability.GetAbilityInfluenceableCards(this_), null, false);
-
-            if (cardToCopy_ != null)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.KingChopaRandomReturn, cardToCopy_, null, this_.Player, Card.Affiliation.None);
-                    cardToCopy_.PowerPoints = -5;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(2f);
-                    cardToCopy_.PowerPoints = -13;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.4f);
-                    cardToCopy_.PowerPoints = -43;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                    cardToCopy_.PowerPoints = -133;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                    cardToCopy_.PowerPoints = -333;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                    yield return CoroutinesYieldsCollection.GetForDuration(0.4f);
-                    cardToCopy_.PowerPoints = -777;
-                    GameActions.AddPowerPointsToCard(cardToCopy_.AliveCardRef, this_, cardToCopy_.PowerPoints, false);
-
-                }
-
-                GameActions.SendToHand(cardToCopy_.AliveCardRef);
-                RWDebug.GameStory(this_, null, "King Chopa returns owner's " + cardToCopy_.Name + " to hand");
-                if (BNorm)
-                {
-                    ZalteNiaLog.StoryWrite(this_.Player, "There was a burning swirl surrounding your cards in hand. King Chopa randomly selects from any friendly card on the board and burns it to a crisp, destroying its power with its heat.");
-                    yield return null;
-
-                    ZalteNiaLog.StoryWrite(this_.GetOpponentPlayer(false), "King Chopa returns one of your cards to your hand and destroys its PP. That card is: " + cardToCopy_.Name);
-                    yield return null;
-
-                }
-            }
-            GameActions.EndTurn();
-
+            // Both ids are 40, so the formation is checked against two copies of the same
+            // card.
+            ActivateMyBattleFormation(this_, true, new int[2] { 40, 40 });
             yield break;
         }
 
         public static IEnumerator AuraOfPower(IGameCard this_)
         {
-            Player opponent_ = this_.Player.Opponent();
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            List<IGameCard> matchingCardsInBF_ = new List<IGameCard>();
-            for (int i = cards_.Count - 1; i >= 0; i--)
-            {
-                IGameCard dCard_ = cards_[i];
-
-                if (dCard_.AliveCardRefRandom != null)
-                {
-                    if (dCard_.AliveCardRefRandom.GetBattleFieldSection() != null)
-                    {
-                        matchingCardsInBF_.Add(dCard_);
-                        cards_.Remove(dCard_);
-                        continue;
-                    }
-
-                    if (dCard_.AliveCardRefRandom.GetDropZone().Affiliation != Card.Affiliation.None)
-                    {
-                        matchingCardsInBF_.Add(dCard_);
-                    }
-                }
-            }
-
-            for (int i = 0; i < 8; i++)
-            {
-                IGameCard cardToSacrifice_ = null;
-
-
-                if (matchingCardsInBF_.Count == 0)
-                {
-                    break;
-                }
-                cardToSacrifice_ = AbilityLogic.GetRandomCard(this_, matchingCardsInBF_);
-                if (cardToSacrifice_ == null)
-                {
-                    break;
-                }
-
-                matchingCardsInBF_.Remove(cardToSacrifice_);
-                if (cardToSacrifice_.GetPlayer() == this_.Player)
-                {
-                    continue;
-                }
-
-                if (cardToSacrifice_.MyAffiliation == Card.Affiliation.EdgewaldElves && opponent_.GetBoard().CannotHaveCardsOtherThanRelocationPlayed())
-                {
-                    cards_.AddWhereUnique(cardToSacrifice_);
-                    continue;
-                }
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AuraofPower, cardToSacrifice_);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-                }
-
-
-                int cardPowerPoints_ = GameCardFunctions.GetPowerPoints(cardToSacrifice_);
-
-                GameActions.AddPowerPointsToCard(this_, cardToSacrifice_, -cardPowerPoints_, true);
-
-                GameActions.AddPowerPointsToCard(this_, this_, cardPowerPoints_, true);
-
-                break;
-            }
-
-            if (cards_.Count > 0)
-            {
-                IGameCard cardToSacrifice_ = AbilityLogic.GetRandomCard(this_, matchingCardsInBF_);
-
-                if (cardToSacrifice_ != null)
-                {
-                    if (cardToSacrifice_.GetPlayer() != this_.Player)
-                    {
-                        if (BNorm)
-                        {
-                            GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AuraofPower, cardToSacrifice_);
-                            yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-                        }
-
-                        int cardPowerPoints_ = GameCardFunctions.GetPowerPoints(cardToSacrifice_);
-
-                        GameActions.AddPowerPointsToCard(this_, cardToSacrifice_, -cardPowerPoints_, true);
-
-                        GameActions.AddPowerPointsToCard(this_, this_, cardPowerPoints_, true);
-                    }
-                }
-
-            }
-
-            GameActions.EndTurn();
-
+            // Ending the turn is left to the click routine, so this coroutine returns right
+            // after starting it.
+            TryClickCard(this_);
             yield break;
         }
 
@@ -897,7 +452,7 @@ namespace ZalteNia
 
             if (BNorm)
             {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.TheMazeKeeperEffect, null, null, this_.Player);
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Mazekeeper, null, null, this_.Player);
                 yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
                 GameActions.AddPowerPointsToCard(this_, this_, iPP_, true);
                 yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
@@ -914,27 +469,10 @@ namespace ZalteNia
 
         public static IEnumerator RoarOfNature(IGameCard this_)
         {
-            List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            for (int i = 0; i < cards_.Count; i++)
-            {
-                IGameCard dCard_ = cards_[i];
-                GameActions.SendToHand(dCard_, true, DeathReason.Discarded);
-            }
-            RWDebug.GameStory(this_, cards_, "Roar of Nature bounces cards");
-
             if (BNorm)
-            {
-                for (int i = 0; i < cards_.Count; i++)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.RoarofNature, cards_[i], null, UserObject.Owner.None, Card.Affiliation.None);
-                }
-                yield return CoroutinesYieldsCollection.GetForDuration(3.2f);
-
-            }
-            GameActions.EndTurn();
-
-            yield break;
+                yield return GrantARandomSpellAndPlayItInstantly(this_, Card.Race.Nature);
+            else
+                RWUtils.RunSimCoroutine(GrantARandomSpellAndPlayItInstantly(this_, Card.Race.Nature));
         }
 
         public static IEnumerator ReleaseTheKraken(IGameCard this_)
@@ -997,7 +535,7 @@ namespace ZalteNia
             {
                 if (BNorm)
                 {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WaterElementalEffect, randomCard_, null, UserObject.Owner.None, Card.Affiliation.None);
+                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WaterElemental, randomCard_, null, UserObject.Owner.None, Card.Affiliation.None);
 
                 }
                 GameActions.AddPowerPointsToCard(this_, randomCard_, -GameCardFunctions.GetPowerPointsWithActiveGainOnly(randomCard_) + 1, true);
@@ -1026,7 +564,7 @@ namespace ZalteNia
                     GameActions.SetFlippedCard(card_, false);
                 }
 
-                GameActions.SendToMiddle(new List<IGameCard> { card_ });
+                GameActions.SendToMiddle(new List<IGameCard> { card_ }, true);
                 if (BNorm)
                 {
                     yield return CoroutinesYieldsCollection.GetForDuration(3f);
@@ -1182,53 +720,18 @@ namespace ZalteNia
 
         public static IEnumerator LoneBear(IGameCard this_)
         {
-            List<IGameCard> cards_ = this_.Player.GetBattleField().OnlyCards;
             if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.LoneBearEffect, this_, null, UserObject.Owner.None, Card.Affiliation.None);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
-            }
-
-            for (int i = 0; i < cards_.Count; i++)
-            {
-                IGameCard dCard_ = cards_[i];
-                if (dCard_.RWEquals(this_))
-                {
-                    continue;
-                }
-                GameActions.AddPowerPointsToCard(this_, dCard_, -999, true);
-            }
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-            }
-
-            GameActions.EndTurn();
-
-            yield break;
+                yield return AbilityPassiveDelegates.LoneBear(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.LoneBear(this_, true));
         }
 
         public static IEnumerator Frenzy(IGameCard this_)
         {
-            if(BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-            }
-
-            IGameCard randomCard_ = AbilityLogic.GetRandomCard(this_, Ability.GetAbilityInfluenceableCards(this_), null, false);
-
-            if (randomCard_ != null)
-            {
-                if (BNorm)
-                {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FrenzyEffect, randomCard_, null, UserObject.Owner.None, Card.Affiliation.None);
-
-                }
-                GameActions.ForceRandomMove(this_, randomCard_);
-            }
-            GameActions.EndTurn();
-
-            yield break;
+            if (BNorm)
+                yield return AbilityPassiveDelegates.Frenzy(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.Frenzy(this_, true));
         }
 
         public static IEnumerator WanderingSwordmaster(IGameCard this_)
@@ -1248,12 +751,12 @@ namespace ZalteNia
                 cardToInfluence_ = randomCard_;
                 if (BNorm)
                 {
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WanderingSwordmaster, cardToInfluence_);
+                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WanderingSwordmasterEffect, cardToInfluence_);
                     GameActions.SetFlippedCard(randomCard_, false);
                     yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
 
                 }
-                GameActions.SendToMiddle(new List<IGameCard> { randomCard_ });
+                GameActions.SendToMiddle(new List<IGameCard> { randomCard_ }, true);
             }
 
             
@@ -1264,239 +767,53 @@ namespace ZalteNia
 
         public static IEnumerator AmazonWarrior(IGameCard this_)
         {
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-                IGameCard randomCard1_ = Utils.GetRandom(influenceableCards_);
-                IGameCard randomCard2_ = Utils.GetRandom(influenceableCards_);
-
-                IGameCard forInfluenceCard_ = null;
-                IGameCard forRelocationCard_ = null;
-
-                if (randomCard1_ != null)
-                {
-                    if (randomCard1_.AliveCardRefRandom == null || randomCard1_.AliveCardRefRandom.GetBHasAbility())
-                    {
-                        forInfluenceCard_ = randomCard1_;
-
-                        if (randomCard2_ != null)
-                        {
-                            forRelocationCard_ = randomCard2_;
-                        }
-                    }
-                    else
-                    {
-                        forRelocationCard_ = randomCard1_;
-                        if (randomCard2_ != null)
-                        {
-                            forInfluenceCard_ = randomCard2_;
-                        }
-                    }
-                }
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.34f);
-
-                    if (forInfluenceCard_ != null)
-                    {
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AmazonWarriorEffect, forInfluenceCard_);
-                        GameActions.SetFlippedCard(forInfluenceCard_, false);
-                        yield return CoroutinesYieldsCollection.GetForDuration(1.4f);
-                    }
-
-                    if (forRelocationCard_ != null)
-                    {
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.GreaterWarlockEffect, forRelocationCard_);
-                    }
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.1f);
-
-                }
-
-                if (forInfluenceCard_ != null)
-                {
-                    GameActions.SendToMiddle(new List<IGameCard> { forInfluenceCard_ });
-                }
-                if (forRelocationCard_ != null)
-                {
-                    GameActions.MoveFormation(this_, forRelocationCard_);
-                }
-                GameActions.EndTurn();
-
-                yield break;
-            }
+            if (BNorm)
+                yield return AbilityPassiveDelegates.AmazonWarrior(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.AmazonWarrior(this_, true));
+        }
 
 
         public static IEnumerator Spellslinger(IGameCard this_)
         {
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
+            // Stays active during a pass and registers an OnAbilityActivated trigger with a
+            // count of 999, which lets it fire again and again.
+            GameActions.AddToHistoryForAbilityActivation(this_);
 
-            IGameCard randomCard_ = AbilityLogic.GetRandomCard(this_, influenceableCards_, null, false);
+            GameActions.SetBWorkInActivePassToo(this_, true);
 
-            if (randomCard_ != null)
-            {
-                if (BNorm)
-                {
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.3f);
-                    GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SpellSlinger, randomCard_);
-                    GameActions.SetFlippedCard(randomCard_, false);
-                    yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-
-                }
-                randomCard_.Affiliation = Card.Affiliation.SpellSlinger;
-                GameActions.SendToMiddle(new List<IGameCard> { randomCard_});
-            }
+            // The returned object is not used afterwards.
+            GameActions.RegisterGlobalDelegateObject(this_, this_, AbilityRegisteredDelegates.DelegateName.Spellslinger, AbilityRegisteredObject.Type.OnPreAbilityActivation_OnDragCardRelease, 999);
 
             GameActions.EndTurn();
-
             yield break;
         }
 
         public static IEnumerator Guardian(IGameCard this_)
         {
-            Player opponent_ = this_.Player.Opponent();
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
+            GameActions.AddToHistoryForAbilityActivation(this_);
 
-            IGameCard randomCard_ = AbilityLogic.GetRandomCard(this_, influenceableCards_, null, false);
-            GameActions.GetOpponentPlayer(this_).CurrentOpponent.myRelatedPowerPoints = 3;
-            List<IGameCard> forInfluenceCards_ = new List<IGameCard>();
-            List<IGameCard> forDestroysCards_ = new List<IGameCard>();
+            GameActions.SetBWorkInActivePassToo(this_, true);
 
-            if (randomCard_ != null)
-            {
-                IGameCard dRandomCard = randomCard_;
-
-                if ((GameCardFunctions.BCanBeDestroyed(dRandomCard) && dRandomCard.PowerPoints > 3))
-                {
-                    forDestroysCards_.Add(dRandomCard);
-                    influenceableCards_.Remove(dRandomCard);
-                }
-                else
-                {
-                    forInfluenceCards_.Add(dRandomCard);
-                    influenceableCards_.Remove(dRandomCard);
-                }
-            }
-
-            randomCard_ = AbilityLogic.GetRandomCard(this_, influenceableCards_, null, false);
-
-            if (randomCard_ != null)
-            {
-                IGameCard dRandomCard = randomCard_;
-
-                if ((GameCardFunctions.BCanBeDestroyed(dRandomCard) && dRandomCard.PowerPoints > 3))
-                {
-                    forDestroysCards_.Add(dRandomCard);
-                    influenceableCards_.Remove(dRandomCard);
-                }
-                else
-                {
-                    forInfluenceCards_.Add(dRandomCard);
-                    influenceableCards_.Remove(dRandomCard);
-                }
-            }
-
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.GuardianEffect, null, null, this_.Player, Card.Affiliation.None);
-                yield return CoroutinesYieldsCollection.GetForDuration(0.8f);
-
-                foreach (IGameCard dCard_ in forInfluenceCards_)
-                {
-                    
-                    GameActions.SetFlippedCard(dCard_, false);
-                }
-                foreach (IGameCard dCard_ in forDestroysCards_)
-                {
-                    GameActions.HideCard(dCard_);
-                }
-                yield return CoroutinesYieldsCollection.GetForDuration(1.1f);
-            }
-
-            GameActions.SendToMiddle(forInfluenceCards_);
-
-            GameActions.AddPowerPointsToOpponents(this_, 3, true, opponent_.ID);
-            foreach (IGameCard dCard_ in forDestroysCards_)
-            {
-                GameActions.DestroyCard(this_, dCard_, true);
-            }
-
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-                foreach (IGameCard dCard_ in forDestroysCards_)
-                {
-                    GameActions.ShowCard(dCard_);
-                }
-            }
+            GameActions.RegisterGlobalDelegateObject(this_, this_, AbilityRegisteredDelegates.DelegateName.Guardian, AbilityRegisteredObject.Type.OnPreAbilityActivation_OnDragCardRelease, 999);
 
             GameActions.EndTurn();
-
             yield break;
         }
 
         public static IEnumerator Squire(IGameCard this_)
         {
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            for (int i = 0; i < influenceableCards_.Count; i++)
-            {
-                GameActions.AddAbilityNoActivationHistoryAppend(this_, influenceableCards_[i], Utils.GameManager.Abilities.GetAbilityWhereAbilityID(80));
-            }
-            GameActions.EndTurn();
-
-            yield break;
+            if (BNorm)
+                yield return AbilityPassiveDelegates.Squire(this_, true);
+            else
+                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.Squire(this_, true));
         }
 
         public static IEnumerator Timberlord(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Timberlord);
-                yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
-            }
+            GameActions.AddToHistoryForAbilityActivation(this_);
 
-            Player opponent_ = this_.Player.Opponent();
-
-            int amount_ = opponent_.Automatons.Count;
-
-            int iPowerPoints = 5 + (39 * amount_);
-
-            GameActions.AddPowerPointsToCard(this_, this_, iPowerPoints, true);
-
-            RWUtils.LogReport("Power Gained: " + iPowerPoints + " from " + amount_ + " Automatons");
             GameActions.EndTurn();
-
-            yield break;
-        }
-
-        public static IEnumerator StoneSlinger(IGameCard this_)
-        {
-            List<IGameCard> influenceableCards_ = GameManagerFunctions.GetCardsOnBoard(GameManager.Me);
-            IGameCard randomCard_ = Utils.GetRandom(influenceableCards_);
-
-            for (int i = 0; i < 4; i++)
-            {
-                if (randomCard_ != null)
-                {
-                    if (BNorm)
-                    {
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.StonesliingersCoffin);
-                        if (randomCard_.PowerPoints == 0)
-                        {
-                            GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.StoneslingersMummy);
-                        }
-                        yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
-                    }
-
-                    GameActions.AddPowerPointsToCard(this_, randomCard_, -1, true);
-                }
-            }
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(2f);
-            }
-            GameActions.EndTurn();
-
             yield break;
         }
 
@@ -1536,48 +853,17 @@ namespace ZalteNia
 
         public static IEnumerator Pegasus(IGameCard this_)
         {
-            if (BNorm)
-            {
-                yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-            }
-
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            for (int i = 0; i < influenceableCards_.Count; i++)
-            {
-                IGameCard dCard_ = influenceableCards_[i];
-
-                GameActions.ForceRandomMove(this_, dCard_);
-            }
-
-            GameActions.EndTurn();
-
+            TryClickCard(this_);
             yield break;
         }
 
         public static IEnumerator Conflagration(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ConflagrationEffect, this_, null, UserObject.Owner.None, Card.Affiliation.None);
+            GameActions.AddToHistoryForAbilityActivation(this_);
 
-                yield return CoroutinesYieldsCollection.GetForDuration(2f);
-            }
-
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            for (int i = 0; i < influenceableCards_.Count; i++)
-            {
-                IGameCard dCard_ = influenceableCards_[i];
-
-                if (dCard_.AliveCardRef.BMarked)
-                {
-                    GameActions.DestroyCard(this_, dCard_, false);
-                }
-            }
+            GameActions.AddPassiveInfluenceManipulationType(this_, this_, AbilityPassive.PassiveInfluenceManipulationType.FireElemental);
 
             GameActions.EndTurn();
-
             yield break;
         }
 
@@ -1612,46 +898,9 @@ namespace ZalteNia
 
         public static IEnumerator WereWolf(IGameCard this_)
         {
-            List<IGameCard> influenceableCards_ = Ability.GetAbilityInfluenceableCards(this_);
-
-            IGameCard cardToHide_ = null;
-
-            if (influenceableCards_.Count > 0)
-            {
-                IGameCard dRandomCard_ = AbilityLogic.GetRandomCard(this_, influenceableCards_, null, false);
-                
-                if (dRandomCard_ != null)
-                {
-                    int iPowerPoints_ = GameCardFunctions.GetPowerPoints(dRandomCard_);
-
-                    if (BNorm)
-                    {
-                        GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Werewolf, this_);
-                        if (iPowerPoints_ >= 0)
-                        {
-                            GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WerewolfHowl, dRandomCard_);
-                        }
-                        else
-                        {
-                            cardToHide_ = dRandomCard_;
-                            GameActions.HideCard(cardToHide_);
-                        }
-                        GameActions.RemoveDestroyFromInfluenceFlag(this_);
-
-                        if (cardToHide_ != null)
-                        {
-                            GameActions.ShowCard(cardToHide_);
-                        }
-
-                        yield return CoroutinesYieldsCollection.GetForDuration(1.43f);
-
-                    }
-
-                    GameActions.AddPowerPointsToCard(this_, this_, iPowerPoints_, true);
-                }
-            }
-            GameActions.EndTurn();
-
+            // Offers the three battle formation options; the click handler places this card on
+            // the row of the chosen option (1 Strength, 2 Agility, 3 Intelligence).
+            ActivateMyBattleFormation(this_, true, this_.ID, this_.ID, this_.ID);
             yield break;
         }
 

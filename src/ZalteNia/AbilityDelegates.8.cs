@@ -7,13 +7,6 @@ namespace ZalteNia
     
     public static partial class AbilityDelegates
     {
-        /// <summary>
-        /// Every animation and wait is gated on BNorm. Where it is false, the routines take the
-        /// path without visuals and, except in TheButcherHeroCampaign and TheDwarvenKing, still
-        /// apply their game effects.
-        /// </summary>
-        private static bool BNorm { get; }
-        
         public static IEnumerator Felcaster(IGameCard this_)
         {
 			if(BNorm)
@@ -30,7 +23,7 @@ namespace ZalteNia
 					if(BNorm)
 						yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
 					GameActions.ShowCard(mbThis_);
-					GameActions.ShakeBoard(0.02f);
+					GameActions.ShakeBoard(0.02f, 0f, 0f, 0.0005f, 0.1f, 1f);
 					if(BNorm)
 						yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
 					if(BNorm)
@@ -237,7 +230,7 @@ namespace ZalteNia
 				if(BNorm)
 					yield return CoroutinesYieldsCollection.GetForDuration(1f);
 					
-				BattleFieldSection mbSection_ = section_.GetAsBattleFieldSectionMB();
+				BattleFieldSection mbSection_ = RWUtils.GetAsBattleFieldSectionMB(section_);
 				if(mbSection_.IsValid("5713"))
 				{
 					Vector3 sectionPosition_ = mbSection_.GetWorldPositiaon();	
@@ -667,8 +660,7 @@ namespace ZalteNia
 			        delegate() 
 			        {
 				        return GameManager.RedrawHandler.OpponentDoneRedrawsGameStates.Exists(x => x.GetIsMatchingCurrentGame("TheDwarvenKing"));
-			        },
-			        null);
+			        });
 	        	}
 		        
 		        WaitingForOtherPlayerToFinishRedrawMessage.Hide();

@@ -2,47 +2,31 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static AbilityEvents;
 using static CoroutinesYieldsCollection;
-using static GameActions;
 using static RWUtils;
-using static AbilityOnClickDelegates;
-using static PowerBoostDelegates;
-using static Ability;
-using static AbilityLogic;
-using static AbilityConditionDelegates;
-using static AbilityRegisteredDelegates;
-using static OwnerTools;
-using static PopUpUtils;
-using static GameCameraFunctions;
 using static Card;
-using static AbilityGameModelCommandsHelper;
-using static CampaignManager;
-using static ConstraintsHelper;
-using static KingdomCampaignParticularConstraints;
-using static GameManagerFunctions;
-using static UserBattleFieldFunctions;
-using static GameCardFunctions;
-using static UserObjectFunctions;
 
 using static Constants;
-using static AbilityLogic;
-using static Ability.DropZoneType;
 
 
 namespace ZalteNia {
+	using static GameActions;
+	using static AbilityOnClickDelegates;
+	using static Ability;
+	using static AbilityLogic;
+	using static AbilityRegisteredDelegates;
+	using static OwnerTools;
+	using static GameManagerFunctions;
+	using static UserBattleFieldFunctions;
+	using static GameCardFunctions;
+	using static UserObjectFunctions;
+	using static Ability.DropZoneType;
 
 	public static partial class AbilityDelegates {
 
 		
 
 		
-		/// <summary>
-		/// When false, the game runs without display. Visual effects and timed waits are then
-		/// skipped, but the game logic still runs.
-		/// </summary>
-		static bool BNorm                                                                                                  { get { return GameManagerFunctions.BNormalStatus;}}
-		static int NO_ABILITY                                                                                              { get { return AbilityID.NO_ABILITY;} }
 
 
 
@@ -66,36 +50,12 @@ namespace ZalteNia {
 
 //		Air Elemental
 //		Extra attack vs unsummoned spellcasters (Can Use Healer)
-public static IEnumerator AirElemental (IGameCard this_) { 
-    
-    if (BNorm) yield break;
-    if(this_.Player == null)
-    {
-        RWDebug.LogError("", "9633");
-        yield break;
-    }
-    IBattleField bf = OwnerTools.GetOpponent(this_.Player).BattleField;
-    if (RWUtils.IsNull(bf, "9634"))
-    {
-        yield break;
-    }
-    // Looks at the opponent's section that matches this card's affiliation.
-    IBattleFieldSection sec__ = UserBattleFieldFunctions.GetSection(bf, this_.MyAffiliation);
-    if(RWUtils.IsNull(sec__, "9635")) { yield break; }
-    
-    // A freeze block on that section stops the ability. The card and the block are shown only when
-    // displayed.
-    if (GameManager.Me.BHasFreezeBlock(sec__) == true) { 
-	    if(BNorm) SendToShowBeforeGo(this_);	
-	    if(BNorm) DisplayFreezeBlockIsActiveInBattlefield(sec__); 
-	    yield break; 
-	    
-    }
-
-	if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.7f);
-    
-    yield break;
-}
+	public static IEnumerator AirElemental(IGameCard this_)
+	{
+		// The click handler of this ability paralyses the picked card.
+		TryClickCard(this_);
+		yield break;
+	}
 
 
 
@@ -171,7 +131,7 @@ public static IEnumerator AirElemental (IGameCard this_) {
 						{
 							GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Resurrection, dDummyCard_);
 						};
-						ExecuteOnDummyCardInFuturePositionOnBattleField(mbCard_, dummyCardAction_); 
+						ExecuteOnDummyCardInFuturePositionOnBattleField(mbCard_, dummyCardAction_, 4f); 
 					}					
 				}
 				
@@ -208,131 +168,12 @@ public static IEnumerator AirElemental (IGameCard this_) {
 //	
 //	Ghorash Ironhead
 //	Additional attacks when winning (Can Use Healer)
-	public static IEnumerator GhorashIronhead (IGameCard this_) {
-		
-		bool[] abAvailableSections  = new bool[IBattleField.NUMBER_OF_UNIT_SECTIONS]; UserBattleFieldFunctions.GetAvailableSectionsForUnitOwner(this_, out abAvailableSections);
-		
-		for(int i = 0; i < IBattleField.NUMBER_OF_UNIT_SECTIONS; ++i) {
-			
-			IBattleFieldSection dSecA_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(this_.Player), i);
-			
-			IBattleFieldSection dSecF_ = UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(OwnerTools.GetOpponent(this_.Player)), i);
-			
-			// A pair of opposing sections is handled only when the prevention check returns true
-			// for both the ally section and the enemy section.
-			if(!GameOwnFunctions.GetAbilityPreventionStateFromAllSources(dSecA_)) { continue; }		
-			if(!GameOwnFunctions.GetAbilityPreventionStateFromAllSources(dSecF_)) { continue; }	
-			
-			// Ties do not count. The ally section needs strictly more power than the enemy
-			// section.
-			if(dSecA_.PowerSum > dSecF_.PowerSum) 
-			{
-				
-				// Both lists are copies, so moving cards during the loop does not change what is
-				// iterated.
-				var allyChampions_ = new List<IGameCard>(dSecA_.Cards);
-				
-				var enemyChampions_ = new List<IGameCard>(dSecF_.Cards);
-				
-				IBattleField bAttacker_ = OwnerTools.GetBattleField(this_.Player);
-				
-				for(int i2 = 0; i2 < allyChampions_.Count; ++i2) {
-					
-					IGameCard dAttacker_ = RWUtils.Get<List<IGameCard>, IGameCard>(allyChampions_, i2, "4580", null);
-					
-					if(RWUtils.IsNotNull(dAttacker_, "4581")) {
-						
-						if(abAvailableSections[i2]) {
-							
-							DropZone dAttacDropZone_ = bAttacker_.Section[i2];
-							
-							// Cards at even positions in the section attack the enemy section.
-							// Cards at odd positions are moved toward the preferred target
-							// instead.
-							if((i2 % 2) == 0) {
-								
-								if(enemyChampions_.Count > 0) {
-									var dDefenders_ = new List<IGameCard>(); dDefenders_.AddRange(enemyChampions_);
-									
-									
-									GameManager.Me.ConstraintDropZoneToSpecialSectionsWithIDs.Add(5);
-									
-									GameManager.Me.ConstraintDropZoneToSpecialSectionsWithIDs.Add(13);
-									
-									System.Tuple<Card.Affiliation, Card.Affiliation> dAttSec_ = GameManager.Me.PairOfBattlefieldSectionsToShowAlone;
-									
-									System.Tuple<Card.Affiliation, Card.Affiliation> dDefSec_ = GameManager.Me.PairOfBattlefieldSectionsToShowAlone;
-									
-									GameManager.Me.ConstraintDropZoneToCardAttackerID = dAttacker_.ID;
-									
-									GameManager.Me.ConstraintDropZoneToCardDefenderIDs = dDefenders_;
-									
-									GameManager.Me.ConstraintDropZoneToSpecialSectionsWithIDs.Clear();
-									
-									List<IGameCard> bestDefenders_ = dDefenders_;
-									
-									GameManager.Me.ConstraintDropZoneToArmyTurnIndexIDs.Clear();
-									
-									// Constrains the drop to the army turn index of the current
-									// section only.
-									List<int> bestDropZoneArmyIndices_ = new List<int>(){i};
-										
-									int bestDropZoneSectionUnitIndex_ = 0; int bestDropZoneSectionSpellIndex_ = 0;
-									
-									GameManager.Me.ConstraintDropZoneToArmyTurnIndexIDs.AddRange (bestDropZoneArmyIndices_);
-									
-									GameManager.Me.PairOfBattlefieldSectionsToShowAlone = new System.Tuple<Card.Affiliation, Card.Affiliation>(dAttSec_.Item1, dDefSec_.Item1);
-									
-									GameManager.Me.ConstraintDropZoneToCardAttackerID = dAttacker_.ID;
-									
-									GameManager.Me.ConstraintDropZoneToCardDefenderIDs = bestDefenders_;
-									
-									List<IGameCard> combatants_ = new List<IGameCard>();
-									
-									combatants_.Add(dAttacker_);
-									
-									if(bestDefenders_.Count > 0) { combatants_.Add(bestDefenders_[0]); }
-										
-									foreach(IGameCard dCmbtant in combatants_) {
-										ActivateEffectFromTo(null, dCmbtant, VisualEffectsManager.VisualEffectType.GhorashIronhead, UserObject.Owner.Girl, false);
-									}
-									
-									SetDropZone(this_, -2, bestDropZoneArmyIndices_, bestDropZoneSectionUnitIndex_, bestDropZoneSectionSpellIndex_, false, true, false);
-									
-									
-									if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
-								}
-							}
-							
-							else if((i2 % 2) == 1) {
-								
-								Predicate<UserObject> battleFieldFilter_ = bf_ => bf_.BattleField.IndexOf(dAttacDropZone_) > OwnerTools.GetBattleField(this_.Player).IndexOf(dAttacDropZone_);
-								
-								GameManager.Me.MarkAbilityTargetToActiveConstraints(dAttacker_, battleFieldFilter_);
-								
-								IDropZone bestDefDropZone_ = GameManager.Me.PreferedPathNextTarget;
-								
-								// The card is moved only when the preferred target differs from
-								// where it already is.
-								if(bestDefDropZone_ != dAttacDropZone_) {
-									
-									GameActions.SetDropZone(this_, dAttacker_, bestDefDropZone_.ID, true, true, false, false);
-									
-									if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.1f);
-								}
-								
-								GameActions.SortHands(PlayerTools.Girl());
-								
-								if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-							}
-						}
-					}
-				}
-			}
-		}
-		
-		// The turn ends only after every section pair has been handled.
-		GameActions.EndTurn();
+	public static IEnumerator GhorashIronhead(IGameCard this_)
+	{
+		// The click handler of this ability sacrifices the picked card and strengthens the
+		// rest.
+		TryClickCard(this_);
+		yield break;
 	}
 
 
@@ -368,7 +209,7 @@ public static IEnumerator AirElemental (IGameCard this_) {
 //		All elven units get bonus attack (Can Use Healer)
 	public static IEnumerator ElvenAristocrat (IGameCard this_) { 
 		
-		if(BNorm) GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ElvenAristocrat_Present, this_);
+		if(BNorm) GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ElvenAristrocat, this_);
 		
 		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
 		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.5f);
@@ -386,7 +227,7 @@ public static IEnumerator AirElemental (IGameCard this_) {
 public static IEnumerator WardenValinor (IGameCard this_) { 
     
 		
-		if(BNorm) ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BlockResurrectionAndRebirth_Present, this_);
+		if(BNorm) ActivateVisualEffect(VisualEffectsManager.VisualEffectType.WardenValinor, this_);
 		
 		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.2f);
 	
@@ -398,18 +239,11 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 
 //		Fist of Burarum
 //		Discard to kill target
-	public static IEnumerator FistOfBurarum (IGameCard this_) {
-		
-		if(BNorm) ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FistofBurarum, this_);
-		
-		if(BNorm) GameActions.DiscardHand(true, true, DiscardReason.Ability);
-		
-		// This wait runs even without display. It ends once the tutorial leaves restart step 08,
-		// or after TUTORIAL_MAX_DURATION at most.
-		yield return RWUtils.WaitForCondition(() => GameManager.Me.CurrentState != GameManager.GameState.TutorialSequence_RestartTurnDrawPhaseStep08, Constants.TUTORIAL_MAX_DURATION, "FistOfBurarumDisc00");
-		
-	
-		GameActions.EndTurn();
+	public static IEnumerator FistOfBurarum(IGameCard this_)
+	{
+		// The click handler of this ability strikes the picked card.
+		TryClickCard(this_);
+		yield break;
 	}
 	
 	
@@ -540,7 +374,7 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 			GameActions.Initiate(this_, iCard_, id_, false, false);
 			
 			// Set after Initiate, so the stored value is the new card's power.
-			iCard_.LastPowerPointsValue = GetPowerPoints(iCard_);
+			iCard_.LastPowerPointsValue = GameCardFunctions.GetPowerPoints(iCard_);
 			
 			counter_++;
 			// The loop breaks before the 0.3 s wait, so no pause follows the last transformed
@@ -901,7 +735,7 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 				{
 					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Resurrection, dDummyCard_);
 				};
-				ExecuteOnDummyCardInFuturePositionOnBattleField(mbCard_, dummyCardAction_); 
+				ExecuteOnDummyCardInFuturePositionOnBattleField(mbCard_, dummyCardAction_, 4f); 
 			}	
 		}
 		
@@ -926,32 +760,22 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 	
 //		Lady Elana
 //		Count 2 units of same affiliation as 3 for battlefield size advantage (Can Use Healer)
-	public static IEnumerator LadyElana (IGameCard this_) { 
-		
-		GameActions.SetBWorkInActivePassToo(this_, true);
-		
-			Ability.AcquireTotalAttackForDiamondType_SameAffiliation_As_Me(this_, false);
-			
-			Ability.AcquireTotalAttackForDiamondType_SameAffiliation_As_Me(this_, true);
-		
-		GameActions.EndTurn();
+	public static IEnumerator LadyElana(IGameCard this_)
+	{
+		// Offers the three battle formation options; the click handler places this card on
+		// the row of the chosen option (1 Strength, 2 Agility, 3 Intelligence).
+		ActivateMyBattleFormation(this_, true, this_.ID, this_.ID, this_.ID);
 		yield break;
 	}
 
 
 //		Withering
 //		Target skull dies on dropzone if hits shield or target value was lower
-	public static IEnumerator Withering (IGameCard this_) {
-		
-		if(BNorm) ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Withering, this_);
-		
-		
-		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-		
-		GameActions.AddToHistoryForAbilityActivation(this_);
-		GameActions.SetBWorkInActivePassToo(this_, true);
-		
-		GameActions.EndTurn();
+	public static IEnumerator Withering(IGameCard this_)
+	{
+		// The player picks a card from the opponent's graveyard; the click handler of the
+		// ability destroys it and ends the turn.
+		return AskForGraveyardCardToSummon_ForOpponent_Start(this_);
 	}
 	
 
@@ -1062,7 +886,7 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 			{
 				// The presentation and its 2 s wait happen only when this card has a visual
 				// object.
-				if(IsMB(this_, "1"))
+				if(UserObjectFunctions.IsMB(this_, "1"))
 				{
 					GameCard thisVisual_ = (GameCard)this_;
 					
@@ -1264,53 +1088,11 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 
 //		Call the Dead
 //		Seizes any unit from the battlefield (Can Use Healer)
-	public static IEnumerator CallTheDead (IGameCard this_) {
-		
-		
-		// If the prevention check for this card's affiliation is true, the ability does nothing
-		// and the turn ends.
-		if(GameOwnFunctions.GetAbilityPreventionStateFromMyAffiliation(this_, UserObject.Owner.None)) 
-		{
-			GameActions.EndTurn();
-			yield break;
-		}
-		
-
-		IBattleField bf_ = OwnerTools.GetNature(PlayerTools.Lady()).BattleField;
-		
-		if(RWUtils.IsNull(bf_, "4548")) { yield break; }
-
-		List<IGameCard> cards_ = Ability.GetAbilityInfluenceableCards(this_, bf_);
-		
-		IGameCard card_ = AbilityLogic.GetRandomCard(this_, cards_);
-		
-		if(BNorm) {
-			
-			IBattleFieldSection section_ = bf_.GetSection(this_.MyAffiliation);
-			
-			// A visual object is created in the section only while the section holds fewer than
-			// MAX_CARDS cards.
-			if(section_.Cards.Count < IBattleFieldSection.MAX_CARDS) {
-				card_ = RWUtils.GetOrCreateMB(card_, RWUtils.GetMB(section_));
-				GameActions.SetDoer(this_, card_, (GameCard)this_);
-			}
-		}
-		
-		if(BNorm) StaticHighlighter.HighLightCard(card_, UserObject.Owner.None, false, true, DropZoneType.None, 8.0f); 
-		
-		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.0f);
-		
-		// Control is reverted to the battlefield found above.
-		GameActions.RevertControll(card_, bf_.ID, false, true);
-		
-		GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CallTheDead, card_);
-		
-		if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-		
-		// The highlight reset is not limited to display mode.
-		StaticHighlighter.ResetCardHighlight(card_);
-		
-		GameActions.EndTurn();
+	public static IEnumerator CallTheDead(IGameCard this_)
+	{
+		// The player picks a card from the opponent's graveyard; the click handler of the
+		// ability creates a copy of it.
+		return AskForGraveyardCardToSummon_ForOpponent_Start(this_);
 	}
 
 
@@ -1389,50 +1171,22 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 			GameActions.EndTurn();		
 		}
 		
-		public static IEnumerator PoisenousArrowCampaign(IGameCard this_) {
-			
-			// At most three cards, the first ones after SortQuality ordering, lose 1 point each.
-			// For example, 5 targets give 3 reductions and 2 targets give 2.
-			List<IGameCard> cards_ = AbilityLogic.SortQuality(Ability.GetAbilityInfluenceableCards(this_), false);
-			
-			if(cards_.Count > 0) {
-				
-				
-				int counter_ = 0;
-				foreach(IGameCard card_ in cards_) {
-					GameActions.AddPowerPointsToCard(this_, card_, -1, true);
-					
-					counter_++;
-					
-					if(counter_ == 3) { break; }
-				}
-			}
-			
-			if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(2.5f);
-			
-			GameActions.EndTurn();		
-		}
+	public static IEnumerator PoisenousArrowCampaign(IGameCard this_)
+	{
+		// The click handler of this ability moves 1 power from the picked card to this one.
+		TryClickCard(this_);
+		yield break;
+	}
 		
-		public static IEnumerator TheKingdomsMightCampaign(IGameCard this_) {
-			
-			
-			
-			if(BNorm) 
-			{
-				if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-				
-				if(BNorm) ActivateVisualEffect(VisualEffectsManager.VisualEffectType.CampaignTheKingdomsMightEffect, null);
-				
-				if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(1.6f);
-			}
-			
-			// Activates the summoner of this player's nature.
-			GameActions.ActivateSummoner(OwnerTools.GetNature(this_.Player));
-			
-			if(BNorm) yield return CoroutinesYieldsCollection.GetForDuration(2.0f);
-
-			GameActions.EndTurn();
-		}
+	public static IEnumerator TheKingdomsMightCampaign(IGameCard this_)
+	{
+		// Works through its passive (AbilityPassiveDelegates.TheKingdomsMightCampaign), which
+		// gives +1 to each influenced card; the activation only records it and ends the turn.
+		GameActions.AddToHistoryForAbilityActivation(this_);
+		GameActions.SetBWorkInActivePassToo(this_, true);
+		GameActions.EndTurn();
+		yield break;
+	}
 		
 	}
 }

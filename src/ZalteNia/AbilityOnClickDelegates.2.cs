@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Controllers.Game.Ability;
 using ZalteNia;
 
 namespace ZalteNia
@@ -9,6 +8,121 @@ namespace ZalteNia
     /// These methods are used to bind the ability when the card is clicked. Coroutines must be caled by state machine only.
     public partial class AbilityOnClickDelegates
     {
+        #region Cached Handlers
+
+        // The handlers GetByID and GetByIDForSection hand out, each built on first use.
+        private static OnClickAbilityDelegate noAbilityOnClickDelegate;
+        private static OnClickAbilityDelegate marksman;
+        private static OnClickAbilityDelegate armedForBattle;
+        private static OnClickAbilityDelegate burglar;
+        private static OnClickAbilityDelegate deadlyArcher;
+        private static OnClickAbilityDelegate deathFromAbove;
+        private static OnClickAbilityDelegate soothsayer;
+        private static OnClickAbilityDelegate backToTheRoots;
+        private static OnClickAbilityDelegate charm;
+        private static OnClickAbilityDelegate theTriumvirate;
+        private static OnClickAbilityDelegate kingChopa;
+        private static OnClickAbilityDelegate darkRanger;
+        private static OnClickAbilityDelegate lordOfTheDead;
+        private static OnClickAbilityDelegate necromancer;
+        private static OnClickAbilityDelegate sacrifice;
+        private static OnClickAbilityDelegate terrorizingHowl;
+        private static OnClickAbilityDelegate doppelganger;
+        private static OnClickAbilityDelegate dreaddon;
+        private static OnClickAbilityDelegate medusa;
+        private static OnClickAbilityDelegate armyOfTheDead;
+        private static OnClickAbilityDelegate sorceress;
+        private static OnClickAbilityDelegate howlingCall;
+        private static OnClickAbilityDelegate ghorashIronHead;
+        private static OnClickAbilityDelegate sinetraTheWyrmage;
+        private static OnClickAbilityDelegate dreamCatcher;
+        private static OnClickAbilityDelegate fistOfBarum;
+        private static OnClickAbilityDelegate enervation;
+        private static OnClickAbilityDelegate coveringFire;
+        private static OnClickAbilityDelegate dispel;
+        private static OnClickAbilityDelegate evilEye;
+        private static OnClickAbilityDelegate mirrorImage;
+        private static OnClickAbilityDelegate oblivion;
+        private static OnClickAbilityDelegate battlemarch_f;
+        private static OnClickAbilityDelegate battlemarch;
+        private static OnClickAbilityDelegate changeAffiliation;
+        private static OnClickAbilityDelegate changeAffiliation_f;
+        private static OnClickAbilityDelegate skinChanger;
+        private static OnClickAbilityDelegate touchOfImortality;
+        private static OnClickAbilityDelegate typhus;
+        private static OnClickAbilityDelegate powerLust;
+        private static OnClickAbilityDelegate symbiosis;
+        private static OnClickAbilityDelegate reincarnation;
+        private static OnClickAbilityDelegate metamorphosis_f;
+        private static OnClickAbilityDelegate metamorphosis;
+        private static OnClickAbilityDelegate resurrection;
+        private static OnClickAbilityDelegate transcendence;
+        private static OnClickAbilityDelegate manaLeech;
+        private static OnClickAbilityDelegate simulacrum;
+        private static OnClickAbilityDelegate cycleOfDeath;
+        private static OnClickAbilityDelegate farSight;
+        private static OnClickAbilityDelegate immunity;
+        private static OnClickAbilityDelegate paralysis;
+        private static OnClickAbilityDelegate unhollowedGround_C;
+        private static OnClickAbilityDelegate rogue;
+        private static OnClickAbilityDelegate rogue_f;
+        private static OnClickAbilityDelegate sandshaper;
+        private static OnClickAbilityDelegate theMortician;
+        private static OnClickAbilityDelegate frostmage;
+        private static OnClickAbilityDelegate exiledGuard;
+        private static OnClickAbilityDelegate pathfinder;
+        private static OnClickAbilityDelegate shockingImpact;
+        private static OnClickAbilityDelegate werewolf;
+        private static OnClickAbilityDelegate pegasus;
+        private static OnClickAbilityDelegate lightningBolt_battleFormation;
+        private static OnClickAbilityDelegate lightningBolt;
+        private static OnClickAbilityDelegate waterNaga;
+        private static OnClickAbilityDelegate shadowReaper;
+        private static OnClickAbilityDelegate ancientManticore;
+        private static OnClickAbilityDelegate airElemental;
+        private static OnClickAbilityDelegate ladyElana;
+        private static OnClickAbilityDelegate witchsCurse;
+        private static OnClickAbilityDelegate darkHatred;
+        private static OnClickAbilityDelegate sneakAttack;
+        private static OnClickAbilityDelegate vyramarTheKingInShadows_battleFormation;
+        private static OnClickAbilityDelegate vyramarTheKingInShadows;
+        private static OnClickAbilityDelegate poisenousArrow;
+        private static OnClickAbilityDelegate replicate;
+        private static OnClickAbilityDelegate amatuarBurglar;
+        private static OnClickAbilityDelegate thief;
+        private static OnClickAbilityDelegate thief_battleFormation_OnwerClickAbility;
+        private static OnClickAbilityDelegate fireshot;
+        private static OnClickAbilityDelegate illusion;
+        private static OnClickAbilityDelegate warMachine;
+        private static OnClickAbilityDelegate logisticOfficer;
+        private static OnClickAbilityDelegate undertaker;
+        private static OnClickAbilityDelegate doomcaller;
+        private static OnClickAbilityDelegate assassinate;
+        private static OnClickAbilityDelegate facelessKnight;
+        private static OnClickAbilityDelegate cleric;
+        private static OnClickAbilityDelegate theAmbassador;
+        private static OnClickAbilityDelegate safePassage;
+        private static OnClickAbilityDelegate barghest;
+        private static OnClickAbilityDelegate wendigo;
+        private static OnClickAbilityDelegate energySteal;
+        private static OnClickAbilityDelegate callTheDead;
+        private static OnClickAbilityDelegate ghostTouch;
+        private static OnClickAbilityDelegate domination;
+        private static OnClickAbilityDelegate withering;
+
+        private static BattleFieldSection.OnClickAbilityDelegate noAbilityOnClickDelegateForSection;
+        private static BattleFieldSection.OnClickAbilityDelegate spiritOfTheForest;
+        private static BattleFieldSection.OnClickAbilityDelegate huracan;
+        private static BattleFieldSection.OnClickAbilityDelegate manaShield;
+        private static BattleFieldSection.OnClickAbilityDelegate banishment;
+        private static BattleFieldSection.OnClickAbilityDelegate negationRitual;
+        private static BattleFieldSection.OnClickAbilityDelegate overwhelmingForce;
+        private static BattleFieldSection.OnClickAbilityDelegate unhollowedGround_BS;
+        private static BattleFieldSection.OnClickAbilityDelegate heartOfTheForest;
+        private static BattleFieldSection.OnClickAbilityDelegate vyramarTheKingInShadows_BS;
+
+        #endregion
+
         /// <summary>
         /// Returns the click handler for ability id_. Each handler is built once and kept in its
         /// own static field, so later calls hand back the same delegate instance. An id with no

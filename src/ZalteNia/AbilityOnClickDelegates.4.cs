@@ -202,34 +202,6 @@ namespace ZalteNia
         }
 
 
-        public static IEnumerator Pegasus(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
-
-            GameActions.AddToHistoryForAbilityActivation(card_);
-
-            // receiver_FirstTime_ is true in three cases: no target is stored, the stored target
-            // is a different card, or the last history entry is ClickedCard. That entry is read
-            // after AddToHistoryForAbilityActivation has run. Hitting the same target again for
-            // any other reason keeps the count going.
-            bool receiver_FirstTime_ =
-            RWUtils.IsNullOrEmpty(card_.AbilityHelper.LingeringAbilityPresentors)
-            || card_.AbilityHelper.LingeringAbilityPresentors[0] != clicked_card_
-            || card_.HistoryForAbilityActivation[card_.HistoryForAbilityActivation.Count - 1]
-                == GameCard.ActivationReason.ClickedCard;
-
-            // The stored target is replaced with a new one-item list each time, so the next
-            // activation compares only against the latest target.
-            card_.AbilityHelper.LingeringAbilityPresentors = new List<GameCard> { (GameCard) clicked_card_ };
-
-            // The counter restarts at 1 on a first time and otherwise grows by one, so three
-            // repeat hits on one card leave it at 3.
-            card_.TurnExtraParams[GameCard.TurnExtraParamsType.Pegasus] =
-                receiver_FirstTime_ ? 1 : card_.TurnExtraParams[GameCard.TurnExtraParamsType.Pegasus] + 1;
-
-            GameActions.EndTurn();
-
-            yield break;
-        }
-
 
         public static IEnumerator ArmedForBattle(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
 

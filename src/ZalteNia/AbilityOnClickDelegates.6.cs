@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using RWUtility;
 
 namespace ZalteNia
 {   
@@ -166,27 +165,6 @@ namespace ZalteNia
 			{
 				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ImmunityCardEffect, clicked_card_);
 				yield return CoroutinesYieldsCollection.GetForDuration(2f);
-			}
-			
-			GameActions.EndTurn();
-		}
-
-		public static IEnumerator Frostmage(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
-		{
-			// Damage comes from additionalInt in the caster's default params.
-			int damage_ = card_.DefaultParams.additionalInt;
-
-			if (BNorm)
-			{
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.FrostmageMissile, card_, clicked_card_);
-				yield return CoroutinesYieldsCollection.GetForDuration(2f);
-			}
-
-			// Checked after the missile wait, so the missile is always shown even when the target
-			// turns out unaffected and takes no damage.
-			if (GameCardFunctions.GetCanBeAffectedBy(clicked_card_, card_))
-			{
-				GameActions.GiveDamageToCard(card_, clicked_card_, damage_);
 			}
 			
 			GameActions.EndTurn();

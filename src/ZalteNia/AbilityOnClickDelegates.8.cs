@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using OptionType = ZalteNia.GameCard.TurnExtraParamsListType;
 
 namespace ZalteNia
@@ -70,23 +69,6 @@ namespace ZalteNia
             int n = OwnerTools.GetPowerPoints(clicked_card_.Player) > OwnerTools.GetPowerPoints(this_.Player) ? 10 : 4;
             GameActions.AddPowerPointsToCard(this_, clicked_card_, -n);
 
-
-            GameActions.EndTurn();
-            yield break;
-        }
-
-        private static IEnumerator DarkRanger(IGameCard this_, IGameCard clicked_card_, Action onFinish)
-        {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.DarkRangerCard, this_);
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.DarkRangerTarget, clicked_card_);
-            }
-
-
-            // The delta is one minus the target's active-gain power, so that value drops to 1; for
-            // example, 7 gives a delta of -6.
-            GameActions.AddPowerPointsToCard(this_, clicked_card_, -clicked_card_.GetPowerPointsWithActiveGainOnly()+1);
 
             GameActions.EndTurn();
             yield break;

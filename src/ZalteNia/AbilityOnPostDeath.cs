@@ -3,7 +3,6 @@ namespace ZalteNia
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using static GameData;
 
     public class AbilityOnPostDeath
     {

@@ -2,7 +2,6 @@ namespace ZalteNia
 {
     using System;
     using UnityEngine;
-    using static GameData;
 
     public static class AbilityOnPowerPointsAdded
     {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using System.Linq;
 using System;
 using System.Collections;
@@ -669,11 +668,12 @@ namespace ZalteNia
 				action = action_;
 				onPlayer = onPlayer_;
 			}
-			public ActiveChange (GameActions.Actions action_, IGameCard onCard_, int from_, int to_, bool bToBothPlayers_ = false) : this(action_, onCard_)
+			public ActiveChange (GameActions.Actions action_, IGameCard onCard_, int from_, int to_, bool bToBothPlayers_ = false, bool bAffectMatchHistory = true) : this(action_, onCard_)
 			{
 				from = from_;
 				to = to_;
 				bShowToBothPlayerInMatchHistory = bToBothPlayers_;
+				this.bAffectMatchHistory = bAffectMatchHistory;
 			}
 			public ActiveChange (GameActions.Actions action_, UserObject.Owner onPlayer_, int from_, int to_) : this(action_, onPlayer_)
 			{

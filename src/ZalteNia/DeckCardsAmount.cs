@@ -1,7 +1,6 @@
 using ZalteNia;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace ZalteNia
 {

@@ -8,6 +8,29 @@ namespace ZalteNia {
     /// </summary>
     public class DropZone : UserSceneObject, IDropZone {
         private const int NO_ID = -1;
+
+        /// <summary>
+        /// Destination ids that stand for a place rather than for a zone of the table. NO_DROP_ZONE
+        /// is the card's own lane; BIsInDeck is where a new card starts (the deck, or the hero zone
+        /// for a hero); BIsMidSpell is no zone at all, for a card an ability holds in the middle.
+        /// All are -1 or lower, so a stored id of -1 or lower never names a zone.
+        /// </summary>
+        public const int NO_DROP_ZONE = -1;
+
+        /// <summary>
+        /// FITTING is the card's own lane, like NO_DROP_ZONE. GRAVEYARD_FIXED and BEAUTIFY_FIXED
+        /// mark destinations that GameActions never redirects when they are full.
+        /// </summary>
+        public const int FITTING = NO_DROP_ZONE;
+        public const int GRAVEYARD_FIXED = -7;
+        public const int BEAUTIFY_FIXED = -8;
+        public static readonly PlaceID BIsMidSpell = new PlaceID(-2);
+        public static readonly PlaceID BIsInDeck = new PlaceID(-3);
+
+        public class PlaceID {
+            public PlaceID(int id_) { ID = id_; }
+            public int ID { get; private set; }
+        }
         [SerializeField] private UIGrid _grid;
         [SerializeField] private Transform _gridTransform;
 

@@ -1,4 +1,4 @@
-using static VisualEffectsManager;
+using static ZalteNia.VisualEffectsManager;
 
 namespace ZalteNia
 {

@@ -160,7 +160,7 @@ namespace ZalteNia
         /// before is read first so the change holds both totals. No null check is made; a null
         /// byCard_ only skips the history entry.
         /// </summary>
-        public static void AddPowerPointsToPlayer(IGameCard byCard_, UserObject.Owner toPlayer_, int powerPoints_, bool bAddToHistory)
+        public static void AddPowerPointsToPlayer(IGameCard byCard_, UserObject.Owner toPlayer_, int powerPoints_, bool bAddToHistory = true)
         {
             int before = OwnerTools.GetPowerPoints(toPlayer_);
 
@@ -306,7 +306,7 @@ namespace ZalteNia
             card_.Player.GetBoard().RecalculateCardsPowerPoints();
         }
 
-        public static void SendToGraveyard(IGameCard byCard_, IGameCard card_, bool bAddToHistory_, DeathReason deathReason_, bool bShowBeforeGo_ = false, bool bShowToBothPlayers_ = false)
+        public static void SendToGraveyard(IGameCard byCard_, IGameCard card_, bool bAddToHistory_ = true, DeathReason deathReason_ = DeathReason.Killed, bool bShowBeforeGo_ = false, bool bShowToBothPlayers_ = false)
         {
             if (RWUtils.IsNull(card_, "1"))
             {
@@ -377,7 +377,7 @@ namespace ZalteNia
         public static void SetDropZone(IGameCard byCard_, 
                                         IGameCard card_,
                                        int dropzoneID_,
-                                       bool bAddToHistory_,
+                                       bool bAddToHistory_ = false,
                                        bool bSmooth_ = true,
                                        bool bForceHide_ = false,
                                        bool bAnimate_ = true,
@@ -482,7 +482,7 @@ namespace ZalteNia
             cardToDestroy_.DestroyMe();
         }
 
-        public static bool ReturnToHand(IGameCard byCard_, IGameCard card_, bool bAddToHistory)
+        public static bool ReturnToHand(IGameCard byCard_, IGameCard card_, bool bAddToHistory = true)
         {
             GameCard.SetDropZoneParams p = new GameCard.SetDropZoneParams()
             {
@@ -563,7 +563,7 @@ namespace ZalteNia
             }
         }
 
-        public static void SetImmuned(IGameCard byCard_, IGameCard card_, bool bvalue_, bool bAddToHistory, bool bAffectMatchHistory_ = true)
+        public static void SetImmuned(IGameCard byCard_, IGameCard card_, bool bvalue_, bool bAddToHistory = true, bool bAffectMatchHistory_ = true)
         {
             // The indicator toggles only on a real transition, false to true or true to false;
             // setting the same value again leaves it alone. OnPostImmuned fires in every case,
@@ -756,7 +756,7 @@ namespace ZalteNia
         /// Returns the registered object so the caller can keep it; the round variant below returns
         /// nothing.
         /// </summary>
-        public static GlobalAbilityRegisteredObject RegisterGlobalDelegateObject(IGameCard registeredBy_, IGameCard onCard, AbilityRegisteredDelegates.DelegateName delegateName_, AbilityRegisteredObject.Type type_, int activationTimes_)
+        public static GlobalAbilityRegisteredObject RegisterGlobalDelegateObject(IGameCard registeredBy_, IGameCard onCard, AbilityRegisteredDelegates.DelegateName delegateName_, AbilityRegisteredObject.Type type_, int activationTimes_ = AbilityRegisteredObject.AS_LONG_AS_ABILITY_IS_WORKING)
         {
             GlobalAbilityRegisteredObject release = new GlobalAbilityRegisteredObject();
             release.Initiate(registeredBy_, onCard, delegateName_, type_, activationTimes_);
@@ -775,7 +775,7 @@ namespace ZalteNia
             RWUtils.Cast<GameCard>(card_, "1").Do( x => x.ModifiedByBattleFormaitonOption = optionNumber_);
         }
 
-        public static void RegisterRoundDelegateObject(IGameCard registeredBy_, IGameCard onCard, AbilityRegisteredDelegates.DelegateName delegateName_, AbilityRegisteredObject.Type type_, int activationTimes_)
+        public static void RegisterRoundDelegateObject(IGameCard registeredBy_, IGameCard onCard, AbilityRegisteredDelegates.DelegateName delegateName_, AbilityRegisteredObject.Type type_, int activationTimes_ = AbilityRegisteredObject.AS_LONG_AS_ABILITY_IS_WORKING)
         {
             RoundAbilityRegisteredObject release = new RoundAbilityRegisteredObject();
             release.Initiate(registeredBy_, onCard, delegateName_, type_, activationTimes_);
@@ -786,7 +786,7 @@ namespace ZalteNia
         /// The source zone is read before DestroyMe. History is written afterwards and records the
         /// move as going to the neutral id.
         /// </summary>
-        public static void DestroyCard(IGameCard byCard_, IGameCard card_, bool bAddToHistory, bool bBurnBeforeGo_ = false)
+        public static void DestroyCard(IGameCard byCard_, IGameCard card_, bool bAddToHistory = false, bool bBurnBeforeGo_ = false)
         {
             AbilityOnPreDeath.Activate(card_, byCard_, DeathReason.Killed);
             int fromId = card_.CurrentDropZone == null ? NORRETO.NEUTRAL : card_.CurrentDropZone.ID;
@@ -798,7 +798,7 @@ namespace ZalteNia
             }
         }
 
-        public static void SetOwner(IGameCard byCard_, IGameCard card_, UserObject.Owner newOwener_, bool bAddToHistory)
+        public static void SetOwner(IGameCard byCard_, IGameCard card_, UserObject.Owner newOwener_, bool bAddToHistory = true)
         {
             UserObject.Owner before = card_.Player;
             card_.SetOwner(newOwener_);
@@ -1361,7 +1361,7 @@ namespace ZalteNia
             RWUtils.Cast<GameCard>(card_, "1").Do(x => x.AdditionTimeBeforeAnimateCardOnBattlefield += timeToAdd_);
         }
 
-        public static void ShakeBoard(float position_intensity_, float rotation_intensity_, float rotation_range_, float decay, float delay, float interval_between_pulses_)
+        public static void ShakeBoard(float position_intensity_, float rotation_intensity_, float rotation_range_, float decay, float delay, float interval_between_pulses_ = 1f)
         {
             BoardShake.Shake(position_intensity_, rotation_intensity_, rotation_range_, decay, delay, interval_between_pulses_);
         }

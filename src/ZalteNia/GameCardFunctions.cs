@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using ZalteNia.UI.GameScreen;
 
 namespace ZalteNia
 {
@@ -361,7 +360,7 @@ namespace ZalteNia
                 result += this_.PermanentExtraParams.Get(type);
             return result;
         }
-        public static void ResetCard(this IGameCard this_, bool bReverseAbilities_, bool bClearRoundDelegateObjectsRegisteredOnMe_, bool bResetMatchHistory_ = false, bool bResetParams_ = true)
+        public static void ResetCard(this IGameCard this_, bool bReverseAbilities_ = true, bool bClearRoundDelegateObjectsRegisteredOnMe_ = true, bool bResetMatchHistory_ = false, bool bResetParams_ = true)
         {
             if (RWUtils.IsNull(this_, "1")) return;
             if (bReverseAbilities_)
@@ -511,6 +510,13 @@ namespace ZalteNia
             // Example: an immune target can still be chosen by a choosing ability whose click
             // permissions allow immuned. Any other ability is blocked by immunity.
             return this_.IsImmuned == false || bByChoosingAbility;
+        }
+        /// <summary>
+        /// The cards this card's ability may target or affect (Ability.GetAbilityInfluenceableCards).
+        /// </summary>
+        public static List<IGameCard> GetAbilityInfluenceableCards(this IGameCard this_)
+        {
+            return Ability.GetAbilityInfluenceableCards(this_);
         }
         public static bool GetCanBeClickedBy(this IGameCard this_, IGameCard byCard_)
         {

@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
-using FreeJSON;
 using GameSparks.Core;
 using UnityEngine;
-using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using GameSparks.Api.Messages;
 using UnityEngine.SceneManagement;
+using ZalteNia.UserControllers.UserAvatars;
 
 namespace  ZalteNia
 {
@@ -461,6 +459,11 @@ namespace  ZalteNia
                 return !OpponentAI.InSimulatingModeOrOtherThread;
             }
         }
+
+        /// <summary>
+        /// The card id of the dummy cards that stand in for cards not yet known.
+        /// </summary>
+        public const int DUMMY_IGAMECARD_ID = Constants.DUMMY_CARD_ID;
 
         public static bool IsMainThread {
             get {

@@ -681,6 +681,37 @@ namespace ZalteNia
       }
     }
 
+    /// <summary>
+    /// The logic of a turn's beginning, the same in the real game and the AI simulation: the turn
+    /// change is over and the boards take the new turn. In the real game a side that the AI plays
+    /// (or that plays itself in network auto-debugging) then starts its move.
+    /// </summary>
+    public static void OnTurnBeginImplement (this IGameManager this_)
+    {
+      if (RWUtils.IsNull(this_, "1"))
+      {
+        return;
+      }
+
+      this_.BTurnChangingInProgress = false;
+
+      foreach (var iPlayer in RWUtils.GetPlayers ())
+      {
+        this_.GetUserBoard (iPlayer).OnTurnBegin ();
+      }
+
+      // In the simulation the AI itself decides the simulated moves.
+      if (OpponentAI.InSimulatingModeOrOtherThread || this_.BGameHasEnded)
+      {
+        return;
+      }
+
+      if (this_.IsAITurn () || (GamePlaySettingsManager.BNetworkAutomaticDebuggingMode && this_.IsMyTurn ()))
+      {
+        this_.GetUserBoard (this_.CurrentPlayerTurn).PlayAutomatically ();
+      }
+    }
+
     public static void CreateCards(this IGameManager this_)
     {
       if (RWUtils.IsNull(this_, "1"))
@@ -1696,6 +1727,52 @@ namespace ZalteNia
       }
 
       MB.StartCoroutine (this_.StartNewTurnCoroutine ());
+    }
+
+    private static IEnumerator StartNewTurnCoroutine(this IGameManager this_)
+    {
+      // Turn state is reset and CurrentTurn advanced before OnTurnBeginAction runs, so
+      // handlers see the new turn number and an empty clicked-cards list.
+      this_.BTurnChangingInProgress = true;
+      this_.SetBCurrentPlayerAlreadyMadeAMove(false);
+      this_.CurrentTurn++;
+      this_.CurrentTurnClickedCardsUniqueIDs.Clear();
+
+      if (TutorialManager.InTutorialMode)
+        TutorialManager.StartNewTurnHandler();
+
+      if (this_.OnTurnBeginAction != null)
+        this_.OnTurnBeginAction();
+
+      this_.InitiatePassButtonForNewTurn();
+
+      if (this_.CurrentTurn == 1)
+      {
+        // AI simulation starts both draws without waiting. The real game draws Player1
+        // first, then Player2, and waits for each.
+        if (OpponentAI.InSimulatingModeOrOtherThread)
+        {
+          RWUtils.RunSimCoroutine(UserObject.Owner.Player1.GetDeck().DrawCardsCoroutine(1)); //Only draw 1 card for each round so far ,no matter which deck
+          RWUtils.RunSimCoroutine(UserObject.Owner.Player2.GetDeck().DrawCardsCoroutine(1));
+        }
+        else
+        {
+          yield return MB.StartCoroutine(UserObject.Owner.Player1.GetDeck().DrawCardsCoroutine(1)); //Only draw 1 card for each round so far ,no matter which deck
+          yield return MB.StartCoroutine(UserObject.Owner.Player2.GetDeck().DrawCardsCoroutine(1));
+        }
+      }
+
+      if (TutorialManager.InTutorialMode)
+        TutorialManager.OnTurnBeginHandler();
+
+      if (RWDebug.IsDebug) RWDebug.Log("GameManagerFunctions.StartNewTurn: this_._currentPlayerTurn = " + this_.CurrentPlayerTurn);
+
+      // OnTurnBegin runs the logic at once in simulation and through the view otherwise; the
+      // turn timer runs only in the real game.
+      this_.OnTurnBegin();
+
+      if (!OpponentAI.InSimulatingModeOrOtherThread)
+        GameManager.GetRealGameInstance().InitiateTimerForNewTurn();
     }
 
     public static GameWinner GetGameWinner(this IGameManager this_)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Series.Code.Scripts.Modules.InGame.AbilityManagement.Models;
-using Series.Code.Scripts.Modules.InGame.CombatSystem;
 using UnityEngine;
 
 namespace ZalteNia

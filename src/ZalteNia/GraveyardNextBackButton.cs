@@ -1,4 +1,3 @@
-using DG.Tweening;
 using ZalteNia;
 using UnityEngine;
 

@@ -14,7 +14,13 @@ public class HideCardsButton : Button3DBase
     public enum Target
     {
         MiddleGrid,
-        UserMiddleGrids
+        UserMiddleGrids,
+        /// <summary>
+        /// Cards shown to both players sit in the shared middle grid; cards shown for one player
+        /// (the opponent's view) sit in the players' own middle grids.
+        /// </summary>
+        Both = MiddleGrid,
+        Opponent = UserMiddleGrids,
     }
     
     private static HideCardsButton instance;

@@ -5,6 +5,7 @@ namespace ZalteNia
     /// </summary>
     public interface IBattleFieldSection : IDropZone
     {
+        bool BHaveUnhallowedGroundOnMe { get; set; }
         bool BHaveWeatherAbilityOnMe { get; set; }
         Card.Affiliation MyAffiliation { get; }
     }

@@ -8,6 +8,9 @@ public interface IDropZone : IUserObject {
 	int MaxCardsLimit { get; set; }
 	int ID { get; set; }
 
+	/// <summary>
+	/// Optional flags default to true: smooth move, include Z, refresh grid.
+	/// </summary>
 	void AddCard(IGameCard card_, bool bSmooth_ = true, bool bIncludeZ_ = true, bool bUpdateGrid_ = true);
 	void RemoveCard(IGameCard card_, bool bUpdateGrid_);
 }
@@ -175,6 +178,19 @@ public static class DropZoneFunctions {
 		if (this_ == null) { return false; }
 
 		return this_ is IBattleFieldSection;
+	}
+
+	/// <summary>
+	/// The zone as a battlefield section; null, with a log, when it is another kind of zone.
+	/// </summary>
+	public static IBattleFieldSection GetAsBattleFieldSection(this IDropZone this_) {
+		if (RWUtils.IsNull(this_, "1")) { return null; }
+
+		IBattleFieldSection section_ = this_ as IBattleFieldSection;
+		if (section_ == null) {
+			RWDebug.LogError("DropZoneFunctions.GetAsBattleFieldSection: " + this_.GetType() + " ID " + this_.ID + " is not a battlefield section!");
+		}
+		return section_;
 	}
 
 	public static bool IsActiveSpellsSection(this IDropZone this_) {

@@ -1,9 +1,7 @@
 using ZalteNia;
 using UnityEngine;
-using RWAudio;
 using System.Collections.Generic;
 using System;
-using UnityEngine.UI;
 
 namespace ZalteNia
 {

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleJSON;
-using ZalteNia.Singleplayer;
 
 namespace ZalteNia
 {

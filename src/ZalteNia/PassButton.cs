@@ -101,7 +101,7 @@ namespace ZalteNia
         {
             UserObject.Owner player = GameManager.GetInterfaceInstance().CurrentPlayerTurn;
 
-            UserBoard board = OwnerTools.GetBoard(player);
+            UserBoard board = OwnerTools.GetBoardMB(player);
             // Passing is offered only on my own turn and only when the board's unpassable-turns
             // counter is zero.
             bool bDisable = (board.CachedUnPassableTurnsCounter != 0) || (player != RWNetworkManager.GetMyPlayer());
@@ -130,7 +130,7 @@ namespace ZalteNia
                 0.1f); // let automatic cards act before sending the pass.
         }
         
-        static public void PassImplement(UserObject.Owner player_, bool bDuoTimeUp_)
+        static public void PassImplement(UserObject.Owner player_, bool bDuoTimeUp_ = false)
         {
             // Once a move has been made this turn, a second pass is ignored.
             if (RWUtils.GManager.BCurrentPlayerAlreadyMadeAMove)

@@ -10,6 +10,10 @@ namespace ZalteNia
         Summon,
         Initiate,
         Duplicated,
-        Command
+        Command,
+        /// <summary>
+        /// The card replaced another one that changed into it.
+        /// </summary>
+        Metamorphosis
     }
 }

@@ -11,7 +11,6 @@ using System;
 using FriendlyChallenge;
 using System.Linq;
 using GameSparks.Api;
-using ZalteNia.Quests;
 
 namespace ZalteNia
 {

@@ -39,5 +39,32 @@ namespace ZalteNia
 				this_.Cards.Remove(card_);
 			}
 		}
+
+		public static void AddRange(this IGameMiddleGrid this_, List<IGameCard> cards_)
+		{
+			foreach (IGameCard card_ in cards_)
+			{
+				if (!this_.Cards.Contains(card_))
+				{
+					this_.Cards.Add(card_);
+				}
+			}
+		}
+
+		public static void RemoveRange(this IGameMiddleGrid this_, List<IGameCard> cards_)
+		{
+			foreach (IGameCard card_ in cards_)
+			{
+				this_.Remove(card_);
+			}
+		}
+
+		public static void Remove(this IGameMiddleGrid this_, IGameCard card_)
+		{
+			if (this_.Cards.Contains(card_))
+			{
+				this_.Cards.Remove(card_);
+			}
+		}
 	}
 }

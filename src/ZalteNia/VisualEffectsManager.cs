@@ -1,5 +1,3 @@
-using Chronos;
-using Core.EasyEngine3;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -343,7 +341,16 @@ namespace ZalteNia
 			VyramarEntrance,
 			VyramarReplay,
 			VyramarDouble,
-			VyramarSwitchCards
+			VyramarSwitchCards,
+			BackToTheRootsEffect,
+			Wisp01,
+			Wisp02,
+			Atromantic,
+			AtromanticGrave,
+			SkinChanger,
+			BloodElfSecrifice,
+			VoodooMagicTintin,
+			VoodooMagic
 		}
 
 		public enum AbilityBoardVisualEffects

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZalteNia.CoroutineManager;
 
 namespace ZalteNia.DeckBuilder
 {

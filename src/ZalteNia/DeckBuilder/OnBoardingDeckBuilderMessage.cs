@@ -1,9 +1,6 @@
 using UnityEngine;
-using ZalteNia.CoroutineManager;
 using System;
-using ZalteNia.AudioManagement;
 using TMPro;
-using ZalteNia.UI;
 
 namespace ZalteNia.DeckBuilder
 {

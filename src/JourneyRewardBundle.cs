@@ -1,0 +1,6 @@
+/// <summary>
+/// The reward of one journey quest.
+/// </summary>
+public class JourneyRewardBundle : RewardBundle
+{
+}

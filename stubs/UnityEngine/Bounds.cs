@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine: Bounds, an axis-aligned box given by centre and size (extents = size / 2).
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Bounds
+    {
+        #region Fields
+        private Vector3 _center;
+        private Vector3 _extents;
+        #endregion
+
+        public Bounds(Vector3 center, Vector3 size)
+        {
+            _center = center;
+            _extents = size * 0.5f;
+        }
+
+        #region Properties
+        public Vector3 center
+        {
+            get { return _center; }
+            set { _center = value; }
+        }
+
+        public Vector3 size
+        {
+            get { return _extents * 2f; }
+            set { _extents = value * 0.5f; }
+        }
+
+        public Vector3 extents
+        {
+            get { return _extents; }
+            set { _extents = value; }
+        }
+
+        public Vector3 min
+        {
+            get { return _center - _extents; }
+            set { SetMinMax(value, max); }
+        }
+
+        public Vector3 max
+        {
+            get { return _center + _extents; }
+            set { SetMinMax(min, value); }
+        }
+        #endregion
+
+        #region Methods
+        public void SetMinMax(Vector3 min, Vector3 max)
+        {
+            _extents = (max - min) * 0.5f;
+            _center = min + _extents;
+        }
+
+        public void Encapsulate(Vector3 point)
+        {
+            SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
+        }
+
+        public void Encapsulate(Bounds bounds)
+        {
+            Encapsulate(bounds.min);
+            Encapsulate(bounds.max);
+        }
+
+        public bool Contains(Vector3 point)
+        {
+            Vector3 lo = min;
+            Vector3 hi = max;
+            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
+        }
+
+        public bool Intersects(Bounds bounds)
+        {
+            Vector3 aMin = min, aMax = max, bMin = bounds.min, bMax = bounds.max;
+            return aMin.x <= bMax.x && aMax.x >= bMin.x && aMin.y <= bMax.y && aMax.y >= bMin.y && aMin.z <= bMax.z && aMax.z >= bMin.z;
+        }
+        #endregion
+
+        public override string ToString()
+        {
+            return "Center: " + _center + ", Extents: " + _extents;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the Unity engine: DownloadHandlerAssetBundle, turns a downloaded body into an AssetBundle
+// (see AssetBundle for what a bundle holds here). With a version hash the body is kept in Caching's folder, and
+// a version already cached there is used without downloading.
+namespace UnityEngine.Networking
+{
+    public class DownloadHandlerAssetBundle : DownloadHandler
+    {
+        #region Fields
+        private readonly Hash128 _hash;
+        private AssetBundle _assetBundle;
+        #endregion
+
+        public DownloadHandlerAssetBundle(string url, uint crc) : this(url, new Hash128(), crc)
+        {
+        }
+
+        public DownloadHandlerAssetBundle(string url, Hash128 hash, uint crc)
+        {
+            _hash = hash;
+        }
+
+        #region Properties
+        public AssetBundle assetBundle
+        {
+            get { return _assetBundle; }
+        }
+
+        internal Hash128 Hash
+        {
+            get { return _hash; }
+        }
+        #endregion
+
+        public static AssetBundle GetContent(UnityWebRequest www)
+        {
+            DownloadHandlerAssetBundle handler = www == null ? null : www.downloadHandler as DownloadHandlerAssetBundle;
+            return handler == null ? null : handler._assetBundle;
+        }
+
+        internal override void Receive(string url, byte[] body)
+        {
+            base.Receive(url, body);
+            if (_hash.isValid)
+            {
+                Caching.Store(url, _hash, body);
+            }
+            _assetBundle = AssetBundle.FromData(Caching.BundleName(url), body);
+        }
+    }
+}

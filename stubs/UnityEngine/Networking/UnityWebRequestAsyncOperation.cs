@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine: UnityWebRequestAsyncOperation, what SendWebRequest returns; a coroutine yields
+// it until the request is done.
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        private readonly UnityWebRequest _webRequest;
+
+        internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest)
+        {
+            _webRequest = webRequest;
+        }
+
+        public UnityWebRequest webRequest
+        {
+            get { return _webRequest; }
+        }
+    }
+}
