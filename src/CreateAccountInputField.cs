@@ -158,7 +158,19 @@ public class CreateAccountInputField : RWInputField
 				field_.SetMessage(type_ == Type.Email ? "Email already exists!" : "Username already exists!");
 			}
 		}
-		CreateAccountButtonSettingsMobile.RefreshState();
+		RefreshFormButtons();
+	}
+
+	/// <summary>
+	/// The create buttons of the open forms follow the fields.
+	/// </summary>
+	private static void RefreshFormButtons()
+	{
+		if (CreateAccountMenuSettingsMobile.Instance != null)
+		{
+			CreateAccountButtonSettingsMobile.RefreshState();
+		}
+		CreateAccountMenu.RefreshCreateButton();
 	}
 
 	#endregion
@@ -240,7 +252,7 @@ public class CreateAccountInputField : RWInputField
 				UserProfile.CheckEmailAvailable(ValueInternal.Trim());
 			}
 		}
-		CreateAccountButtonSettingsMobile.RefreshState();
+		RefreshFormButtons();
 	}
 
 	private void SetMessage(string text_)

@@ -32,7 +32,7 @@ public abstract class InnKeeperMessage : TweenMessage
     /// <summary>
     /// Sets the text and shows the bubble; onHideFinish_ runs once it has hidden.
     /// </summary>
-    protected void ShowInternal(bool bBlockClicks_, Action onHideFinish_)
+    protected override void ShowInternal(bool bBlockClicks_, Action onHideFinish_)
     {
         string text_ = GetText();
         if (_textMesh_message != null && !string.IsNullOrEmpty(text_))

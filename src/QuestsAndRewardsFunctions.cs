@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using DeckBuilder;
 using MainMenu;
+using Singleplayer;
+using ZalteNia;
 
 /// <summary>
 /// Keeps the quest and reward panels (rewards, updated quests, completed journey quests, daily and

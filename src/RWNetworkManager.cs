@@ -48,11 +48,13 @@ public static class RWNetworkManager
 
     /// <summary>
     /// The seed that both sides set right before running a game move, so random outcomes inside
-    /// it are the same on both.
+    /// it are the same on both. It is drawn from the match's shared generator, so an offline match
+    /// stays reproducible from its match seed.
     /// </summary>
     static int GetSeedForMove()
     {
-        return UnityEngine.Random.Range(1, int.MaxValue);
+        IGameManager game_ = RWUtils.GManager;
+        return game_ == null ? UnityEngine.Random.Range(1, int.MaxValue) : game_.GetSharedRandomNumber(1, int.MaxValue);
     }
 
     static void Send(NetworkHandler.DataType type_, List<int> params_, GSRequestData extra_ = null, bool bDurable_ = true)

@@ -328,14 +328,14 @@ public class RWPlayer : Person
     /// <summary>
     /// The highest level over all races.
     /// </summary>
-    public long GetHighestLevel()
+    long GetHighestLevel()
     {
         long level_ = 0;
         RWUtils.ForEachValue(PlayerRaces, x_ => level_ = Math.Max(level_, x_.level));
         return level_;
     }
 
-    public long GetLevel(Card.Race race_)
+    long GetLevel(Card.Race race_)
     {
         RaceInfo info_;
         if (PlayerRaces != null && PlayerRaces.TryGetValue(race_, out info_) && info_ != null)
@@ -387,11 +387,6 @@ public class RWPlayer : Person
         {
             _alreadyConnectedTo.Add(type_);
         }
-    }
-
-    public bool GetBAlreadyConnectedTo(UserProfile.LoginType type_)
-    {
-        return _alreadyConnectedTo.Contains(type_);
     }
 
     #endregion

@@ -72,6 +72,11 @@ public abstract class TweenMessage : TweenWindow
 
     private ClipHandler _clipHandler;
     private bool _bBlockingClicks;
+
+    /// <summary>
+    /// The message shown last, cleared once it has hidden.
+    /// </summary>
+    private static TweenMessage _currentMessage;
     #endregion
 
     public ClipHandler MyClipHandler
@@ -101,21 +106,34 @@ public abstract class TweenMessage : TweenWindow
     /// </summary>
     protected void ShowProtected(bool bBlockClicks_, Action onHideFinish_)
     {
-        TweenMessage other_ = Current as TweenMessage;
+        TweenMessage other_ = _currentMessage;
         if (!_bAllowMultiple && other_ != null && other_ != this && other_.IsVisible)
         {
             other_.HideImmediately(null);
         }
 
+        _currentMessage = this;
         SetBlockClicks(bBlockClicks_);
         MyClipHandler.Play(_showSound);
 
         Show(_position, true, _stayDuration, null, null, () =>
         {
+            if (_currentMessage == this)
+            {
+                _currentMessage = null;
+            }
             MyClipHandler.Stop();
             SetBlockClicks(false);
             RWUtils.Run(onHideFinish_);
         });
+    }
+
+    /// <summary>
+    /// Shows the message; onHideFinish_ runs once it has hidden.
+    /// </summary>
+    protected virtual void ShowInternal(bool bBlockClicks_, Action onHideFinish_)
+    {
+        ShowProtected(bBlockClicks_, onHideFinish_);
     }
 
     private void SetBlockClicks(bool bBlock_)
@@ -129,11 +147,15 @@ public abstract class TweenMessage : TweenWindow
     }
 
     /// <summary>
-    /// Hides with the animation before the stay time is over.
+    /// Hides the message shown last with the animation, before its stay time is over.
     /// </summary>
-    public void HideMe()
+    public static void HideMe()
     {
-        Hide();
+        if (_currentMessage == null)
+        {
+            return;
+        }
+        _currentMessage.Hide();
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using ZalteNia.DeckBuilder;
 
 namespace DeckBuilder
 {

@@ -412,7 +412,8 @@ namespace DeckBuilder
 
         /// <summary>
         /// Left click on a page card: while building a deck it adds a copy to the deck (or tells
-        /// why it cannot); otherwise, and with the right button, it shows the card enlarged.
+        /// why it cannot), or makes an owned hero of the deck's race the deck's hero; otherwise,
+        /// and with the right button, it shows the card enlarged.
         /// </summary>
         void OnClick()
         {
@@ -423,7 +424,16 @@ namespace DeckBuilder
 
             bool bRightClick_ = UICamera.currentTouchID == -2;
 
-            if (DeckBuilderManager.InCreateDeckMode && !bRightClick_ && !IsHero)
+            if (DeckBuilderManager.InCreateDeckMode && !bRightClick_ && IsHero)
+            {
+                // A hero of the deck's race that the player owns becomes the deck's hero.
+                if (MyRace == DeckBuilderManager.CurrentDeckRace && DeckBuilderCardFuncitons.GetBUserHaveCard(this))
+                {
+                    HeroInDeck.SetCurrentHero(ID);
+                    return;
+                }
+            }
+            else if (DeckBuilderManager.InCreateDeckMode && !bRightClick_)
             {
                 if (DeckBuilderCardFuncitons.GetCanCardBeAddedToDeck(this))
                 {

@@ -974,10 +974,12 @@ namespace ZalteNia
 
         public static IEnumerator MortarTeam(IGameCard this_)
         {
-            if (BNorm)
-                yield return AbilityPassiveDelegates.MortarTeam(this_, true);
-            else
-                RWUtils.RunSimCoroutine(AbilityPassiveDelegates.MortarTeam(this_, true));
+            // Works through its passive (AbilityPassiveDelegates.MortarTeam), which takes 2 power
+            // from a random card on each of its owner's turns; the activation only records it and
+            // ends the turn.
+            GameActions.AddToHistoryForAbilityActivation(this_);
+            GameActions.EndTurn();
+            yield break;
         }
 
         public static IEnumerator Soothsayer(IGameCard this_)

@@ -192,16 +192,11 @@ namespace ZalteNia
 
         public static IEnumerator Dispel(IGameCard this_)
         {
-            if (BNorm)
-            {
-                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Ability_Dispel, null, null, UserObject.Owner.None);
-                yield return CoroutinesYieldsCollection.GetForDuration(0.2f);
-            }
-
-            // Offers the two Dispel options; the click handler applies the chosen one (1 destroys
-            // the influenceable cards and clears every section, 2 clears only this side's
-            // sections) and ends the turn.
+            // Offers the two Dispel options; the click handler plays the Dispel effect, applies
+            // the chosen option (1 destroys the influenceable cards and clears the weather on
+            // every section, 2 clears only this side's sections) and ends the turn.
             ActivateMyBattleFormation(this_, true, this_.ID, this_.ID);
+            yield break;
         }
 
         public static IEnumerator EvilEye(IGameCard this_)

@@ -160,9 +160,36 @@ namespace ZalteNia
 
 
         public static IEnumerator TheAmbassador(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
-            // Sets the opponent's current mana to card_'s player's mana. It does not end the turn
-            // and finishes at once.
-            GameActions.AttemptToSetOpponentCurrMana(card_, card_.Player.Mana);
+            // The activation sent the influenceable cards to the middle. Both middle grids are
+            // searched, and the first middle card other than the clicked one goes to the
+            // opponent. With no such card, only the clicked card moves.
+            List<IGameCard> middleCards_ = new List<IGameCard>();
+            middleCards_.AddRange(OwnerTools.GetMiddleGrid(card_.Player).Cards);
+            middleCards_.AddRange(OwnerTools.GetMiddleGrid(OwnerTools.GetOpponent(card_.Player)).Cards);
+            middleCards_ = RWUtils.GetFromMainDictionary(middleCards_);
+
+            IGameCard cardForOpponent_ = middleCards_.Find(dCard_ => dCard_ != clicked_card_);
+
+            // Ownership changes before the move, so the card ends up in card_'s player's hand as
+            // that player's own card.
+            if (clicked_card_.Player != card_.Player) {
+                GameActions.SetOwner(card_, clicked_card_, card_.Player, false);
+            }
+
+            GameActions.SetDropZone(card_, clicked_card_, OwnerTools.GetHand(card_.Player).ID, true, true, false, true, true, true);
+
+            if (RWUtils.IsValid(cardForOpponent_, "727 cardForOpponent_")) {
+                if (cardForOpponent_.Player != OwnerTools.GetOpponent(card_.Player)) {
+                    GameActions.SetOwner(card_, cardForOpponent_, OwnerTools.GetOpponent(card_.Player), false);
+                }
+
+                GameActions.SetDropZone(
+                    card_, cardForOpponent_, OwnerTools.GetHand(OwnerTools.GetOpponent(card_.Player)).ID,
+                    true, true, false, false, true, true
+                );
+            }
+
+            GameActions.EndTurn();
             yield break;
         }
 
@@ -204,20 +231,14 @@ namespace ZalteNia
 
 
         public static IEnumerator ArmedForBattle(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
+            if (BNorm) {
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.QuartermasterEffect, clicked_card_);
+            }
 
-            GameActions.AddToHistoryForAbilityActivation(card_);
+            // Agility cards gain 5 and all others gain 3.
+            int powerPointsToAdd_ = clicked_card_.MyAffiliation == Card.Affiliation.Agility ? 5 : 3;
 
-            // Same first-time rule and counter as Pegasus, kept under the ArmedForBattle key.
-            bool receiver_FirstTime_ =
-            RWUtils.IsNullOrEmpty(card_.AbilityHelper.LingeringAbilityPresentors)
-            || card_.AbilityHelper.LingeringAbilityPresentors[0] != clicked_card_
-            || card_.HistoryForAbilityActivation[card_.HistoryForAbilityActivation.Count - 1]
-                == GameCard.ActivationReason.ClickedCard;
-
-            card_.AbilityHelper.LingeringAbilityPresentors = new List<GameCard> { (GameCard) clicked_card_ };
-
-            card_.TurnExtraParams[GameCard.TurnExtraParamsType.ArmedForBattle] =
-                receiver_FirstTime_ ? 1 : card_.TurnExtraParams[GameCard.TurnExtraParamsType.ArmedForBattle] + 1;
+            GameActions.AddPowerPointsToCard(card_, clicked_card_, powerPointsToAdd_);
 
             GameActions.EndTurn();
 
@@ -226,24 +247,14 @@ namespace ZalteNia
 
 
         public static IEnumerator LogisticOfficer(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
+            if (BNorm) {
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.QuartermasterEffect, clicked_card_);
+            }
 
-            GameActions.AddToHistoryForAbilityActivation(card_);
+            // Agility cards gain 3 and all others gain 2.
+            int powerPointsToAdd_ = clicked_card_.MyAffiliation == Card.Affiliation.Agility ? 3 : 2;
 
-            // Same first-time rule as Pegasus, with one addition. The count also restarts when the
-            // middle grid holds more than two cards and no middle card IDs are lingering.
-            bool receiver_FirstTime_ =
-            (
-                RWUtils.IsNullOrEmpty(card_.AbilityHelper.LingeringAbilityPresentors)
-                || card_.AbilityHelper.LingeringAbilityPresentors[0] != clicked_card_
-                || card_.HistoryForAbilityActivation[card_.HistoryForAbilityActivation.Count - 1]
-                    == GameCard.ActivationReason.ClickedCard
-            )
-            || (GameManager.Me.MiddleGrid.Cards.Count > 2 && card_.AbilityHelper.LingeringMiddleCardIDs.Count == 0);
-
-            card_.AbilityHelper.LingeringAbilityPresentors = new List<GameCard> { (GameCard) clicked_card_ };
-
-            card_.TurnExtraParams[GameCard.TurnExtraParamsType.LogisticOfficer] =
-                receiver_FirstTime_ ? 1 : card_.TurnExtraParams[GameCard.TurnExtraParamsType.LogisticOfficer] + 1;
+            GameActions.AddPowerPointsToCard(card_, clicked_card_, powerPointsToAdd_);
 
             GameActions.EndTurn();
 
@@ -773,32 +784,18 @@ namespace ZalteNia
 
         public static IEnumerator Dreaddon(IGameCard card_, IGameCard clicked_card_, Action onFinish = null) {
             if (BNorm) {
-                GameActions.ActivateVisualEffect(
-                    VisualEffectsManager.VisualEffectType.DreaddonVisualEffect,
-                    clicked_card_
-                );
-
-                GameActions.ActivateVisualEffect(
-                    VisualEffectsManager.VisualEffectType.Dreaddon_Attacker,
-                    card_
-                );
-
-                if (BNorm) {
-                    // Waits for the effect's duration as needed for all users, plus one extra
-                    // second.
-                    yield return CoroutinesYieldsCollection.GetForDuration(
-                        GameActions.GetDurationOfTimeNeededToWaitAfterActivationOfVisualEffect_ToSupportAllUsers(
-                            UserObject.Owner.Me, VisualEffectsManager.VisualEffectType.DreaddonVisualEffect
-                        )
-                        + 1f
-                    );
-                }
+                GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Dreaddon, clicked_card_);
             }
 
-            // Only marks the turn param, and then the turn ends.
-            card_.TurnExtraParams[GameCard.TurnExtraParamsType.Dreaddon] = 1;
+            // Sets the target's active power to 1. For example, 9 becomes 1 with an addition of
+            // -8.
+            GameActions.AddPowerPointsToCard(
+                card_, clicked_card_, -clicked_card_.GetPowerPointsWithActiveGainOnly() + 1, false
+            );
 
             GameActions.EndTurn();
+
+            yield break;
         }
 
 

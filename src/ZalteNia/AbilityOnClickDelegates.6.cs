@@ -158,16 +158,17 @@ namespace ZalteNia
 
 		public static IEnumerator Immunity(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			// Clears paralysis without checking GetCanBeAffectedBy.
-			GameActions.SetParalyzed(card_, clicked_card_, false);
-
-			if (BNorm)
+			// Only a rare allied card with 6 power or less has its active power doubled. Every
+			// target gains immunity either way.
+			if (clicked_card_.MyRarity == Card.Rarity.Rare && clicked_card_.Player == card_.Player && clicked_card_.GetPowerPoints() <= 6)
 			{
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ImmunityCardEffect, clicked_card_);
-				yield return CoroutinesYieldsCollection.GetForDuration(2f);
+				GameActions.AddPowerPointsToCard(card_, clicked_card_, clicked_card_.GetPowerPointsWithActiveGainOnly(), true);
 			}
-			
+
+			GameActions.SetImmuned(card_, clicked_card_, true, true);
+
 			GameActions.EndTurn();
+			yield break;
 		}
 
 		public static IEnumerator ExiledGuard(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
@@ -329,63 +330,30 @@ namespace ZalteNia
 		}
 
 		/// <summary>
-		/// Destroys the clicked card and puts a copy of it into that card's section.
+		/// Takes the card picked from the opponent's graveyard: it changes owner and moves to the
+		/// caster's graveyard, not to the battlefield.
 		/// </summary>
 		public static IEnumerator CallTheDead(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			GameActions.AddToHistoryForAbilityActivation(card_);
+			GameActions.SetOwner(card_, clicked_card_, card_.Player, false);
+			GameActions.SetDropZone(card_, clicked_card_, OwnerTools.GetGraveyard(card_.Player).ID, true, false, false, true, true, true);
 
 			if (BNorm)
 			{
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Sacrifice1, clicked_card_);
-				yield return CoroutinesYieldsCollection.GetForDuration(1f);
-			}
-
-			// The ID is copied before the target is destroyed below.
-			int copyID_ = clicked_card_.ID;
-			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, copyID_);
-
-			if (BNorm && GameManagerFunctions.bCreateCardOrDifferentAffiliationEffectInProgress)
-			{
-				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress();
-			}
-
-			if (RWUtils.IsValid<IBattleFieldSection>(clicked_card_.DropZone, "checndjnx nx"))
-			{
-				// Read before DestroyCard, so the new card goes into the section the destroyed
-				// card was in.
-				IBattleFieldSection dropZone_ = clicked_card_.DropZone;
-
-				// Wasnt destroyed before, because would screw up creating card relations, when card was attached to something
-				if (BNorm)
+				// The card now belongs to card_'s player, so the opened graveyard is the one of
+				// that card's opponent.
+				if (UserObjectFunctions.IsMine(card_))
 				{
-					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SummonSkeleton, newCard_, clicked_card_);
-
-					yield return CoroutinesYieldsCollection.GetForDuration(0.3f);
-
-					GameActions.ShowCard(newCard_);
+					OwnerTools.GetGraveyardMB(OwnerTools.GetOpponent(clicked_card_.Player)).CloseAndAffectHideButton();
 				}
-
-				GameActions.DestroyCard(card_, clicked_card_, false);
-					
-				if (BNorm)
+				else
 				{
-					yield return CoroutinesYieldsCollection.GetForDuration(0.8f);
+					WaitingForOtherPlayerToChooseFromGraveyardMessage.Hide();
 				}
-
-				GameActions.SetDropZone(card_, newCard_, dropZone_.ID, true);
-
-				if (BNorm)
-				{
-					yield return CoroutinesYieldsCollection.GetForDuration(2f);
-				}
-
-				GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Create);
 			}
-			else
-			{
-				GameActions.EndTurn();
-			}
+
+			GameActions.EndTurn();
+			yield break;
 		}
 
 		/// <summary>

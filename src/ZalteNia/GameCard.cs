@@ -1304,7 +1304,17 @@ namespace ZalteNia
             if (!bGoBackToHand_ && this.GetCanBePlayed())
             {
                 int sectionID_ = Constants.GAMECARD.DONT_OVERRIDE_DROPZONE;
-                BattleFieldSection section_ = gameObject_ != null ? gameObject_.GetComponent<BattleFieldSection>() : null;
+                BattleFieldSection section_ = null;
+                if (gameObject_ != null)
+                {
+                    // Released over a lane, or over a card that lies in a lane.
+                    section_ = gameObject_.GetComponent<BattleFieldSection>();
+                    GameCard cardUnder_ = gameObject_.GetComponent<GameCard>();
+                    if (section_ == null && cardUnder_ != null)
+                    {
+                        section_ = cardUnder_.CurrentDropZone as BattleFieldSection;
+                    }
+                }
 
                 if (this.IsUnit())
                 {
@@ -1588,17 +1598,13 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Called at the end of the turn the card was played in: its match history piece takes
-        /// the card's state as it stands.
+        /// Called at the end of the turn the card was played in: its match history piece is made,
+        /// or takes the card's state as it stands.
         /// </summary>
         public void UpdateMatchHistory()
         {
             GameManager.Me.OnTurnEndAction -= UpdateMatchHistory;
-            if (BMatchHistoryIsLocked)
-            {
-                return;
-            }
-            RWUtils.Do(MatchHistoryPiece.GetPieceForCardIfExisting(this), string.Empty, x => x.UpdateInfo());
+            GameActions.UpdateMatchHistory(this);
         }
         #endregion
     }

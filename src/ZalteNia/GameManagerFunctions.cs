@@ -684,7 +684,8 @@ namespace ZalteNia
     /// <summary>
     /// The logic of a turn's beginning, the same in the real game and the AI simulation: the turn
     /// change is over and the boards take the new turn. In the real game a side that the AI plays
-    /// (or that plays itself in network auto-debugging) then starts its move.
+    /// (or a recorded match being replayed, or my side in network auto-debugging) then starts its
+    /// move.
     /// </summary>
     public static void OnTurnBeginImplement (this IGameManager this_)
     {
@@ -706,7 +707,8 @@ namespace ZalteNia
         return;
       }
 
-      if (this_.IsAITurn () || (GamePlaySettingsManager.BNetworkAutomaticDebuggingMode && this_.IsMyTurn ()))
+      if (this_.IsAITurn () || GameRecorder.IsPlaying ||
+          (GamePlaySettingsManager.BNetworkAutomaticDebuggingMode && this_.IsMyTurn ()))
       {
         this_.GetUserBoard (this_.CurrentPlayerTurn).PlayAutomatically ();
       }

@@ -107,12 +107,21 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Logs and returns null when no board of this owner has woken yet.
+        /// Logs and returns null when the scene has no board of this owner.
         /// </summary>
         public static UserBoard Get(UserObject.Owner player_)
         {
-            if (!_dictionary.ContainsKey(player_))
+            if (!_dictionary.ContainsKey(player_) || _dictionary[player_] == null)
             {
+                // A board whose owner was set after it woke is found among the boards of the scene.
+                foreach (UserBoard iBoard in FindObjectsOfType<UserBoard>())
+                {
+                    if (iBoard.Player == player_)
+                    {
+                        _dictionary[player_] = iBoard;
+                        return iBoard;
+                    }
+                }
                 RWDebug.LogError("UserBoard.Get: " + player_ + " doesn't exist in the dictionary");
                 return null;
             }

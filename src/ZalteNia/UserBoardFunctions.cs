@@ -288,7 +288,7 @@ namespace ZalteNia
             // at 4, the opponent wins.
             if (this_.PlayerMissedTurnsCount == 2)
             {
-                IGameCard random = AbilityLogic.GetRandomCard(null, OwnerTools.GetHand(this_.Player).Cards, ignoreAbilityLogic_: false);
+                IGameCard random = AbilityLogic.GetRandomCard(null, OwnerTools.GetHand(this_.Player).Cards, null, false);
                 if (random != null)
                 {
                     random.Cast<GameCard>("218").Do((x) =>

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+namespace Shop
+{
+    /// <summary>
+    /// The anchor of the Shop scene: sets the player's status, shows the first chest and keeps the
+    /// pay option the player chose for real-money purchases (gold, PayPal, credit card, the
+    /// platform's store).
+    /// </summary>
+    public class ShopManager : MonoBehaviour
+    {
+        private static ShopManager instance;
+
+        /// <summary>
+        /// The pay option chosen last in the purchase menu.
+        /// </summary>
+        public static Constants.VirtualGoodBuyType MenuType
+        {
+            get { return RWPurchaseManager.CurrentBuyType; }
+        }
+
+        private void Awake()
+        {
+            instance = this;
+        }
+
+        private void Start()
+        {
+            UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InTheShop);
+            if (VirtualGood.ChestsForGoldTypes.Count > 0)
+            {
+                ChosenChestPanel.Initiate(VirtualGood.ChestsForGoldTypes[0]);
+            }
+            OpenOpenChestSceneButton.RefreshState();
+        }
+
+        private void OnDestroy()
+        {
+            if (instance == this)
+            {
+                instance = null;
+            }
+        }
+
+        /// <summary>
+        /// Chooses the pay option; the purchase menu shows its fields (the card fields for a
+        /// credit card).
+        /// </summary>
+        public static void SetMenuType(Constants.VirtualGoodBuyType type_)
+        {
+            RWPurchaseManager.CurrentBuyType = type_;
+            PurchaseMenu.RefreshForMenuType(type_);
+            RWDebug.Log("ShopManager: pay option " + type_);
+        }
+    }
+}

@@ -1,0 +1,390 @@
+// The program's start: the scenes of the build and their objects. There are no scene files: when the code
+// loads a scene, Build creates the objects of that scene that the scripts look up (their singletons set in
+// Awake, the objects they find, the serialized fields they use), with their components and links, and no art.
+// The Mobile variant of a scene has the same objects.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using static SceneParts;
+
+public static class Scenes
+{
+    /// <summary>The first scene: the boot object with ServerSwitcher (not one of Constants.SceneName).</summary>
+    public const string BOOT = "Boot";
+
+    #region Build list
+    /// <summary>The scenes of the build: the boot scene, then every Constants.SceneName.</summary>
+    public static string[] BuildScenes()
+    {
+        List<string> names = new List<string> { BOOT };
+        Type sceneName = FindType("Constants+SceneName");
+        if (sceneName != null)
+        {
+            names.AddRange(Enum.GetNames(sceneName));
+        }
+        return names.ToArray();
+    }
+
+    /// <summary>SceneManager.SceneBuilder: creates the objects of the named scene.</summary>
+    public static void Build(string sceneName)
+    {
+        string name = sceneName.EndsWith("Mobile") ? sceneName.Substring(0, sceneName.Length - "Mobile".Length) : sceneName;
+        if (name == BOOT)
+        {
+            Boot();
+            return;
+        }
+        Common();
+        switch (name)
+        {
+            case "LogoIntro": LogoIntro(); break;
+            case "Login": Login(); break;
+            case "MainMenu": MainMenu(); break;
+            case "DeckBuilder": DeckBuilder(); break;
+            case "SingleplayerMenu": SingleplayerMenu(); break;
+            case "ShopMenu": ShopMenu(); break;
+            case "OpenChestMenu": OpenChestMenu(); break;
+            case "MultiplayerMenu": MultiplayerMenu(); break;
+            case "AdventureMenu": AdventureMenu(); break;
+            case "EventMenu": EventMenu(); break;
+            case "FriendlyChallengeMenu": FriendlyChallengeMenu(); break;
+            case "EndGameMenu": EndGameMenu(); break;
+            case "TutorialMenu": TutorialMenu(); break;
+            case "Game": Game(); break;
+            default: Console.WriteLine("[start] no objects for scene " + sceneName); break;
+        }
+    }
+    #endregion
+
+    #region Boot and the persistent managers
+    /// <summary>The boot scene: ServerSwitcher (it loads the intro) and the persistent managers, which keep
+    /// themselves across scenes.</summary>
+    private static void Boot()
+    {
+        New("ServerSwitcher", null, "ServerSwitcher");
+        Managers();
+    }
+
+    /// <summary>
+    /// The managers that the code expects to be alive in every scene: one root kept across scenes, a child per
+    /// manager (each sets its singleton in Awake); MBInstance and GameMusic keep themselves (DontDestroyOnLoad in
+    /// their Awake); the global UI (progress bar, loading circle, click blocker) on a second kept root.
+    /// </summary>
+    private static void Managers()
+    {
+        GameObject managers = New("RWManagers", null, "RWDontDestroyOnLoad");
+        New("RWConfigurationsSetter", managers, "RWConfigurationsSetter");
+        New("ZalteNiaSparksManager", managers, "ZalteNiaSparksManager");
+        New("ZalteNiaSparksCallbacksManager", managers, "ZalteNiaSparksCallbacksManager");
+        New("RWAssetBundlesManager", managers, "RWAssetBundlesManager");
+        New("StorageManager", managers, "StorageManager");
+        New("ZalteNiaAnalytics", managers, "ZalteNiaAnalytics");
+        New("EscMenuManager", managers, "EscMenuManager");
+        New("LogsHandler", managers, "LogsHandler");
+        New("WindowFocusHandler", managers, "WindowFocusHandler");
+        New("NetworkHandler", managers, "NetworkHandler");
+        New("GlobalCardsProperties", managers, "GlobalCardsProperties");
+        New("GlobalAnimationCurves", managers, "GlobalAnimationCurves");
+        New("MBInstance", null, "MBInstance");
+        New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
+
+        GameObject kept = New("RWDontDestroyOnLoad", null, "RWDontDestroyOnLoad");
+        Text("Text", Hidden(New("ProgressBar", kept, "ProgressBar")));
+        Hidden(New("LoadingCircle", kept, "LoadingCircle"));
+        Hidden(New("ClickBlocker", kept, "BoxCollider", "ClickBlocker"));
+    }
+    #endregion
+
+    #region What every scene has
+    /// <summary>The camera that delivers NGUI input, the UI root that spawned menus go under, and the black
+    /// cover that fades each scene in and runs its pop-up chain.</summary>
+    private static void Common()
+    {
+        GameObject camera = New("Main Camera", null, "Camera", "UICamera");
+        camera.tag = "MainCamera";
+        New("UI Root", null, "UIPanel", "RWUIRoot");
+        New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
+    }
+    #endregion
+
+    #region LogoIntro and Login
+    private static void LogoIntro()
+    {
+        GameObject switcher = New("LogoIntroToLogInSwitcher", null, "LogoIntroToLogInSwitcher");
+        Link(Get(switcher, "LogoIntroToLogInSwitcher"), "_timeoutMessage", Hidden(Text("TimeoutMessage", switcher)));
+        Link(Get(switcher, "LogoIntroToLogInSwitcher"), "_noInternetConnectionMessage", Hidden(Text("NoInternetConnectionMessage", switcher)));
+        New("LogoIntroProgressBar", null, "TMPro.TextMeshPro", "LogoIntroProgressBar");
+        GameObject status = New("LogoIntroGameStatusMessage", null, "BoxCollider", "LogoIntroGameStatusMessage");
+        Link(Get(status, "LogoIntroGameStatusMessage"), "_versionNotUpToDate", Hidden(Text("VersionNotUpToDate", status)));
+        Link(Get(status, "LogoIntroGameStatusMessage"), "_gameUnderMaintenance", Hidden(Text("GameUnderMaintenance", status)));
+    }
+
+    private static void Login()
+    {
+        New("LoginManager", null, "LoginManager");
+        Field("EmailInputField", null, "EmailInputField");
+        Field("PasswordInputField", null, "PasswordInputField");
+        GameObject remember = Button("RememberMeCheckBox", null, "RememberMeCheckBox");
+        Hidden(New("Check", remember));
+        Button("LogInButton", null, "LogInButton");
+        Button("SignUpButton", null, "SignUpButton");
+        New("LoginErrorMessage", null, "TMPro.TextMeshPro", "LoginErrorMessage");
+        New("LoginSceneBlackBackground", null, "SpriteRenderer", "LoginSceneBlackBackground");
+    }
+    #endregion
+
+    #region Main menu
+    private static void MainMenu()
+    {
+        New("MainMenuManager", null, "MainMenu.MainMenuManager");
+        foreach (string type in new[] { "SinglePlayer", "Multiplayer", "DeckBuilder", "Shop", "OpenChest", "Adventure", "Event" })
+        {
+            Link(Add(Button(type + "Button", null, null), "MainMenu.MainMenuOpenSceneButton"), "_type", type);
+        }
+        foreach (string type in new[] { "Profile", "Quests", "DailyReward", "Journey" })
+        {
+            GameObject button = Button(type + "Button", null, null);
+            Component panelButton = Add(button, "MainMenu.MainMenuOpenMenuPanelButton");
+            Link(panelButton, "_type", type);
+            Link(panelButton, "_glow", Hidden(New("Glow", button)));
+        }
+        Button("OpenShopInPacksModeButton", null, "OpenShopInPacksModeButton");
+        Button("OpenGlossaryButton", null, "OpenGlossaryButton");
+        New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage").SetActive(false);
+    }
+    #endregion
+
+    #region Menus reached from the main menu
+    private static void DeckBuilder()
+    {
+        New("DeckBuilderManager", null, "DeckBuilder.DeckBuilderManager");
+        New("AvailableCardsSection", null, "DeckBuilder.AvailableCardsSection");
+        New("CardsInDeckSection", null, "DeckBuilder.CardsInDeckSection");
+        New("CardsToTransmuteSection", null, "DeckBuilder.CardsToTransmuteSection");
+        New("DeckBuilderMiddleGrid", null, "UIGrid", "DeckBuilder.DeckBuilderMiddleGrid");
+        Field("DeckNameInputField", null, "DeckBuilder.DeckNameInputField");
+        Field("SearchBar", null, "DeckBuilder.SearchBar");
+        Button("ClearSearchButton", null, "DeckBuilder.ClearSearchButton");
+        foreach (string type in new[] { "CreateDeckButton", "FillDeckButton", "DoneCreatingDeckButton", "DeleteDeckButton",
+            "EnterCraftingModeButton", "DoneCraftingModeButton", "EnterFusionModeButton", "DoneFusionModeButton",
+            "EnterCardBacksModeButton", "DoneCardBacksModeButton", "TransmuteButton" })
+        {
+            Button(type, null, "DeckBuilder." + type);
+        }
+        Link(Add(Button("NextButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Next");
+        Link(Add(Button("BackButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Back");
+        Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        New("ChosenCardsCounter", null, "TMPro.TextMeshPro", "DeckBuilder.ChosenCardsCounter");
+        New("ChosenCardsRaritiesCounter", null, "DeckBuilder.ChosenCardsRaritiesCounter");
+        New("DeckBuilderGoldAmountDisplay", null, "TMPro.TextMeshPro", "DeckBuilder.DeckBuilderGoldAmountDisplay");
+        New("UserRunesAmountDisplay", null, "TMPro.TextMeshPro", "UserRunesAmountDisplay");
+        Hidden(New("ChooseRaceMenu", null, "DeckBuilder.ChooseRaceMenu"));
+        Hidden(New("ChooseHeroMenu", null, "DeckBuilder.ChooseHeroMenu"));
+        Hidden(New("EnlargedCardDetails", null, "DeckBuilder.EnlargedCardDetails"));
+        Hidden(New("EnlargedCardCraftingPanel", null, "DeckBuilder.EnlargedCardCraftingPanel"));
+        BackToMainMenu();
+    }
+
+    private static void SingleplayerMenu()
+    {
+        New("SingleplayerManager", null, "Singleplayer.SingleplayerManager");
+        New("CampaignManager", null, "Singleplayer.CampaignManager");
+        New("AgainstAIManager", null, "Singleplayer.AgainstAIManager");
+        Button("PlayAgainstAISingleplayerButton", null, "Singleplayer.PlayAgainstAISingleplayerButton");
+        Button("BuyCampaignActButton", null, "Singleplayer.BuyCampaignActButton");
+        New("SingleplayerChosenDeckPanel", null, "Singleplayer.SingleplayerChosenDeckPanel");
+        GameObject stage = New("CampaignChosenStagePanel", null, "Singleplayer.CampaignChosenStagePanel");
+        Component stagePanel = Get(stage, "Singleplayer.CampaignChosenStagePanel");
+        Link(stagePanel, "_textMesh_title", Text("Title", stage));
+        Link(stagePanel, "_textMesh_level", Text("Level", stage));
+        Link(stagePanel, "_textMesh_number", Text("Number", stage));
+        GameObject act = Hidden(New("ActToPurchaseDisplay", null, "Singleplayer.ActToPurchaseDisplay"));
+        Link(Get(act, "Singleplayer.ActToPurchaseDisplay"), "price", Text("Price", act));
+        Link(Get(act, "Singleplayer.ActToPurchaseDisplay"), "title", Text("Title", act));
+        BackToMainMenu();
+    }
+
+    private static void ShopMenu()
+    {
+        New("ShopManager", null, "Shop.ShopManager");
+        GameObject buyDisabled = Button("BuyDisabledButton", null, "Shop.BuyDisabledButton");
+        Link(Get(buyDisabled, "Shop.BuyDisabledButton"), "_pleaseChooseChestMessage", Hidden(Text("PleaseChooseChestMessage", buyDisabled)));
+        New("ChestToPurchaseDisplay", null, "Shop.ChestToPurchaseDisplay");
+        New("AvailableChestPriceDisplay", null, "TMPro.TextMeshPro", "Shop.AvailableChestPriceDisplay");
+        Button("BuyRunesButton", null, "BuyRunesButton");
+        Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
+        BackToMainMenu();
+    }
+
+    private static void OpenChestMenu()
+    {
+        New("OpenChestManager", null, "OpenChest.OpenChestManager");
+        New("AmountOfChestsLeftToOpenDisplay", null, "TMPro.TextMeshPro", "OpenChest.AmountOfChestsLeftToOpenDisplay");
+        Button("PurchasedChest", null, "OpenChest.PurchasedChest");
+        Button("EarnedCardsPanelOpenNextChestButton", null, "OpenChest.EarnedCardsPanelOpenNextChestButton");
+        Button("EarnedCardsPanelShopButton", null, "OpenChest.EarnedCardsPanelShopButton");
+        BackToMainMenu();
+    }
+
+    private static void MultiplayerMenu()
+    {
+        Button("FindMatchButton", null, "Multiplayer.FindMatchButton");
+        Hidden(Button("CancelGameSearchingButton", null, "Multiplayer.CancelGameSearchingButton"));
+        Button("OpenLeaderboardMenuButton", null, "Multiplayer.OpenLeaderboardMenuButton");
+        Button("OpenSeasonMatchHistoryMenuButton", null, "Multiplayer.OpenSeasonMatchHistoryMenuButton");
+        Button("PlayAgainstRankedBotButton", null, "Multiplayer.PlayAgainstRankedBotButton");
+        BackToMainMenu();
+    }
+
+    private static void AdventureMenu()
+    {
+        New("AdventureManager", null, "Adventure.AdventureManager");
+        New("AdventureMapPanel", null, "AdventureMapPanel");
+        Button("PlayAgainstAIAdventureButton", null, "Adventure.PlayAgainstAIAdventureButton");
+        GameObject reset = Button("ResetAdventureButton", null, "Adventure.ResetAdventureButton");
+        Link(Get(reset, "Adventure.ResetAdventureButton"), "_tmPro", Text("Text", reset));
+        GameObject timer = New("ResetAdventureTimer", null, "Adventure.ResetAdventureTimer");
+        Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
+        Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
+        Button("UpgradeAdventurePayButton", null, "Adventure.UpgradeAdventurePayButton");
+        BackToMainMenu();
+    }
+
+    private static void EventMenu()
+    {
+        GameObject manager = New("ECManager", null, "EventCampaign.ECManager");
+        GameObject cutscene = Hidden(New("ECCutsceneManager", manager, "EventCampaign.ECCutsceneManager"));
+        Link(Get(manager, "EventCampaign.ECManager"), "_cutsceneManager", cutscene);
+        Button("ECPlayAgainstAIButton", null, "EventCampaign.ECPlayAgainstAIButton");
+        BackToMainMenu();
+    }
+
+    private static void FriendlyChallengeMenu()
+    {
+        New("FCManager", null, "FriendlyChallenge.FCManager");
+        New("FCPlayerChosenDeckPanel", null, "FriendlyChallenge.FCPlayerChosenDeckPanel");
+        New("FCOpponentChosenDeckPanel", null, "FriendlyChallenge.FCOpponentChosenDeckPanel");
+        Button("FCCancelReadyButton", null, "FriendlyChallenge.FCCancelReadyButton");
+        GameObject hide = Button("FCHideMyDeckCheckBox", null, "FriendlyChallenge.FCHideMyDeckCheckBox");
+        Hidden(New("Check", hide));
+        BackToMainMenu();
+    }
+
+    private static void EndGameMenu()
+    {
+        New("EGManager", null, "EndGame.EGManager");
+        BackToMainMenu();
+    }
+
+    private static void TutorialMenu()
+    {
+        New("TutorialManager", null, "TutorialManager");
+    }
+
+    /// <summary>The button of every sub-scene that goes back to the main menu.</summary>
+    private static void BackToMainMenu()
+    {
+        Button("BackToMainMenuButton", null, "BackToMainMenuButton");
+    }
+    #endregion
+
+    #region Game (a match)
+    /// <summary>
+    /// The board: the GameManager with its two players' boards (each with its hand, deck, graveyard, three
+    /// battlefield sections, hero, middle grid, spells section and power display; the local player is Player1
+    /// and the scene is laid out for that), the shared objects of the match, and the buttons of the match.
+    /// </summary>
+    private static void Game()
+    {
+        GameObject spawning = New("SpawningCardParent", null);
+        GameObject middleGrid = New("GameMiddleGrid", null, "UIGrid", "ZalteNia.GameMiddleGrid");
+        GameObject board1 = Board("Player1", "Mine");
+        GameObject board2 = Board("Player2", "Opponent");
+        GameObject manager = New("GameManager", null, "ZalteNia.GameManager");
+        Component gameManager = Get(manager, "ZalteNia.GameManager");
+        Link(gameManager, "_player1Board", board1);
+        Link(gameManager, "_player2Board", board2);
+        Link(gameManager, "_spawningCardParent", spawning);
+        Link(gameManager, "_middleGrid", middleGrid);
+        Type sceneObject = FindType("ZalteNia.UserSceneObject");
+        if (sceneObject != null && gameManager != null)
+        {
+            List<GameObject> sceneObjects = new List<GameObject>();
+            foreach (GameObject board in new[] { board1, board2 })
+            {
+                foreach (Component c in board.GetComponentsInChildren(sceneObject, true))
+                {
+                    sceneObjects.Add(c.gameObject);
+                }
+            }
+            Link(gameManager, "_all_scene_onjects", sceneObjects.ToArray());
+        }
+        New("GamePlaySettingsManager", null, "ZalteNia.GamePlaySettingsManager");
+        New("DestroyedCardsZone", null, "UIGrid", "ZalteNia.DestroyedCardsZone");
+        New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
+        New("BoardShake", null, "ZalteNia.BoardShake");
+        Hidden(New("EnlargedCard", null, "ZalteNia.EnlargedCard"));
+        Hidden(New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow"));
+        GameObject timer = New("GameTurnTimer", null, "ZalteNia.GameTurnTimer");
+        Link(Get(timer, "ZalteNia.GameTurnTimer"), "_text", Text("Text", timer));
+        Link(Get(timer, "ZalteNia.GameTurnTimer"), "_timeUpSoon", Hidden(New("TimeUpSoon", timer)));
+        GameObject carousel = New("RedrawCardsCarousel", null, "ZalteNia.RedrawCardsCarousel");
+        Component redraw = Get(carousel, "ZalteNia.RedrawCardsCarousel");
+        Link(redraw, "_textMesh_redrawsCounter", Text("RedrawsCounter", carousel));
+        Link(redraw, "_textMesh_timer", Text("Timer", carousel));
+        Link(redraw, "_content", Hidden(New("Content", carousel)));
+        Button("PassButton", null, "ZalteNia.PassButton");
+        Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
+        Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
+        Hidden(New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay"));
+        Hidden(New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay"));
+        Hidden(New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay"));
+        Hidden(New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay"));
+    }
+
+    /// <summary>One player's half of the board (owner Player1 or Player2; side Mine or Opponent for the
+    /// displays that belong to a side).</summary>
+    private static GameObject Board(string owner, string side)
+    {
+        GameObject board = New("UserBoard" + owner, null, "ZalteNia.UserBoard");
+        Link(Get(board, "ZalteNia.UserBoard"), "_player", owner);
+        Owned(New("UserHand", board, "UIGrid", "ZalteNia.UserHandGrid", "ZalteNia.UserHand"), owner);
+        Owned(New("UserDeck", board, "ZalteNia.UserDeck"), owner);
+        GameObject graveyard = Owned(New("UserGraveyard", board, "ZalteNia.UserGraveyard"), owner);
+        Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_textMesh_counter", Text("Counter", graveyard));
+        GameObject battleField = Owned(New("UserBattleField", board, "ZalteNia.UserBattleField"), owner);
+        foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
+        {
+            GameObject section = Owned(New(affiliation + "Section", battleField, "BoxCollider", "UIGrid", "ZalteNia.BattleFieldSection"), owner);
+            Link(Get(section, "ZalteNia.BattleFieldSection"), "_type", affiliation);
+            Link(Get(section, "ZalteNia.BattleFieldSection"), "_glowEffect", Hidden(New("Glow", section)));
+            Link(Get(battleField, "ZalteNia.UserBattleField"), affiliation == "Intelligence" ? "_intellegenceSection" : "_" + affiliation.ToLowerInvariant() + "Section", section);
+        }
+        GameObject hero = Owned(New("UserActiveHero", board, "BoxCollider", "ZalteNia.UserActiveHero"), owner);
+        Link(Get(hero, "ZalteNia.UserActiveHero"), "_glowGameObject", Hidden(New("Glow", hero)));
+        Link(Get(hero, "ZalteNia.UserActiveHero"), "_blackCover", Hidden(New("BlackCover", hero)));
+        Owned(New("UserMiddleGrid", board, "UIGrid", "ZalteNia.UserMiddleGrid"), owner);
+        Owned(New("UserActiveSpellsSection", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveSpellsSection"), owner);
+        GameObject power = Owned(New("UserPowerPointsDisplay", board, "ZalteNia.UserPowerPointsDisplay"), owner);
+        Link(Get(power, "ZalteNia.UserPowerPointsDisplay"), "_label", Text("Label", power));
+        GameObject name = New("UserNameDisplay", board, "TMPro.TextMeshPro", "ZalteNia.UserNameDisplay");
+        Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
+        Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
+        return board;
+    }
+
+    /// <summary>Sets the owner of go's board object (its UserObject), as the scene does for each side.</summary>
+    private static GameObject Owned(GameObject go, string owner)
+    {
+        Type userObject = FindType("ZalteNia.UserObject");
+        if (userObject != null)
+        {
+            foreach (Component c in go.GetComponents(userObject))
+            {
+                Link(c, "_player", owner);
+            }
+        }
+        return go;
+    }
+    #endregion
+}
