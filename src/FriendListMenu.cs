@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// The friends panel of the social menu: the friend list (friends with their status, requests to
 /// accept or decline, own pending requests), the chat with the chosen friend, short notices, and
-/// finding a player to send a friend request. It builds one row per friend under its grid (a child
+/// finding a player to send a friend request, and challenging the chosen friend ("ChallengeButton"). It builds one row per friend under its grid (a child
 /// UIGrid); its input fields are children named "ChatInput" and "FindInput", its text labels
 /// "Chat", "Notice" and "Status".
 /// </summary>
@@ -127,6 +127,11 @@ public class FriendListMenu : MonoBehaviour
         if (_findInput != null)
         {
             _findInput.onSubmit.Add(new EventDelegate(() => FindPlayerAndSendRequest(_findInput.value)));
+        }
+        Transform challenge_ = RWUtils.Editor_GetChildThatContainsStringInName(transform, "ChallengeButton");
+        if (challenge_ != null)
+        {
+            UIEventListener.Get(challenge_.gameObject).onClick += x => ChallengeChosenFriend();
         }
     }
 
@@ -303,6 +308,18 @@ public class FriendListMenu : MonoBehaviour
         {
             ShowSimpleMessage(message_.DisplayName + ": " + message_.Text);
         }
+    }
+
+    /// <summary>
+    /// Invites the chosen friend, when online, to a friendly battle.
+    /// </summary>
+    public void ChallengeChosenFriend()
+    {
+        if (_chosenFriend == null || _chosenFriend.friendStatus != FriendStatus.normal || !RWUtils.IsAvailableForGame(_chosenFriend.playerStatus))
+        {
+            return;
+        }
+        FriendlyChallenge.FriendlyChallengeMenu.ChallengeFriend(_chosenFriend);
     }
 
     /// <summary>

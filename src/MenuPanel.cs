@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,8 @@ public abstract class MenuPanel : MonoBehaviour
     public static MenuPanel Current;
 
     private static int _animationsInProgress;
+
+    private static readonly List<MenuPanel> _all = new List<MenuPanel>();
 
     /// <summary>
     /// True while any panel is scaling in or out.
@@ -37,6 +40,7 @@ public abstract class MenuPanel : MonoBehaviour
     private bool _bHiding;
     private bool _bAwoken;
     private Action _onNextHideFinish;
+    private Action _onHideAnimationFinish;
     #endregion
 
     #region Properties
@@ -56,6 +60,7 @@ public abstract class MenuPanel : MonoBehaviour
     protected virtual void Awake()
     {
         _bAwoken = true;
+        _all.Add(this);
         _defaultScale = transform.localScale;
 
         if (_backClickCollider == null)
@@ -78,8 +83,21 @@ public abstract class MenuPanel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A panel switched off in the middle of its animation no longer counts as animating.
+    /// </summary>
+    protected virtual void OnDisable()
+    {
+        if (_bTweening)
+        {
+            _bTweening = false;
+            _animationsInProgress--;
+        }
+    }
+
     protected virtual void OnDestroy()
     {
+        _all.Remove(this);
         if (_bTweening)
         {
             _bTweening = false;
@@ -93,6 +111,14 @@ public abstract class MenuPanel : MonoBehaviour
     #endregion
 
     #region Show / Hide
+    /// <summary>
+    /// The live panels that are shown now.
+    /// </summary>
+    public static List<MenuPanel> GetAllVisible()
+    {
+        return _all.FindAll(x => x != null && x.BIsShown);
+    }
+
     /// <summary>
     /// The local position the panel is shown at.
     /// </summary>
@@ -143,6 +169,13 @@ public abstract class MenuPanel : MonoBehaviour
 
         if (bShow_)
         {
+            if (BIsShown && !_bTweening && gameObject.activeInHierarchy)
+            {
+                // Already up: it only becomes Current again.
+                ShowImplement(true);
+                RWUtils.Run(onFinish_);
+                return;
+            }
             ShowImplement(true);
             transform.localScale = _defaultScale * 0.01f;
             StartTween(_defaultScale, _showDuration, () =>
@@ -162,12 +195,22 @@ public abstract class MenuPanel : MonoBehaviour
             return;
         }
 
+        if (_bHiding)
+        {
+            // Already hiding: onFinish_ runs with the callback of that hide.
+            _onHideAnimationFinish += onFinish_;
+            return;
+        }
+
         _bHiding = true;
+        _onHideAnimationFinish = onFinish_;
         StartTween(_defaultScale * 0.01f, _hideDuration, () =>
         {
             transform.localScale = _defaultScale;
+            Action onHideAnimationFinish_ = _onHideAnimationFinish;
+            _onHideAnimationFinish = null;
             ShowImplement(false);
-            RWUtils.Run(onFinish_);
+            RWUtils.Run(onHideAnimationFinish_);
         });
     }
 

@@ -50,7 +50,7 @@ public abstract class OnBoardingMessageBiggerBase : OnBoardingMessageBase
         }
         if (_continueButton == null)
         {
-            OnBoardingMessageContinueButton button_ = GetComponentInChildren<OnBoardingMessageContinueButton>();
+            OnBoardingMessageContinueButton button_ = GetComponentInChildren<OnBoardingMessageContinueButton>(true);
             if (button_ != null)
             {
                 _continueButton = button_.gameObject;
@@ -58,7 +58,7 @@ public abstract class OnBoardingMessageBiggerBase : OnBoardingMessageBase
         }
         if (_textMesh_continueButton == null && _continueButton != null)
         {
-            _textMesh_continueButton = _continueButton.GetComponentInChildren<TextMeshPro>();
+            _textMesh_continueButton = _continueButton.GetComponentInChildren<TextMeshPro>(true);
         }
     }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The settings: volumes (VolumeSlider), quality and frame rates, run in background, and the
 /// account connections: Facebook, Google Play, Steam and, on mobile, registering a user name
 /// (children named "FacebookButton", "GooglePlayButton", "SteamButton", "RegisterButton"). A
-/// connection button is disabled once the account is connected.
+/// connection button is disabled while the session is signed in through that platform.
 /// </summary>
 public class SettingsMenu : MenuPanelSingleton<SettingsMenu>
 {
@@ -86,20 +86,17 @@ public class SettingsMenu : MenuPanelSingleton<SettingsMenu>
 
     public void RefreshFaceBookButton()
     {
-        SetConnected(_facebookButton, RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.Facebook)
-            || RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.FacebookConnect));
+        SetConnected(_facebookButton, ZalteNiaSparksManager.loginWithFacebook);
     }
 
     public void RefreshGooglePlayButton()
     {
-        SetConnected(_googlePlayButton, RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.GooglePlay)
-            || RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.GooglePlayConnect));
+        SetConnected(_googlePlayButton, ZalteNiaSparksManager.loginWithGooglePlay);
     }
 
     public void RefreshSteamButton()
     {
-        SetConnected(_steamButton, RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.Steam)
-            || RWPlayer.Me.GetBAlreadyConnectedTo(UserProfile.LoginType.SteamConnect));
+        SetConnected(_steamButton, ZalteNiaSparksManager.loginWithSteam);
     }
 
     /// <summary>

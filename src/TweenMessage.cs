@@ -96,9 +96,42 @@ public abstract class TweenMessage : TweenWindow
         }
     }
 
+    protected override void Awake()
+    {
+        if (_messageObject == null)
+        {
+            Transform message_ = RWUtils.Editor_GetChildThatContainsStringInName(transform, "Message");
+            if (message_ != null)
+            {
+                _messageObject = message_.gameObject;
+            }
+        }
+        base.Awake();
+    }
+
     protected override void GetTweens()
     {
         GetTweensFrom(_messageObject != null ? _messageObject : gameObject);
+    }
+
+    protected override void OnBeforeShow()
+    {
+        RWUtils.SetActiveSafe(_messageObject, true);
+    }
+
+    /// <summary>
+    /// The hidden message switches its message object off, or itself when it has none.
+    /// </summary>
+    protected override void OnAfterHide()
+    {
+        if (_messageObject != null)
+        {
+            _messageObject.SetActive(false);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
     }
 
     /// <summary>

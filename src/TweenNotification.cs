@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A tween window that shows one notifier object (a banner or message): _theNotifier is switched on
-/// as it shows and off once it has hidden. With _bHideOnStart the notifier starts hidden.
+/// A tween window that shows one notifier object (a banner or message): _theNotifier (and the
+/// tweened content, when it is a child) is switched on as it shows and off once it has hidden.
+/// With _bHideOnStart they start hidden.
 /// </summary>
 public class TweenNotification : TweenWindow
 {
@@ -26,18 +27,30 @@ public class TweenNotification : TweenWindow
     {
         if (_bHideOnStart && !IsVisible)
         {
-            RWUtils.SetActiveSafe(_theNotifier, false);
+            ShowContent(false);
         }
     }
 
     protected override void OnBeforeShow()
     {
-        RWUtils.SetActiveSafe(_theNotifier, true);
+        ShowContent(true);
     }
 
     protected override void OnAfterHide()
     {
-        RWUtils.SetActiveSafe(_theNotifier, false);
+        ShowContent(false);
+    }
+
+    /// <summary>
+    /// Switches the notifier, and the tweened content when it is a child, on or off.
+    /// </summary>
+    private void ShowContent(bool bShow_)
+    {
+        RWUtils.SetActiveSafe(_theNotifier, bShow_);
+        if (_tweenTarget != null && _tweenTarget != transform)
+        {
+            _tweenTarget.gameObject.SetActive(bShow_);
+        }
     }
 
     /// <summary>

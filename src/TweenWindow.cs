@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// A window that scales in at a position, optionally stays for a while and hides itself, and
-/// scales out again. The window shown last is Current until it has hidden. The tweened object is
+/// scales out again. The window object itself stays active; subclasses switch their content on
+/// and off. The window shown last is Current until it has hidden. The tweened object is
 /// the one GetTweens picks (this object unless a subclass picks another); its own NGUI tweens are
 /// played when it has any, otherwise its scale is tweened.
 /// </summary>
@@ -171,8 +172,8 @@ public class TweenWindow : MonoBehaviour
         }
 
         StopStay();
+        RWUtils.Run(_pendingHideCompletion);
         gameObject.SetActive(true);
-        _tweenTarget.gameObject.SetActive(true);
 
         if (bLocalPosition_)
         {
@@ -227,7 +228,11 @@ public class TweenWindow : MonoBehaviour
         StopStay();
         if (!_bVisible || !gameObject.activeInHierarchy)
         {
-            _bVisible = false;
+            if (_bVisible)
+            {
+                // Switched off from outside: the window counts as hidden, with its callback run.
+                HideWithoutAnimation();
+            }
             RWUtils.Run(onFinish_);
             return;
         }
@@ -238,22 +243,30 @@ public class TweenWindow : MonoBehaviour
         Action onHideFinish_ = _onHideFinish;
         _onHideFinish = null;
 
-        PlayTweens(false, () =>
+        _pendingHideCompletion = () =>
         {
+            _pendingHideCompletion = null;
             _tweenTarget.localScale = _defaultScale;
-            if (!_bVisible)
+            if (!_bVisible && Current == this)
             {
-                _tweenTarget.gameObject.SetActive(false);
-                if (Current == this)
-                {
-                    Current = null;
-                }
-                OnAfterHide();
+                Current = null;
             }
             RWUtils.Run(onHideFinish_);
             RWUtils.Run(onFinish_);
-        });
+            // A callback may have shown the window again.
+            if (!_bVisible)
+            {
+                OnAfterHide();
+            }
+        };
+        PlayTweens(false, () => RWUtils.Run(_pendingHideCompletion));
     }
+
+    /// <summary>
+    /// The end of a hide still animating; a Show that interrupts it runs it first, so the
+    /// callbacks of the hide are not lost.
+    /// </summary>
+    private Action _pendingHideCompletion;
 
     /// <summary>
     /// Hides at once, without animation; the callback given to Show still runs.
@@ -261,36 +274,40 @@ public class TweenWindow : MonoBehaviour
     protected void HideWithoutAnimation()
     {
         StopStay();
+        RWUtils.Run(_pendingHideCompletion);
         bool bWasVisible_ = _bVisible;
         _bVisible = false;
         _bTweenInProgress = false;
         if (_tweenTarget != null)
         {
             _tweenTarget.localScale = _defaultScale;
-            _tweenTarget.gameObject.SetActive(false);
         }
         if (Current == this)
         {
             Current = null;
         }
-        OnAfterHide();
         if (bWasVisible_)
         {
             Action onHideFinish_ = _onHideFinish;
             _onHideFinish = null;
             RWUtils.Run(onHideFinish_);
         }
+        if (!_bVisible)
+        {
+            OnAfterHide();
+        }
     }
 
     /// <summary>
-    /// Runs as a Show starts, before the window scales in.
+    /// Runs as a Show starts, before the window scales in; subclasses switch their content on.
     /// </summary>
     protected virtual void OnBeforeShow()
     {
     }
 
     /// <summary>
-    /// Runs once the window has hidden.
+    /// Runs once the window has hidden (after its callbacks, unless one showed it again);
+    /// subclasses switch their content off.
     /// </summary>
     protected virtual void OnAfterHide()
     {

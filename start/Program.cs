@@ -1,5 +1,6 @@
-// The program's start: does Unity's part and no more. It names the scenes of the build, loads the first one
-// (the boot object with ServerSwitcher), builds each scene's objects when the code loads it (Scenes), and runs
+// The program's start: does Unity's part and no more. It makes the prefabs that the code instantiates (Prefabs),
+// names the scenes of the build, loads the first one (the boot object with ServerSwitcher, and the persistent
+// managers), builds each scene's objects when the code loads it (Scenes), and runs
 // the frames, pumping the GameSparks stand-in once a frame. Typed lines stand for the player's input, delivered
 // as NGUI's UICamera delivers it:
 //   click NAME         clicks the active object with that name
@@ -26,10 +27,7 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        SceneManager.BuildScenes = Scenes.BuildScenes();
-        SceneManager.SceneBuilder = Scenes.Build;
-        SceneManager.LoadScene(Scenes.BOOT);
-
+        Boot();
         Thread reader = new Thread(ReadInput) { IsBackground = true };
         reader.Start();
 
@@ -60,6 +58,16 @@ public static class Program
         }
         Engine.Shutdown();
         return 0;
+    }
+
+    /// <summary>What Unity does before the first frame: the prefabs, the scenes of the build and their builder,
+    /// and the first scene, which loads at the end of the first frame (also for tests, which then run frames).</summary>
+    public static void Boot()
+    {
+        Prefabs.Register();
+        SceneManager.BuildScenes = Scenes.BuildScenes();
+        SceneManager.SceneBuilder = Scenes.Build;
+        SceneManager.LoadScene(Scenes.BOOT);
     }
 
     /// <summary>One frame of the engine, then the GameSparks stand-in delivers what the server answered.</summary>

@@ -68,7 +68,7 @@ public static class Scenes
     /// <summary>
     /// The managers that the code expects to be alive in every scene: one root kept across scenes, a child per
     /// manager (each sets its singleton in Awake); MBInstance and GameMusic keep themselves (DontDestroyOnLoad in
-    /// their Awake); the global UI (progress bar, loading circle, click blocker) on a second kept root.
+    /// their Awake). The progress bar, loading circle, click blocker and logs handler make themselves when used.
     /// </summary>
     private static void Managers()
     {
@@ -80,18 +80,12 @@ public static class Scenes
         New("StorageManager", managers, "StorageManager");
         New("ZalteNiaAnalytics", managers, "ZalteNiaAnalytics");
         New("EscMenuManager", managers, "EscMenuManager");
-        New("LogsHandler", managers, "LogsHandler");
         New("WindowFocusHandler", managers, "WindowFocusHandler");
         New("NetworkHandler", managers, "NetworkHandler");
         New("GlobalCardsProperties", managers, "GlobalCardsProperties");
         New("GlobalAnimationCurves", managers, "GlobalAnimationCurves");
         New("MBInstance", null, "MBInstance");
         New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
-
-        GameObject kept = New("RWDontDestroyOnLoad", null, "RWDontDestroyOnLoad");
-        Text("Text", Hidden(New("ProgressBar", kept, "ProgressBar")));
-        Hidden(New("LoadingCircle", kept, "LoadingCircle"));
-        Hidden(New("ClickBlocker", kept, "BoxCollider", "ClickBlocker"));
     }
     #endregion
 
@@ -113,7 +107,9 @@ public static class Scenes
         GameObject switcher = New("LogoIntroToLogInSwitcher", null, "LogoIntroToLogInSwitcher");
         Link(Get(switcher, "LogoIntroToLogInSwitcher"), "_timeoutMessage", Hidden(Text("TimeoutMessage", switcher)));
         Link(Get(switcher, "LogoIntroToLogInSwitcher"), "_noInternetConnectionMessage", Hidden(Text("NoInternetConnectionMessage", switcher)));
-        New("LogoIntroProgressBar", null, "TMPro.TextMeshPro", "LogoIntroProgressBar");
+        GameObject bar = New("LogoIntroProgressBar", null, "LogoIntroProgressBar");
+        Link(Get(bar, "LogoIntroProgressBar"), "_textMesh_text", Text("Text", bar));
+        Link(Get(bar, "LogoIntroProgressBar"), "_fill", New("Fill", bar, "SpriteRenderer").transform);
         GameObject status = New("LogoIntroGameStatusMessage", null, "BoxCollider", "LogoIntroGameStatusMessage");
         Link(Get(status, "LogoIntroGameStatusMessage"), "_versionNotUpToDate", Hidden(Text("VersionNotUpToDate", status)));
         Link(Get(status, "LogoIntroGameStatusMessage"), "_gameUnderMaintenance", Hidden(Text("GameUnderMaintenance", status)));
@@ -139,7 +135,9 @@ public static class Scenes
         New("MainMenuManager", null, "MainMenu.MainMenuManager");
         foreach (string type in new[] { "SinglePlayer", "Multiplayer", "DeckBuilder", "Shop", "OpenChest", "Adventure", "Event" })
         {
-            Link(Add(Button(type + "Button", null, null), "MainMenu.MainMenuOpenSceneButton"), "_type", type);
+            GameObject button = Button(type + "Button", null, null);
+            Component sceneButton = (type == "Shop" ? Add(button, "MainMenu.MainMenuOpenShopSceneButton") : null) ?? Add(button, "MainMenu.MainMenuOpenSceneButton");
+            Link(sceneButton, "_type", type);
         }
         foreach (string type in new[] { "Profile", "Quests", "DailyReward", "Journey" })
         {
@@ -148,20 +146,25 @@ public static class Scenes
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
         }
-        Button("OpenShopInPacksModeButton", null, "OpenShopInPacksModeButton");
+        GameObject packs = Button("OpenShopInPacksModeButton", null, "OpenShopInPacksModeButton");
+        Link(Get(packs, "OpenShopInPacksModeButton"), "_timeLeft", Text("TimeLeft", packs));
         Button("OpenGlossaryButton", null, "OpenGlossaryButton");
-        New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage").SetActive(false);
+        New("MainMenuQuestsAmountViewer", null, "TMPro.TextMeshPro", "MainMenu.MainMenuQuestsAmountViewer");
+        New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
+        New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage");
     }
     #endregion
 
     #region Menus reached from the main menu
     private static void DeckBuilder()
     {
-        New("DeckBuilderManager", null, "DeckBuilder.DeckBuilderManager");
-        New("AvailableCardsSection", null, "DeckBuilder.AvailableCardsSection");
-        New("CardsInDeckSection", null, "DeckBuilder.CardsInDeckSection");
-        New("CardsToTransmuteSection", null, "DeckBuilder.CardsToTransmuteSection");
-        New("DeckBuilderMiddleGrid", null, "UIGrid", "DeckBuilder.DeckBuilderMiddleGrid");
+        GameObject manager = New("DeckBuilderManager", null, "DeckBuilder.DeckBuilderManager");
+        Link(Get(manager, "DeckBuilder.DeckBuilderManager"), "textMesh_race_headline", Text("RaceHeadline", manager));
+        Section("AvailableCardsSection", false);
+        Section("CardsInDeckSection", true);
+        Section("CardsToTransmuteSection", true);
+        GameObject middle = New("DeckBuilderMiddleGrid", null, "SpriteRenderer", "DeckBuilder.DeckBuilderMiddleGrid");
+        Link(Get(middle, "DeckBuilder.DeckBuilderMiddleGrid"), "_BGSprite", middle);
         Field("DeckNameInputField", null, "DeckBuilder.DeckNameInputField");
         Field("SearchBar", null, "DeckBuilder.SearchBar");
         Button("ClearSearchButton", null, "DeckBuilder.ClearSearchButton");
@@ -173,16 +176,56 @@ public static class Scenes
         }
         Link(Add(Button("NextButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Next");
         Link(Add(Button("BackButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Back");
+        foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
+        {
+            GameObject filter = Button("Filter" + race + "Button", null, "UISprite");
+            Component filterButton = Add(filter, "DeckBuilder.FilterRaceButton");
+            Link(filterButton, "_race", race);
+            Link(filterButton, "_widget_button", filter);
+            Link(filterButton, "_filter_name", Text("Name", filter));
+        }
         Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
-        New("ChosenCardsCounter", null, "TMPro.TextMeshPro", "DeckBuilder.ChosenCardsCounter");
-        New("ChosenCardsRaritiesCounter", null, "DeckBuilder.ChosenCardsRaritiesCounter");
+        GameObject counter = New("ChosenCardsCounter", null, "DeckBuilder.ChosenCardsCounter");
+        Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_units_counter", Text("Units", counter));
+        Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_spells_counter", Text("Spells", counter));
+        Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "_amountMessage", Hidden(Text("AmountMessage", counter)));
+        GameObject rarities = New("ChosenCardsRaritiesCounter", null, "DeckBuilder.ChosenCardsRaritiesCounter");
+        foreach (string rarity in new[] { "mythicals", "uniques", "rares", "basics" })
+        {
+            Link(Get(rarities, "DeckBuilder.ChosenCardsRaritiesCounter"), "_" + rarity + "Counter", Text(rarity, rarities));
+        }
         New("DeckBuilderGoldAmountDisplay", null, "TMPro.TextMeshPro", "DeckBuilder.DeckBuilderGoldAmountDisplay");
         New("UserRunesAmountDisplay", null, "TMPro.TextMeshPro", "UserRunesAmountDisplay");
-        Hidden(New("ChooseRaceMenu", null, "DeckBuilder.ChooseRaceMenu"));
-        Hidden(New("ChooseHeroMenu", null, "DeckBuilder.ChooseHeroMenu"));
-        Hidden(New("EnlargedCardDetails", null, "DeckBuilder.EnlargedCardDetails"));
-        Hidden(New("EnlargedCardCraftingPanel", null, "DeckBuilder.EnlargedCardCraftingPanel"));
+        GameObject chooseRace = New("ChooseRaceMenu", null, "DeckBuilder.ChooseRaceMenu");
+        foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
+        {
+            GameObject raceButton = Button(race, chooseRace, "SpriteRenderer");
+            Component chooseRaceButton = Add(raceButton, "DeckBuilder.ChooseRaceButton");
+            Link(chooseRaceButton, "_race", race);
+            Link(chooseRaceButton, "_spriteRenderer", raceButton);
+        }
+        GameObject chooseHero = New("ChooseHeroMenu", null, "SpriteRenderer", "DeckBuilder.ChooseHeroMenu");
+        Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_headline", Text("Headline", chooseHero));
+        Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_spriteRenderer", chooseHero);
+        New("EnlargedCardDetails", null, "DeckBuilder.EnlargedCardDetails");
+        New("EnlargedCardCraftingPanel", null, "DeckBuilder.EnlargedCardCraftingPanel");
         BackToMainMenu();
+    }
+
+    /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones the scroll bounds.</summary>
+    private static void Section(string type, bool bScrollable)
+    {
+        GameObject section = New(type, null, "UIGrid", "DeckBuilder." + type);
+        Component component = Get(section, "DeckBuilder." + type);
+        Link(component, "_grid", section);
+        if (bScrollable)
+        {
+            Link(component, "_chosenCardsScrollTop", New("ScrollTop", section).transform);
+            Link(component, "_chosenCardsScrollBottm", New("ScrollBottom", section).transform);
+            Link(component, "_chosenCardsScrollTopHideLine", New("ScrollTopHideLine", section).transform);
+            Link(component, "_chosenCardsScrollBottmHideLine", New("ScrollBottomHideLine", section).transform);
+            Link(component, "_dropCardsCollider", New("DropCardsCollider", section, "BoxCollider"));
+        }
     }
 
     private static void SingleplayerMenu()
@@ -198,9 +241,10 @@ public static class Scenes
         Link(stagePanel, "_textMesh_title", Text("Title", stage));
         Link(stagePanel, "_textMesh_level", Text("Level", stage));
         Link(stagePanel, "_textMesh_number", Text("Number", stage));
-        GameObject act = Hidden(New("ActToPurchaseDisplay", null, "Singleplayer.ActToPurchaseDisplay"));
+        GameObject act = New("ActToPurchaseDisplay", null, "Singleplayer.ActToPurchaseDisplay");
         Link(Get(act, "Singleplayer.ActToPurchaseDisplay"), "price", Text("Price", act));
         Link(Get(act, "Singleplayer.ActToPurchaseDisplay"), "title", Text("Title", act));
+        DecksPanel();
         BackToMainMenu();
     }
 
@@ -212,6 +256,7 @@ public static class Scenes
         New("ChestToPurchaseDisplay", null, "Shop.ChestToPurchaseDisplay");
         New("AvailableChestPriceDisplay", null, "TMPro.TextMeshPro", "Shop.AvailableChestPriceDisplay");
         Button("BuyRunesButton", null, "BuyRunesButton");
+        Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
         Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
         BackToMainMenu();
     }
@@ -229,10 +274,11 @@ public static class Scenes
     private static void MultiplayerMenu()
     {
         Button("FindMatchButton", null, "Multiplayer.FindMatchButton");
-        Hidden(Button("CancelGameSearchingButton", null, "Multiplayer.CancelGameSearchingButton"));
+        Button("CancelGameSearchingButton", null, "Multiplayer.CancelGameSearchingButton");
         Button("OpenLeaderboardMenuButton", null, "Multiplayer.OpenLeaderboardMenuButton");
         Button("OpenSeasonMatchHistoryMenuButton", null, "Multiplayer.OpenSeasonMatchHistoryMenuButton");
         Button("PlayAgainstRankedBotButton", null, "Multiplayer.PlayAgainstRankedBotButton");
+        DecksPanel();
         BackToMainMenu();
     }
 
@@ -247,15 +293,17 @@ public static class Scenes
         Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
         Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
         Button("UpgradeAdventurePayButton", null, "Adventure.UpgradeAdventurePayButton");
+        DecksPanel();
         BackToMainMenu();
     }
 
     private static void EventMenu()
     {
         GameObject manager = New("ECManager", null, "EventCampaign.ECManager");
-        GameObject cutscene = Hidden(New("ECCutsceneManager", manager, "EventCampaign.ECCutsceneManager"));
+        GameObject cutscene = New("ECCutsceneManager", manager, "EventCampaign.ECCutsceneManager");
         Link(Get(manager, "EventCampaign.ECManager"), "_cutsceneManager", cutscene);
         Button("ECPlayAgainstAIButton", null, "EventCampaign.ECPlayAgainstAIButton");
+        DecksPanel();
         BackToMainMenu();
     }
 
@@ -267,6 +315,7 @@ public static class Scenes
         Button("FCCancelReadyButton", null, "FriendlyChallenge.FCCancelReadyButton");
         GameObject hide = Button("FCHideMyDeckCheckBox", null, "FriendlyChallenge.FCHideMyDeckCheckBox");
         Hidden(New("Check", hide));
+        DecksPanel();
         BackToMainMenu();
     }
 
@@ -276,9 +325,18 @@ public static class Scenes
         BackToMainMenu();
     }
 
+    /// <summary>The tutorial's manager, on an object that keeps it alive into the tutorial match (the Game
+    /// scene) until the login scene destroys it.</summary>
     private static void TutorialMenu()
     {
-        New("TutorialManager", null, "TutorialManager");
+        New("TutorialDontDestroyOnLoad", null, "TutorialDontDestroyOnLoad", "TutorialManager");
+    }
+
+    /// <summary>The scrolled list of the player's decks of a pre-match menu (its grid gets a tile per deck).</summary>
+    private static void DecksPanel()
+    {
+        GameObject panel = New("GameDecksPanel", null, "UIPanel", "UIScrollView", "GameDecksPanel");
+        New("Grid", panel, "UIGrid");
     }
 
     /// <summary>The button of every sub-scene that goes back to the main menu.</summary>
@@ -323,8 +381,8 @@ public static class Scenes
         New("DestroyedCardsZone", null, "UIGrid", "ZalteNia.DestroyedCardsZone");
         New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
         New("BoardShake", null, "ZalteNia.BoardShake");
-        Hidden(New("EnlargedCard", null, "ZalteNia.EnlargedCard"));
-        Hidden(New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow"));
+        New("EnlargedCard", null, "ZalteNia.EnlargedCard");
+        New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
         GameObject timer = New("GameTurnTimer", null, "ZalteNia.GameTurnTimer");
         Link(Get(timer, "ZalteNia.GameTurnTimer"), "_text", Text("Text", timer));
         Link(Get(timer, "ZalteNia.GameTurnTimer"), "_timeUpSoon", Hidden(New("TimeUpSoon", timer)));
@@ -336,10 +394,10 @@ public static class Scenes
         Button("PassButton", null, "ZalteNia.PassButton");
         Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
         Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
-        Hidden(New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay"));
-        Hidden(New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay"));
-        Hidden(New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay"));
-        Hidden(New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay"));
+        New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay");
+        New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay");
+        New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
+        New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
     }
 
     /// <summary>One player's half of the board (owner Player1 or Player2; side Mine or Opponent for the

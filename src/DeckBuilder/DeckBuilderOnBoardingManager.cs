@@ -76,7 +76,7 @@ namespace DeckBuilder
                 {
                     OnBoardingDeckBuilderPartialClickBlocker.Show(OnBoardingDeckBuilderPartialClickBlocker.State.DragCard);
                     OnBoardingDeckBuilderHighlightBlackRenderer.Show(OnBoardingDeckBuilderHighlightBlackRenderer.State.DeckMinimumCards);
-                    OnBoardingDeckBuilderMessage.Show(OnBoardingDeckBuilderMessage.Type.Start,
+                    OnBoardingDeckBuilderMessage.Show(OnBoardingDeckBuilderMessage.Type.MinimumCardsAmount,
                             delegate
                             {
                                 OnBoardingDeckBuilderPartialClickBlocker.Show(OnBoardingDeckBuilderPartialClickBlocker.State.FillDeck);
@@ -240,7 +240,7 @@ namespace DeckBuilder
                                     GameObject cardObj = null;
 
                                     //select the first craftable non-basic card that we don't have
-                                    RWUtils.WhileSafeIntervals(delta_: 0f, totalFrames_: AvailableCardsSection.Instance.NumberOfAvailablePages, identifierInFile_: "160", condition_: () => cardObj == null && !ProgressBar.IsVisible, whileFunction_: delegate
+                                    RWUtils.WhileSafeIntervals(inverval_: 0f, maxInterations_: AvailableCardsSection.Instance.NumberOfAvailablePages, logIfError_: "160", condition_: () => cardObj == null && !ProgressBar.IsVisible, whileDo_: delegate
                                     {
                                         if(ProgressBar.IsVisible)
                                             return;
@@ -251,9 +251,9 @@ namespace DeckBuilder
                                                                                                          && x.MyRarity != Card.Rarity.Basic
                                                                                                          && DeckBuilderCardFuncitons.GetCanBeCrafted(x)), string.Empty);
                                         if(cardObj == null)
-                                            AvailableCardsSection.FlipPage(forward_: true);
+                                            AvailableCardsSection.FlipPage(moveForward: true);
                                     },
-                                    finished_: delegate
+                                    onFinish_: delegate
                                     {
                                         // A visible progress bar ends the tutorial here with
                                         // IsOnboardingCrafting still true, so it runs again next

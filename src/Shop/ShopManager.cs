@@ -27,7 +27,7 @@ namespace Shop
         private void Start()
         {
             UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InTheShop);
-            if (VirtualGood.ChestsForGoldTypes.Count > 0)
+            if (VirtualGood.ChestsForGoldTypes.Length > 0)
             {
                 ChosenChestPanel.Initiate(VirtualGood.ChestsForGoldTypes[0]);
             }

@@ -12,23 +12,6 @@ namespace ZalteNia
         /// Every delegate here does its work when first stepped and then finishes with yield break,
         /// so stepping it never waits a frame.
         /// </summary>
-        public static IEnumerator InitializeColossusSharedScoreToDuoPlayers(IGameCard this_)
-        {
-            // Only acts in these two game types and when BAlphaNorm holds; otherwise nothing is
-            // logged and the turn is not ended here.
-            if (RWUtils.GManager.GameType == GameType.GD_PVP_Duel || RWUtils.GManager.GameType == GameType.GD_PVP)
-            {
-                if (RWUtils.BAlphaNorm())
-                {
-                    // The activation is logged against Player2, not the card's owner.
-                    GameActions.AddToHistoryForAbilityActivationInLog(this_, UserObject.Owner.Player2);
-                    RWUtils.GetOrCreateWorldMB().InitializeColossalSharedScore();
-                    GameActions.EndTurn();
-                }
-            }
-            yield break;
-        }
-
         public static IEnumerator ActivateRingMaster(IGameCard this_)
         {
             // The array holds this card's own ID three times; the pair formation passes it twice.

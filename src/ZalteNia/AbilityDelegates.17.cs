@@ -63,7 +63,7 @@ namespace ZalteNia
 
 		public static IEnumerator DrawCardToBattleField(IGameCard this_, IGameCard card_)
 		{
-			if(card_.IsMB)
+			if(card_.IsMB())
 			{
 				card_ = card_.GetOrCreateMB();
 			}
@@ -72,7 +72,7 @@ namespace ZalteNia
 			// ended here, and the card is played by the handler added inside.
 			bool bSuccess = RWUtils.Do(GameCardFunctions.GetFittingBattleFieldSection(card_, false), "3287", delegate(IBattleFieldSection x) {
 				GameActions.SetOwner(this_, card_, this_.Player, false);
-				if(card_.IsMB)
+				if(card_.IsMB())
 				{
 					GameActions.SetFlippedCardAccordingToOwnership(card_);
 				}
@@ -98,13 +98,13 @@ namespace ZalteNia
 
 		public static IEnumerator DrawCardToHand(IGameCard this_, IGameCard card_)
 		{
-			if(card_.IsMB)
+			if(card_.IsMB())
 			{
 				card_ = card_.GetOrCreateMB();
 			}
 			// This is checked again because card_ may have been replaced above, so the flip acts
 			// on the instance now held.
-			if(card_.IsMB)
+			if(card_.IsMB())
 			{
 				GameActions.SetFlippedCardAccordingToOwnership(card_);
 			}

@@ -85,13 +85,17 @@ namespace ZalteNia
 
         public static IEnumerator Metamorphosis(IGameCard this_)
         {
-            MetamorphosisOrReincarnation(this_);
+            // Offers the two battle formation options (1 summons a new unit one rarity above the
+            // picked card, 2 turns the picked card into one). The step 0 click handler keeps the
+            // option and opens the pick of the card; the step 1 handler applies the option.
+            ActivateMyBattleFormation(this_, true, this_.ID, this_.ID);
             yield break;
         }
 
         /// <summary>
-        /// Metamorphosis and Reincarnation share one start: the click routine picks the card, and
-        /// on success the reincarnation effect plays on this player's active hero.
+        /// Reincarnation's start: the click routine picks the card, and on success the
+        /// reincarnation effect plays on this player's active hero. Metamorphosis plays the same
+        /// effect after its battle formation option, in its step 0 click handler.
         /// </summary>
         private static void MetamorphosisOrReincarnation(IGameCard this_)
         {

@@ -49,11 +49,12 @@ namespace ZalteNia {
 
 
 //		Air Elemental
-//		Extra attack vs unsummoned spellcasters (Can Use Healer)
+//		Two battle formation options: work in the active pass, or gain by its passive
 	public static IEnumerator AirElemental(IGameCard this_)
 	{
-		// The click handler of this ability paralyses the picked card.
-		TryClickCard(this_);
+		// Offers the two battle formation options; the click handler applies the chosen one
+		// and ends the turn.
+		ActivateMyBattleFormation(this_, true, this_.ID, this_.ID);
 		yield break;
 	}
 
@@ -1087,11 +1088,11 @@ public static IEnumerator WardenValinor (IGameCard this_) {
 
 
 //		Call the Dead
-//		Seizes any unit from the battlefield (Can Use Healer)
+//		Takes a card from the opponent's graveyard
 	public static IEnumerator CallTheDead(IGameCard this_)
 	{
 		// The player picks a card from the opponent's graveyard; the click handler of the
-		// ability creates a copy of it.
+		// ability moves it into this card's player's graveyard.
 		return AskForGraveyardCardToSummon_ForOpponent_Start(this_);
 	}
 

@@ -80,6 +80,7 @@ namespace ZalteNia
         private static OnClickAbilityDelegate shadowReaper;
         private static OnClickAbilityDelegate ancientManticore;
         private static OnClickAbilityDelegate airElemental;
+        private static OnClickAbilityDelegate heartOfTheForest_Card;
         private static OnClickAbilityDelegate ladyElana;
         private static OnClickAbilityDelegate witchsCurse;
         private static OnClickAbilityDelegate darkHatred;
@@ -675,6 +676,14 @@ namespace ZalteNia
                         ancientManticore = AncientManticore;
                     }
                     delegate_ = ancientManticore;
+                    break;
+
+                case 226:
+                    if (heartOfTheForest_Card == null)
+                    {
+                        heartOfTheForest_Card = HeartOfTheForest;
+                    }
+                    delegate_ = heartOfTheForest_Card;
                     break;
 
                 case 229:
@@ -1289,7 +1298,7 @@ namespace ZalteNia
             // turn at once, so each path closes the turn in one way or the other.
             if (newCard_.InBattleField())
             {
-                GameActions.PlayCard(newCard_, fromAbilityType: PlayCardFromAbilityType.Create);
+                GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Create);
             }
             else
             {

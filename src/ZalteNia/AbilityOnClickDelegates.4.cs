@@ -168,7 +168,7 @@ namespace ZalteNia
             middleCards_.AddRange(OwnerTools.GetMiddleGrid(OwnerTools.GetOpponent(card_.Player)).Cards);
             middleCards_ = RWUtils.GetFromMainDictionary(middleCards_);
 
-            IGameCard cardForOpponent_ = middleCards_.Find(dCard_ => dCard_ != clicked_card_);
+            IGameCard cardForOpponent_ = middleCards_.Find(dCard_ => !GameCardFunctions.RWEquals(dCard_, clicked_card_));
 
             // Ownership changes before the move, so the card ends up in card_'s player's hand as
             // that player's own card.

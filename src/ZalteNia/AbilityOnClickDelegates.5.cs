@@ -17,10 +17,9 @@ namespace ZalteNia
 		/// </summary>
 		public static IEnumerator SafePassage(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			// Moves the clicked card into the Strength section of its own player's battlefield.
-			// There is no EndTurn call here.
-			clicked_card_.Move(card_, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(clicked_card_.Player), Card.Affiliation.Strength), 0f, null, 0, false, true, false, false, true, false);
+			GameActions.SetImmuned(card_, clicked_card_, true, true);
 
+			GameActions.EndTurn();
 			yield break;
 		}
 
@@ -273,20 +272,46 @@ namespace ZalteNia
 		}
 
 		
+		/// <summary>
+		/// The click on Air Elemental's battle-formation option card. Option 1 makes the card work
+		/// in the active pass through a global delegate on drag release; any other option leaves
+		/// it to its passive, which gains 3 per influenceable card unless option 1 was chosen.
+		/// </summary>
 		public static IEnumerator AirElemental(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			GameActions.SetParalyzed(card_, clicked_card_, true);
+			GameManagerFunctions.RemoveOptionCards(GameManager.Me);
 
-            if (BNorm)
+			int option_ = clicked_card_.BattleFormationOptionNumber;
+
+			// Kept on the card for its passive, which reads the last chosen option.
+			GameActions.SetPermanentExtraParamsToCard(card_, GameCard.PermanentExtraParamsType.LastChosenBattleFormationOption, option_);
+
+			GameActions.AddToHistoryForAbilityActivation(card_);
+
+			if (option_ == 1)
 			{
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AirElemental, card_);
+				if (BNorm)
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AirElementalPassiveOne, card_);
+				}
+
+				GameActions.SetBWorkInActivePassToo(card_, true);
+				GameActions.RegisterGlobalDelegateObject(card_, card_, AbilityRegisteredDelegates.DelegateName.AirElemental, AbilityRegisteredObject.Type.OnPreAbilityActivation_OnDragCardRelease, 999);
+			}
+			else
+			{
+				if (BNorm)
+				{
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.AirElementalPassiveTwo, card_);
+				}
 			}
 
-			// Paralyses the target, then draws it with only its name and icon shown on the
-			// battlefield. There is no EndTurn call here.
-			GameCard.DrawParams newDrawParams_ = new GameCard.DrawParams();
-			newDrawParams_.appearOptions = Card.AppearOptions.NameAndIconOnTheBattlefield;
-			GameActions.Draw(card_, clicked_card_, false, newDrawParams_);
+			if (BNorm)
+			{
+				GameActions.SetDescriptionAsBattlefieldOption(card_, option_);
+			}
+
+			GameActions.EndTurn();
 			yield break;
 		}
 

@@ -357,211 +357,48 @@ namespace ZalteNia
 		}
 
 		/// <summary>
-		/// Replaces the clicked card with the next summonable unit one level above our hero level.
+		/// Step 0 of Metamorphosis: the click on a battle-formation option card. The option is
+		/// kept for the follow-up click, which Metamorphosis (step 1) handles.
 		/// </summary>
 		public static IEnumerator Metamorphosis_BattleFormation(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			bool bCanSwitchRarityUp_ = card_.IsBelowMyHeroLevel();
+			// The option number is read before the option cards are removed, then stored for the
+			// follow-up click.
+			int option_ = clicked_card_.BattleFormationOptionNumber;
+			GameManagerFunctions.RemoveOptionCards(GameManager.Me);
+			card_.TurnExtraParams[GameCard.TurnExtraParamsType.BattleFormationOption] = option_;
 
-			// Only allowed while the card is below our hero level. Otherwise the message is shown
-			// and the method exits without creating anything or recording history.
-			if (!bCanSwitchRarityUp_)
+			// The follow-up click is limited to non-mythical battlefield cards of the three
+			// affiliations, since both options go one rarity up from the clicked card. This
+			// replaces the ability's earlier click permissions.
+			Ability.ClickPermissions clickPermissions_ = new Ability.ClickPermissions();
+			clickPermissions_.allowed_battleField_cards.Get(true, "2").Do(x =>
 			{
-				if (BNorm)
-				{
-					yield return GameMessageManager.ShowMessageYield("tap_card_not_found");
-				}
+				x.Add(Card.Affiliation.Strength);
+				x.Add(Card.Affiliation.Agility);
+				x.Add(Card.Affiliation.Intelligence);
+			});
+			clickPermissions_.extraCardCondition = x => x.MyRarity != Card.Rarity.Mythical;
 
-				GameManager.HideAllUIMessages();
-				yield break;
-			}
+			card_.MyAbility.MyClickPermissions = clickPermissions_;
+
+			// As in the activation, the reincarnation effect plays on the active hero once a card
+			// is picked; in simulation the callback is null.
+			Action onSucceed_ = null;
 
 			if (BNorm)
 			{
-				if (GameCardFunctions.GetPowerPointsWithActiveGainOnly(clicked_card_) > 0)
+				onSucceed_ = delegate
 				{
-					if (BNorm)
-					{
-						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MetamorphosisWhenTargetHasPP, clicked_card_);
-						yield return CoroutinesYieldsCollection.GetForDuration(0.6f);
-					}
-					
-					GameActions.SetPowerPointsToCard(card_, clicked_card_, 0);
-				}
+					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Reincarnate_hero, OwnerTools.GetActiveHero(card_.Player).HeroCard);
+				};
 			}
 
-			GameActions.AddToHistoryForAbilityActivation(card_);
+			// The turn is not ended here; the selection started by TryClickCard continues the
+			// ability.
+			AbilityDelegates.TryClickCard(card_, null, onSucceed_);
 
-			if (BNorm)
-			{
-				GameActions.ShowWithZoom(clicked_card_);
-
-				GameMessageManager.ShowMessage("try_to_summon_unit_with_one_level_higher_than_yours");
-
-				yield return new WaitForSecondsRealtime(GameManagerFunctions.BubbleConfirmationLifeTimer);
-
-				GameMessageManager.HideMessage();
-
-				yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-
-				GameActions.HideCard(clicked_card_);
-			}
-			else
-			{
-				// One frame in simulation stands in for the presentation waits above.
-				yield return CoroutinesYieldsCollection.GetForFrames(1);
-			}
-
-			int nextSummonableUnitWithOneLevelAboveHeroLevel_ = card_.GetNextSummonableUnitWithOneLevelAboveHeroLevel();
-
-			IGameCard newCard_ = AbilityDelegates.CreateCard(card_, nextSummonableUnitWithOneLevelAboveHeroLevel_, -2, true, true, false, false);
-
-			if (BNorm && GameManagerFunctions.bCreateCardOrDifferentAffiliationEffectInProgress)
-			{
-				yield return Ability.WaitForBSettingCardsDropZonesAfterCreationInProgress();
-			}
-
-			// Compared before Initiate rewrites clicked_card_.
-			bool bDifferentAffiliation_ = newCard_.MyAffiliation != clicked_card_.MyAffiliation;
-
-			GameActions.SetBDontPlayTalkingSoundOnNextPlacingOnBattleField(newCard_, true);
-
-			// HIDE before visual changes
-			IBattleFieldSection dropZoneToSet_ = clicked_card_.DropZone;
-
-			// Fallback when the clicked card has no section: use the section on our battlefield
-			// that matches the new card's affiliation.
-			if (RWUtils.IsNull<IBattleFieldSection>(dropZoneToSet_, ""))
-			{
-				dropZoneToSet_ = GameCardFunctions.GetDropZone(newCard_, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(card_.Player), newCard_.MyAffiliation));
-
-				RWDebug.DevLogError("Something could fail logic, drop zone invalid, message dev 7261", card_);
-			}
-
-			if (BNorm)
-			{
-				if (card_.MyAffiliation == Card.Affiliation.BattleFormation)
-				{
-					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BattleFormationMetamorpkosis_BattleFormation, clicked_card_);
-				}
-				else
-				{
-					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.Metamorphosis, clicked_card_);
-				}
-
-				yield return CoroutinesYieldsCollection.GetForDuration(1f);
-
-				GameActions.ActivateEffectOnCard(newCard_, VisualEffectsManager.VisualEffectType.MetamorphosisEffectForSomeFramesWhenCardInstantiated, UserObject.Owner.None, false);
-
-				// Needed because only then appears metamprhosis effect correctly
-				newCard_.SysMB.gameObject.SetActive(true);
-				newCard_.PreInitBuild(false, false);
-
-				if (bDifferentAffiliation_)
-				{
-					GameActions.SetDropZone(card_, newCard_, dropZoneToSet_.ID, true);
-
-					dropZoneToSet_.RefreshGrid();
-					newCard_.DropZone.RefreshGrid();
-
-					GameActions.HideCard(newCard_);
-
-					yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-				}
-
-				GameActions.HideCard(clicked_card_);
-
-				yield return CoroutinesYieldsCollection.GetForDuration(0.45f);
-			}
-
-			GameActions.Initiate(card_, clicked_card_, nextSummonableUnitWithOneLevelAboveHeroLevel_, false);
-
-			// Setting the last drop zone lets bUpdateLastDropZoneGrid below refresh the section
-			// the card came from.
-			clicked_card_.SetLastDropZone(dropZoneToSet_, false);
-
-			// No animation and forced hide: the card is revealed later by the metamorphosis
-			// effects, not by this refresh.
-			GameCard.SetDropZoneParams c = new GameCard.SetDropZoneParams();
-			c.bSmoothDestinationGrid = false;
-			c.bForceHide = true;
-			c.bAnimate = false;
-			c.bUpdateDestinationGrid = true;
-			c.bUpdateLastDropZoneGrid = true;
-			GameCard.SetDropZoneParams params_ = c;
-			GameActions.RefreshBattleFieldSection(clicked_card_, params_);
-			
-			if (BNorm)
-			{
-				if (bDifferentAffiliation_)
-				{
-					// When Cards are HIDDEN with different affiliation, animation --new version 2.0.51
-					Vector3 posToRise_ = new Vector3(0f, 10f, 66.7f);
-
-					RWUtils.SpringToWorldPosition(newCard_, posToRise_, 5f);
-
-					newCard_.SetBCanChangeHiddenBeyondZero(true);
-
-					yield return CoroutinesYieldsCollection.GetForDuration(0.1f);
-				}
-
-				GameActions.DestroyCard(card_, newCard_, false);
-			}
-			else
-			{
-				newCard_.SetBCanChangeHiddenBeyondZero(true);
-			}
-
-			if (BNorm)
-			{
-				GameActions.ActivateEffectOnCard(newCard_, VisualEffectsManager.VisualEffectType.MetamorphosisEffectForSomeFramesWhenCardInstantiated, UserObject.Owner.None, false);
-
-				// Needed because only then appears metamprhosis effect correctly
-				newCard_.SysMB.gameObject.SetActive(true);
-				newCard_.PreInitBuild(false, false);
-
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.MetamorphosisShowCard, clicked_card_);
-
-				yield return CoroutinesYieldsCollection.GetForDuration(0.45f);
-
-				GameActions.DestroyVisualEffect(VisualEffectsManager.VisualEffectType.BattleFormationMetamorpkosis_BattleFormation, newCard_);
-
-				GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.ChangedCardEffect2def_RefreshWhenGraveyardFull, newCard_);
-
-				RWUtils.Do<GameCard>(newCard_ as GameCard, (x) =>
-				{
-					x.BChangedParamsWhileOnBattleField = true;
-				});
-
-				if (GameCardFunctions.IsNormalSummonable(newCard_))
-				{
-					GameActions.AddToHistoryForSummoning(card_);
-				}
-
-				if (GameCardFunctions.GetCanBePlacedOnTheBattleField(newCard_, true))
-				{
-					if (clicked_card_.IsHidden)
-					{
-						GameActions.ShowCard(newCard_);
-					}
-
-					newCard_.SetMyAffiliation_UpdateDropZoneGrid(dropZoneToSet_.MyAffiliation);
-
-					GameActions.PlayCard(newCard_, PlayCardFromAbilityType.Metamorphosis);
-
-					if (bDifferentAffiliation_)
-					{
-						// Side to side animation when changing
-						newCard_.SysMB.visibleCardMB.AddSpringPositionForPosition(Vector3.zero, MovingSoldier.MovingSoldierAnimationSpeedFast, false, true, 3f);
-					}
-
-					newCard_.SetBCanChangeHiddenBeyondZero(true);
-				}
-				else
-				{
-					GameActions.SendToGraveyardInCaseNoPlaceInDestinationAndSummoned(card_, newCard_, true, true);
-				}	
-			}
+			yield break;
 		}
 
 		public static IEnumerator Metamorphosis(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
@@ -771,11 +608,11 @@ namespace ZalteNia
 
 			if (RWDebug.IsDebug)
 			{
-                Card.Params params_ = Card.Params.GetCopyByID(idToChangeInto_);
+                Card.Params debugParams_ = Card.Params.GetCopyByID(idToChangeInto_);
 
-                if (RWUtils.IsValid<Card.Params>(params_, "1871")) 
+                if (RWUtils.IsValid<Card.Params>(debugParams_, "1871")) 
 				{
-					var cardName_ = params_.name;
+					var cardName_ = debugParams_.name;
 
 					if (RWDebug.IsDebug)
 					{

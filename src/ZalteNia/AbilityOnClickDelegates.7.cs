@@ -278,16 +278,24 @@ namespace ZalteNia
 		}
 
 
+		//The click on an option card: the chosen option is kept for the section click that follows
 		public static IEnumerator UnhallowedGround_Card (IGameCard card_, IGameCard clicked_card_, System.Action onFinish = null)
 		{
-			if (BNorm)
+			GameManagerFunctions.RemoveOptionCards(RWUtils.GManager);
+
+			// The list is reset on every choice so an earlier pick never carries over. Options
+			// other than 1 and 2 leave it empty.
+			card_.TurnExtraParamsList[GameCard.TurnExtraParamsListType.UnhallowedGroundChosenOption] = new List<int>();
+			switch (clicked_card_.BattleFormationOptionNumber)
 			{
-				// Toggles shared static state on each click and swaps the description text to
-				// match the current option; the turn does not end here.
-				ability_Terror_last_root_state_ = !ability_Terror_last_root_state_;
-				RWUtils.SetTextViaLocalization(card_.MyAbility.MyDescription, ability_Terror_last_root_state_ ? "4646" : "4647");
+				case 1: card_.TurnExtraParamsList[GameCard.TurnExtraParamsListType.UnhallowedGroundChosenOption].Add(1); break;
+				case 2: card_.TurnExtraParamsList[GameCard.TurnExtraParamsListType.UnhallowedGroundChosenOption].Add(2); break;
 			}
-			yield return null;
+
+			// The turn does not end here; UnhallowedGround_BattlefieldSection ends it after the
+			// section click.
+			AbilityDelegates.TryClickSection(card_);
+			yield break;
 		}
 		//Depending on the chosen option: the clicked section's cards get -5E, or random Player cards get 4E
 		public static IEnumerator UnhallowedGround_BattlefieldSection(IGameCard card_, IBattleFieldSection clicked_section_)

@@ -138,7 +138,7 @@ namespace ZalteNia {
                     xpToNextLevelBeforeMatch,
                     xpToLastLevelBeforeMatch,
                     xpToNextLevelBeforeMatch,
-                    onComplete_ : () => {
+                    onFinished : () => {
                         if (xpLevelRiseEffect != null && RWUtils.IsValid(effectsContainer)) {
 							RWUtils.Spawn(xpLevelRiseEffect, effectsContainer.transform, destroyXpLevelRiseEffectAfterSeconds, effectsContainer.GetLayer());
                         }

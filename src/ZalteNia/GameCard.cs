@@ -1201,9 +1201,10 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Refreshes the glows of every scene card of the match.
+        /// Refreshes the glows of every scene card of the match, and their power points display
+        /// when asked.
         /// </summary>
-        public static void RefreshVisualEffects(bool bForce_)
+        public static void RefreshVisualEffects(bool bRefreshCardsPowerPoints_)
         {
             GameManager gameManager_ = GameManager.GetRealGameInstance();
             if (gameManager_ == null || OpponentAI.InSimulatingModeOrOtherThread)
@@ -1212,7 +1213,16 @@ namespace ZalteNia
             }
             foreach (IGameCard iCard_ in gameManager_.AllCardsInGame.Values)
             {
-                RWUtils.Do(iCard_ as GameCard, "1", x => x.RefreshMyVisualEffects(bForce_));
+                GameCard card_ = iCard_ as GameCard;
+                if (card_ == null)
+                {
+                    continue;
+                }
+                card_.RefreshMyVisualEffects();
+                if (bRefreshCardsPowerPoints_)
+                {
+                    card_.RefreshPowerPointsDisplay();
+                }
             }
         }
 

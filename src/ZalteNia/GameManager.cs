@@ -2865,7 +2865,7 @@ namespace  ZalteNia
         }
 
         
-        public void RefreshVisualEffects(bool bRefreshCardsPowerPoints_)
+        public void RefreshVisualEffects(bool bRefreshCardsPowerPoints_ = false)
         {
             GameCard.RefreshVisualEffects(bRefreshCardsPowerPoints_);
             BattleFieldSection.RefreshVisualEffects();

@@ -1103,7 +1103,7 @@ namespace ZalteNia
             string confirmButtonText_ = GetConfirmButtonText();
             // English shows a unit suffix, e.g. "Confirm (12s)"; other languages show "Confirm
             // (12)".
-            if (UserProfile.CurrentLanguage == UserProfile.LanguageType.English)
+            if (UserProfile.CurrentLanguage == UserProfile.LanguageType.EN)
             {
                 RWUtils.RWSetTextMultilanguage(_textMesh_timer, confirmButtonText_ + "(" + seconds_ + "s)", "717");
             }

@@ -28,9 +28,15 @@ namespace ZalteNia
             }
         }
 
+        /// <summary>
+        /// Drops a notifier left over from an earlier game scene; the one of this scene stays.
+        /// </summary>
         public static void ResetStaticVariables()
         {
-            instance = null;
+            if (!instance)
+            {
+                instance = null;
+            }
         }
 
         public static void DestroyMe()

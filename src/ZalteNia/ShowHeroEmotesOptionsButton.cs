@@ -50,11 +50,11 @@ namespace ZalteNia
         {
             if (RWUtils.IsNull(instance, "41"))
                 return;
-            instance.ShowInternal(true);
+            instance.ShowImplement(true);
         }
         public void Hide()
         {
-            ShowInternal(false);
+            ShowImplement(false);
         }
     }
 }

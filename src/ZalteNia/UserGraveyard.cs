@@ -5,11 +5,6 @@ using System.Linq;
 using System;
 using TMPro;
 
-using static RW.S;
-using static RW.B.S;
-using static RW.U.S;
-using static RW.PrefabsScripts.S;
-using static RW.M.S;
 
 namespace ZalteNia
 {

@@ -3,12 +3,6 @@ using UnityEngine;
 using System.Linq;
 using System;
 
-using static RW.S;
-using static RW.B.S;
-using static RW.U.S;
-using static RW.PrefabsScripts.S;
-using static RW.C.S;
-using static RW.M.S;
 
 namespace ZalteNia
 {

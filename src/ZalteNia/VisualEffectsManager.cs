@@ -350,7 +350,8 @@ namespace ZalteNia
 			SkinChanger,
 			BloodElfSecrifice,
 			VoodooMagicTintin,
-			VoodooMagic
+			VoodooMagic,
+			ForestHeartEffect
 		}
 
 		public enum AbilityBoardVisualEffects
@@ -385,6 +386,7 @@ namespace ZalteNia
 			private bool bAddToCardAppliedEffectList;
 			private bool bZoneEffect;
 			private Transform overrideParent;
+			private bool bUpdateTo;
 
 			public VisualEffect()
 			{
@@ -399,7 +401,7 @@ namespace ZalteNia
 				Vector3 position,
 				Quaternion rotation,
 				Vector3 scale,
-				Vector3 offset,
+				Vector3 offset = default(Vector3),
 				float destroyAfterSeconds = 0f,
 				bool bAddedToTerminationList = false,
 				float stopEmittingBeforeDestroyDuration = 0f,
@@ -411,7 +413,8 @@ namespace ZalteNia
 				int targetUniqueID = 0,
 				bool bAddToCardAppliedEffectList = true,
 				bool bZoneEffect = false,
-				Transform overrideParent = null
+				Transform overrideParent = null,
+				bool updateTo = false
 			)
 			{
 				this.effectType = effectType;
@@ -434,6 +437,7 @@ namespace ZalteNia
 				this.bAddToCardAppliedEffectList = bAddToCardAppliedEffectList;
 				this.bZoneEffect = bZoneEffect;
 				this.overrideParent = overrideParent;
+				this.bUpdateTo = updateTo;
 			}
 
 			public int ParentId { get { return parentId; } }
@@ -457,6 +461,11 @@ namespace ZalteNia
 			public int TargetUniqueID { get { return targetUniqueID; } }
 			public bool BAddToCardAppliedEffectList { get { return bAddToCardAppliedEffectList; } }
 			public bool BZoneEffect { get { return bZoneEffect; } }
+			/// <summary>
+			/// The effect flies on to a destination its script is given after Spawn, leaving its
+			/// card, so it is kept out of the card's appliedEffects.
+			/// </summary>
+			public bool BUpdateTo { get { return bUpdateTo; } }
 			public Transform OverrideParent { get { return overrideParent; } }
 		}
 
@@ -593,7 +602,8 @@ namespace ZalteNia
 						// appliedEffects, because they leave the card hierarchy and would no
 						// longer belong to that card.
 						if (visualEffect.BAddToCardAppliedEffectList &&
-							visualEffect.DetachFromParentAfterDuration == 0)
+							visualEffect.DetachFromParentAfterDuration == 0 &&
+							!visualEffect.BUpdateTo)
 						{
 							gc.appliedEffects.Add(visualEffectClone);
 						}

@@ -44,6 +44,11 @@ namespace ZalteNia
             base.Awake();
 
             instance = this;
+
+            // The banners are off until a round ends.
+            RWUtils.SetActiveSafe(_win, false);
+            RWUtils.SetActiveSafe(_lose, false);
+            RWUtils.SetActiveSafe(_draw, false);
         }
 
         protected override void OnDestroy()

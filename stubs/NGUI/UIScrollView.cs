@@ -1,7 +1,8 @@
 // Replacement for NGUI (global namespace): UIScrollView, scrolls the content of the UIPanel on its object by
 // moving the object and moving the panel's clipping region the opposite way, so the clipped area stays on
 // screen while the content slides. Scroll moves it by the mouse wheel (one cell of the grid under it per step,
-// vertically); ResetPosition puts it back where it started.
+// vertically); Press and Drag let a child drag it by the pointer's movement (UICamera.lastWorldPosition) since
+// the press; ResetPosition puts it back where it started.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -22,6 +23,8 @@ public class UIScrollView : MonoBehaviour
     Vector3 _startLocalPosition;
     Vector2 _startClipOffset;
     UIPanel _panel;
+    bool _bPressed;
+    Vector3 _lastDragWorldPosition;
     #endregion
 
     UIPanel Panel
@@ -48,6 +51,26 @@ public class UIScrollView : MonoBehaviour
         UIGrid grid_ = GetComponentInChildren<UIGrid>();
         float step_ = grid_ != null ? grid_.cellHeight : 1f;
         MoveRelative(new Vector3(0f, -delta * step_, 0f));
+    }
+
+    /// <summary>A child was pressed (true) or released (false): a drag starts or ends at the pointer.</summary>
+    public void Press(bool pressed)
+    {
+        KeepStart();
+        _bPressed = pressed;
+        _lastDragWorldPosition = UICamera.lastWorldPosition;
+    }
+
+    /// <summary>A child is dragged: the content follows the pointer's vertical movement since the last call.</summary>
+    public void Drag()
+    {
+        if (!_bPressed)
+        {
+            return;
+        }
+        Vector3 delta_ = UICamera.lastWorldPosition - _lastDragWorldPosition;
+        _lastDragWorldPosition = UICamera.lastWorldPosition;
+        MoveRelative(new Vector3(0f, delta_.y, 0f));
     }
 
     /// <summary>Puts the content back where it started, and the clipping region with it.</summary>

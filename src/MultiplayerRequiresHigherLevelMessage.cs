@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Tells the player that multiplayer (unranked) games open once a race reaches the server's level, and which races
+/// have reached it.
+/// </summary>
+public class MultiplayerRequiresHigherLevelMessage : RequireRaceLevelMessageBase<MultiplayerRequiresHigherLevelMessage>
+{
+    public static void Show()
+    {
+        ShowProtectedStatic();
+    }
+
+    protected override int GetLevelToRequire()
+    {
+        return RWServerGlobalParams.MINIMUM_LEVEL_FOR_MULTIPLAYER_UNRANKED;
+    }
+
+    protected override Vector3 GetShowPosition()
+    {
+        return new Vector3(0f, 0f, 25f);
+    }
+}
