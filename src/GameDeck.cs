@@ -196,7 +196,7 @@ public class GameDeck : DeckBuilderDeck
 			Singleplayer.SingleplayerChosenDeckPanel.Initiate (Deck.Current);
 			// In campaign mode the play-against-AI button is left as it is.
 			if (Singleplayer.SingleplayerManager.CurrentMode != Singleplayer.SingleplayerManager.Mode.Campaign) {
-				Singleplayer.PlayAgainstAISingleplayerButton.SetEnabled ();
+				Singleplayer.PlayAgainstAISingleplayerButton.SetEnabled (true);
 			}
 		} else if (SceneInfo.InAdventure == true) {
 			Adventure.AdventureInfoPanel.Initiate (Deck.Current);

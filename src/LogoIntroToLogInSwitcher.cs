@@ -139,7 +139,7 @@ public class LogoIntroToLogInSwitcher : MonoBehaviour
 		}
 		// Bazaar desktop builds need RWArioManager.Init to return OK. Otherwise its message is
 		// reordered from logical to visual order and shown, and the routine stops.
-		if (RWUtils.IsBazaar && RWUtils.IsDesktop && RWArioManager.Init() != RWArioManager.Result.OK)
+		if (RWUtils.IsBazaar && RWUtils.IsDesktop && RWArioManager.Init() != Ario.Result.Ok)
 		{
 			string inNeedToLoginToolText = RWArioManager.GetPleaseRunTheHameViaArioMessage();
 			inNeedToLoginToolText = NBidi.NBidi.LogicalToVisual(inNeedToLoginToolText);

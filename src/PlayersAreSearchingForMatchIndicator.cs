@@ -152,7 +152,7 @@ public class PlayersAreSearchingForMatchIndicator : IndicatorButtonBase
             // Visible only if this indicator is active, the player has not turned it off, and the
             // player is not at login, in a game or battle, or searching.
             bool bShouldBeVisible_ = _isActive &&
-                                     RWPlayer.IsValid &&
+                                     RWPlayer.Me.IsValid() &&
                                      RWServerPlayerPrefs.GetIsFalse( RWServerPlayerPrefs.Type.BDontShowPlayersAreSearchingForMatchIndicator ) &&
 
                                      SceneInfo.InLogin == false &&

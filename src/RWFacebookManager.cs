@@ -118,7 +118,7 @@ public static class RWFacebookManager
                 ProgressBar.ShowFailedMessage(message);
             }
             else
-                ZalteNiaSparksManager.OnLoginFailed();
+                ZalteNiaSparksManager.OnLoginFailed(null);
             RWDebug.Log("Something Went Wrong with FaceBook ");
         }
     }

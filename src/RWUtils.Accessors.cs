@@ -21,6 +21,10 @@ public static partial class RWUtils
     {
         return Get(this_, string.Empty, getter_);
     }
+    public static R Get<T, R>(this T this_, Func<T, R> getter_, string logIfError_)
+    {
+        return Get(this_, logIfError_, getter_);
+    }
 
     /// <summary>
     /// The value under key_, or default(V) when the dictionary is null or lacks the key.
@@ -69,19 +73,20 @@ public static partial class RWUtils
     }
 
     /// <summary>
-    /// Runs action_ on this_ unless it is null (logged when logIfError_ is given).
+    /// Runs action_ on this_ unless it is null (logged when logIfError_ is given); true when it ran.
     /// </summary>
-    public static void Do<T>(this T this_, string logIfError_, Action<T> action_)
+    public static bool Do<T>(this T this_, string logIfError_, Action<T> action_)
     {
         if (this_.IsNull(logIfError_) || action_ == null)
         {
-            return;
+            return false;
         }
         action_(this_);
+        return true;
     }
-    public static void Do<T>(this T this_, Action<T> action_)
+    public static bool Do<T>(this T this_, Action<T> action_)
     {
-        Do(this_, string.Empty, action_);
+        return Do(this_, string.Empty, action_);
     }
 
     /// <summary>

@@ -158,6 +158,15 @@ public static partial class RWUtils
         this_.localPosition = position_;
     }
 
+    public static void AddLocalPositionX(this Transform this_, float x_)
+    {
+        if (this_.IsNull("AddLocalPositionX"))
+        {
+            return;
+        }
+        this_.localPosition += new Vector3(x_, 0f, 0f);
+    }
+
     public static void AddLocalPositionZ(this Transform this_, float z_)
     {
         if (this_.IsNull("AddLocalPositionZ"))

@@ -60,7 +60,7 @@ public class RewardCard : Card
 		if (params_.IsNull("75")) { return; }
 
 		base.InitiateParams(params_, bSetAsDefault, bReset_, bResetMatchHistory_);
-		ShowAvatar();
+		ShowAvatar(true);
 	}
 
 	public void InitiateChapterReward()

@@ -19,7 +19,8 @@ public class RunInBackgroundCheckBox : CheckBox
     {
         base.OnClick();
         BRunInBackround = IsChecked;
-        RWPlayerPrefs.SetInt(RWPlayerPrefs.Type.RunInBackground, BRunInBackround ? 1 : 0);
+        // Read back with RWPlayerPrefs.GetInt, whose key is the type's name.
+        PlayerPrefs.SetInt(RWPlayerPrefs.Type.RunInBackground.ToString(), BRunInBackround ? 1 : 0);
         UpdateAllSounds();
     }
 

@@ -727,7 +727,7 @@ public class TutorialManager : UnityEngine.MonoBehaviour, IRWUpdate
         // object. The power totals are recalculated after each placement so the display includes
         // it.
         IGameCard emptyCardOnPlayer = RWUtils.Find(RWUtils.GManagerMB.AllCardsInGame, dCard_ => RWUtils.IsValid(dCard_, "2") && dCard_.Player == player_ && dCard_.IsMB());
-        emptyCardOnPlayer.CreateCard(id_, -1, false, false, false, false, false);
+        AbilityDelegates.CreateCard(emptyCardOnPlayer, id_, -1, false, false, false, false, false);
 
         RWUtils.GManager.RecalculateCardsPowerPoints();
         RWUtils.GManagerMB.RefreshTotalPowerPointsDisplay(true);

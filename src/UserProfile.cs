@@ -1414,7 +1414,7 @@ public static class UserProfile
 
         ZalteNiaAnalytics.OneTimeEvents.SendOnBoardingStatus(newStatus_);
 
-        RWGSPlayerDataManager.UpdateUserOnBoardingStatus(newStatus_, onFinish: onFinish_);
+        RWGSPlayerDataManager.UpdateUserOnBoardingStatus(newStatus_, onFinish_: onFinish_);
     }
 
     public static void UpdatePlayerStatus(Constants.PLAYERSTATUS newStatus_)
@@ -1496,7 +1496,7 @@ public static class UserProfile
             GetUserData(onFinish_);
         };
 
-        ZalteNia.RWMatchManager.ReportMatchResult(matchDataForReport_, onSuccess: onSuccess, outCome_: outCome_);
+        ZalteNia.RWMatchManager.ReportMatchResult(matchDataForReport_, onFinish_: onSuccess, outCome_: outCome_);
     }
 
     static void OnReportMatchResultFinished(GSData data_)

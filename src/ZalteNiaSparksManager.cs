@@ -110,7 +110,7 @@ public class ZalteNiaSparksManager : MonoBehaviour
                         RWSceneEventsManager.OnNextSceneLoadedAction += ((Scene x) =>
                         {
                             MenuPanel.Current = null;
-                            BlackSpriteCover.Fade(false);
+                            BlackSpriteCover.Fade(false, 0.25f);
                             MenuPanelSingleton<NoInternetConnectionMenu>.SimpleShow();
                         });
 

@@ -91,13 +91,14 @@ public static class Scenes
 
     #region What every scene has
     /// <summary>The camera that delivers NGUI input, the UI root that spawned menus go under, and the black
-    /// cover that fades each scene in and runs its pop-up chain.</summary>
+    /// cover (with its camera) that fades each scene in and runs its pop-up chain.</summary>
     private static void Common()
     {
         GameObject camera = New("Main Camera", null, "Camera", "UICamera");
         camera.tag = "MainCamera";
         New("UI Root", null, "UIPanel", "RWUIRoot");
         New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
+        New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
     }
     #endregion
 

@@ -86,7 +86,10 @@ namespace Adventure
             {
                 RWPlayer.Me.LastDifficulty = GetDifficulty(RWPlayer.Me.GetAdventureType(), CurrentStage);
             }
-            PlayAgainstAIAdventureButton.SetEnabled(bPlayable_ && Deck.Current != null);
+            if (PlayAgainstAIAdventureButton.Tester != null)
+            {
+                PlayAgainstAIAdventureButton.SetEnabled(bPlayable_ && Deck.Current != null);
+            }
         }
 
         public static Constants.Difficulty GetDifficulty(AdventureMap.Type type_, int stage_)
@@ -98,6 +101,14 @@ namespace Adventure
                 return difficulty_;
             }
             return Constants.Difficulty.Easy;
+        }
+
+        /// <summary>
+        /// The player left the adventure (to the main menu); the stage stays for the next visit.
+        /// </summary>
+        public static void LeaveAdventure()
+        {
+            InAdventure = false;
         }
 
         public static void ResetStaticVariables()

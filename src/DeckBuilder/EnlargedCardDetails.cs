@@ -258,7 +258,7 @@ namespace DeckBuilder
 				// The upper bound is exclusive, so with 3 emote values this yields 0, 1 or 2; the
 				// cast relies on the enum values running from 0 without gaps.
 				int randomEmote = Random.Range (0, System.Enum.GetValues (typeof(ZalteNia.UserControllers.UserAvatars.HeroEmoteType)).Length);
-				clip = SoundsStorageManager.GetHeroEmoteSound (_currentCard.ID, (ZalteNia.UserControllers.UserAvatars.HeroEmoteType)randomEmote);
+				clip = SoundsStorageManager.GetHeroEmoteSound (_currentCard.ID, (ZalteNia.UserControllers.UserAvatars.HeroEmoteType)randomEmote, 0);
 			} else {
 				clip = SoundsStorageManager.GetUnitPlaceOnBattleFieldSound (_currentCard.ID);
 			}

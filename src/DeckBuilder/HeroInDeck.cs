@@ -84,7 +84,7 @@ namespace DeckBuilder
 
             // switch av av cards to available heroes
             AvailableCardsSection.SetMode(AvailableCardsSection.Mode.Heroes);
-            AvailableCardsSection.Instance.ShowOnlyOneRace(DeckBuilderManager.CurrentDeckRace);
+            AvailableCardsSection.Instance.ShowOnlyOneRace(DeckBuilderManager.CurrentDeckRace, false);
             SearchBar.Clear();
 
             // New-hero guidance slides the hand from the new hero's card to this button and limits

@@ -62,7 +62,10 @@ namespace EventCampaign
             RWServerPlayerPrefs.SetString(RWServerPlayerPrefs.Type.BEnteredValentineScene, "true");
 
             CurrentStage = Mathf.Clamp(GetWonStages() + 1, 1, LAST_STAGE);
-            ECPlayAgainstAIButton.SetEnabled(Deck.Current != null);
+            if (ECPlayAgainstAIButton.Tester != null)
+            {
+                ECPlayAgainstAIButton.SetEnabled(Deck.Current != null);
+            }
 
             if (_stageToReward != -1)
             {
@@ -86,6 +89,14 @@ namespace EventCampaign
         #endregion
 
         #region external calls
+
+        /// <summary>
+        /// True in the Event scene while a stage's cutscene plays or is about to play.
+        /// </summary>
+        public static bool BCutsceneAhead
+        {
+            get { return InEventCampaign && SceneInfo.InEvent && (ECCutsceneManager.bIsPlaying || GetWonStages() < LAST_STAGE); }
+        }
 
         public static string GetTypeStringForMatchData()
         {
@@ -133,6 +144,14 @@ namespace EventCampaign
                 RWDebug.Log("ECManager: won stage " + CurrentStage);
             }
             RWUtils.Run(onFinish_);
+        }
+
+        /// <summary>
+        /// The player left the event (to the main menu).
+        /// </summary>
+        public static void LeaveEventCampaign()
+        {
+            InEventCampaign = false;
         }
 
         public static void ResetStaticVariables()

@@ -28,7 +28,7 @@ namespace FriendlyChallenge
 
             // The status goes back to the challenge menu before ready=false is sent. A failure in
             // the status call therefore never reaches the opponent.
-            UserProfile.UpdatePlayerStatus(eStatusSent: Constants.PLAYERSTATUS.InFriendlyChallengeMenu, onFinish_: () =>
+            UserProfile.UpdatePlayerStatus(newStatus_: Constants.PLAYERSTATUS.InFriendlyChallengeMenu, onFinish_: () =>
             {
                 FCManager.SetReady(false, () =>
                 {

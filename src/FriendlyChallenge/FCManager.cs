@@ -340,7 +340,7 @@ namespace FriendlyChallenge
             }
 
             // The base info is sent only after the status update finishes.
-            UserProfile.UpdatePlayerStatus(eStatusSent: Constants.PLAYERSTATUS.InFriendlyChallengeMenu, onFinish_: () =>
+            UserProfile.UpdatePlayerStatus(newStatus_: Constants.PLAYERSTATUS.InFriendlyChallengeMenu, onFinish_: () =>
             {
                 UpdateOpponent();
             });

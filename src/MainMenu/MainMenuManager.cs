@@ -51,23 +51,21 @@ namespace MainMenu
         {
             ResetGameModes();
             Singleplayer.CampaignManager.ResetStaticVariables();
+            Adventure.AdventureManager.ResetStaticVariables();
+            EventCampaign.ECManager.ResetStaticVariables();
             FriendlyChallenge.FCManager.ResetStaticVariables();
             ZalteNia.GameManager.ResetStaticVariables();
             BShouldSaveFaceBookPictureURL = false;
         }
 
         /// <summary>
-        /// The stages stay, so the maps reopen where the player was.
+        /// Ends the modes; the stages stay, so the maps reopen where the player was.
         /// </summary>
         private static void ResetGameModes()
         {
             Singleplayer.SingleplayerManager.ResetStaticVariables();
-            int campaignStage_ = Singleplayer.CampaignManager.CurrentStage;
-            int adventureStage_ = Adventure.AdventureManager.CurrentStage;
-            Adventure.AdventureManager.ResetStaticVariables();
-            Adventure.AdventureManager.CurrentStage = adventureStage_;
-            EventCampaign.ECManager.ResetStaticVariables();
-            Singleplayer.CampaignManager.CurrentStage = campaignStage_;
+            Adventure.AdventureManager.LeaveAdventure();
+            EventCampaign.ECManager.LeaveEventCampaign();
         }
     }
 }

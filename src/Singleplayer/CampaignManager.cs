@@ -32,6 +32,11 @@ namespace Singleplayer
         public static bool BCardShouldUpgrade { get; private set; }
 
         /// <summary>
+        /// The stage won last for the first time; -1 when none.
+        /// </summary>
+        public static int LastWonStage { get; private set; } = -1;
+
+        /// <summary>
         /// When the map opens after a first win, it animates from the won stage to the next one.
         /// </summary>
         private static bool _bAnimateToNextStage;
@@ -66,8 +71,12 @@ namespace Singleplayer
 
         public static void Show(bool bShow_)
         {
-            if (RWUtils.IsNull(instance, "CampaignManager instance"))
+            if (instance == null)
             {
+                if (bShow_)
+                {
+                    RWDebug.LogError("CampaignManager.Show: no campaign map in the scene");
+                }
                 return;
             }
             if (bShow_)
@@ -149,7 +158,9 @@ namespace Singleplayer
             if (bYouWon_ && CurrentStage > (int)RWPlayer.Me.campaignStatus)
             {
                 int wonStage_ = CurrentStage;
+                LastWonStage = wonStage_;
                 BCardShouldUpgrade = UserProfile.CurrentData.CardsUpgrades.Exists(x => x.campaignStage == wonStage_);
+                UpgradeCardPanel.ResetStaticVariables();
                 if (CurrentStage < LAST_STAGE)
                 {
                     CurrentStage++;
@@ -170,13 +181,20 @@ namespace Singleplayer
             VirtualGood.Type neededAct_ = Constants.GetVirtualGoodRequiredForStage(CurrentStage);
             bool bActOwned_ = neededAct_ == VirtualGood.Type.None || RWPlayer.Me.GetBHasVirtualGood(neededAct_);
 
-            PlayAgainstAISingleplayerButton.SetEnabled(bReached_ && bActOwned_ && Deck.Current != null);
-            PlayAgainstAISingleplayerButton.Show(bActOwned_);
-            if (!bActOwned_)
+            if (PlayAgainstAISingleplayerButton.Tester != null)
             {
-                ActToPurchaseDisplay.UpdatePanel();
+                PlayAgainstAISingleplayerButton.SetEnabled(bReached_ && bActOwned_ && Deck.Current != null);
+                PlayAgainstAISingleplayerButton.Show(bActOwned_);
             }
-            RWUtils.Do(ActToPurchaseDisplay.instance, "ActToPurchaseDisplay", x => x.gameObject.SetActive(!bActOwned_));
+            UnlockActButton.Show(!bActOwned_);
+            if (ActToPurchaseDisplay.instance != null)
+            {
+                ActToPurchaseDisplay.instance.gameObject.SetActive(!bActOwned_);
+                if (!bActOwned_)
+                {
+                    ActToPurchaseDisplay.UpdatePanel();
+                }
+            }
         }
 
         /// <summary>
@@ -192,6 +210,7 @@ namespace Singleplayer
         public static void ResetStaticVariables()
         {
             CurrentStage = -1;
+            LastWonStage = -1;
             BCardShouldUpgrade = false;
             _bAnimateToNextStage = false;
         }
@@ -201,7 +220,6 @@ namespace Singleplayer
         private void ShowInternal()
         {
             gameObject.SetActive(true);
-            UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InSingleplayerMenu);
 
             int reached_ = Mathf.Clamp((int)RWPlayer.Me.campaignStatus + 1, 1, LAST_STAGE);
             if (CurrentStage < 1 || CurrentStage > reached_)

@@ -32,7 +32,7 @@ namespace Singleplayer
 
         public static void RefreshCardsTextToFirCurrentLanguage()
         {
-            if (RWUtils.IsValid<RewardPopUpPanel>(instance, "59", LogType.Error)) { return; }
+            if (!RWUtils.IsValid<RewardPopUpPanel>(instance, "59", LogType.Error)) { return; }
 
             instance.RefreshCardsTextToFirCurrentLanguageInternal();
         }

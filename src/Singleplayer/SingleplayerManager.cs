@@ -107,7 +107,10 @@ namespace Singleplayer
                 case Mode.PlayAgainstAI:
                     CampaignManager.Show(false);
                     AgainstAIManager.Show(true);
-                    PlayAgainstAISingleplayerButton.SetEnabled(Deck.Current != null || !UserProfile.BFinishedFirstOnBoarding);
+                    if (PlayAgainstAISingleplayerButton.Tester != null)
+                    {
+                        PlayAgainstAISingleplayerButton.SetEnabled(Deck.Current != null || !UserProfile.BFinishedFirstOnBoarding);
+                    }
                     break;
                 default:
                     AgainstAIManager.Show(false);

@@ -680,7 +680,7 @@ namespace ZalteNia
 					OwnerTools.GetHand(RWUtils.P2).Cards.Count == 0)
 				{
 					SoundsManager.PlayCardsFromDeckToHandWithAnimation();
-					OwnerTools.GetDeck(RWUtils.P2).DrawCards(GamePlaySettingsManager.GetCardsToStartWithInHand());
+					OwnerTools.GetDeck(RWUtils.P2).DrawCards(GamePlaySettingsManager.GetCardsToStartWithInHand(false));
 				}
 					
 				UserObject.Owner player_ = RWUtils.P1;
@@ -696,7 +696,7 @@ namespace ZalteNia
 				}
 				else if (GameManager.BInCampaign)
 				{
-					player_ = CampaignManager.GetStartingPlayerIfNeeded();
+					player_ = Singleplayer.CampaignManager.GetStartingPlayerIfNeeded();
 					// None from the campaign means no fixed starter, so the starter is picked at
 					// random.
 					if (player_ == UserObject.Owner.None)

@@ -252,24 +252,25 @@ namespace ZalteNia
         #endregion
 
         #region Board effects
+        // The effects are visuals only; a board without one simply shows nothing.
         public static void ShowTurnFireEffect(this UserObject.Owner player_, bool bShow_)
         {
-            RWUtils.Do(GetBoardMB(player_), "ShowTurnFireEffect " + player_, x => RWUtils.Do(x.TurnFireEffect, "1", y => y.Show(bShow_)));
+            RWUtils.Do(GetBoardMB(player_), "ShowTurnFireEffect " + player_, x => RWUtils.Do(x.TurnFireEffect, string.Empty, y => y.Show(bShow_)));
         }
 
         public static void ShowPassEffect(this UserObject.Owner player_, bool bShow_)
         {
-            RWUtils.Do(GetBoardMB(player_), "ShowPassEffect " + player_, x => RWUtils.Do(x.PassEffect, "1", y => y.Show(bShow_)));
+            RWUtils.Do(GetBoardMB(player_), "ShowPassEffect " + player_, x => RWUtils.Do(x.PassEffect, string.Empty, y => y.Show(bShow_)));
         }
 
         public static void ShowWinOneEffect(this UserObject.Owner player_, bool bShow_)
         {
-            RWUtils.Do(GetBoardMB(player_), "ShowWinOneEffect " + player_, x => RWUtils.Do(x.WinOneEffect, "1", y => y.Show(bShow_)));
+            RWUtils.Do(GetBoardMB(player_), "ShowWinOneEffect " + player_, x => RWUtils.Do(x.WinOneEffect, string.Empty, y => y.Show(bShow_)));
         }
 
         public static void ShowWinTwoEffect(this UserObject.Owner player_, bool bShow_)
         {
-            RWUtils.Do(GetBoardMB(player_), "ShowWinTwoEffect " + player_, x => RWUtils.Do(x.WinTwoEffect, "1", y => y.Show(bShow_)));
+            RWUtils.Do(GetBoardMB(player_), "ShowWinTwoEffect " + player_, x => RWUtils.Do(x.WinTwoEffect, string.Empty, y => y.Show(bShow_)));
         }
         #endregion
     }

@@ -126,7 +126,7 @@ namespace UnityEngine
             return _clip != null && Play(_clip.name);
         }
 
-        /// <summary>Plays the named clip from its start and stops the others; false if there is no such clip.</summary>
+        /// <summary>Plays the named clip and stops the others; false if there is no such clip.</summary>
         public bool Play(string animation)
         {
             AnimationState target = Find(animation);
@@ -141,7 +141,7 @@ namespace UnityEngine
                     state.Stop();
                 }
             }
-            target.Start();
+            target.Start(_wrapMode);
             return true;
         }
 

@@ -101,9 +101,18 @@ namespace UnityEngine
         #endregion
 
         #region Playback
-        internal void Start()
+        /// <summary>Plays from the current time (0 after a stop or an end, the end when playing backwards);
+        /// a state that is already playing goes on without rewinding, as in Unity.</summary>
+        internal void Start(WrapMode ownerWrapMode)
         {
-            _timeAtStart = _speed < 0f ? length : 0f;
+            if (IsRunning(ownerWrapMode))
+            {
+                return;
+            }
+            if (_speed < 0f && _timeAtStart <= 0f)
+            {
+                _timeAtStart = length;
+            }
             _startTime = Time.time;
             _bEnabled = true;
         }
@@ -127,7 +136,7 @@ namespace UnityEngine
                 return true;
             }
             float t = time;
-            if (t < 0f || t >= length)
+            if (t < 0f || t >= length && _speed >= 0f)
             {
                 _bEnabled = false;
                 _timeAtStart = 0f;

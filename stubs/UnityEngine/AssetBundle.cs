@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         #region Fields
         private static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
-        private static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
         private string[] _assetNames = new string[0];
         private Dictionary<string, Object> _placeholders = new Dictionary<string, Object>();
         #endregion
@@ -34,7 +33,6 @@ namespace UnityEngine
             AssetBundle bundle = new AssetBundle();
             bundle.name = bundleName;
             bundle._assetNames = assetNames ?? new string[0];
-            s_loaded.Add(bundle);
             return bundle;
         }
 
@@ -68,33 +66,12 @@ namespace UnityEngine
             }
             return FromData(Path.GetFileName(path), File.ReadAllBytes(path));
         }
-
-        public static AssetBundle LoadFromMemory(byte[] binary)
-        {
-            return binary == null ? null : FromData(string.Empty, binary);
-        }
-
-        public static AssetBundle[] GetAllLoadedAssetBundles()
-        {
-            s_loaded.RemoveAll(b => IsDead(b));
-            return s_loaded.ToArray();
-        }
         #endregion
 
         #region Assets
         public string[] GetAllAssetNames()
         {
             return (string[])_assetNames.Clone();
-        }
-
-        public bool Contains(string name)
-        {
-            return FindListed(name) != null;
-        }
-
-        public Object LoadAsset(string name)
-        {
-            return LoadAsset(name, typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object
@@ -131,18 +108,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            return LoadAssetAsync(name, typeof(T));
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            AssetBundleRequest request = new AssetBundleRequest(LoadAsset(name, type));
-            request.Complete();
-            return request;
-        }
-
         /// <summary>Frees the bundle; with unloadAllLoadedObjects its assets are destroyed too.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -154,7 +119,6 @@ namespace UnityEngine
                 }
             }
             _placeholders = new Dictionary<string, Object>();
-            s_loaded.Remove(this);
             _bDestroyed = true;
         }
 

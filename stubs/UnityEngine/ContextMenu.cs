@@ -7,22 +7,10 @@ namespace UnityEngine
     public sealed class ContextMenu : Attribute
     {
         public readonly string menuItem;
-        public readonly bool validate;
-        public readonly int priority;
 
-        public ContextMenu(string itemName) : this(itemName, false, 1000000)
-        {
-        }
-
-        public ContextMenu(string itemName, bool isValidateFunction) : this(itemName, isValidateFunction, 1000000)
-        {
-        }
-
-        public ContextMenu(string itemName, bool isValidateFunction, int priority)
+        public ContextMenu(string itemName)
         {
             menuItem = itemName;
-            validate = isValidateFunction;
-            this.priority = priority;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: [RequireComponent], names components the editor adds alongside this one. Only marks code; the stand-in reads nothing from it.
+// Stand-in for the Unity engine: [RequireComponent], names components that AddComponent adds alongside this one.
 using System;
 
 namespace UnityEngine

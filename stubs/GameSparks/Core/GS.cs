@@ -151,7 +151,12 @@ namespace GameSparks.Core
                     }
                 }
             }
-            foreach (Action action in due) action();
+            foreach (Action action in due)
+            {
+                // As in Unity, an exception in one callback is logged and the others are still delivered.
+                try { action(); }
+                catch (Exception e) { UnityEngine.Debug.LogException(e); }
+            }
         }
 
         /// <summary>Delivers everything pending at once, whatever its frame (for tests without a frame loop).</summary>
