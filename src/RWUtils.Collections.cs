@@ -93,7 +93,8 @@ public static partial class RWUtils
 
     public static List<T> GetAsOneItemList<T>(this T this_)
     {
-        return new List<T>() { this_ };
+        // A missing value (null) gives an empty list, not a list holding null.
+        return this_ == null ? new List<T>() : new List<T>() { this_ };
     }
 
     public static object AsObject<T>(this T this_)

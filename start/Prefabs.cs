@@ -62,8 +62,8 @@ public static class Prefabs
 
     #region Cards and decks
     /// <summary>A card (game, deck builder or reward card): the named card scripts, and the parts that Card
-    /// links: its content with the name, description and power texts, the avatar, the card mesh, the back,
-    /// the glow and the effects container.</summary>
+    /// links: its content with the name, description and power texts, the avatar, the card mesh and shadows,
+    /// the back, the glow and the effects container.</summary>
     private static void Card(GameObject root, params string[] typeNames)
     {
         foreach (string name in new[] { "UIPanel", "AudioSource", "SoundElement", "BoxCollider" })
@@ -83,6 +83,9 @@ public static class Prefabs
         Link(card, "textMesh_power_points", Text("TextMesh PowerPoints", content));
         Link(card, "_spriteRenderer_avatar", New("Avatar", content, "SpriteRenderer"));
         Link(card, "_cardMesh", New("CardMesh", content, "MeshFilter", "MeshRenderer"));
+        Link(card, "_ribbonShadow", New("RibbonShadow", content, "SpriteRenderer"));
+        Link(card, "_power_points_shadow", New("PowerPointsShadow", content, "SpriteRenderer"));
+        Link(card, "_affiliation_slot_shadow", New("AffiliationSlotShadow", content, "SpriteRenderer"));
         Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshRenderer")));
         Link(card, "_glow", Hidden(New("Glow", root, "MeshRenderer")));
         Link(card, "_effectsContainer", New("EffectsContainer", root).transform);

@@ -85,7 +85,8 @@ public static class Scenes
         New("GlobalCardsProperties", managers, "GlobalCardsProperties");
         New("GlobalAnimationCurves", managers, "GlobalAnimationCurves");
         New("MBInstance", null, "MBInstance");
-        New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
+        GameObject music = New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
+        Link(Get(music, "GameMusic"), "audioClips_", new List<AudioClip> { AudioClip.Create("GameMusic", 1, 1, 44100, false) });
     }
     #endregion
 
@@ -136,13 +137,13 @@ public static class Scenes
         New("MainMenuManager", null, "MainMenu.MainMenuManager");
         foreach (string type in new[] { "SinglePlayer", "Multiplayer", "DeckBuilder", "Shop", "OpenChest", "Adventure", "Event" })
         {
-            GameObject button = Button(type + "Button", null, null);
+            GameObject button = Button(type + "Button", null);
             Component sceneButton = (type == "Shop" ? Add(button, "MainMenu.MainMenuOpenShopSceneButton") : null) ?? Add(button, "MainMenu.MainMenuOpenSceneButton");
             Link(sceneButton, "_type", type);
         }
         foreach (string type in new[] { "Profile", "Quests", "DailyReward", "Journey" })
         {
-            GameObject button = Button(type + "Button", null, null);
+            GameObject button = Button(type + "Button", null);
             Component panelButton = Add(button, "MainMenu.MainMenuOpenMenuPanelButton");
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
@@ -175,8 +176,8 @@ public static class Scenes
         {
             Button(type, null, "DeckBuilder." + type);
         }
-        Link(Add(Button("NextButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Next");
-        Link(Add(Button("BackButton", null, null), "DeckBuilder.NextBackButton"), "_buttonType", "Back");
+        Link(Add(Button("NextButton", null), "DeckBuilder.NextBackButton"), "_buttonType", "Next");
+        Link(Add(Button("BackButton", null), "DeckBuilder.NextBackButton"), "_buttonType", "Back");
         foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
         {
             GameObject filter = Button("Filter" + race + "Button", null, "UISprite");
@@ -357,6 +358,11 @@ public static class Scenes
     {
         GameObject spawning = New("SpawningCardParent", null);
         GameObject middleGrid = New("GameMiddleGrid", null, "UIGrid", "ZalteNia.GameMiddleGrid");
+        foreach (string camera in new[] { "EnlargedCardCamera", "DraggedCardCamera", "GameCardAnimationsCamera", "MenusCamera",
+            "NotificationsCamera", "VisualEffectsCamera", "InvisibleMaskEffectsCamera", "MatchHistoryCamera" })
+        {
+            New(camera, null, "Camera", "UICamera", "ZalteNia." + camera);
+        }
         GameObject board1 = Board("Player1", "Mine");
         GameObject board2 = Board("Player2", "Opponent");
         GameObject manager = New("GameManager", null, "ZalteNia.GameManager");
@@ -379,11 +385,17 @@ public static class Scenes
             Link(gameManager, "_all_scene_onjects", sceneObjects.ToArray());
         }
         New("GamePlaySettingsManager", null, "ZalteNia.GamePlaySettingsManager");
-        New("DestroyedCardsZone", null, "UIGrid", "ZalteNia.DestroyedCardsZone");
+        Zone(New("DestroyedCardsZone", null, "UIGrid", "ZalteNia.DestroyedCardsZone"));
         New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
         New("BoardShake", null, "ZalteNia.BoardShake");
         New("EnlargedCard", null, "ZalteNia.EnlargedCard");
-        New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
+        GameObject arrow = New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
+        GameObject arrowContainer = New("ArrowContainer", arrow);
+        Link(Get(arrow, "ZalteNia.ChoosingTargetArrow"), "arrowContainer", arrowContainer);
+        GameObject arrowBody = New("ArrowBody", arrowContainer, "MeshRenderer");
+        arrowBody.GetComponent<MeshRenderer>().sharedMaterial = new Material();
+        Link(Get(arrow, "ZalteNia.ChoosingTargetArrow"), "arrowBody", arrowBody);
+        Link(Get(arrow, "ZalteNia.ChoosingTargetArrow"), "arrowHead", New("ArrowHead", arrowContainer, "MeshRenderer"));
         GameObject timer = New("GameTurnTimer", null, "ZalteNia.GameTurnTimer");
         Link(Get(timer, "ZalteNia.GameTurnTimer"), "_text", Text("Text", timer));
         Link(Get(timer, "ZalteNia.GameTurnTimer"), "_timeUpSoon", Hidden(New("TimeUpSoon", timer)));
@@ -391,11 +403,23 @@ public static class Scenes
         Component redraw = Get(carousel, "ZalteNia.RedrawCardsCarousel");
         Link(redraw, "_textMesh_redrawsCounter", Text("RedrawsCounter", carousel));
         Link(redraw, "_textMesh_timer", Text("Timer", carousel));
-        Link(redraw, "_content", Hidden(New("Content", carousel)));
-        Button("PassButton", null, "ZalteNia.PassButton");
+        GameObject content = New("Content", carousel, "CarouselPicker");
+        Link(redraw, "_carouselPicker", content);
+        Link(redraw, "_content", content);
+        GameObject[] holders = new GameObject[10];
+        for (int i = 0; i < holders.Length; i++)
+        {
+            holders[i] = New("CardHolder" + i, content);
+        }
+        Link(redraw, "_cardHolders", holders);
+        Link(redraw, "_buttonsGlows", Hidden(New("ButtonsGlows", content)));
+        Button("PassButton", null, "UIWidget", "ZalteNia.PassButton");
         Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
         Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
         New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay");
+        GameObject vs = New("VSDisplay", null, "VSDisplay");
+        Link(Get(vs, "VSDisplay"), "_textMesh_player", Text("Player", vs));
+        Link(Get(vs, "VSDisplay"), "_textMesh_opponent", Text("Opponent", vs));
         New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay");
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
@@ -407,29 +431,43 @@ public static class Scenes
     {
         GameObject board = New("UserBoard" + owner, null, "ZalteNia.UserBoard");
         Link(Get(board, "ZalteNia.UserBoard"), "_player", owner);
-        Owned(New("UserHand", board, "UIGrid", "ZalteNia.UserHandGrid", "ZalteNia.UserHand"), owner);
-        Owned(New("UserDeck", board, "ZalteNia.UserDeck"), owner);
-        GameObject graveyard = Owned(New("UserGraveyard", board, "ZalteNia.UserGraveyard"), owner);
+        GameObject hand = Zone(Owned(New("UserHand", board, "UIGrid", "ZalteNia.UserHand"), owner));
+        Link(Get(hand, "ZalteNia.UserHand"), "_customGrid", Owned(New("UserHandGrid", hand, "ZalteNia.UserHandGrid"), owner));
+        Zone(Owned(New("UserDeck", board, "UIGrid", "ZalteNia.UserDeck"), owner));
+        GameObject graveyard = Zone(Owned(New("UserGraveyard", board, "UIGrid", "ZalteNia.UserGraveyard"), owner));
         Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_textMesh_counter", Text("Counter", graveyard));
+        Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_backClickCollider", Hidden(New("BackClickCollider", graveyard, "BoxCollider")));
         GameObject battleField = Owned(New("UserBattleField", board, "ZalteNia.UserBattleField"), owner);
         foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
         {
-            GameObject section = Owned(New(affiliation + "Section", battleField, "BoxCollider", "UIGrid", "ZalteNia.BattleFieldSection"), owner);
+            GameObject section = Zone(Owned(New(affiliation + "Section", battleField, "BoxCollider", "UIGrid", "ZalteNia.BattleFieldSection"), owner));
             Link(Get(section, "ZalteNia.BattleFieldSection"), "_type", affiliation);
             Link(Get(section, "ZalteNia.BattleFieldSection"), "_glowEffect", Hidden(New("Glow", section)));
             Link(Get(battleField, "ZalteNia.UserBattleField"), affiliation == "Intelligence" ? "_intellegenceSection" : "_" + affiliation.ToLowerInvariant() + "Section", section);
         }
-        GameObject hero = Owned(New("UserActiveHero", board, "BoxCollider", "ZalteNia.UserActiveHero"), owner);
+        GameObject hero = Zone(Owned(New("UserActiveHero", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveHero"), owner));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_glowGameObject", Hidden(New("Glow", hero)));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_blackCover", Hidden(New("BlackCover", hero)));
         Owned(New("UserMiddleGrid", board, "UIGrid", "ZalteNia.UserMiddleGrid"), owner);
-        Owned(New("UserActiveSpellsSection", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveSpellsSection"), owner);
+        Zone(Owned(New("UserActiveSpellsSection", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveSpellsSection"), owner));
         GameObject power = Owned(New("UserPowerPointsDisplay", board, "ZalteNia.UserPowerPointsDisplay"), owner);
         Link(Get(power, "ZalteNia.UserPowerPointsDisplay"), "_label", Text("Label", power));
+        foreach (string effect in new[] { "UserTurnFireEffect", "UserPassEffect", "UserWinOneEffect", "UserWinTwoEffect",
+            "UserCardFromDeckToHandAnimationDestination" })
+        {
+            Owned(New(effect, board, "ZalteNia." + effect), owner);
+        }
         GameObject name = New("UserNameDisplay", board, "TMPro.TextMeshPro", "ZalteNia.UserNameDisplay");
         Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
         return board;
+    }
+
+    /// <summary>A drop zone's grid: the UIGrid on its own object that lays out its cards.</summary>
+    private static GameObject Zone(GameObject go)
+    {
+        Link(Get(go, "ZalteNia.DropZone"), "_grid", go);
+        return go;
     }
 
     /// <summary>Sets the owner of go's board object (its UserObject), as the scene does for each side.</summary>

@@ -1,18 +1,9 @@
-// Stand-in for Unity Ads: Advertisement. No ad service runs here: it is not initialized, no placement is ever
+// Stand-in for Unity Ads: Advertisement. No ad service runs here: no placement is ever
 // ready, and Show shows nothing and answers Failed through resultCallback at once.
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static bool isInitialized
-        {
-            get { return false; }
-        }
-
-        public static void Initialize(string gameId, bool testMode = false)
-        {
-        }
-
         public static bool IsReady(string placementId)
         {
             return false;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animation, the legacy player of clips. Moves nothing; keeps its clips as
-// AnimationStates (by name, enumerable) and plays them on the game clock: a clip that plays once is playing
-// until its length has passed (a blank clip has length 0, so it ends at once), a looping one until Stop.
+// AnimationStates (by name, enumerable) and plays them on the game clock: with the wrap mode Default, Once or
+// Clamp a clip is playing until its length has passed (a blank clip has length 0, so it ends at once), with
+// Loop, PingPong or ClampForever until Stop.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,7 +12,6 @@ namespace UnityEngine
         #region Fields
         private AnimationClip _clip;
         private WrapMode _wrapMode = WrapMode.Default;
-        private bool _bPlayAutomatically = true;
         private List<AnimationState> _states = new List<AnimationState>();
         #endregion
 
@@ -36,27 +36,6 @@ namespace UnityEngine
             set { _wrapMode = value; }
         }
 
-        public bool playAutomatically
-        {
-            get { return _bPlayAutomatically; }
-            set { _bPlayAutomatically = value; }
-        }
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState state in States())
-                {
-                    if (state.IsRunning(_wrapMode))
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
         public AnimationState this[string name]
         {
             get { return Find(name); }
@@ -69,22 +48,6 @@ namespace UnityEngine
             List<AnimationState> states = States();
             states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState(this, clip, newName));
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            States().RemoveAll(s => s.name == clipName);
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state = Find(name);
-            return state == null ? null : state.clip;
-        }
-
-        public int GetClipCount()
-        {
-            return States().Count;
         }
 
         public IEnumerator GetEnumerator()
@@ -145,23 +108,9 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
         public void Stop()
         {
             foreach (AnimationState state in States())
-            {
-                state.Stop();
-            }
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState state = Find(name);
-            if (state != null)
             {
                 state.Stop();
             }
@@ -171,18 +120,6 @@ namespace UnityEngine
         {
             AnimationState state = Find(name);
             return state != null && state.IsRunning(_wrapMode);
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState state in States())
-            {
-                state.time = 0f;
-            }
-        }
-
-        public void Sample()
-        {
         }
         #endregion
     }

@@ -23,55 +23,12 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
+            _keys = new List<Keyframe>(keys ?? new Keyframe[0]);
+            _keys.Sort((a, b) => a.time.CompareTo(b.time));
         }
         #endregion
 
         #region Properties
-        public Keyframe[] keys
-        {
-            get { return _keys.ToArray(); }
-            set
-            {
-                _keys = new List<Keyframe>(value ?? new Keyframe[0]);
-                _keys.Sort((a, b) => a.time.CompareTo(b.time));
-            }
-        }
-
-        public int length
-        {
-            get { return _keys.Count; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return _keys[index]; }
-        }
-
         public WrapMode preWrapMode
         {
             get { return _preWrapMode; }
@@ -82,74 +39,6 @@ namespace UnityEngine
         {
             get { return _postWrapMode; }
             set { _postWrapMode = value; }
-        }
-        #endregion
-
-        #region Keys
-        /// <summary>Adds a key with smooth tangents; -1 if a key is already at that time.</summary>
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index >= 0)
-            {
-                SmoothTangents(index, 0f);
-            }
-            return index;
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            for (int i = 0; i < _keys.Count; i++)
-            {
-                if (_keys[i].time == key.time)
-                {
-                    return -1;
-                }
-            }
-            int at = 0;
-            while (at < _keys.Count && _keys[at].time < key.time)
-            {
-                at++;
-            }
-            _keys.Insert(at, key);
-            return at;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            _keys.RemoveAt(index);
-            int at = AddKey(key);
-            return at;
-        }
-
-        public void RemoveKey(int index)
-        {
-            _keys.RemoveAt(index);
-        }
-
-        public void SmoothTangents(int index, float weight)
-        {
-            Keyframe k = _keys[index];
-            float tangent = 0f;
-            if (index > 0 && index < _keys.Count - 1)
-            {
-                Keyframe prev = _keys[index - 1];
-                Keyframe next = _keys[index + 1];
-                tangent = (next.value - prev.value) / (next.time - prev.time);
-            }
-            else if (index > 0)
-            {
-                Keyframe prev = _keys[index - 1];
-                tangent = (k.value - prev.value) / (k.time - prev.time);
-            }
-            else if (index < _keys.Count - 1)
-            {
-                Keyframe next = _keys[index + 1];
-                tangent = (next.value - k.value) / (next.time - k.time);
-            }
-            k.inTangent = tangent;
-            k.outTangent = tangent;
-            _keys[index] = k;
         }
         #endregion
 

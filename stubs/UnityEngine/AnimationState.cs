@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: AnimationState, one clip of an Animation with its name, speed, wrap mode and
-// play time. The time runs on the game clock from Play; nothing moves.
+// Stand-in for the Unity engine: AnimationState, one clip of an Animation with its name and play time. The
+// time runs on the game clock from Play; nothing moves.
 namespace UnityEngine
 {
     public class AnimationState
@@ -8,9 +8,7 @@ namespace UnityEngine
         internal Animation _owner;
         private readonly AnimationClip _clip;
         private readonly string _name;
-        private float _speed = 1f;
-        private WrapMode _wrapMode;
-        private bool _bEnabled;
+        private bool _bPlaying;
         private float _startTime;
         private float _timeAtStart;
         #endregion
@@ -20,16 +18,13 @@ namespace UnityEngine
             _owner = owner;
             _clip = clip;
             _name = name;
-            _wrapMode = clip == null ? WrapMode.Default : clip.wrapMode;
         }
 
         /// <summary>A copy for another Animation (its clone), at the same point.</summary>
         internal AnimationState CopyFor(Animation owner)
         {
             AnimationState copy = new AnimationState(owner, _clip, _name);
-            copy._speed = _speed;
-            copy._wrapMode = _wrapMode;
-            copy._bEnabled = _bEnabled;
+            copy._bPlaying = _bPlaying;
             copy._startTime = _startTime;
             copy._timeAtStart = _timeAtStart;
             return copy;
@@ -51,95 +46,56 @@ namespace UnityEngine
             get { return _clip == null ? 0f : _clip.length; }
         }
 
-        public float speed
-        {
-            get { return _speed; }
-            set
-            {
-                float now = time;
-                _speed = value;
-                time = now;
-            }
-        }
-
-        public WrapMode wrapMode
-        {
-            get { return _wrapMode; }
-            set { _wrapMode = value; }
-        }
-
-        /// <summary>True while the state is playing.</summary>
-        public bool enabled
-        {
-            get { return _bEnabled; }
-            set
-            {
-                if (value && !_bEnabled)
-                {
-                    _startTime = Time.time;
-                }
-                _bEnabled = value;
-            }
-        }
-
-        /// <summary>Seconds into the clip (past its length for a clip that has ended).</summary>
-        public float time
-        {
-            get { return _bEnabled ? _timeAtStart + (Time.time - _startTime) * _speed : _timeAtStart; }
-            set
-            {
-                _timeAtStart = value;
-                _startTime = Time.time;
-            }
-        }
-
+        /// <summary>How far into the clip, 1 at its end; setting it moves the play time there.</summary>
         public float normalizedTime
         {
-            get { return length > 0f ? time / length : 1f; }
-            set { time = value * length; }
+            get { return length > 0f ? Time() / length : 1f; }
+            set
+            {
+                _timeAtStart = value * length;
+                _startTime = UnityEngine.Time.time;
+            }
         }
         #endregion
 
         #region Playback
-        /// <summary>Plays from the current time (0 after a stop or an end, the end when playing backwards);
-        /// a state that is already playing goes on without rewinding, as in Unity.</summary>
-        internal void Start(WrapMode ownerWrapMode)
+        private float Time()
         {
-            if (IsRunning(ownerWrapMode))
+            return _bPlaying ? _timeAtStart + (UnityEngine.Time.time - _startTime) : _timeAtStart;
+        }
+
+        /// <summary>Plays from the current time (0 after a stop or an end); a state that is already playing
+        /// goes on without rewinding, as in Unity.</summary>
+        internal void Start(WrapMode wrapMode)
+        {
+            if (IsRunning(wrapMode))
             {
                 return;
             }
-            if (_speed < 0f && _timeAtStart <= 0f)
-            {
-                _timeAtStart = length;
-            }
-            _startTime = Time.time;
-            _bEnabled = true;
+            _startTime = UnityEngine.Time.time;
+            _bPlaying = true;
         }
 
         internal void Stop()
         {
-            _bEnabled = false;
+            _bPlaying = false;
             _timeAtStart = 0f;
         }
 
-        /// <summary>Playing, and not past the end of a clip that plays once.</summary>
-        internal bool IsRunning(WrapMode ownerWrapMode)
+        /// <summary>Playing, and (unless the wrap mode repeats or holds) not past the end of the clip.</summary>
+        internal bool IsRunning(WrapMode wrapMode)
         {
-            if (!_bEnabled)
+            if (!_bPlaying)
             {
                 return false;
             }
-            WrapMode mode = _wrapMode != WrapMode.Default ? _wrapMode : ownerWrapMode;
-            if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever)
+            if (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever)
             {
                 return true;
             }
-            float t = time;
-            if (t < 0f || t >= length && _speed >= 0f)
+            if (Time() >= length)
             {
-                _bEnabled = false;
-                _timeAtStart = 0f;
+                Stop();
                 return false;
             }
             return true;

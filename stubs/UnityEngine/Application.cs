@@ -37,11 +37,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return false; }
-        }
-
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.LinuxPlayer; }
@@ -90,16 +85,6 @@ namespace UnityEngine
         public static string dataPath
         {
             get { return persistentDataPath + "/Data"; }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return dataPath + "/StreamingAssets"; }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return persistentDataPath + "/Cache"; }
         }
         #endregion
 

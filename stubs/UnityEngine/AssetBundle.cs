@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: AssetBundle, a package of assets loaded at run time. The repo holds no real
-// bundles, so a bundle here is its name plus the names of the assets it holds: a bundle file (or downloaded
-// data) that is text lists one asset name a line; other data gives a bundle with no list. LoadAsset returns the
+// bundles, so a bundle here is its name plus the names of the assets it holds: downloaded data (UnityWebRequest,
+// WWW) that is text lists one asset name a line; other data gives a bundle with no list. LoadAsset returns the
 // asset that the host put there (Register), else for a listed name (or any name, when the bundle has no list)
 // a blank placeholder of the asked type (Material, Mesh, Sprite, AudioClip, Texture2D ...; the same one each
 // time); GameObjects and components are not made up (null), as no prefab exists. Asking for the
@@ -55,19 +55,6 @@ namespace UnityEngine
         }
         #endregion
 
-        #region Loading bundles
-        /// <summary>The bundle in the file at path; null if there is no such file.</summary>
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
-            {
-                Debug.LogError("Unable to open archive file: " + path);
-                return null;
-            }
-            return FromData(Path.GetFileName(path), File.ReadAllBytes(path));
-        }
-        #endregion
-
         #region Assets
         public string[] GetAllAssetNames()
         {
@@ -79,7 +66,7 @@ namespace UnityEngine
             return LoadAsset(name, typeof(T)) as T;
         }
 
-        public Object LoadAsset(string name, Type type)
+        private Object LoadAsset(string name, Type type)
         {
             if (name == null)
             {

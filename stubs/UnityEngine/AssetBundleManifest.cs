@@ -42,10 +42,5 @@ namespace UnityEngine
             int index = _bundles.IndexOf(assetBundleName);
             return index < 0 ? new Hash128() : _hashes[index];
         }
-
-        public string[] GetAllDependencies(string assetBundleName)
-        {
-            return new string[0];
-        }
     }
 }

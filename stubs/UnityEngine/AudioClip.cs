@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         #region Fields
         private int _samples;
-        private int _channels = 1;
         private int _frequency = 44100;
         #endregion
 
@@ -15,21 +14,6 @@ namespace UnityEngine
         {
             get { return _frequency == 0 ? 0f : (float)_samples / _frequency; }
         }
-
-        public int samples
-        {
-            get { return _samples; }
-        }
-
-        public int channels
-        {
-            get { return _channels; }
-        }
-
-        public int frequency
-        {
-            get { return _frequency; }
-        }
         #endregion
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -37,7 +21,6 @@ namespace UnityEngine
             AudioClip clip = new AudioClip();
             clip.name = name;
             clip._samples = lengthSamples;
-            clip._channels = channels;
             clip._frequency = frequency;
             return clip;
         }

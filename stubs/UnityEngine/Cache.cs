@@ -26,16 +26,6 @@ namespace UnityEngine
         {
             get { return _path != null && Caching.IsKnown(_path); }
         }
-
-        public bool ready
-        {
-            get { return valid && Directory.Exists(_path); }
-        }
-
-        public bool readOnly
-        {
-            get { return false; }
-        }
         #endregion
 
         #region Equality

@@ -50,11 +50,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool ready
-        {
-            get { return true; }
-        }
-
         /// <summary>The cache at path if Caching knows it, else an invalid one.</summary>
         public static Cache GetCacheByPath(string cachePath)
         {
@@ -120,16 +115,6 @@ namespace UnityEngine
                 {
                     Directory.Delete(version, true);
                 }
-            }
-            return true;
-        }
-
-        public static bool ClearCache()
-        {
-            string path = currentCacheForWriting.path;
-            foreach (string folder in Directory.GetDirectories(path))
-            {
-                Directory.Delete(folder, true);
             }
             return true;
         }

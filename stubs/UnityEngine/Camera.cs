@@ -13,8 +13,6 @@ namespace UnityEngine
         private float _orthographicSize = 5f;
         private float _nearClipPlane = 0.3f;
         private float _farClipPlane = 1000f;
-        private int _cullingMask = -1;
-        private Color _backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         private float _aspect = -1f;
         #endregion
 
@@ -33,28 +31,6 @@ namespace UnityEngine
                 }
                 return null;
             }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                System.Collections.Generic.List<Camera> cameras = new System.Collections.Generic.List<Camera>();
-                foreach (Object o in FindObjectsOfType(typeof(Camera)))
-                {
-                    Camera camera = (Camera)o;
-                    if (camera.isActiveAndEnabled)
-                    {
-                        cameras.Add(camera);
-                    }
-                }
-                return cameras.ToArray();
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
         }
         #endregion
 
@@ -95,18 +71,6 @@ namespace UnityEngine
             set { _farClipPlane = value; }
         }
 
-        public int cullingMask
-        {
-            get { return _cullingMask; }
-            set { _cullingMask = value; }
-        }
-
-        public Color backgroundColor
-        {
-            get { return _backgroundColor; }
-            set { _backgroundColor = value; }
-        }
-
         /// <summary>Width over height: the screen's unless set.</summary>
         public float aspect
         {
@@ -114,17 +78,12 @@ namespace UnityEngine
             set { _aspect = value; }
         }
 
-        public void ResetAspect()
-        {
-            _aspect = -1f;
-        }
-
-        public int pixelWidth
+        private int pixelWidth
         {
             get { return Screen.width; }
         }
 
-        public int pixelHeight
+        private int pixelHeight
         {
             get { return Screen.height; }
         }
@@ -137,7 +96,7 @@ namespace UnityEngine
             return _bOrthographic ? _orthographicSize : Mathf.Tan(_fieldOfView * 0.5f * Mathf.Deg2Rad);
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 position)
+        private Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             float halfHeight = HalfHeight();
@@ -159,7 +118,7 @@ namespace UnityEngine
         }
 
         /// <summary>The world point at viewport (x, y) and z world units in front of the camera.</summary>
-        public Vector3 ViewportToWorldPoint(Vector3 position)
+        private Vector3 ViewportToWorldPoint(Vector3 position)
         {
             float x = position.x * 2f - 1f;
             float y = position.y * 2f - 1f;
@@ -171,7 +130,7 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Ray ViewportPointToRay(Vector3 position)
+        private Ray ViewportPointToRay(Vector3 position)
         {
             float x = position.x * 2f - 1f;
             float y = position.y * 2f - 1f;
@@ -192,7 +151,7 @@ namespace UnityEngine
             return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 position)
+        private Vector3 ViewportToScreenPoint(Vector3 position)
         {
             return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
         }

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine: Collider, the shape that clicks and touches hit (no physics runs here); keeps
-// enabled and isTrigger, and bounds is its world box.
+// enabled, and bounds is its world box.
 namespace UnityEngine
 {
     public class Collider : Component
     {
         #region Fields
         private bool _bEnabled = true;
-        private bool _bIsTrigger;
         #endregion
 
         #region Properties
@@ -14,12 +13,6 @@ namespace UnityEngine
         {
             get { return _bEnabled; }
             set { _bEnabled = value; }
-        }
-
-        public bool isTrigger
-        {
-            get { return _bIsTrigger; }
-            set { _bIsTrigger = value; }
         }
 
         public Bounds bounds

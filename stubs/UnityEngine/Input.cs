@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Input, read by the game each frame. Nothing is pressed until the start program
-// or a test sets it: PressKey/ReleaseKey (mouse buttons are KeyCode.Mouse0..6), SetMousePosition, SetTouches,
-// SetAxis. A press or release made between frames shows in GetKeyDown/GetKeyUp during the next frame (the
+// or a test sets it: PressKey/ReleaseKey (mouse buttons are KeyCode.Mouse0..6), SetMousePosition, SetTouches.
+// A press or release made between frames shows in GetKeyDown/GetKeyUp during the next frame (the
 // first frame, by Time.frameCount, in which Input is read), as a key event does in Unity; GetKey holds while
 // the key stays pressed.
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_pendingUp = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_downThisFrame = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_upThisFrame = new HashSet<KeyCode>();
-        private static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         private static Touch[] s_touches = new Touch[0];
         private static Vector3 s_mousePosition;
         private static int s_frame = -1;
@@ -48,12 +47,7 @@ namespace UnityEngine
             s_touches = touches ?? new Touch[0];
         }
 
-        public static void SetAxis(string axisName, float value)
-        {
-            s_axes[axisName] = value;
-        }
-
-        /// <summary>Back to nothing pressed, no touches, axes at 0, mouse at the origin.</summary>
+        /// <summary>Back to nothing pressed, no touches, mouse at the origin.</summary>
         public static void ResetInputState()
         {
             s_held.Clear();
@@ -61,7 +55,6 @@ namespace UnityEngine
             s_pendingUp.Clear();
             s_downThisFrame.Clear();
             s_upThisFrame.Clear();
-            s_axes.Clear();
             s_touches = new Touch[0];
             s_mousePosition = Vector3.zero;
         }
@@ -102,15 +95,6 @@ namespace UnityEngine
             return s_upThisFrame.Contains(key);
         }
 
-        public static bool anyKey
-        {
-            get
-            {
-                Refresh();
-                return s_held.Count > 0;
-            }
-        }
-
         public static bool anyKeyDown
         {
             get
@@ -125,21 +109,6 @@ namespace UnityEngine
         public static Vector3 mousePosition
         {
             get { return s_mousePosition; }
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return GetKey(KeyCode.Mouse0 + button);
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return GetKeyDown(KeyCode.Mouse0 + button);
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return GetKeyUp(KeyCode.Mouse0 + button);
         }
         #endregion
 
@@ -157,19 +126,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             return s_touches[index];
-        }
-        #endregion
-
-        #region Axes
-        public static float GetAxis(string axisName)
-        {
-            float value;
-            return s_axes.TryGetValue(axisName, out value) ? value : 0f;
-        }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
         }
         #endregion
     }

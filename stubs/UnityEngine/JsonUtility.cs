@@ -13,23 +13,17 @@ namespace UnityEngine
     public static class JsonUtility
     {
         #region Fields
-        private static readonly JsonSerializerOptions s_options = CreateOptions(false);
-        private static readonly JsonSerializerOptions s_prettyOptions = CreateOptions(true);
+        private static readonly JsonSerializerOptions s_options = CreateOptions();
         #endregion
 
         #region API
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null)
             {
                 return string.Empty;
             }
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_prettyOptions : s_options);
+            return JsonSerializer.Serialize(obj, obj.GetType(), s_options);
         }
 
         public static T FromJson<T>(string json)
@@ -37,7 +31,7 @@ namespace UnityEngine
             return (T)FromJson(json, typeof(T));
         }
 
-        public static object FromJson(string json, Type type)
+        private static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json))
             {
@@ -45,36 +39,15 @@ namespace UnityEngine
             }
             return JsonSerializer.Deserialize(json, type, s_options);
         }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            object source = FromJson(json, objectToOverwrite.GetType());
-            if (source == null)
-            {
-                return;
-            }
-            using (JsonDocument document = JsonDocument.Parse(json))
-            {
-                foreach (FieldInfo f in SerializedFields(objectToOverwrite.GetType()))
-                {
-                    JsonElement unused;
-                    if (document.RootElement.TryGetProperty(f.Name, out unused))
-                    {
-                        f.SetValue(objectToOverwrite, f.GetValue(source));
-                    }
-                }
-            }
-        }
         #endregion
 
         #region Field rules
-        private static JsonSerializerOptions CreateOptions(bool bIndented)
+        private static JsonSerializerOptions CreateOptions()
         {
             DefaultJsonTypeInfoResolver resolver = new DefaultJsonTypeInfoResolver();
             resolver.Modifiers.Add(UseSerializedFields);
             JsonSerializerOptions options = new JsonSerializerOptions();
             options.TypeInfoResolver = resolver;
-            options.WriteIndented = bIndented;
             options.NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals;
             options.UnmappedMemberHandling = JsonUnmappedMemberHandling.Skip;
             return options;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: LayerMask, a bit set of layers, and the layer names: 0 Default,
+// Stand-in for the Unity engine: LayerMask, here the layer names: 0 Default,
 // 1 TransparentFX, 2 Ignore Raycast, 4 Water, 5 UI (Unity's built-in ones). The project's own layer names live
 // in its settings, which the repo lacks: NameToLayer gives a name it has not seen the next free user layer
 // (8..31), so the names the code uses keep distinct numbers and read back through LayerToName.
@@ -11,15 +11,6 @@ namespace UnityEngine
     {
         #region Fields
         private static readonly string[] s_names = CreateNames();
-        private int _mask;
-        #endregion
-
-        #region Properties
-        public int value
-        {
-            get { return _mask; }
-            set { _mask = value; }
-        }
         #endregion
 
         #region Layers
@@ -52,20 +43,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string layerName in layerNames)
-            {
-                int layer = NameToLayer(layerName);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
-        }
-
         private static string[] CreateNames()
         {
             string[] names = new string[32];
@@ -79,20 +56,6 @@ namespace UnityEngine
             names[4] = "Water";
             names[5] = "UI";
             return names;
-        }
-        #endregion
-
-        #region Conversions
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask._mask;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask mask;
-            mask._mask = intVal;
-            return mask;
         }
         #endregion
     }

@@ -7,7 +7,6 @@ namespace UnityEngine
         private float _intensity = 1f;
         private float _range = 10f;
         private float _spotAngle = 30f;
-        private Color _color = Color.white;
         #endregion
 
         #region Properties
@@ -27,12 +26,6 @@ namespace UnityEngine
         {
             get { return _spotAngle; }
             set { _spotAngle = value; }
-        }
-
-        public Color color
-        {
-            get { return _color; }
-            set { _color = value; }
         }
         #endregion
     }

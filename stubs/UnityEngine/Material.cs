@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Material, a placeholder that keeps its shader and the values set on it
-// (floats, colours, textures, texture offsets and scales, keywords) so that they read back (nothing is drawn).
-// color is the "_Color" property and mainTexture "_MainTex", as in Unity.
+// (floats, colours, textures, texture offsets and scales, keywords; nothing is drawn). color is the "_Color"
+// property and mainTexture "_MainTex", as in Unity.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,7 +15,6 @@ namespace UnityEngine
         private readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
         private readonly Dictionary<string, Vector2> _scales = new Dictionary<string, Vector2>();
         private readonly HashSet<string> _keywords = new HashSet<string>();
-        private int _renderQueue = 2000;
         #endregion
 
         #region Constructors
@@ -40,17 +39,10 @@ namespace UnityEngine
             _offsets = new Dictionary<string, Vector2>(source._offsets);
             _scales = new Dictionary<string, Vector2>(source._scales);
             _keywords = new HashSet<string>(source._keywords);
-            _renderQueue = source._renderQueue;
         }
         #endregion
 
         #region Properties
-        public Shader shader
-        {
-            get { return _shader; }
-            set { _shader = value; }
-        }
-
         public Color color
         {
             get { return GetColor("_Color"); }
@@ -62,59 +54,20 @@ namespace UnityEngine
             get { return GetTexture("_MainTex"); }
             set { SetTexture("_MainTex", value); }
         }
-
-        public Vector2 mainTextureOffset
-        {
-            get { return GetTextureOffset("_MainTex"); }
-            set { SetTextureOffset("_MainTex", value); }
-        }
-
-        public Vector2 mainTextureScale
-        {
-            get { return GetTextureScale("_MainTex"); }
-            set { SetTextureScale("_MainTex", value); }
-        }
-
-        public int renderQueue
-        {
-            get { return _renderQueue; }
-            set { _renderQueue = value; }
-        }
         #endregion
 
         #region Values
-        public bool HasProperty(string propertyName)
-        {
-            return _floats.ContainsKey(propertyName) || _colors.ContainsKey(propertyName) || _textures.ContainsKey(propertyName);
-        }
-
         public void SetFloat(string propertyName, float value)
         {
             _floats[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            return _floats.TryGetValue(propertyName, out value) ? value : 0f;
-        }
-
-        public void SetInt(string propertyName, int value)
-        {
-            _floats[propertyName] = value;
-        }
-
-        public int GetInt(string propertyName)
-        {
-            return (int)GetFloat(propertyName);
-        }
-
-        public void SetColor(string propertyName, Color value)
+        private void SetColor(string propertyName, Color value)
         {
             _colors[propertyName] = value;
         }
 
-        public Color GetColor(string propertyName)
+        private Color GetColor(string propertyName)
         {
             Color value;
             return _colors.TryGetValue(propertyName, out value) ? value : Color.white;
@@ -125,7 +78,7 @@ namespace UnityEngine
             _textures[propertyName] = value;
         }
 
-        public Texture GetTexture(string propertyName)
+        private Texture GetTexture(string propertyName)
         {
             Texture value;
             return _textures.TryGetValue(propertyName, out value) ? value : null;
@@ -136,21 +89,9 @@ namespace UnityEngine
             _offsets[propertyName] = value;
         }
 
-        public Vector2 GetTextureOffset(string propertyName)
-        {
-            Vector2 value;
-            return _offsets.TryGetValue(propertyName, out value) ? value : Vector2.zero;
-        }
-
         public void SetTextureScale(string propertyName, Vector2 value)
         {
             _scales[propertyName] = value;
-        }
-
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            Vector2 value;
-            return _scales.TryGetValue(propertyName, out value) ? value : Vector2.one;
         }
         #endregion
 
@@ -158,16 +99,6 @@ namespace UnityEngine
         public void EnableKeyword(string keyword)
         {
             _keywords.Add(keyword);
-        }
-
-        public void DisableKeyword(string keyword)
-        {
-            _keywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return _keywords.Contains(keyword);
         }
         #endregion
     }

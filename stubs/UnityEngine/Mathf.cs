@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         #region Constants
         public const float PI = (float)Math.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static readonly float Epsilon = float.Epsilon;
@@ -18,21 +16,12 @@ namespace UnityEngine
         public static float Sin(float f) { return MathF.Sin(f); }
         public static float Cos(float f) { return MathF.Cos(f); }
         public static float Tan(float f) { return MathF.Tan(f); }
-        public static float Asin(float f) { return MathF.Asin(f); }
         public static float Acos(float f) { return MathF.Acos(f); }
-        public static float Atan(float f) { return MathF.Atan(f); }
         public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
-        public static float Sqrt(float f) { return MathF.Sqrt(f); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
-        public static float Pow(float f, float p) { return MathF.Pow(f, p); }
         public static float Exp(float power) { return MathF.Exp(power); }
-        public static float Log(float f) { return MathF.Log(f); }
-        public static float Log(float f, float p) { return MathF.Log(f) / MathF.Log(p); }
-        public static float Log10(float f) { return MathF.Log10(f); }
-        public static float Ceil(float f) { return MathF.Ceiling(f); }
         public static float Floor(float f) { return MathF.Floor(f); }
-        public static float Round(float f) { return MathF.Round(f, MidpointRounding.ToEven); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
@@ -42,38 +31,6 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
-
-        public static float Min(params float[] values)
-        {
-            if (values.Length == 0) { return 0f; }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++) { if (values[i] < m) { m = values[i]; } }
-            return m;
-        }
-
-        public static int Min(params int[] values)
-        {
-            if (values.Length == 0) { return 0; }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++) { if (values[i] < m) { m = values[i]; } }
-            return m;
-        }
-
-        public static float Max(params float[] values)
-        {
-            if (values.Length == 0) { return 0f; }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++) { if (values[i] > m) { m = values[i]; } }
-            return m;
-        }
-
-        public static int Max(params int[] values)
-        {
-            if (values.Length == 0) { return 0; }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++) { if (values[i] > m) { m = values[i]; } }
-            return m;
-        }
 
         public static float Clamp(float value, float min, float max)
         {
@@ -95,19 +52,6 @@ namespace UnityEngine
         }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-
-        public static float InverseLerp(float a, float b, float value)
-        {
-            return a != b ? Clamp01((value - a) / (b - a)) : 0f;
-        }
-
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float delta = Repeat(b - a, 360f);
-            if (delta > 180f) { delta -= 360f; }
-            return a + delta * Clamp01(t);
-        }
 
         public static float MoveTowards(float current, float target, float maxDelta)
         {
@@ -120,33 +64,6 @@ namespace UnityEngine
             t = Clamp01(t);
             t = -2f * t * t * t + 3f * t * t;
             return to * t + from * (1f - t);
-        }
-
-        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            smoothTime = Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime;
-            float x = omega * deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            float change = current - target;
-            float originalTo = target;
-            float maxChange = maxSpeed * smoothTime;
-            change = Clamp(change, -maxChange, maxChange);
-            target = current - change;
-            float temp = (currentVelocity + omega * change) * deltaTime;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            float output = target + (change + temp) * exp;
-            if (originalTo - current > 0f == output > originalTo)
-            {
-                output = originalTo;
-                currentVelocity = (output - originalTo) / deltaTime;
-            }
-            return output;
-        }
-
-        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
         }
 
         public static float Repeat(float t, float length)
@@ -171,8 +88,6 @@ namespace UnityEngine
         {
             return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8f);
         }
-
-        public static bool IsPowerOfTwo(int value) { return value > 0 && (value & (value - 1)) == 0; }
 
         public static int NextPowerOfTwo(int value)
         {

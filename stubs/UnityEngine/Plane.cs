@@ -23,31 +23,7 @@ namespace UnityEngine
             _distance = d;
         }
 
-        #region Properties
-        public Vector3 normal
-        {
-            get { return _normal; }
-            set { _normal = value; }
-        }
-
-        public float distance
-        {
-            get { return _distance; }
-            set { _distance = value; }
-        }
-        #endregion
-
         #region Methods
-        public float GetDistanceToPoint(Vector3 point)
-        {
-            return Vector3.Dot(_normal, point) + _distance;
-        }
-
-        public bool GetSide(Vector3 point)
-        {
-            return GetDistanceToPoint(point) > 0f;
-        }
-
         /// <summary>Distance along the ray to the plane; false (and 0) when the ray is parallel, negative
         /// distance and false when the plane is behind the ray.</summary>
         public bool Raycast(Ray ray, out float enter)

@@ -26,11 +26,6 @@ namespace UnityEngine
         #endregion
 
         #region Get
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             lock (s_lock)
@@ -38,11 +33,6 @@ namespace UnityEngine
                 int value;
                 return Current().ints.TryGetValue(key, out value) ? value : defaultValue;
             }
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
         }
 
         public static float GetFloat(string key, float defaultValue)
@@ -114,16 +104,6 @@ namespace UnityEngine
             lock (s_lock)
             {
                 Write(RemoveEverywhere(key));
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_lock)
-            {
-                Current();
-                s_store = new Store();
-                Write(s_store);
             }
         }
 

@@ -7,9 +7,8 @@ namespace UnityEngine
 {
     public static class Random
     {
-        /// <summary>The generator's whole state, to save and restore a sequence.</summary>
-        [Serializable]
-        public struct State
+        /// <summary>The generator's whole state.</summary>
+        private struct State
         {
             internal uint s0;
             internal uint s1;
@@ -19,26 +18,12 @@ namespace UnityEngine
 
         #region Fields
         private static State s_state = Seeded(Environment.TickCount);
-        private static int s_seed;
         #endregion
 
         #region State
         public static void InitState(int seed)
         {
-            s_seed = seed;
             s_state = Seeded(seed);
-        }
-
-        public static int seed
-        {
-            get { return s_seed; }
-            set { InitState(value); }
-        }
-
-        public static State state
-        {
-            get { return s_state; }
-            set { s_state = value; }
         }
 
         private static State Seeded(int seed)
@@ -99,7 +84,7 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 onUnitSphere
+        private static Vector3 onUnitSphere
         {
             get
             {
@@ -107,29 +92,6 @@ namespace UnityEngine
                 float angle = Range(0f, 2f * Mathf.PI);
                 float r = MathF.Sqrt(1f - z * z);
                 return new Vector3(r * MathF.Cos(angle), r * MathF.Sin(angle), z);
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = MathF.Sqrt(value);
-                return new Vector2(r * MathF.Cos(angle), r * MathF.Sin(angle));
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                float u1 = value;
-                float u2 = value * 2f * Mathf.PI;
-                float u3 = value * 2f * Mathf.PI;
-                float a = MathF.Sqrt(1f - u1);
-                float b = MathF.Sqrt(u1);
-                return new Quaternion(a * MathF.Sin(u2), a * MathF.Cos(u2), b * MathF.Sin(u3), b * MathF.Cos(u3));
             }
         }
         #endregion

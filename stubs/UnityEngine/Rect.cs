@@ -21,35 +21,11 @@ namespace UnityEngine
             _height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y)
-        {
-        }
-
         #region Properties
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
         public float x { get { return _x; } set { _x = value; } }
         public float y { get { return _y; } set { _y = value; } }
         public float width { get { return _width; } set { _width = value; } }
         public float height { get { return _height; } set { _height = value; } }
-
-        public Vector2 position
-        {
-            get { return new Vector2(_x, _y); }
-            set { _x = value.x; _y = value.y; }
-        }
-
-        public Vector2 size
-        {
-            get { return new Vector2(_width, _height); }
-            set { _width = value.x; _height = value.y; }
-        }
-
-        public Vector2 center
-        {
-            get { return new Vector2(_x + _width / 2f, _y + _height / 2f); }
-            set { _x = value.x - _width / 2f; _y = value.y - _height / 2f; }
-        }
 
         public float xMin
         {
@@ -73,23 +49,6 @@ namespace UnityEngine
         {
             get { return _y + _height; }
             set { _height = value - _y; }
-        }
-        #endregion
-
-        #region Methods
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return Contains(new Vector2(point.x, point.y));
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
         }
         #endregion
 

@@ -12,7 +12,6 @@ namespace UnityEngine
         private bool _bOwnsMaterial;
         private int _sortingOrder;
         private string _sortingLayerName = "Default";
-        private int _sortingLayerID;
         #endregion
 
         #region Properties
@@ -20,11 +19,6 @@ namespace UnityEngine
         {
             get { return _bEnabled; }
             set { _bEnabled = value; }
-        }
-
-        public bool isVisible
-        {
-            get { return _bEnabled && gameObject != null && gameObject.activeInHierarchy; }
         }
 
         public Material sharedMaterial
@@ -59,30 +53,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])_sharedMaterials.Clone(); }
-            set
-            {
-                _sharedMaterials = value == null ? new Material[0] : (Material[])value.Clone();
-                _bOwnsMaterial = false;
-            }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                Material unused = material;
-                return (Material[])_sharedMaterials.Clone();
-            }
-            set
-            {
-                _sharedMaterials = value == null ? new Material[0] : (Material[])value.Clone();
-                _bOwnsMaterial = true;
-            }
-        }
-
         public int sortingOrder
         {
             get { return _sortingOrder; }
@@ -93,12 +63,6 @@ namespace UnityEngine
         {
             get { return _sortingLayerName; }
             set { _sortingLayerName = value ?? "Default"; }
-        }
-
-        public int sortingLayerID
-        {
-            get { return _sortingLayerID; }
-            set { _sortingLayerID = value; }
         }
 
         /// <summary>The world-space box: LocalBounds scaled, rotated and moved by the transform.</summary>

@@ -6,6 +6,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
     {
-
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: SpriteRenderer, shows a sprite with a tint and flips (draws nothing, keeps
-// the values); its bounds are those of the sprite.
+// Stand-in for the Unity engine: SpriteRenderer, shows a sprite with a tint (draws nothing, keeps the values);
+// its bounds are those of the sprite.
 namespace UnityEngine
 {
     public class SpriteRenderer : Renderer
@@ -7,8 +7,6 @@ namespace UnityEngine
         #region Fields
         private Sprite _sprite;
         private Color _color = Color.white;
-        private bool _bFlipX;
-        private bool _bFlipY;
         #endregion
 
         #region Properties
@@ -22,18 +20,6 @@ namespace UnityEngine
         {
             get { return _color; }
             set { _color = value; }
-        }
-
-        public bool flipX
-        {
-            get { return _bFlipX; }
-            set { _bFlipX = value; }
-        }
-
-        public bool flipY
-        {
-            get { return _bFlipY; }
-            set { _bFlipY = value; }
         }
         #endregion
 

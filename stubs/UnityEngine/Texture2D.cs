@@ -9,9 +9,6 @@ namespace UnityEngine
 {
     public class Texture2D : Texture
     {
-        #region Fields
-        private TextureFormat _format = TextureFormat.RGBA32;
-        #endregion
 
         public Texture2D() : this(2, 2)
         {
@@ -27,28 +24,9 @@ namespace UnityEngine
         {
             _width = width;
             _height = height;
-            _format = textureFormat;
         }
-
-        #region Properties
-        public TextureFormat format
-        {
-            get { return _format; }
-        }
-        #endregion
 
         #region Methods
-        public void Apply()
-        {
-        }
-
-        public bool Resize(int width, int height)
-        {
-            _width = width;
-            _height = height;
-            return true;
-        }
-
         /// <summary>Takes the picture's size from PNG or JPEG bytes; false if the data is neither.</summary>
         public bool LoadImage(byte[] data)
         {

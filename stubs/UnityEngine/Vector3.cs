@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Vector3, a 3D vector with real maths (arithmetic, length, dot/cross,
-// interpolation, distances, angles). == compares with Unity's tolerance (squared distance below 1e-10).
+// interpolation, distance). == compares with Unity's tolerance (squared distance below 1e-10).
 using System;
 using System.Globalization;
 
@@ -8,7 +8,7 @@ namespace UnityEngine
     [Serializable]
     public struct Vector3 : IEquatable<Vector3>
     {
-        public const float kEpsilon = 0.00001f;
+        private const float kEpsilon = 0.00001f;
 
         #region Fields
         public float x;
@@ -34,13 +34,8 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-        public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
-        public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
         #endregion
 
         #region Properties
@@ -74,33 +69,16 @@ namespace UnityEngine
         #endregion
 
         #region Methods
-        public void Set(float newX, float newY, float newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
-        }
-
         public void Normalize()
         {
             this = Normalize(this);
         }
 
-        public void Scale(Vector3 scale)
-        {
-            x *= scale.x;
-            y *= scale.y;
-            z *= scale.z;
-        }
-
-        public static Vector3 Normalize(Vector3 value)
+        private static Vector3 Normalize(Vector3 value)
         {
             float mag = value.magnitude;
             return mag > kEpsilon ? value / mag : zero;
         }
-
-        public static float Magnitude(Vector3 vector) { return vector.magnitude; }
-        public static float SqrMagnitude(Vector3 vector) { return vector.sqrMagnitude; }
 
         public static float Dot(Vector3 lhs, Vector3 rhs)
         {
@@ -137,102 +115,9 @@ namespace UnityEngine
             return LerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
-        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
+        private static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        /// <summary>Spherical interpolation: rotates the direction and interpolates the length.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float magA = a.magnitude;
-            float magB = b.magnitude;
-            if (magA < kEpsilon || magB < kEpsilon)
-            {
-                return LerpUnclamped(a, b, t);
-            }
-            Vector3 dirA = a / magA;
-            Vector3 dirB = b / magB;
-            float angle = MathF.Acos(Mathf.Clamp(Dot(dirA, dirB), -1f, 1f));
-            float length = magA + (magB - magA) * t;
-            if (angle < kEpsilon)
-            {
-                return LerpUnclamped(dirA, dirB, t).normalized * length;
-            }
-            Vector3 axis = Cross(dirA, dirB);
-            if (axis.sqrMagnitude < kEpsilon)
-            {
-                axis = MathF.Abs(dirA.x) < 0.9f ? Cross(dirA, right) : Cross(dirA, up);
-            }
-            return Quaternion.AngleAxis(angle * t * Mathf.Rad2Deg, axis) * dirA * length;
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 delta = target - current;
-            float dist = delta.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f)
-            {
-                return target;
-            }
-            return current + delta / dist * maxDistanceDelta;
-        }
-
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            float vx = currentVelocity.x;
-            float vy = currentVelocity.y;
-            float vz = currentVelocity.z;
-            Vector3 result = new Vector3(
-                Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-                Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-                Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-            currentVelocity = new Vector3(vx, vy, vz);
-            return result;
-        }
-
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-        }
-
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            return vector.sqrMagnitude > maxLength * maxLength ? vector.normalized * maxLength : vector;
-        }
-
-        /// <summary>Unsigned angle in degrees between two vectors.</summary>
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float denominator = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < 1e-15f)
-            {
-                return 0f;
-            }
-            return MathF.Acos(Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f)) * Mathf.Rad2Deg;
-        }
-
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float angle = Angle(from, to);
-            return Dot(axis, Cross(from, to)) < 0f ? -angle : angle;
-        }
-
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sqrMag = Dot(onNormal, onNormal);
-            return sqrMag < Mathf.Epsilon ? zero : onNormal * Dot(vector, onNormal) / sqrMag;
-        }
-
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-        {
-            return vector - Project(vector, planeNormal);
-        }
-
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-        {
-            return -2f * Dot(inNormal, inDirection) * inNormal + inDirection;
         }
         #endregion
 

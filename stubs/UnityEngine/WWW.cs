@@ -8,7 +8,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         #region Fields
         private readonly string _url;
@@ -26,18 +26,10 @@ namespace UnityEngine
         }
         #endregion
 
-        public WWW(string url) : this(url, (string)null)
-        {
-        }
-
-        public WWW(string url, byte[] postData) : this(url, postData == null ? null : Encoding.UTF8.GetString(postData))
-        {
-        }
-
-        private WWW(string url, string postData)
+        public WWW(string url)
         {
             _url = url;
-            WebTransport.Response response = WebTransport.Fetch(url, postData);
+            WebTransport.Response response = WebTransport.Fetch(url);
             _bytes = response.BOk ? response.Data : new byte[0];
             _error = response.BOk ? null : response.Error;
         }
@@ -48,30 +40,10 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public string url
-        {
-            get { return _url; }
-        }
-
-        public bool isDone
-        {
-            get { return true; }
-        }
-
-        public float progress
-        {
-            get { return 1f; }
-        }
-
         /// <summary>The reason the request failed; null when it succeeded.</summary>
         public string error
         {
             get { return _error; }
-        }
-
-        public byte[] bytes
-        {
-            get { return _bytes; }
         }
 
         public string text
@@ -91,16 +63,6 @@ namespace UnityEngine
                 return _assetBundle;
             }
         }
-
-        public Texture2D texture
-        {
-            get
-            {
-                Texture2D result = new Texture2D(2, 2);
-                LoadImageIntoTexture(result);
-                return result;
-            }
-        }
         #endregion
 
         /// <summary>Gives tex the size of the downloaded PNG or JPEG; a body that is neither leaves it as it was.</summary>
@@ -110,10 +72,6 @@ namespace UnityEngine
             {
                 tex.LoadImage(_bytes);
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

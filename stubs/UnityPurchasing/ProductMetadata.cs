@@ -1,23 +1,17 @@
-// Stand-in for Unity IAP: ProductMetadata, a store product's price and texts as the store gave them. No store
-// runs here, so none comes from a store (the game falls back to its own prices).
+// Stand-in for Unity IAP: ProductMetadata, a store product's price as the store gave it. No store runs here,
+// so none comes from a store (the game falls back to its own prices).
 namespace UnityEngine.Purchasing
 {
     public class ProductMetadata
     {
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
+        public ProductMetadata(string priceString, string currencyCode, decimal localizedPrice)
         {
             localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
             isoCurrencyCode = currencyCode;
             this.localizedPrice = localizedPrice;
         }
 
         public string localizedPriceString { get; internal set; }
-
-        public string localizedTitle { get; internal set; }
-
-        public string localizedDescription { get; internal set; }
 
         public string isoCurrencyCode { get; internal set; }
 

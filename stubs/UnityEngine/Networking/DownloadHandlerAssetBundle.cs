@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: DownloadHandlerAssetBundle, turns a downloaded body into an AssetBundle
-// (see AssetBundle for what a bundle holds here). With a version hash the body is kept in Caching's folder, and
-// a version already cached there is used without downloading.
+// (see AssetBundle for what a bundle holds here). With a version hash the body is kept in Caching's folder.
 namespace UnityEngine.Networking
 {
     public class DownloadHandlerAssetBundle : DownloadHandler
@@ -10,26 +9,15 @@ namespace UnityEngine.Networking
         private AssetBundle _assetBundle;
         #endregion
 
-        public DownloadHandlerAssetBundle(string url, uint crc) : this(url, new Hash128(), crc)
-        {
-        }
-
-        public DownloadHandlerAssetBundle(string url, Hash128 hash, uint crc)
+        internal DownloadHandlerAssetBundle(Hash128 hash)
         {
             _hash = hash;
-        }
-
-        #region Properties
-        public AssetBundle assetBundle
-        {
-            get { return _assetBundle; }
         }
 
         internal Hash128 Hash
         {
             get { return _hash; }
         }
-        #endregion
 
         public static AssetBundle GetContent(UnityWebRequest www)
         {

@@ -4,16 +4,5 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        private readonly UnityWebRequest _webRequest;
-
-        internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest)
-        {
-            _webRequest = webRequest;
-        }
-
-        public UnityWebRequest webRequest
-        {
-            get { return _webRequest; }
-        }
     }
 }

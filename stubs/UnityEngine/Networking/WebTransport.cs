@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: how UnityWebRequest and WWW reach an address (no network is used). In order:
-// the in-process hook UnityWebRequest.Handler answers (a non-null text is a success with that body); a
-// file:// URL or a path of this machine is read from disk; an http(s) address of this machine (localhost,
-// 127.x, ::1) is fetched from it; any other address fails as offline (error "offline").
+// the in-process hook UnityWebRequest.Handler answers (called with the URL and no posted text; a non-null text
+// is a success with that body); a file:// URL or a path of this machine is read from disk; an http(s) address
+// of this machine (localhost, 127.x, ::1) is fetched from it; any other address fails as offline (error
+// "offline").
 using System;
 using System.IO;
 using System.Net;
@@ -23,7 +24,7 @@ namespace UnityEngine.Networking
             internal long ResponseCode;
         }
 
-        internal static Response Fetch(string url, string postData)
+        internal static Response Fetch(string url)
         {
             Response response = new Response();
             if (string.IsNullOrEmpty(url))
@@ -36,7 +37,7 @@ namespace UnityEngine.Networking
                 string answer;
                 try
                 {
-                    answer = handler(url, postData);
+                    answer = handler(url, null);
                 }
                 catch (Exception e)
                 {
@@ -65,7 +66,7 @@ namespace UnityEngine.Networking
             Uri uri;
             if (Uri.TryCreate(url, UriKind.Absolute, out uri) && (uri.Scheme == "http" || uri.Scheme == "https") && IsThisMachine(uri))
             {
-                return FetchFromThisMachine(uri, postData, response);
+                return FetchFromThisMachine(uri, response);
             }
             return Fail(response, OfflineError, 0);
         }
@@ -95,16 +96,14 @@ namespace UnityEngine.Networking
             return IPAddress.TryParse(uri.Host, out address) && IPAddress.IsLoopback(address);
         }
 
-        private static Response FetchFromThisMachine(Uri uri, string postData, Response response)
+        private static Response FetchFromThisMachine(Uri uri, Response response)
         {
             try
             {
                 using (HttpClient client = new HttpClient())
                 {
                     client.Timeout = TimeSpan.FromSeconds(10);
-                    HttpResponseMessage message = postData == null
-                        ? client.GetAsync(uri).GetAwaiter().GetResult()
-                        : client.PostAsync(uri, new StringContent(postData, Encoding.UTF8, "application/x-www-form-urlencoded")).GetAwaiter().GetResult();
+                    HttpResponseMessage message = client.GetAsync(uri).GetAwaiter().GetResult();
                     response.ResponseCode = (long)message.StatusCode;
                     response.Data = message.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
                     response.BOk = message.IsSuccessStatusCode;
