@@ -133,6 +133,8 @@ public class FriendListMenu : MonoBehaviour
         {
             UIEventListener.Get(challenge_.gameObject).onClick += x => ChallengeChosenFriend();
         }
+        // The panel starts closed; its button (FriendListMenuButton) opens it.
+        gameObject.SetActive(false);
     }
 
     private void OnDestroy()

@@ -200,6 +200,8 @@ public class GameDeck : DeckBuilderDeck
 			}
 		} else if (SceneInfo.InAdventure == true) {
 			Adventure.AdventureInfoPanel.Initiate (Deck.Current);
+		} else if (SceneInfo.InEvent == true) {
+			EventCampaign.ECPlayAgainstAIButton.SetEnabled (true);
 		}
 	}
 

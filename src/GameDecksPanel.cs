@@ -27,6 +27,46 @@ public class GameDecksPanel : MonoBehaviour
         if (_grid == null) _grid = GetComponentInChildren<UIGrid>();
     }
 
+    /// <summary>
+    /// A pre-match menu lists the player's decks: when the scene's manager has not filled the grid
+    /// already, the panel does it.
+    /// </summary>
+    void Start()
+    {
+        if (_grid != null && _grid.transform.childCount == 0)
+        {
+            CreateDecks();
+        }
+    }
+
+    /// <summary>
+    /// Creates a tile for each playable deck of the player, in the player's order; the player
+    /// picks one by clicking it.
+    /// </summary>
+    public static void CreateDecks()
+    {
+        GameDeck.ResetStaticVariables();
+        if (StorageGameMenu.Instance == null)
+        {
+            StorageManager.InstantiateGameMenuResources();
+        }
+
+        if (UserProfile.CurrentData == null || UserProfile.CurrentData.Decks == null)
+        {
+            RWDebug.LogWarning("GameDecksPanel.CreateDecks: the player has no decks");
+            return;
+        }
+
+        foreach (Deck deck_ in UserProfile.CurrentData.Decks)
+        {
+            if (deck_ == null || !deck_.GetIsPlayable())
+            {
+                continue;
+            }
+            GameDeck.Create(deck_);
+        }
+    }
+
     void OnDestroy()
     {
         if (instance == this)

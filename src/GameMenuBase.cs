@@ -27,21 +27,6 @@ public abstract class GameMenuBase<T> : MonoBehaviour where T : GameMenuBase<T>
     /// </summary>
     protected void InitiateDecks()
     {
-        GameDeck.ResetStaticVariables();
-
-        if (UserProfile.CurrentData == null || UserProfile.CurrentData.Decks == null)
-        {
-            RWDebug.LogWarning(typeof(T).Name + ".InitiateDecks: the player has no decks");
-            return;
-        }
-
-        foreach (Deck deck_ in UserProfile.CurrentData.Decks)
-        {
-            if (deck_ == null || !deck_.GetIsPlayable())
-            {
-                continue;
-            }
-            GameDeck.Create(deck_);
-        }
+        GameDecksPanel.CreateDecks();
     }
 }

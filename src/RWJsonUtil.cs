@@ -80,7 +80,7 @@ public static class RWJsonUtil {
         if (error_ == null) {
             error_ = json_.GetField("USERNAME");
             if (error_ != null && error_.str == "TAKEN") {
-                updatedErrorMessage = Constants.LOGIN_MESSAGES.SERVER_RESPONSE.EmailAlreadyExists.ToString();
+                updatedErrorMessage = Constants.LOGIN_MESSAGES.SERVER_RESPONSE.UsernameAlreadyExists.ToString();
             }
         }
         if (error_ == null) {

@@ -134,7 +134,8 @@ public class RWPlayer : Person
     /// "timeLeftBeforeCanResetAdventure" (ms), "questsGroup", "regularQuests", "achievements",
     /// "canCollectDailyReward", "lastClaimedDailyRewardIndex", "timeLeftBeforeCanClaimDailyReward"
     /// (ms), "lastMatchType", "lastUsedDeck", "currentCardBack", "newCards",
-    /// "registeredInThisVersion", "connectedTo", "scriptData", "rank", "leaderboardRank". A key that is missing
+    /// "registeredInThisVersion", "connectedTo", "scriptData", "rank", "leaderboardRank", "timedOffers" (ms left
+    /// per offer). A key that is missing
     /// keeps the current value.
     /// </summary>
     public override void InitiateFromPlayerData(GSData playerData_)
@@ -147,6 +148,10 @@ public class RWPlayer : Person
         base.InitiateFromPlayerData(playerData_);
 
         lastInitiateFromPlayerDataCallTime = Time.time;
+
+        // The timed offers' times left count from lastInitiateFromPlayerDataCallTime.
+        if (playerData_.ContainsKey("timedOffers"))
+            RWTimedOffer.Initiate(playerData_.GetGSData("timedOffers"));
 
         if (playerData_.ContainsKey("playerId"))
             PlayerId = playerData_.GetString("playerId");

@@ -47,7 +47,7 @@ public static class RWPurchaseManager
 
     /// <summary>
     /// Buys one of the good with gold on the server; on success the gold the server consumed is
-    /// taken from the player before onSuccess_ runs.
+    /// taken from the player and the good is given locally before onSuccess_ runs.
     /// </summary>
     public static void BuyVirtualGoodWithGold(string shortCode_, Action<BuyVirtualGoodResponse> onSuccess_, Action<string> onFailed_)
     {
@@ -60,6 +60,12 @@ public static class RWPurchaseManager
             if (consumed_ > 0 && RWPlayer.Me != null)
             {
                 RWPlayer.Me.AddGold(-consumed_, true);
+            }
+            VirtualGood virtualGood_ = GetVirtualGood(shortCode_);
+            if (virtualGood_ != null)
+            {
+                virtualGood_.GiveLocally();
+                virtualGood_.RefreshVirtualGoodsView();
             }
             RWUtils.Run(onSuccess_, response_);
         },
@@ -89,7 +95,12 @@ public static class RWPurchaseManager
         switch (buyType_)
         {
             case Constants.VirtualGoodBuyType.gold:
-                BuyVirtualGoodWithGold(shortCode_, x => onPaid_(null, null), onNotPaid_);
+                // The gold purchase already gives the good locally.
+                BuyVirtualGoodWithGold(shortCode_, x =>
+                {
+                    ZalteNiaAnalytics.SendSuccessToBuy(virtualGood_, null, null);
+                    RWUtils.Run(onSuccess_);
+                }, onNotPaid_);
                 break;
 
             case Constants.VirtualGoodBuyType.paypal:

@@ -53,6 +53,27 @@ public class VSDisplay : TweenNotification
         {
             _textMesh_opponent.RWSetTextMultilanguage(ZalteNia.GameManager.Opponent.DisplayName, "VSDisplay opponent");
         }
-        Show(POSITION, true, STAY_DURATION);
+        Show(POSITION, true, STAY_DURATION, null, null, OnAnnounced);
+    }
+
+    /// <summary>
+    /// Once the banner has hidden, the starting hand is chosen: the redraw carousel with the first ten cards
+    /// of the deck, or straight to Ready when the carousel is skipped. The tutorial skips the carousel itself
+    /// after its opening messages.
+    /// </summary>
+    private static void OnAnnounced()
+    {
+        if (TutorialManager.InTutorialMode)
+        {
+            return;
+        }
+        if (ZalteNia.GamePlaySettingsManager.BSkipCarousel)
+        {
+            ZalteNia.RedrawCardsCarousel.SkipCarousel();
+        }
+        else
+        {
+            ZalteNia.RedrawCardsCarousel.InitiateForFirstTime();
+        }
     }
 }

@@ -15,13 +15,75 @@ public static class Prefabs
         Put("LoginObjects", "CreateAccountMenu", CreateAccountMenu);
         Put("LoginObjects", "ChooseLanguageMenu", ChooseLanguageMenu);
         Put("LoginObjects", "ResetPasswordScreen", ResetPasswordScreen);
+        Put("Global_Gameplay_Objects", "EscMenu", EscMenu);
+        Put("Global_Gameplay_Objects", "GlossaryPanel", GlossaryPanel);
         GameObject gameCard = Asset("GameCard", x => Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"));
         Put("Global_Gameplay_Objects", "StorageGame", x => Link(Add(x, "StorageGame"), "prefab_gameCard", gameCard));
+        Put("Global_Gameplay_Objects", "MeshesAndEffectsStorageGlobal", x =>
+        {
+            Component storage = Add(x, "MeshesAndEffectsStorageGlobal");
+            Link(storage, "Card_Back", new Mesh { name = "Card_Back" });
+            foreach (string rarity in new[] { "Basic", "Mythical", "Rare", "Unique", "Hero" })
+            {
+                Link(storage, "Card_RibbonShadow_" + rarity, new Sprite { name = "Card_RibbonShadow_" + rarity });
+            }
+            Link(storage, "SpellRibbonShadow", new Sprite { name = "SpellRibbonShadow" });
+            Link(storage, "CardsAtlas", new Material { name = "CardsAtlas" });
+        });
+        foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
+        {
+            Put("Global_Gameplay_Objects", "MeshesAndEffectsStorage" + race, x =>
+            {
+                Component storage = Add(x, "MeshesAndEffectsStorage" + race);
+                Link(storage, "ChosenCard_Frame_" + race, new Mesh { name = "ChosenCard_Frame_" + race });
+                Link(storage, "ChosenCard_Frame_" + race + "_Hover", new Mesh { name = "ChosenCard_Frame_" + race + "_Hover" });
+            });
+        }
+        Put("Global_Gameplay_Objects", "DailyRewardMenu", DailyRewardMenu);
+        Put("Global_Gameplay_Objects", "AreYouSureYouWantToDeleteDeckQuestion", x =>
+        {
+            Link(Add(x, "DeckBuilder.AreYouSureYouWantToDeleteDeckQuestion"), "_textMesh_question", Text("Question", x));
+            Button("AreYouSureYouWantToDeleteDeckQuestionYesButton", x, "DeckBuilder.AreYouSureYouWantToDeleteDeckQuestionYesButton");
+        });
+        Put("Global_Gameplay_Objects", "CollectRunesForCraftingOnBoardingMessage", x =>
+        {
+            Add(x, "DeckBuilder.CollectRunesForCraftingOnBoardingMessage");
+            Button("CollectRunesForCraftingOnBoardingButton", x, "DeckBuilder.CollectRunesForCraftingOnBoardingButton");
+        });
+        Put("Global_Gameplay_Objects", "ProfileMenu", x =>
+        {
+            Add(x, "ProfileMenu");
+            foreach (string label in new[] { "DisplayName", "Status", "Rating", "League", "AllGames", "AllWins", "MinutesPlayed",
+                "LevelHumans", "LevelNature", "LevelMonsters", "LevelDwarves" })
+            {
+                New(label, x, "UILabel");
+            }
+        });
+        Put("Global_Gameplay_Objects", "JourneyMenu", x =>
+        {
+            GameObject grid = New("Grid", x, "UIGrid");
+            Link(Add(x, "MainMenu.JourneyMenu"), "_grid", grid);
+        });
+        Put("Global_Gameplay_Objects", "SpecialOfferMenuPanel", x =>
+        {
+            Add(x, "SpecialOfferMenuPanel");
+            New("Title", x, "UILabel");
+            New("TimeLeft", x, "UILabel");
+            Button("ShopButton", x);
+            Button("BackClickCollider", x);
+        });
+        Put("Global_Gameplay_Objects", "WaitingForPurchaseToFinishMessage", x =>
+        {
+            Add(x, "AudioSource");
+            Add(x, "WaitingForPurchaseToFinishMessage");
+            Text("Text", x);
+            Button("WaitingForPurchaseOkButton", x, "WaitingForPurchaseOkButton");
+        });
         GameObject gameDeck = Asset("GameDeck", x => Deck(x, "GameDeck"));
         Put("Global_Gameplay_Objects", "StorageGameMenu", x => Link(Add(x, "StorageGameMenu"), "prefab_multiPlayer_deck", gameDeck));
         GameObject deckBuilderCard = Asset("DeckBuilderCard", x => Card(x, "DeckBuilder.DeckBuilderCard"));
-        GameObject cardInDeck = Asset("CardInDeck", x => Card(x, "DeckBuilder.CardInDeck"));
-        GameObject cardToTransmute = Asset("CardToTransmute", x => Card(x, "DeckBuilder.CardToTransmute"));
+        GameObject cardInDeck = Asset("CardInDeck", x => ChosenCard(x, "DeckBuilder.CardInDeck"));
+        GameObject cardToTransmute = Asset("CardToTransmute", x => ChosenCard(x, "DeckBuilder.CardToTransmute"));
         GameObject deckBuilderDeck = Asset("DeckBuilderDeck", x => Deck(x, "DeckBuilder.DeckBuilderDeck"));
         GameObject earnedCard = Asset("EarnedCard", x => Card(x, "EarnedCard"));
         Put("Global_Gameplay_Objects", "StorageDeckBuilder", x =>
@@ -33,6 +95,29 @@ public static class Prefabs
             Link(storage, "prefab_deckBuilder_deck", deckBuilderDeck);
             Link(storage, "prefab_earnedCard", earnedCard);
         });
+        Put("Global_Gameplay_Objects", "FriendlyChallengeMenu", x =>
+        {
+            New("Message", x, "UILabel");
+            foreach (string button in new[] { "AcceptButton", "DeclineButton", "CancelButton", "CloseButton" })
+            {
+                Button(button, x);
+            }
+            Add(x, "FriendlyChallenge.FriendlyChallengeMenu");
+        });
+        Put("Global_Gameplay_Objects", "RewardsMenuPanel", x =>
+        {
+            New("Grid", x, "UIGrid");
+            New("RewardsBackClickCollider", x, "BoxCollider");
+            Add(x, "RewardsMenuPanel");
+        });
+        foreach (string menu in new[] { "LeaderboardMenu", "SeasonMatchHistoryMenu" })
+        {
+            Put("Global_Gameplay_Objects", menu, x => { Add(x, menu); New("Grid", x, "UIGrid"); });
+        }
+        foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
+        {
+            AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
+        }
     }
 
     /// <summary>Builds a prefab and registers it in the bundle.</summary>
@@ -64,11 +149,16 @@ public static class Prefabs
     /// <summary>A card (game, deck builder or reward card): the named card scripts, and the parts that Card
     /// links: its content with the name, description and power texts, the avatar, the card mesh and shadows,
     /// the back, the glow and the effects container.</summary>
-    private static void Card(GameObject root, params string[] typeNames)
+    internal static void Card(GameObject root, params string[] typeNames)
     {
         foreach (string name in new[] { "UIPanel", "AudioSource", "SoundElement", "BoxCollider" })
         {
             Add(root, name);
+        }
+        // The tweens that move, scale and turn the card (Piece keeps them); they play when the code starts them.
+        foreach (string name in new[] { "TweenPosition", "TweenScale", "TweenRotation" })
+        {
+            ((Behaviour)Add(root, name)).enabled = false;
         }
         Component card = Add(root, typeNames[0]);
         for (int i = 1; i < typeNames.Length; i++)
@@ -87,12 +177,54 @@ public static class Prefabs
         Link(card, "_power_points_shadow", New("PowerPointsShadow", content, "SpriteRenderer"));
         Link(card, "_affiliation_slot_shadow", New("AffiliationSlotShadow", content, "SpriteRenderer"));
         Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshRenderer")));
-        Link(card, "_glow", Hidden(New("Glow", root, "MeshRenderer")));
+        GameObject glow = Hidden(New("Glow", root, "MeshRenderer"));
+        glow.GetComponent<MeshRenderer>().sharedMaterial = new Material();
+        Link(card, "_glow", glow);
         Link(card, "_effectsContainer", New("EffectsContainer", root).transform);
     }
 
-    /// <summary>A deck tile (deck builder or pre-match menu): its name, race and avatar, and the containers of
-    /// its hover and selection effects.</summary>
+    /// <summary>A card in a list of the deck builder (the deck being made, the cards to fuse): a card that the
+    /// list centres on, with its name, its frame, its effects container (and in the deck, its copies count).</summary>
+    private static void ChosenCard(GameObject root, string typeName)
+    {
+        Add(root, "UICenterOnChild");
+        Card(root, typeName);
+        Component card = Get(root, typeName);
+        Link(card, "_textMesh_name", Text("Name", root));
+        Link(card, "_mesh_frame", New("Frame", root, "MeshFilter", "MeshRenderer"));
+        Link(card, "_chosenCardeffectsContainer", New("ChosenCardEffectsContainer", root).transform);
+        if (typeName == "DeckBuilder.CardInDeck")
+        {
+            Link(card, "_textMesh_amount", Text("Amount", root));
+        }
+    }
+
+    /// <summary>The daily rewards calendar: a page of days (each with its number, reward picture, claimed mark, glow
+    /// and chest name), the collect/close button, the timer to the next reward and the page flip button.</summary>
+    private static void DailyRewardMenu(GameObject root)
+    {
+        Add(root, "MainMenu.DailyRewardMenu");
+        for (int day = 1; day <= 7; day++)
+        {
+            GameObject item = New("Day" + day, root, "SpriteRenderer");
+            Component gridItem = Add(item, "MainMenu.DailyRewardGridItem");
+            Link(gridItem, "_spriteRenderer", item);
+            Link(gridItem, "_dayNumber", Text("DayNumber", item));
+            Link(gridItem, "_claimedIndicator", Hidden(New("Claimed", item)));
+            Link(gridItem, "_glow", Hidden(New("Glow", item, "MeshRenderer")));
+            Link(gridItem, "_bouncingPartsParent", New("BouncingParts", item));
+            Link(gridItem, "_chestName", Text("ChestName", item));
+        }
+        GameObject collect = Button("DailyRewardCollectButton", root, "MainMenu.DailyRewardCollectButton");
+        Link(Get(collect, "MainMenu.DailyRewardCollectButton"), "_glow", Hidden(New("Glow", collect)));
+        Link(Get(collect, "MainMenu.DailyRewardCollectButton"), "_text", Text("Text", collect));
+        GameObject timer = New("DailyRewardTimer", root, "MainMenu.DailyRewardTimer");
+        Link(Get(timer, "MainMenu.DailyRewardTimer"), "_tmPro", Text("Text", timer));
+        Button("DailyRewardFlipPageButton", root, "MainMenu.DailyRewardFlipPageButton");
+    }
+
+    /// <summary>A deck tile (deck builder or pre-match menu): its name, race and avatar, the containers of its
+    /// hover and selection effects, and its delete button.</summary>
     private static void Deck(GameObject root, string typeName)
     {
         Add(root, "BoxCollider");
@@ -102,6 +234,33 @@ public static class Prefabs
         Link(deck, "spriteRenderer_avatar", New("Avatar", root, "SpriteRenderer"));
         Link(deck, "hoverEffectContainer", New("HoverEffectContainer", root));
         Link(deck, "selectedEffectContainer", New("SelectedEffectContainer", root));
+        GameObject delete = Button("DeleteDeckButton", root, "DeckBuilder.DeleteDeckButton");
+        Link(deck, "deleteButton", delete);
+        Link(Get(delete, "DeckBuilder.DeleteDeckButton"), "_parent", root);
+    }
+    #endregion
+
+    #region Adventure
+    /// <summary>An adventure map: its stage marks and, per stage, the reward chest with its opened and closed
+    /// states (hidden until the map shows them).</summary>
+    private static void AdventureMap(GameObject root)
+    {
+        Add(root, "Adventure.AdventureMap");
+        for (int stage = 1; stage <= 10; stage++)
+        {
+            GameObject mark = New("StageMark" + stage, root, "BoxCollider");
+            Component stageMark = Add(mark, "Adventure.AdventureMapStageMark");
+            Link(stageMark, "_stage", stage);
+            foreach (string sprite in new[] { "notFinished", "notFinishedHover", "notFinishedPressed", "finished", "numberFinished" })
+            {
+                Link(stageMark, "_sprite_" + sprite, New(sprite, mark, "UISprite"));
+            }
+            GameObject reward = New("Reward" + stage, root, "BoxCollider");
+            Component mapReward = Add(reward, "Adventure.AdventureMapReward");
+            Link(mapReward, "_stage", stage);
+            Link(mapReward, "_openedState", Hidden(New("Open", reward)));
+            Link(mapReward, "_closedState", Hidden(New("Close", reward)));
+        }
     }
     #endregion
 
@@ -139,6 +298,27 @@ public static class Prefabs
         Add(root, "ResetPasswordScreen");
         Field("ResetPasswordInputField", root, "ResetPasswordInputField");
         Button("ResetPasswordSubmitButton", root, "ResetPasswordSubmitButton");
+    }
+
+    /// <summary>The pause menu of the logged-in scenes: its resume, settings, language, log-out and quit buttons.</summary>
+    private static void EscMenu(GameObject root)
+    {
+        Add(root, "EscMenu");
+        foreach (string button in new[] { "ResumeButton", "SettingsButton", "LanguageButton", "LogOutButton", "QuitButton" })
+        {
+            Button(button, root);
+        }
+    }
+
+    /// <summary>The glossary: a collider (a click turns the page) and its pages, one text each.</summary>
+    private static void GlossaryPanel(GameObject root)
+    {
+        Add(root, "BoxCollider");
+        Add(root, "GlossaryPanel");
+        for (int i = 0; i < 3; i++)
+        {
+            Text("Text", New("Page" + i, root));
+        }
     }
     #endregion
 }

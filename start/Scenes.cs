@@ -135,15 +135,21 @@ public static class Scenes
     private static void MainMenu()
     {
         New("MainMenuManager", null, "MainMenu.MainMenuManager");
+        FriendListMenu();
+        // The menu's buttons stand apart, so that a pointer at a button's place (the auto tester's mouse) can hover
+        // that button alone.
+        int place = 0;
         foreach (string type in new[] { "SinglePlayer", "Multiplayer", "DeckBuilder", "Shop", "OpenChest", "Adventure", "Event" })
         {
             GameObject button = Button(type + "Button", null);
+            button.transform.position = new Vector3(-9f + 3f * place++, -3f, 0f);
             Component sceneButton = (type == "Shop" ? Add(button, "MainMenu.MainMenuOpenShopSceneButton") : null) ?? Add(button, "MainMenu.MainMenuOpenSceneButton");
             Link(sceneButton, "_type", type);
         }
         foreach (string type in new[] { "Profile", "Quests", "DailyReward", "Journey" })
         {
             GameObject button = Button(type + "Button", null);
+            button.transform.position = new Vector3(-9f + 3f * place++, 3f, 0f);
             Component panelButton = Add(button, "MainMenu.MainMenuOpenMenuPanelButton");
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
@@ -154,6 +160,36 @@ public static class Scenes
         New("MainMenuQuestsAmountViewer", null, "TMPro.TextMeshPro", "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
         New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage");
+    }
+
+    /// <summary>The social object kept across scenes (made once) with the friends panel (it closes itself until
+    /// its button opens it): the list's grid, the chat and notice
+    /// labels, the chat and find-player inputs and the challenge button, made before the panel's script looks
+    /// them up.</summary>
+    private static void FriendListMenu()
+    {
+        GameObject button = New("FriendListMenuButton", null, "BoxCollider");
+        // To the side of the menu's scene buttons, which stand at the origin.
+        button.transform.position = new Vector3(4f, 2f, 0f);
+        New("Label", button, "UILabel");
+        Add(button, "FriendListMenuButton");
+        Type socialMenu = FindType("SocialMenu");
+        if (socialMenu != null && (UnityEngine.Object)socialMenu.GetProperty("Instance").GetValue(null) != null)
+        {
+            return;
+        }
+        GameObject panel = New("FriendListMenu", New("Social", null, "SocialMenu"));
+        New("Grid", panel, "UIGrid");
+        foreach (string label in new[] { "Chat", "Notice", "Status" })
+        {
+            New(label, panel, "UILabel");
+        }
+        foreach (string input in new[] { "ChatInput", "FindInput" })
+        {
+            New("Label", New(input, panel, "BoxCollider", "UIInput"), "UILabel");
+        }
+        Button("ChallengeButton", panel);
+        Add(panel, "FriendListMenu");
     }
     #endregion
 
@@ -168,7 +204,7 @@ public static class Scenes
         GameObject middle = New("DeckBuilderMiddleGrid", null, "SpriteRenderer", "DeckBuilder.DeckBuilderMiddleGrid");
         Link(Get(middle, "DeckBuilder.DeckBuilderMiddleGrid"), "_BGSprite", middle);
         Field("DeckNameInputField", null, "DeckBuilder.DeckNameInputField");
-        Field("SearchBar", null, "DeckBuilder.SearchBar");
+        New("Label", Button("SearchBar", null, "DeckBuilder.SearchBar"), "UILabel");
         Button("ClearSearchButton", null, "DeckBuilder.ClearSearchButton");
         foreach (string type in new[] { "CreateDeckButton", "FillDeckButton", "DoneCreatingDeckButton", "DeleteDeckButton",
             "EnterCraftingModeButton", "DoneCraftingModeButton", "EnterFusionModeButton", "DoneFusionModeButton",
@@ -178,15 +214,16 @@ public static class Scenes
         }
         Link(Add(Button("NextButton", null), "DeckBuilder.NextBackButton"), "_buttonType", "Next");
         Link(Add(Button("BackButton", null), "DeckBuilder.NextBackButton"), "_buttonType", "Back");
-        foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
+        foreach (string race in new[] { "None", "Humans", "Nature", "Monsters", "Mercenaries" })
         {
-            GameObject filter = Button("Filter" + race + "Button", null, "UISprite");
+            GameObject filter = Button(race == "None" ? "FilterAllButton" : "Filter" + race + "Button", null, "UISprite");
             Component filterButton = Add(filter, "DeckBuilder.FilterRaceButton");
             Link(filterButton, "_race", race);
             Link(filterButton, "_widget_button", filter);
             Link(filterButton, "_filter_name", Text("Name", filter));
         }
         Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        Button("PlayUnitAudioButton", null, "AudioSource", "DeckBuilder.PlayUnitAudioButton");
         GameObject counter = New("ChosenCardsCounter", null, "DeckBuilder.ChosenCardsCounter");
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_units_counter", Text("Units", counter));
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_spells_counter", Text("Spells", counter));
@@ -209,15 +246,80 @@ public static class Scenes
         GameObject chooseHero = New("ChooseHeroMenu", null, "SpriteRenderer", "DeckBuilder.ChooseHeroMenu");
         Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_headline", Text("Headline", chooseHero));
         Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_spriteRenderer", chooseHero);
-        New("EnlargedCardDetails", null, "DeckBuilder.EnlargedCardDetails");
-        New("EnlargedCardCraftingPanel", null, "DeckBuilder.EnlargedCardCraftingPanel");
+        GameObject[] heroOptions = new GameObject[4];
+        for (int i = 0; i < heroOptions.Length; i++)
+        {
+            heroOptions[i] = New("HeroOption" + i, chooseHero);
+            Prefabs.Card(heroOptions[i], "DeckBuilder.ChooseHeroMenuOptionCard");
+            Link(Get(heroOptions[i], "DeckBuilder.ChooseHeroMenuOptionCard"), "_clickEffect", Hidden(New("ClickEffect", heroOptions[i])));
+        }
+        Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_cards", heroOptions);
+        GameObject rewards = New("RewardsMenuPanel", null);
+        New("Grid", rewards, "UIGrid");
+        New("RewardsBackClickCollider", rewards, "BoxCollider");
+        Add(rewards, "RewardsMenuPanel");
+        GameObject salvageAll = New("SalvageAllScreen", null, "SalvageAllScreen");
+        Component salvageAllScreen = Get(salvageAll, "SalvageAllScreen");
+        GameObject salvageAllContent = New("Content", salvageAll);
+        Link(salvageAllScreen, "_content", salvageAllContent);
+        Link(salvageAllScreen, "_clickBlocker", Hidden(New("ClickBlocker", salvageAll, "BoxCollider")));
+        foreach (string amount in new[] { "totalRunes", "mythicalCardsAmount", "uniqueCardsAmount", "rareCardsAmount", "basicCardsAmount",
+            "mythicalRunes", "uniqueRunes", "rareRunes", "basicRunes", "loadingMesh" })
+        {
+            Link(salvageAllScreen, amount, Text(amount, salvageAllContent));
+        }
+        GameObject salvageAllButton = Button("SalvageAllButton", salvageAllContent, "SalvageAllButton");
+        Link(Get(salvageAllButton, "SalvageAllButton"), "_textMesh_label", Text("Label", salvageAllButton));
+        Link(Get(salvageAllButton, "SalvageAllButton"), "_glow", Hidden(New("Glow", salvageAllButton)));
+        GameObject details = New("EnlargedCardDetails", null, "AudioSource", "UIWidget", "TweenPosition", "DeckBuilder.EnlargedCardDetails");
+        Component cardDetails = Get(details, "DeckBuilder.EnlargedCardDetails");
+        GameObject detailsContent = New("Content", details);
+        Link(cardDetails, "_content", detailsContent);
+        GameObject frontMode = New("FrontMode", detailsContent);
+        GameObject backMode = New("BackMode", detailsContent);
+        Link(cardDetails, "_frontMode", frontMode);
+        Link(cardDetails, "_backMode", backMode);
+        foreach (string text in new[] { "_textMesh_Artist", "_race", "_rarity", "_affiliation" })
+        {
+            Link(cardDetails, text, Text(text.TrimStart('_'), frontMode));
+        }
+        Link(cardDetails, "_raceRenderer", New("RaceRenderer", frontMode, "SpriteRenderer"));
+        Link(cardDetails, "_cardBackDescription", Text("CardBackDescription", backMode));
+        Link(cardDetails, "_backCardChooseButton", Button("ChooseCardBackAsCurrentButton", backMode, "DeckBuilder.ChooseCardBackAsCurrentButton"));
+        GameObject crafting = New("EnlargedCardCraftingPanel", null, "TweenPosition", "DeckBuilder.EnlargedCardCraftingPanel");
+        Component craftingPanel = Get(crafting, "DeckBuilder.EnlargedCardCraftingPanel");
+        GameObject craftingContent = New("Content", crafting);
+        Link(craftingPanel, "_content", craftingContent);
+        GameObject front = New("Front", craftingContent);
+        GameObject back = New("Back", craftingContent);
+        Link(craftingPanel, "_front", front);
+        Link(craftingPanel, "_back", back);
+        Link(Get(Button("CraftButton", front, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Front");
+        Button("SalvageButton", front, "DeckBuilder.SalvageButton");
+        Link(Get(Button("CraftBackButton", back, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Back");
+        Link(craftingPanel, "_craftPriceFront", Text("CraftPriceFront", front));
+        Link(craftingPanel, "_salvagePriceFront", Text("SalvagePriceFront", front));
+        Link(craftingPanel, "_craftPriceBack", Text("CraftPriceBack", back));
+        Link(craftingPanel, "textMesh_runesAmount", Text("RunesAmount", craftingContent));
+        // The panels that the rotator turns between: the decks (shown at start), the deck being made, crafting,
+        // fusion and card backs.
+        GameObject rotator = New("RotatingPanelsRotator", null, "DeckBuilder.RotatingPanelsRotator");
+        GameObject decks = New("DecksPanel", rotator, "UIPanel", "UIScrollView", "DeckBuilder.DecksPanel");
+        Link(Get(decks, "DeckBuilder.DecksPanel"), "_grid", New("Grid", decks, "UIGrid"));
+        New("CreateDeckPanel", rotator, "DeckBuilder.CreateDeckPanel");
+        New("CraftingPanel", rotator, "DeckBuilder.CraftingPanel");
+        GameObject fusion = New("FusionPanel", rotator, "DeckBuilder.FusionPanel");
+        Link(Get(fusion, "DeckBuilder.FusionPanel"), "_fusionBulbGlowEffect", Hidden(New("FusionBulbGlow", fusion)));
+        New("CardBacksPanel", rotator, "DeckBuilder.CardBacksPanel");
         BackToMainMenu();
     }
 
-    /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones the scroll bounds.</summary>
+    /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones their panel, scroll view
+    /// and scroll bounds.</summary>
     private static void Section(string type, bool bScrollable)
     {
-        GameObject section = New(type, null, "UIGrid", "DeckBuilder." + type);
+        GameObject section = bScrollable ? New(type, null, "UIGrid", "UIPanel", "UIScrollView", "DeckBuilder." + type)
+            : New(type, null, "UIGrid", "DeckBuilder." + type);
         Component component = Get(section, "DeckBuilder." + type);
         Link(component, "_grid", section);
         if (bScrollable)
@@ -233,7 +335,23 @@ public static class Scenes
     private static void SingleplayerMenu()
     {
         New("SingleplayerManager", null, "Singleplayer.SingleplayerManager");
-        New("CampaignManager", null, "Singleplayer.CampaignManager");
+        GameObject chooseMode = New("ChooseModeMenu", null, "ChooseModeMenu");
+        foreach (string mode in new[] { "Campaign", "PlayAgainstAI" })
+        {
+            Link(Add(Button(mode + "ModeButton", chooseMode), "ChooseModeButton"), "_mode", mode);
+        }
+        GameObject campaign = New("CampaignManager", null, "Singleplayer.CampaignManager");
+        GameObject map = New("CampaignMap", campaign, "Singleplayer.CampaignMap");
+        for (int number = 1; number <= 15; number++)
+        {
+            GameObject mark = Button("StageMark" + number, map, "Singleplayer.CampaignMapStageMark");
+            Component stageMark = Get(mark, "Singleplayer.CampaignMapStageMark");
+            Link(stageMark, "_stage", number);
+            foreach (string sprite in new[] { "notFinished", "notFinishedHover", "notFinishedPressed", "finished", "numberFinished" })
+            {
+                Link(stageMark, "_sprite_" + sprite, New(sprite, mark, "UISprite"));
+            }
+        }
         New("AgainstAIManager", null, "Singleplayer.AgainstAIManager");
         Button("PlayAgainstAISingleplayerButton", null, "Singleplayer.PlayAgainstAISingleplayerButton");
         Button("BuyCampaignActButton", null, "Singleplayer.BuyCampaignActButton");
@@ -255,11 +373,64 @@ public static class Scenes
         New("ShopManager", null, "Shop.ShopManager");
         GameObject buyDisabled = Button("BuyDisabledButton", null, "Shop.BuyDisabledButton");
         Link(Get(buyDisabled, "Shop.BuyDisabledButton"), "_pleaseChooseChestMessage", Hidden(Text("PleaseChooseChestMessage", buyDisabled)));
-        New("ChestToPurchaseDisplay", null, "Shop.ChestToPurchaseDisplay");
+        GameObject display = New("ChestToPurchaseDisplay", null, "Shop.ChestToPurchaseDisplay");
+        Component chestDisplay = Get(display, "Shop.ChestToPurchaseDisplay");
+        Type goodType = FindType("VirtualGood+Type");
+        if (goodType != null)
+        {
+            List<GameObject> chests = new List<GameObject>();
+            foreach (object good in Enum.GetValues(goodType))
+            {
+                if ((int)good >= 0)
+                {
+                    chests.Add(Hidden(New(good.ToString(), display)));
+                }
+            }
+            Link(chestDisplay, "_chestGameObjects", chests);
+        }
+        Link(chestDisplay, "_textMesh_priceGold", Text("PriceGold", display));
+        Link(chestDisplay, "_textMesh_priceMoney", Text("PriceMoney", display));
+        Link(chestDisplay, "_goldSign", New("GoldSign", display));
         New("AvailableChestPriceDisplay", null, "TMPro.TextMeshPro", "Shop.AvailableChestPriceDisplay");
-        Button("BuyRunesButton", null, "BuyRunesButton");
+        GameObject runes = Button("BuyRunesButton", null, "BuyRunesButton");
+        Link(Get(runes, "BuyRunesButton"), "_type", "runes1");
+        Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
+        Link(Get(runes, "BuyRunesButton"), "_priceText", Text("Price", runes));
         Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
         Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
+        Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
+        Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
+        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        {
+            GameObject option = Button("OptionChest_" + chestType, null, "AudioSource", "Shop.OptionChest");
+            Link(Get(option, "Shop.OptionChest"), "_type", chestType);
+            GameObject panel = New("PurchaseMenuPanel_" + chestType, null, "VirtualGoodPurchaseMenuPanel");
+            Link(Get(panel, "VirtualGoodPurchaseMenuPanel"), "_type", chestType);
+            GameObject buy = Button("BuyWithGoldButton_" + chestType, panel, "BuyVirtualGoodGoldButton");
+            Component buyButton = Get(buy, "BuyVirtualGoodGoldButton");
+            Link(buyButton, "_type", chestType);
+            Link(buyButton, "_priceText", Text("Price", buy));
+            Link(buyButton, "_glow", New("Glow", buy));
+            GameObject discount = New("Discount", buy);
+            Link(buyButton, "_discount", discount);
+            Link(buyButton, "_discountPrice", Text("DiscountPrice", discount));
+            Link(buyButton, "_discountPercentage", Text("DiscountPercentage", discount));
+        }
+        GameObject goldMenu = New("PurchaseGoldMenu", null, "PurchaseGoldMenu");
+        foreach (string pack in new[] { "gold1", "gold2", "gold3" })
+        {
+            GameObject buy = Button("BuyGoldPackButton_" + pack, goldMenu, "BuyGoldPackButton");
+            Link(Get(buy, "BuyGoldPackButton"), "_type", pack);
+            Link(Get(buy, "BuyGoldPackButton"), "_priceText", Text("Price", buy));
+            Link(Get(buy, "BuyGoldPackButton"), "_amountText", Text("Amount", buy));
+            Link(Get(buy, "BuyGoldPackButton"), "_discount", Hidden(New("Discount", buy)));
+        }
+        Type buyType = FindType("Constants+VirtualGoodBuyType");
+        foreach (string option in buyType == null ? new string[0] : Enum.GetNames(buyType))
+        {
+            GameObject payOption = Button("PayOptionButton_" + option, goldMenu, "Shop.PayOptionButton");
+            Link(Get(payOption, "Shop.PayOptionButton"), "_type", option);
+        }
         BackToMainMenu();
     }
 
@@ -267,7 +438,18 @@ public static class Scenes
     {
         New("OpenChestManager", null, "OpenChest.OpenChestManager");
         New("AmountOfChestsLeftToOpenDisplay", null, "TMPro.TextMeshPro", "OpenChest.AmountOfChestsLeftToOpenDisplay");
-        Button("PurchasedChest", null, "OpenChest.PurchasedChest");
+        // One chest per chest type, all named PurchasedChest: only the one on the table is active.
+        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        {
+            GameObject chest = Button("PurchasedChest", null, "OpenChest.PurchasedChest");
+            Link(Get(chest, "OpenChest.PurchasedChest"), "_type", chestType);
+            Link(Get(chest, "OpenChest.PurchasedChest"), "content", New("Content", chest));
+        }
+        GameObject earned = New("EarnedCardsPanel", null, "OpenChest.EarnedCardsPanel");
+        for (int i = 0; i < 5; i++)
+        {
+            Prefabs.Card(New("EarnedCard" + i, earned), "EarnedCard");
+        }
         Button("EarnedCardsPanelOpenNextChestButton", null, "OpenChest.EarnedCardsPanelOpenNextChestButton");
         Button("EarnedCardsPanelShopButton", null, "OpenChest.EarnedCardsPanelShopButton");
         BackToMainMenu();
@@ -280,6 +462,10 @@ public static class Scenes
         Button("OpenLeaderboardMenuButton", null, "Multiplayer.OpenLeaderboardMenuButton");
         Button("OpenSeasonMatchHistoryMenuButton", null, "Multiplayer.OpenSeasonMatchHistoryMenuButton");
         Button("PlayAgainstRankedBotButton", null, "Multiplayer.PlayAgainstRankedBotButton");
+        GameObject searching = New("SearchingForGamePanel", null, "Multiplayer.SearchingForGamePanel");
+        GameObject flipper = New("Flipper", searching, "Multiplayer.FlipperController");
+        Link(Get(flipper, "Multiplayer.FlipperController"), "_label", New("Label", flipper, "UILabel"));
+        Link(Get(searching, "Multiplayer.SearchingForGamePanel"), "flipper", flipper);
         DecksPanel();
         BackToMainMenu();
     }
@@ -323,7 +509,30 @@ public static class Scenes
 
     private static void EndGameMenu()
     {
-        New("EGManager", null, "EndGame.EGManager");
+        GameObject placement = New("EGPlacementMatchesPanel", null, "EndGame.EGPlacementMatchesPanel");
+        GameObject[] items = new GameObject[10];
+        for (int i = 0; i < items.Length; i++)
+        {
+            items[i] = New("PlacementMatch" + (i + 1), placement, "EndGame.EGPlacementMatchesItem");
+            foreach (string state in new[] { "inQueue", "won", "lost", "draw", "vfxWon", "vfxLost", "vfxDraw" })
+            {
+                Link(Get(items[i], "EndGame.EGPlacementMatchesItem"), "_" + state, Hidden(New(state, items[i])));
+            }
+        }
+        Link(Get(placement, "EndGame.EGPlacementMatchesPanel"), "_items", items);
+        GameObject status = New("EGPlayerStatusPanel", null, "EndGame.EGPlayerStatusPanel");
+        Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_icon", New("Icon", status, "SpriteRenderer"));
+        Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_textMesh_rating", Text("Rating", status));
+        Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_textMesh_ratingChange", Text("RatingChange", status));
+        GameObject finished = New("EGFinishedPlacementPanel", null, "EndGame.EGFinishedPlacementPanel");
+        Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_icon", New("Icon", finished, "SpriteRenderer"));
+        Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_textMesh_rating", Text("Rating", finished));
+        Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_endResultVFX", Hidden(New("EndResultVFX", finished)));
+        Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_unrankedBreakingVFX", Hidden(New("UnrankedBreakingVFX", finished)));
+        GameObject manager = New("EGManager", null, "EndGame.EGManager");
+        Link(Get(manager, "EndGame.EGManager"), "_placesMatchesPanel", placement);
+        Link(Get(manager, "EndGame.EGManager"), "_playerStatusPanel", status);
+        Link(Get(manager, "EndGame.EGManager"), "_finishedPlacementPanel", finished);
         BackToMainMenu();
     }
 
@@ -437,6 +646,11 @@ public static class Scenes
         GameObject graveyard = Zone(Owned(New("UserGraveyard", board, "UIGrid", "ZalteNia.UserGraveyard"), owner));
         Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_textMesh_counter", Text("Counter", graveyard));
         Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_backClickCollider", Hidden(New("BackClickCollider", graveyard, "BoxCollider")));
+        GameObject openGraveyard = Owned(Button("OpenGraveyardButton", board, "ZalteNia.OpenGraveyardButton"), owner);
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_clickObject", openGraveyard);
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_hoverEffect", Hidden(New("HoverEffect", openGraveyard)));
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_passiveEffect", New("PassiveEffect", openGraveyard));
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_effectsContainer", New("EffectsContainer", openGraveyard).transform);
         GameObject battleField = Owned(New("UserBattleField", board, "ZalteNia.UserBattleField"), owner);
         foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
         {

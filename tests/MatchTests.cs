@@ -1,35 +1,227 @@
 using System;
 using GameSparks.Core;
-using UnityEngine;
 using Xunit;
 using ZalteNia;
 
+/// <summary>
+/// A match against the computer: the free singleplayer game from its menu button, played to its end with
+/// both sides played by OpponentAI (GamePlaySettingsManager's AI-vs-AI switch), its result decided locally and
+/// reported to the server; and the rules that decide rounds and the match.
+/// </summary>
 public class MatchTests
 {
-    private static void LogIn(string name)
+    private const UserObject.Owner P1 = UserObject.Owner.Player1;
+    private const UserObject.Owner P2 = UserObject.Owner.Player2;
+
+    /// <summary>Logs in a player who has finished onboarding, opens the singleplayer menu, picks the first deck
+    /// and clicks PlayAgainstAISingleplayerButton (with both sides played by the AI when bAIvsAI), then runs
+    /// until the match in the Game scene has begun. Returns the player's id.</summary>
+    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI)
     {
-        TestHost.Boot();
-        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "login scene");
-        GSServerStandIn.Instance.CreateAccount(name, "secret", name + "@example.org");
-        TestHost.Type("EmailInputField", name);
-        TestHost.Type("PasswordInputField", "secret");
-        TestHost.Click("LogInButton");
-        TestHost.RunUntil(() => TestHost.ActiveScene() != "Login", 60f, "first scene after login");
+        string id = TestHost.LogIn(name, (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
+        TestHost.Click("SinglePlayerButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 20f, "the singleplayer menu");
+        TestHost.RunUntil(() => GameDeck.List != null && GameDeck.List.Count > 0, 10f, "the deck tiles");
+        Assert.True(UICamera.Click(GameDeck.List[0].gameObject));
+        TestHost.Frame();
+        GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = bAIvsAI;
+        TestHost.Click("PlayAgainstAISingleplayerButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null && GameManager.MeMB.BGameHasBegan,
+            60f, "the match to begin");
+        return id;
     }
 
-    private static string State()
+    private static void StopAIvsAI()
     {
-        GameManager gm = GameManager.MeMB;
-        if (gm == null) return TestHost.ActiveScene() + " no GM";
-        return TestHost.ActiveScene() + " began=" + gm.BGameHasBegan + " ended=" + gm.BGameHasEnded + " round=" + gm.CurrentRound + " turn=" + gm.CurrentTurn
-            + " player=" + gm.CurrentPlayerTurn + " p1=" + OwnerTools.GetPowerPoints(UserObject.Owner.Player1) + " p2=" + OwnerTools.GetPowerPoints(UserObject.Owner.Player2)
-            + " pass1=" + OwnerTools.GetBPassed(UserObject.Owner.Player1) + " pass2=" + OwnerTools.GetBPassed(UserObject.Owner.Player2);
+        GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
     }
 
+    #region Jobs
+    /// <summary>Jobs 17, 32, 44: the server starts a Single match with an AI deck, the match is played round by
+    /// round (a round ends only once both sides passed, the higher power wins it), the winner is decided locally
+    /// and reported, the results show and the singleplayer menu comes back.</summary>
     [Fact]
-    public void Scratch()
+    public void FreeGameAgainstAIIsPlayedToItsEndAndTheResultReported()
     {
-        LogIn("tutee");
-        for (int i = 0; i < 60; i++) { TestHost.Run(1f); Console.WriteLine("STATE " + i + " " + State()); }
+        try
+        {
+            string id = StartFreeGameAgainstAI("solo", true);
+            Assert.Equal(Constants.MatchType.Single, RWPlayer.Me.LastMatchType);
+            Assert.NotNull(GameManager.serverMatchData.Player2.Deck);
+
+            GameManager gm = GameManager.MeMB;
+            int round = gm.CurrentRound;
+            bool bBothPassed = false;
+            int maxPower = 0;
+            for (float t = 0f; !gm.BGameHasEnded; t += TestHost.FRAME)
+            {
+                Assert.True(t < 400f, "the match did not end");
+                bBothPassed = P1.GetBPassed() && P2.GetBPassed();
+                TestHost.Frame();
+                maxPower = Math.Max(maxPower, Math.Max(P1.GetPowerPoints(), P2.GetPowerPoints()));
+                if (gm.CurrentRound != round || gm.BGameHasEnded)
+                {
+                    Assert.True(bBothPassed, "round " + round + " ended before both passed");
+                    round = gm.CurrentRound;
+                }
+            }
+            Assert.True(maxPower > 0, "no card was played");
+
+            // Each round went to the side with more power in it (a tie to both).
+            int p1Wins = 0;
+            int p2Wins = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                if (gm.Player1RoundsPoints[i] == 0 && gm.Player2RoundsPoints[i] == 0 && i == 2 && (p1Wins == 2 || p2Wins == 2))
+                {
+                    break;
+                }
+                p1Wins += gm.Player1RoundsPoints[i] >= gm.Player2RoundsPoints[i] ? 1 : 0;
+                p2Wins += gm.Player2RoundsPoints[i] >= gm.Player1RoundsPoints[i] ? 1 : 0;
+            }
+            Assert.Equal(p1Wins, P1.GetWins());
+            Assert.Equal(p2Wins, P2.GetWins());
+
+            UserObject.Owner winner = GameManagerFunctions.GetGameWinner(gm).player;
+            if (p1Wins != p2Wins)
+            {
+                Assert.Equal(p1Wins > p2Wins ? P1 : P2, winner);
+            }
+
+            TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 60f, "the singleplayer menu after the results");
+            GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
+            Assert.Equal(winner == P1 ? 1 : 0, player.Data.GetLong("totalWins") ?? 0);
+        }
+        finally
+        {
+            StopAIvsAI();
+        }
     }
+
+    /// <summary>Job 8: a new player is taken from the login straight into the tutorial match, a local match of the
+    /// Innkeeper hero (1011) against hero 73, and the server records that the tutorial started.</summary>
+    [Fact]
+    public void NewPlayerStartsTheTutorialMatch()
+    {
+        string id = TestHost.LogIn("newcomer", 0);
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null, 30f, "the tutorial's Game scene");
+        TestHost.Run(3f);
+
+        Assert.True(TutorialManager.InTutorialMode);
+        Assert.Equal(Constants.MatchType.Tutorial, RWPlayer.Me.LastMatchType);
+        Assert.Equal(1011, P1.GetHeroID());
+        Assert.Equal(73, P2.GetHeroID());
+        Assert.True(GSServerStandIn.Instance.Player(id).Data.GetLong("onboardingStatus") >= (long)Constants.UserOnBoardingStatus.StartedTutorial);
+    }
+
+    /// <summary>Job 29: on the player's turn the pass button opens once the turn banner has shown; a quick click
+    /// does not pass, holding it does: the turn goes to the AI, which plays on until it passes too, and only then
+    /// the round ends.</summary>
+    [Fact]
+    public void HoldingPassEndsThePlayersPartOfTheRound()
+    {
+        StartFreeGameAgainstAI("passer", false);
+        GameManager gm = GameManager.MeMB;
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman(), 60f, "the pass button on my turn");
+
+        TestHost.Click("PassButton");
+        Assert.False(P1.GetBPassed());
+
+        Assert.True(UICamera.Press(TestHost.Find("PassButton"), true));
+        TestHost.Run(1.5f);
+        UICamera.Press(TestHost.Find("PassButton"), false);
+        Assert.True(P1.GetBPassed());
+        Assert.Equal(1, gm.CurrentRound);
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 5f, "the AI's turn");
+
+        TestHost.RunUntil(() => gm.CurrentRound == 2, 120f, "the next round");
+        Assert.Equal(gm.Player2RoundsPoints[0] >= gm.Player1RoundsPoints[0] ? 1 : 0, P2.GetWins());
+    }
+    #endregion
+
+    #region Rules
+    /// <summary>The round goes to the higher power at its end (kept as that round's points); a tie gives both
+    /// sides a round win.</summary>
+    [Theory]
+    [InlineData(30, 20, 1, 0)]
+    [InlineData(12, 19, 0, 1)]
+    [InlineData(15, 15, 1, 1)]
+    public void RoundWinnerIsTheHigherPower(int p1Points, int p2Points, int p1Wins, int p2Wins)
+    {
+        StartFreeGameAgainstAI("rounds", false);
+        GameManager gm = GameManager.MeMB;
+        gm.CurrentRound = 2;
+        foreach (UserObject.Owner player in new[] { P1, P2 })
+        {
+            player.GetBoard().PowerPointsByCards = player == P1 ? p1Points : p2Points;
+            player.GetBoard().PowerPointsByAbilities = 0;
+        }
+
+        gm.SetRoundWinner();
+
+        Assert.Equal(p1Points, gm.Player1RoundsPoints[1]);
+        Assert.Equal(p2Points, gm.Player2RoundsPoints[1]);
+        Assert.Equal(p1Wins, P1.GetWins());
+        Assert.Equal(p2Wins, P2.GetWins());
+    }
+
+    /// <summary>Two round wins end the match; more round wins win it, equal wins go to the higher total power,
+    /// and equal power too is a draw.</summary>
+    [Theory]
+    [InlineData(2, 1, 10, 40, true, UserObject.Owner.Player1)]
+    [InlineData(0, 2, 40, 10, true, UserObject.Owner.Player2)]
+    [InlineData(1, 1, 30, 20, false, UserObject.Owner.Player1)]
+    [InlineData(2, 2, 48, 55, true, UserObject.Owner.Player2)]
+    [InlineData(2, 2, 33, 33, true, UserObject.Owner.None)]
+    public void MatchWinnerByRoundWinsThenTotalPower(int p1Wins, int p2Wins, int p1Power, int p2Power, bool bEnds, UserObject.Owner expected)
+    {
+        StartFreeGameAgainstAI("winner", false);
+        GameManager gm = GameManager.MeMB;
+        foreach (UserObject.Owner player in new[] { P1, P2 })
+        {
+            IUserBoard board = player.GetBoard();
+            board.Wins = player == P1 ? p1Wins : p2Wins;
+            board.PowerPointsByCards = player == P1 ? p1Power : p2Power;
+            board.PowerPointsByAbilities = 0;
+        }
+
+        Assert.Equal(bEnds, gm.GetShouldGameEnd());
+        GameWinner winner = GameManagerFunctions.GetGameWinner(gm);
+        Assert.Equal(expected, winner.player);
+        Assert.Equal(WinnerType.Regular, winner.type);
+    }
+
+    /// <summary>A side's power is its cards' power on its three lanes plus what abilities gave it, and an
+    /// ability's negative points never take it below zero.</summary>
+    [Fact]
+    public void PowerIsTheLanesSumPlusAbilityPoints()
+    {
+        StartFreeGameAgainstAI("power", true);
+        try
+        {
+            TestHost.RunUntil(() => P1.GetBoard().MyBattleField.GetCards().Count > 0 && !GameManager.MeMB.BGameHasEnded, 120f, "a card on a lane");
+            IUserBoard board = P1.GetBoard();
+            int lanes = 0;
+            foreach (IBattleFieldSection section in board.MyBattleField.Sections.Values)
+            {
+                foreach (IGameCard card in section.Cards)
+                {
+                    lanes += card.GetPowerPoints();
+                }
+            }
+            board.RecalculateCardsPowerPoints();
+            Assert.Equal(lanes + board.PowerPointsByAbilities, P1.GetPowerPoints());
+
+            int before = P1.GetPowerPoints();
+            P1.AddPowerPoints(5);
+            Assert.Equal(before + 5, P1.GetPowerPoints());
+            P1.AddPowerPoints(-10000);
+            Assert.Equal(0, P1.GetPowerPoints());
+        }
+        finally
+        {
+            StopAIvsAI();
+        }
+    }
+    #endregion
 }

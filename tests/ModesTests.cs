@@ -1,45 +1,545 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using GameSparks.Core;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// <summary>
+/// The game modes around a match: campaign, adventure, event campaign, multiplayer search and the ranked bot,
+/// placement and leagues, leaderboards, friendly challenges, friends, spectating and the twitch bot. Each job is
+/// followed as far as the server stand-in's plain answers take it (a match start and the Game scene loading, a
+/// search that finds no human, a friend who is not online).
+/// </summary>
 public class ModesTests
 {
-    private readonly ITestOutputHelper _out;
-    public ModesTests(ITestOutputHelper out_) { _out = out_; }
-
-    /// <summary>Registers a player who has finished onboarding and logs in through the Login scene.</summary>
+    #region Helpers
+    /// <summary>Registers a player who has finished onboarding (with setUp applied to the server's record of
+    /// the player), logs in through the Login scene and waits in the main menu. Returns the player's id.</summary>
     private static string LogIn(Action<GSServerStandIn.PlayerRecord> setUp = null)
     {
         TestHost.Boot();
-        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "login scene");
-        string id = GSServerStandIn.Instance.CreateAccount("tester", "secret", "t@example.org");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "the Login scene");
+        string id = GSServerStandIn.Instance.CreateAccount("tester", "secret", "tester@example.org");
         GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
-        player.SetLong("onboardingStatus", 1000);
-        if (setUp != null) { setUp(player); }
+        player.SetLong("onboardingStatus", (long)Constants.UserOnBoardingStatus.FinishedUserOnBoarding);
+        if (setUp != null)
+        {
+            setUp(player);
+        }
         TestHost.Type("EmailInputField", "tester");
         TestHost.Type("PasswordInputField", "secret");
         TestHost.Click("LogInButton");
-        TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "main menu");
-        TestHost.Run(2f);
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "the main menu");
+        TestHost.Run(1f);
         return id;
     }
 
-    private void Look()
+    /// <summary>Clicks a main-menu button and waits for its scene.</summary>
+    private static void Open(string button, string scene)
     {
-        var m = typeof(Program).GetMethod("Look", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        _out.WriteLine((string)m.Invoke(null, null));
+        TestHost.Click(button);
+        TestHost.RunUntil(() => TestHost.ActiveScene() == scene, 10f, "the " + scene + " scene");
+        TestHost.Run(1f);
+    }
+
+    /// <summary>Clicks the first deck tile of the pre-match menu.</summary>
+    private static void ChooseFirstDeck()
+    {
+        TestHost.RunUntil(() => GameDeck.List != null && GameDeck.List.Count > 0, 5f, "the deck tiles");
+        Assert.True(UICamera.Click(GameDeck.List[0].gameObject), "the deck tile takes no click");
+        TestHost.Frame();
+        Assert.NotNull(Deck.Current);
+    }
+
+    private static GSServerStandIn.PlayerRecord Server(string id)
+    {
+        return GSServerStandIn.Instance.Player(id);
+    }
+
+    /// <summary>The match that the server started for the player (matchType, difficulty, the two decks).</summary>
+    private static GSData ServerMatch(string id)
+    {
+        return Server(id).Data.GetGSData("currentMatch");
+    }
+
+    private static void ClickObject(GameObject go)
+    {
+        Assert.True(go != null && UICamera.Click(go), "no click on " + (go == null ? "null" : go.name));
+        TestHost.Frame();
+    }
+    #endregion
+
+    #region Job 18: campaign
+    [Fact]
+    public void Campaign_PlayFirstStage_StartsACampaignMatchAgainstTheStagesDeck()
+    {
+        string id = LogIn();
+        Open("SinglePlayerButton", "SingleplayerMenu");
+        ChooseFirstDeck();
+        TestHost.Click("CampaignModeButton");
+        Assert.Equal(1, Singleplayer.CampaignManager.CurrentStage);
+
+        TestHost.Click("PlayAgainstAISingleplayerButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 20f, "the Game scene");
+
+        Assert.Equal("Campaign", ServerMatch(id).GetString("matchType"));
+        int stageHero = Singleplayer.CampaignCards.GetCardsForAIDeckForStage(1)[0];
+        TestHost.RunUntil(() => ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID == stageHero, 10f, "the stage's AI deck");
+    }
+
+    [Theory]
+    [InlineData(2, 3, true, 4, 3)]    // first win of stage 3: the map moves on to stage 4
+    [InlineData(5, 3, true, 3, -1)]   // a stage won before: nothing moves
+    [InlineData(2, 3, false, 3, -1)]  // a loss: nothing moves
+    [InlineData(14, 15, true, 15, 15)] // the last stage stays the current one
+    public void Campaign_EndOfGame_MovesOnOnlyAfterTheFirstWinOfTheStage(int campaignStatus, int stage, bool won, int stageAfter, int lastWon)
+    {
+        LogIn(p => p.SetLong("campaignStatus", campaignStatus));
+        Singleplayer.CampaignManager.ResetStaticVariables();
+        Singleplayer.CampaignManager.CurrentStage = stage;
+        bool reported = false;
+
+        Singleplayer.CampaignManager.OnEndGameHandler(won, () => reported = true);
+
+        Assert.True(reported);
+        Assert.Equal(stageAfter, Singleplayer.CampaignManager.CurrentStage);
+        Assert.Equal(lastWon, Singleplayer.CampaignManager.LastWonStage);
+    }
+
+    [Theory]
+    [InlineData(500, true)]
+    [InlineData(299, false)]
+    public void Campaign_BuyTheNextAct_TakesItsGoldPriceOnlyWhenThePlayerHasIt(long gold, bool bought)
+    {
+        string id = LogIn(p => { p.SetLong("campaignStatus", 5); p.SetLong("gold", gold); });
+        Open("SinglePlayerButton", "SingleplayerMenu");
+        TestHost.Click("CampaignModeButton");
+        Assert.Equal(6, Singleplayer.CampaignManager.CurrentStage);
+        Assert.False(RWPlayer.Me.GetBHasVirtualGood(VirtualGood.Type.campaign_act2));
+
+        TestHost.Click("BuyCampaignActButton");
+        TestHost.Run(1f);
+
+        Assert.Equal(bought, RWPlayer.Me.GetBHasVirtualGood(VirtualGood.Type.campaign_act2));
+        Assert.Equal(bought ? gold - 300 : gold, Server(id).GetLong("gold"));
+    }
+    #endregion
+
+    #region Job 19: adventure
+    [Theory]
+    [InlineData(0, "Easy")]
+    [InlineData(2, "Normal")]
+    [InlineData(6, "Expert")]
+    public void Adventure_PlayNextStage_StartsAnAdventureMatchAtTheStagesDifficulty(int wonStages, string difficulty)
+    {
+        string id = LogIn(p => p.SetLong("adventureStatus", wonStages));
+        Open("AdventureButton", "AdventureMenu");
+        Assert.Equal(wonStages + 1, Adventure.AdventureManager.CurrentStage);
+        ChooseFirstDeck();
+
+        TestHost.Click("PlayAgainstAIAdventureButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 20f, "the Game scene");
+
+        Assert.Equal("Adventure", ServerMatch(id).GetString("matchType"));
+        Assert.Equal(difficulty, ServerMatch(id).GetString("difficulty"));
     }
 
     [Fact]
-    public void Scratch()
+    public void Adventure_OpenAWonStagesChest_GivesItsRewardOnce()
+    {
+        string id = LogIn(p => { p.SetLong("adventureStatus", 1); p.List("availableAdventureRewardsByStages").Add("stage1"); });
+        Open("AdventureButton", "AdventureMenu");
+        Adventure.AdventureMapReward chest = Adventure.AdventureMapReward.All[1];
+        Assert.True(chest.BCanBeOpened);
+        long gold = RWPlayer.Me.Gold;
+
+        ClickObject(chest.gameObject);
+        TestHost.Run(1f);
+
+        Assert.False(chest.BCanBeOpened);
+        Assert.Empty(Server(id).List("availableAdventureRewardsByStages"));
+        Assert.True(RWPlayer.Me.Gold > gold);
+        Assert.Equal(Server(id).GetLong("gold"), RWPlayer.Me.Gold);
+    }
+
+    [Fact]
+    public void Adventure_Reset_StartsTheMapAgainAndUsesAReset()
+    {
+        string id = LogIn(p => { p.SetLong("adventureStatus", 4); p.SetLong("adventureResetsAvailable", 1); });
+        Open("AdventureButton", "AdventureMenu");
+        Assert.Equal(5, Adventure.AdventureManager.CurrentStage);
+
+        TestHost.Click("ResetAdventureButton");
+        TestHost.Run(3f);
+
+        Assert.Equal("AdventureMenu", TestHost.ActiveScene());
+        Assert.Equal(0, Server(id).GetLong("adventureStatus"));
+        Assert.Equal(0, Server(id).GetLong("adventureResetsAvailable"));
+        Assert.Equal(1, Adventure.AdventureManager.CurrentStage);
+        Assert.Equal(0, RWPlayer.Me.adventureResetsAvailable);
+    }
+
+    [Theory]
+    [InlineData(1000, true)]
+    [InlineData(399, false)]
+    public void Adventure_UpgradeToTheNextMap_TakesItsGoldPriceOnlyWhenThePlayerHasIt(long gold, bool bought)
+    {
+        string id = LogIn(p => { p.SetLong("adventureStatus", 5); p.SetLong("gold", gold); });
+        Open("AdventureButton", "AdventureMenu");
+
+        TestHost.Click("UpgradeAdventurePayButton");
+        TestHost.Run(3f);
+
+        Assert.Equal(bought ? Adventure.AdventureMap.Type.TypeB : Adventure.AdventureMap.Type.TypeA, RWPlayer.Me.GetAdventureType());
+        Assert.Equal(bought ? gold - 400 : gold, Server(id).GetLong("gold"));
+    }
+    #endregion
+
+    #region Job 21: multiplayer matchmaking
+    [Fact]
+    public void Multiplayer_FindMatch_SearchesAndGivesUpWhenTheServerFindsNoHuman()
+    {
+        string id = LogIn();
+        Open("MultiplayerButton", "MultiplayerMenu");
+        ChooseFirstDeck();
+
+        TestHost.Click("FindMatchButton");
+        TestHost.Run(1f);
+        Assert.True(Multiplayer.SearchingForGamePanel.IsVisible);
+        Assert.Equal(Constants.PLAYERSTATUS.SearchingForAGame, RWPlayer.Me.playerStatus);
+        Assert.NotNull(Server(id).GetString("searchingForMatch"));
+        Assert.False(PlayersAreSearchingForMatchIndicator.BPlayersAreSearchingForGame);
+
+        TestHost.RunUntil(() => !Multiplayer.SearchingForGamePanel.IsVisible, 60f, "the search to give up");
+        Assert.Null(Server(id).GetString("searchingForMatch"));
+        Assert.Equal(Constants.PLAYERSTATUS.InMultiplayerMenu, RWPlayer.Me.playerStatus);
+        Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
+    }
+    #endregion
+
+    #region Job 22: ranked bot
+    [Fact]
+    public void RankedBot_NoHumanFoundWhileSearching_StartsARankedBotMatch()
+    {
+        string id = LogIn();
+        Open("MultiplayerButton", "MultiplayerMenu");
+        ChooseFirstDeck();
+        Assert.True(RankedBotManager.IsOn);
+        Multiplayer.SearchingForGamePanel.Show();
+        UserProfile.SetMatchType(Constants.MatchType.RANDOM_USER);
+
+        UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.SearchingForAGame, () => ZalteNia.RWMatchManager.StartSearchingForMatch(b => { }));
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
+
+        Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));
+    }
+    #endregion
+
+    #region Job 23: placement, league, end-game screen
+    [Theory]
+    [InlineData(8, EndGame.EGManager.Mode.PlacementMatches)]
+    [InlineData(9, EndGame.EGManager.Mode.FinishedPlacement)]
+    public void EndGame_AfterARankedGame_ShowsThePlacementUntilTheTenthResult(int resultsBefore, EndGame.EGManager.Mode shown)
+    {
+        LogIn(p => { for (int i = 0; i < resultsBefore; i++) p.List("matchesPlacement").Add((long)(i % 2)); });
+        Assert.True(RWPlayer.Me.PlacementMatchesStatus.Count == resultsBefore);
+        UserProfile.SetMatchType(Constants.MatchType.Ranked);
+        RWPlayer.Me.SetAsPlacementMatchIfNeeded();
+        Assert.True(RWPlayer.Me.BInPlacementMatche);
+        RWPlayer.Me.PlacementMatchesStatus.Add(EndGame.EGPlacementState.Won);
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.GetEndGameSceneName());
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu", 10f, "the end-game screen");
+        TestHost.Run(4f);
+
+        Assert.Equal(shown == EndGame.EGManager.Mode.PlacementMatches, TestHost.Find("EGPlacementMatchesPanel") != null);
+        Assert.Equal(shown == EndGame.EGManager.Mode.FinishedPlacement, TestHost.Find("EGFinishedPlacementPanel") != null);
+        if (shown == EndGame.EGManager.Mode.PlacementMatches)
+        {
+            Assert.NotNull(TestHost.Find("PlacementMatch" + (resultsBefore + 1) + "/won"));
+            Assert.NotNull(TestHost.Find("PlacementMatch" + (resultsBefore + 2) + "/inQueue"));
+        }
+    }
+
+    [Fact]
+    public void EndGame_AfterPlacement_ShowsThePlayerStatusWithTheRatingChange()
+    {
+        LogIn(p => { for (int i = 0; i < 10; i++) p.List("matchesPlacement").Add(1L); });
+        UserProfile.SetMatchType(Constants.MatchType.Ranked);
+        RWPlayer.Me.SetAsPlacementMatchIfNeeded();
+        Assert.False(RWPlayer.Me.BInPlacementMatche);
+        EndGame.EGPlayerStatusPanel.MyParams = new EndGame.EGPlayerStatusPanel.Params { ratingBeforeMatch = 1090, ratingAfterMatch = 1115 };
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.GetEndGameSceneName());
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu", 10f, "the end-game screen");
+        TestHost.Run(3f);
+
+        Assert.NotNull(TestHost.Find("EGPlayerStatusPanel"));
+        Assert.Null(TestHost.Find("EGPlacementMatchesPanel"));
+        Assert.Equal("+25", TestHost.Find("EGPlayerStatusPanel/RatingChange").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Equal("1115", TestHost.Find("EGPlayerStatusPanel/Rating").GetComponent<TMPro.TextMeshPro>().text);
+    }
+
+    [Theory]
+    [InlineData(0, League.Name.Bronze)]
+    [InlineData(1099, League.Name.Bronze)]
+    [InlineData(1100, League.Name.Silver)]
+    [InlineData(1650, League.Name.Master)]
+    [InlineData(2400, League.Name.Archon)]
+    public void League_ByRating_IsTheHighestLeagueTheRatingReaches(long rating, League.Name league)
     {
         LogIn();
-        Look();
-        TestHost.Click("SinglePlayerButton");
-        TestHost.Run(3f);
-        Look();
+        Assert.Equal(league, League.GetLeagueByRating(rating).name);
     }
+    #endregion
+
+    #region Job 24: leaderboard and season match history
+    [Fact]
+    public void Leaderboard_Open_ListsThePlayersByRating()
+    {
+        string id = LogIn(p =>
+        {
+            GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount("best", "secret")).SetLong("rating", 1500);
+            GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount("worst", "secret")).SetLong("rating", 900);
+        });
+        Open("MultiplayerButton", "MultiplayerMenu");
+
+        TestHost.Click("OpenLeaderboardMenuButton");
+        TestHost.RunUntil(() => LeaderboardMenu.Instance != null && !LeaderboardMenu.Instance.BLoading, 5f, "the leaderboard");
+
+        Assert.Equal(new[] { "best", "tester", "worst" }, LeaderboardMenu.Instance.Entries.Select(x => x.DisplayName).ToArray());
+        Assert.Equal(new long[] { 1, 2, 3 }, LeaderboardMenu.Instance.Entries.Select(x => x.Rank).ToArray());
+        Assert.True(LeaderboardMenu.Instance.Entries[1].BIsMe);
+    }
+
+    [Fact]
+    public void SeasonMatchHistory_Open_ListsTheSeasonsMatchesNewestFirst()
+    {
+        LogIn(p =>
+        {
+            p.List("matchHistory").Add(new Dictionary<string, object> { { "matchType", "Ranked" }, { "result", "won" }, { "race", "Humans" }, { "opponent", "first" }, { "ratingChange", 20L }, { "date", 1000L } });
+            p.List("matchHistory").Add(new Dictionary<string, object> { { "matchType", "Ranked" }, { "result", "lost" }, { "race", "Nature" }, { "opponent", "second" }, { "ratingChange", -15L }, { "date", 2000L } });
+        });
+        Open("MultiplayerButton", "MultiplayerMenu");
+
+        TestHost.Click("OpenSeasonMatchHistoryMenuButton");
+        TestHost.RunUntil(() => SeasonMatchHistoryMenu.Instance != null && !SeasonMatchHistoryMenu.Instance.BLoading, 5f, "the match history");
+
+        Assert.Equal(new[] { "second", "first" }, SeasonMatchHistoryMenu.Instance.Matches.Select(x => x.Opponent).ToArray());
+        Assert.Equal(new long[] { -15, 20 }, SeasonMatchHistoryMenu.Instance.Matches.Select(x => x.RatingChange).ToArray());
+    }
+    #endregion
+
+    #region Jobs 25-27: friendly challenge, friends, spectating
+    /// <summary>Makes "buddy" and the tester friends, or buddy's friend request to the tester, on the server.</summary>
+    private static string Buddy(GSServerStandIn.PlayerRecord me, bool bFriends)
+    {
+        string buddy = GSServerStandIn.Instance.CreateAccount("buddy", "secret", "buddy@example.org");
+        GSServerStandIn.PlayerRecord other = GSServerStandIn.Instance.Player(buddy);
+        if (bFriends)
+        {
+            me.List("friends").Add(buddy);
+            other.List("friends").Add(me.Id);
+            return buddy;
+        }
+        Dictionary<string, object> request = new Dictionary<string, object> { { "friendRequestId", "request1" }, { "senderId", buddy },
+            { "receiverId", me.Id }, { "senderDisplayName", "buddy" }, { "receiverDisplayName", "tester" }, { "friendStatus", "request" } };
+        me.List("friendRequests").Add(request);
+        other.List("friendRequests").Add(new Dictionary<string, object>(request));
+        return buddy;
+    }
+
+    private static Friend OpenFriendsAndFind(string name)
+    {
+        TestHost.Click("FriendListMenuButton");
+        Assert.True(FriendListMenu.IsVisible);
+        TestHost.RunUntil(() => UserProfile.CurrentData.Friends.Exists(x => x.DisplayName == name), 5f, name + " in the friend list");
+        return UserProfile.CurrentData.Friends.Find(x => x.DisplayName == name);
+    }
+
+    [Fact]
+    public void Friends_FindAPlayer_SendsAFriendRequestThatWaits()
+    {
+        string id = LogIn(p => GSServerStandIn.Instance.CreateAccount("buddy", "secret", "buddy@example.org"));
+        TestHost.Click("FriendListMenuButton");
+
+        TestHost.Type("FindInput", "buddy");
+        Assert.True(UICamera.Submit(TestHost.Find("FindInput")));
+        TestHost.Run(1f);
+
+        Assert.Single(Server(id).List("friendRequests"));
+        Friend buddy = UserProfile.CurrentData.Friends.Single(x => x.DisplayName == "buddy");
+        Assert.Equal(FriendStatus.pending, buddy.friendStatus);
+        Assert.NotNull(TestHost.Find("Friend_" + buddy.PlayerId));
+    }
+
+    [Fact]
+    public void Friends_FindAnUnknownPlayer_SaysNotFound()
+    {
+        string id = LogIn();
+        TestHost.Click("FriendListMenuButton");
+
+        TestHost.Type("FindInput", "nobody");
+        Assert.True(UICamera.Submit(TestHost.Find("FindInput")));
+        TestHost.Run(1f);
+
+        Assert.Empty(Server(id).List("friendRequests"));
+        Assert.Equal("Player not found.", TestHost.Find("FriendListMenu/Notice").GetComponent<UILabel>().text);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void Friends_AnswerARequest_MakesFriendsOnlyWhenAccepted(bool accept)
+    {
+        string buddyId = null;
+        string id = LogIn(p => buddyId = Buddy(p, false));
+        Friend buddy = OpenFriendsAndFind("buddy");
+        Assert.Equal(FriendStatus.request, buddy.friendStatus);
+
+        if (accept)
+        {
+            ClickObject(TestHost.Find("Friend_" + buddyId));
+        }
+        else
+        {
+            FriendListMenu.Instance.AnswerRequest(buddy, false);
+        }
+        TestHost.Run(1f);
+
+        Assert.Empty(Server(id).List("friendRequests"));
+        Assert.Equal(accept, Server(id).List("friends").Contains(buddyId));
+        Assert.Equal(accept, Server(buddyId).List("friends").Contains(id));
+        Assert.Equal(accept, UserProfile.CurrentData.Friends.Exists(x => x.PlayerId == buddyId && x.friendStatus == FriendStatus.normal));
+    }
+
+    [Fact]
+    public void Friends_RemoveAFriend_EndsTheFriendshipForBoth()
+    {
+        string buddyId = null;
+        string id = LogIn(p => buddyId = Buddy(p, true));
+        Friend buddy = OpenFriendsAndFind("buddy");
+
+        FriendListMenu.Instance.RemoveFriend(buddy);
+        TestHost.Run(1f);
+
+        Assert.Empty(Server(id).List("friends"));
+        Assert.Empty(Server(buddyId).List("friends"));
+        Assert.DoesNotContain(UserProfile.CurrentData.Friends, x => x.PlayerId == buddyId);
+    }
+
+    [Fact]
+    public void Friends_Chat_ShowsTheSentLineInTheFriendsChat()
+    {
+        string buddyId = null;
+        LogIn(p => buddyId = Buddy(p, true));
+        Friend buddy = OpenFriendsAndFind("buddy");
+        ClickObject(TestHost.Find("Friend_" + buddyId));
+        Assert.Same(buddy, FriendListMenu.Instance.ChosenFriend);
+
+        TestHost.Type("ChatInput", "hello there");
+        Assert.True(UICamera.Submit(TestHost.Find("ChatInput")));
+        TestHost.Run(1f);
+
+        Assert.Equal("hello there", buddy.chatHistory.Last().Text);
+        Assert.Contains("hello there", TestHost.Find("FriendListMenu/Chat").GetComponent<UILabel>().text);
+        Assert.Equal(string.Empty, TestHost.Find("ChatInput").GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void FriendlyChallenge_InviteAFriendWhoIsNotOnline_EndsTheInvitation()
+    {
+        LogIn(p => Buddy(p, true));
+        Friend buddy = OpenFriendsAndFind("buddy");
+
+        FriendlyChallenge.FriendlyChallengeMenu.ChallengeFriend(buddy);
+        Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.AskingOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
+        TestHost.Run(2f);
+
+        Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.CanceledByOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
+        Assert.True(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
+        Assert.Equal("MainMenu", TestHost.ActiveScene());
+    }
+
+    [Fact]
+    public void Spectate_AFriendWhoIsNotOnline_IsRefused()
+    {
+        string buddyId = null;
+        LogIn(p => buddyId = Buddy(p, true));
+        bool? joined = null;
+        string error = null;
+
+        ZalteNia.RWMatchManager.JoinFriendMatchAsSpectator(buddyId, (bSuccess, response) => { joined = bSuccess; error = response.Errors == null ? null : response.Errors.JSON; });
+        TestHost.RunUntil(() => joined.HasValue, 5f, "the server's answer");
+
+        Assert.False(joined.Value);
+        Assert.Contains("PLAYER_NOT_ONLINE", error);
+    }
+    #endregion
+
+    #region Job 20: event campaign
+    [Fact]
+    public void EventCampaign_Enter_AfterTheCutsceneStartsAMatchAgainstTheStagesBoss()
+    {
+        string id = LogIn(p => p.SetLong("campaignStatus", 5));
+        Open("EventButton", "EventMenu");
+        Assert.True(EventCampaign.ECManager.InEventCampaign);
+        TestHost.RunUntil(() => !EventCampaign.ECCutsceneManager.bIsPlaying, 60f, "the end of the cutscene");
+        ChooseFirstDeck();
+
+        TestHost.Click("ECPlayAgainstAIButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 20f, "the Game scene");
+
+        Assert.Equal("EventCampaign", ServerMatch(id).GetString("matchType"));
+        int boss = EventCampaign.ECCards.GetCardsForAIDeckForStage(1)[0];
+        TestHost.RunUntil(() => ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID == boss, 10f, "the boss deck");
+    }
+
+    [Fact]
+    public void EventCampaign_WinAStage_OpensItsRewardOnTheWayBack()
+    {
+        string id = LogIn(p =>
+        {
+            p.SetLong("campaignStatus", 5);
+            p.Object("eventCampaigns")[EventCampaign.ECManager.EVENT_TYPE] = new Dictionary<string, object> { { "stage", 1L }, { "opened", new List<object>() } };
+        });
+        Open("EventButton", "EventMenu");
+        long gold = Server(id).GetLong("gold");
+        bool reported = false;
+
+        EventCampaign.ECManager.OnEndGameHandler(true, () => reported = true);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.GetEventSceneName());
+        TestHost.RunUntil(() => Server(id).GetLong("gold") > gold, 10f, "the stage's reward");
+
+        Assert.True(reported);
+        Assert.Equal(Server(id).GetLong("gold"), RWPlayer.Me.Gold);
+        Assert.Equal(2, EventCampaign.ECManager.CurrentStage);
+    }
+    #endregion
+
+    #region Job 46: twitch bot
+    [Fact]
+    public void TwitchBot_AfterLogIn_QueuesForMultiplayerByItselfAndAgainWhenNoHumanIsFound()
+    {
+        ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
+        ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
+        try
+        {
+            string id = LogIn();
+            TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") != null, 20f, "the first search");
+            Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
+            Assert.NotNull(Deck.Current);
+
+            TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") == null, 60f, "no human found");
+            TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") != null, 30f, "the search again");
+            Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
+        }
+        finally
+        {
+            ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = false;
+            ZalteNia.GamePlaySettingsManager.BTwitchBotOn = false;
+        }
+    }
+    #endregion
 }

@@ -101,4 +101,21 @@ public static class TestHost
         Run(2f);
         return id;
     }
+
+    /// <summary>As LogIn, with the account's server record changed by setUp before the log-in (so the
+    /// client gets it in its login data).</summary>
+    public static string LogIn(string userName, int onboardingStatus, Action<GSServerStandIn.PlayerRecord> setUp)
+    {
+        Boot();
+        RunUntil(() => ActiveScene() == "Login", 60f, "the Login scene");
+        string id = GSServerStandIn.Instance.CreateAccount(userName, "secret", userName + "@example.org");
+        GSServerStandIn.Instance.Player(id).SetLong("onboardingStatus", onboardingStatus);
+        setUp(GSServerStandIn.Instance.Player(id));
+        Type("EmailInputField", userName);
+        Type("PasswordInputField", "secret");
+        Click("LogInButton");
+        RunUntil(() => ActiveScene() != "Login", 60f, "the scene after login");
+        Run(2f);
+        return id;
+    }
 }

@@ -34,7 +34,9 @@ namespace DeckBuilder
 
             public NotMB(int id_)
             {
-                _params = Card.Params.GetCopyByID(id_, true) ?? new Card.Params();
+                // A card back's carrier card may be missing from the collection: it keeps its ID and
+                // an empty name, so the search can still read it.
+                _params = Card.Params.GetCopyByID(id_, true) ?? new Card.Params { id = id_, name = string.Empty };
             }
 
             public int ID { get { return _params.id; } }
@@ -412,8 +414,9 @@ namespace DeckBuilder
 
         /// <summary>
         /// Left click on a page card: while building a deck it adds a copy to the deck (or tells
-        /// why it cannot), or makes an owned hero of the deck's race the deck's hero; otherwise,
-        /// and with the right button, it shows the card enlarged.
+        /// why it cannot), or makes an owned hero of the deck's race the deck's hero; in fusion it
+        /// puts a copy into the fusion list; otherwise, and with the right button, it shows the
+        /// card enlarged.
         /// </summary>
         void OnClick()
         {
@@ -443,6 +446,24 @@ namespace DeckBuilder
                 else
                 {
                     CardsInDeckSection.GetCanCardBeChosen(this, true);
+                }
+                return;
+            }
+            else if (DeckBuilderManager.InFusionMode && !bRightClick_)
+            {
+                // A copy that is not yet chosen goes into the fusion list.
+                if (GetCanBeTransmuted())
+                {
+                    IDeckBuilderCard dataCard_ = RWUtils.FindWithID(AvailableCardsSection.Instance.AllUnitsAndSpells, ID);
+                    ChosenCounter += 1;
+                    if (dataCard_ != null && !ReferenceEquals(dataCard_, this))
+                    {
+                        dataCard_.ChosenCounter = ChosenCounter;
+                    }
+                    CardToTransmute.Create(ID);
+                    ChosenCardsRaritiesCounter.Add(MyRarity);
+                    CardsToTransmuteSection.RefreshFusionPanel();
+                    AvailableCardsSection.RefreshMBCards();
                 }
                 return;
             }

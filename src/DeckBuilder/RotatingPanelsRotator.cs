@@ -30,6 +30,7 @@ namespace DeckBuilder
         #region Fields
         private Coroutine _rotationCoroutine;
         private Action _onCurrentRotationFinish;
+        private int _rotationStartFrame = -1;
         private Quaternion _targetRotation;
         #endregion
 
@@ -53,6 +54,13 @@ namespace DeckBuilder
         #region Static methods
         public static void AddOnFinishForNextRotation(Action action_)
         {
+            // Queued by another handler of the same click after the rotation already started this
+            // frame: it belongs to that rotation.
+            if (instance != null && instance._rotationCoroutine != null && instance._rotationStartFrame == Time.frameCount)
+            {
+                instance._onCurrentRotationFinish += action_;
+                return;
+            }
             _onNextRotationFinish += action_;
         }
 
@@ -95,6 +103,7 @@ namespace DeckBuilder
             }
 
             _onCurrentRotationFinish = onFinish_;
+            _rotationStartFrame = Time.frameCount;
             _rotationCoroutine = StartCoroutine(RotateCoroutine());
         }
 

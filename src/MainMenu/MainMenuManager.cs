@@ -23,6 +23,13 @@ namespace MainMenu
         private void Start()
         {
             UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InTheMainMenu);
+            RWTimedOffer.OnSceneLoaded(Constants.SceneName.MainMenu);
+
+            // Automatic network debugging (the twitch bot) goes straight on to matchmaking.
+            if (ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode)
+            {
+                RWUtils.LoadSceneWithFade(Constants.GetMultiplayerSceneName());
+            }
 
             if (BShouldSaveFaceBookPictureURL && FriendListMenu.userPictureURL != null)
             {
@@ -59,11 +66,12 @@ namespace MainMenu
         }
 
         /// <summary>
-        /// Ends the modes; the stages stay, so the maps reopen where the player was.
+        /// Ends the modes (the tutorial's too); the stages stay, so the maps reopen where the player was.
         /// </summary>
         private static void ResetGameModes()
         {
             Singleplayer.SingleplayerManager.ResetStaticVariables();
+            TutorialManager.ResetStaticVariables();
             Adventure.AdventureManager.LeaveAdventure();
             EventCampaign.ECManager.LeaveEventCampaign();
         }

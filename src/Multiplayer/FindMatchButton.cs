@@ -25,6 +25,26 @@ namespace Multiplayer
             base.Start();
             SetState(Deck.Current != null ? State.Normal : State.Disabled);
             RefreshTextsToFitCurrentLanguage();
+            // Automatic network debugging (the twitch bot) queues by itself once the deck tiles are
+            // there, with the last used deck.
+            if (ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode)
+            {
+                this.SetTimer(QueueAutomatically, 1f);
+            }
+        }
+
+        private void QueueAutomatically()
+        {
+            if (GameDeck.List == null || GameDeck.List.Count == 0)
+            {
+                RWDebug.LogWarning("FindMatchButton: no deck to queue with");
+                return;
+            }
+            GameDeck deck_ = GameDeck.List.Find(x => x != null && x.GetDeck() != null && x.GetDeck().ID == RWPlayer.Me.LastUsedDeckId) ?? GameDeck.List[0];
+            DeckBuilder.DeckBuilderDeck.SetCurrentDeck(deck_);
+            MultiPlayerChosenDeckPanel.Initiate(Deck.Current, RWPlayer.Me.LastMatchType);
+            SetEnabled();
+            FindMatch();
         }
 
         private void OnDestroy()

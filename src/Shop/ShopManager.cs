@@ -32,6 +32,7 @@ namespace Shop
                 ChosenChestPanel.Initiate(VirtualGood.ChestsForGoldTypes[0]);
             }
             OpenOpenChestSceneButton.RefreshState();
+            RWTimedOffer.OnSceneLoaded(Constants.SceneName.ShopMenu);
         }
 
         private void OnDestroy()

@@ -1774,7 +1774,13 @@ namespace ZalteNia
       this_.OnTurnBegin();
 
       if (!OpponentAI.InSimulatingModeOrOtherThread)
-        GameManager.GetRealGameInstance().InitiateTimerForNewTurn();
+      {
+        // The turn-change banner; the pass button waits for its show (InitiatePassButtonForNewTurn).
+        GameManager realGame_ = GameManager.GetRealGameInstance();
+        if (!GamePlaySettingsManager.BDontShowNotifications)
+          realGame_.StartCoroutine(realGame_.InitiateNotificationsForNewTurn(null, null));
+        realGame_.InitiateTimerForNewTurn();
+      }
     }
 
     public static GameWinner GetGameWinner(this IGameManager this_)

@@ -226,6 +226,20 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>
+    /// Presses (bPressed_ true) or releases the mouse button on go, for a press that is held over frames:
+    /// hover and OnPress(true), later OnPress(false). Returns false when go can't receive input.
+    /// </summary>
+    public static bool Press(GameObject go, bool bPressed_)
+    {
+        if (!Hover(go))
+        {
+            return false;
+        }
+        Notify(go, "OnPress", bPressed_);
+        return true;
+    }
+
+    /// <summary>
     /// Selects the UIInput on go (or its children) and sets its value to text, which executes its onChange.
     /// Returns false when go can't receive input or has no UIInput.
     /// </summary>

@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         #region Fields
         private static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        private static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
         private string[] _assetNames = new string[0];
         private Dictionary<string, Object> _placeholders = new Dictionary<string, Object>();
         #endregion
@@ -33,6 +34,7 @@ namespace UnityEngine
             AssetBundle bundle = new AssetBundle();
             bundle.name = bundleName;
             bundle._assetNames = assetNames ?? new string[0];
+            s_loaded.Add(bundle);
             return bundle;
         }
 
@@ -107,6 +109,16 @@ namespace UnityEngine
             }
             _placeholders = new Dictionary<string, Object>();
             _bDestroyed = true;
+            s_loaded.Remove(this);
+        }
+
+        /// <summary>Frees every loaded bundle (Engine.Reset does it: a fresh engine has no bundle loaded).</summary>
+        public static void UnloadAllAssetBundles(bool unloadAllObjects)
+        {
+            foreach (AssetBundle bundle in s_loaded.ToArray())
+            {
+                bundle.Unload(unloadAllObjects);
+            }
         }
 
         /// <summary>The listed name that name stands for: the whole name or the file name without extension, in any case.</summary>

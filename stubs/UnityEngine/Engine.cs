@@ -177,9 +177,11 @@ namespace UnityEngine
             Reset();
         }
 
-        /// <summary>Destroys every object of every scene at once and forgets pending work (for tests).</summary>
+        /// <summary>Destroys every object of every scene at once, unloads every asset bundle and forgets pending work
+        /// (for tests).</summary>
         public static void Reset()
         {
+            AssetBundle.UnloadAllAssetBundles(true);
             foreach (GameObject root in new List<GameObject>(EnumerateSceneRoots()))
             {
                 DestroyNow(root);

@@ -266,6 +266,7 @@ namespace UnityEngine
             }
             Component component = (Component)Activator.CreateInstance(componentType, true);
             component._gameObject = this;
+            ObjectCloner.FillSerializedDefaults(component);
             _components.Add(component);
             return component;
         }

@@ -117,6 +117,40 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>What Unity's serializer does for a new script: its saved fields that are still null get an
+        /// empty value (an empty string, list or array, a new curve or [Serializable] class), never null.</summary>
+        internal static void FillSerializedDefaults(Component component)
+        {
+            if (!(component is MonoBehaviour))
+            {
+                return;
+            }
+            for (Type t = component.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(DeclaredFields))
+                {
+                    if (!IsSerializedField(f) || f.GetValue(component) != null)
+                    {
+                        continue;
+                    }
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string))
+                    {
+                        f.SetValue(component, string.Empty);
+                    }
+                    else if (ft.IsArray)
+                    {
+                        f.SetValue(component, Array.CreateInstance(ft.GetElementType(), 0));
+                    }
+                    else if (!typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.IsInterface
+                             && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        f.SetValue(component, Activator.CreateInstance(ft));
+                    }
+                }
+            }
+        }
+
         private static bool IsSerializedField(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)

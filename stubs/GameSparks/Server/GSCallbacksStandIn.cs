@@ -1,5 +1,6 @@
 // Stand-in for the game server's HTTP callbacks (the "/callback/<key>/<NAME>/<code>" addresses that
-// ZalteNiaSparksCallbacksManager builds): the engine stand-in's WWW hands such a request here instead of
+// ZalteNiaSparksCallbacksManager builds) and for its bundle downloads (the addresses of the server's asset bundle
+// lists): the engine stand-in's WWW hands such a request here instead of
 // the network, and the body answered is computed by the in-process server stand-in. No address is ever
 // contacted.
 using System;
@@ -29,12 +30,14 @@ namespace GameSparks.Core.ServiceCalls
         }
 
         /// <summary>
-        /// The body that the server answers to a callback URL (postData_ is ignored: every callback the
-        /// game calls is a GET), or null when url_ is not a callback of the game's server.
+        /// The body that the server answers to a callback URL or to an address of its bundle lists (postData_ is
+        /// ignored: every callback the game calls is a GET), or null when url_ is neither.
         /// </summary>
         public static string Answer(string url_, string postData_)
         {
             if (string.IsNullOrEmpty(url_)) return null;
+            string bundle_ = GSServerStandIn.Instance.AnswerAssetBundle(url_);
+            if (bundle_ != null) return bundle_;
             int at_ = url_.IndexOf("/callback/", StringComparison.Ordinal);
             if (at_ < 0) return null;
 

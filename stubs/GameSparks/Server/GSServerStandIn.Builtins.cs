@@ -24,6 +24,8 @@ namespace GameSparks.Core
             int currencyType_ = request_.GetInt("currencyType") ?? 1;
             GSData good_ = VirtualGood(shortCode_);
             if (good_ == null) return ErrorResponse(request_, "shortCode", "UNRECOGNISED");
+            // A currency pack's costs are what it holds: it is sold for real money only.
+            if (IsCurrencyPack(shortCode_)) return ErrorResponse(request_, "shortCode", "NOT_FOR_SALE");
 
             string currencyKey_ = currencyType_ == 2 ? "runes" : "gold";
             long price_ = (good_.GetInt(currencyType_ == 2 ? "currency2Cost" : "currency1Cost") ?? 0);
@@ -55,8 +57,8 @@ namespace GameSparks.Core
         }
 
         /// <summary>
-        /// Gives a player quantity_ of a good: a bundle gives its contents, a gold or rune pack adds its
-        /// amount, a campaign act unlocks the act, every other good (chests, adventure types) is held
+        /// Gives a player quantity_ of a good: a bundle gives its contents, a gold or rune pack adds what it
+        /// holds, a campaign act unlocks the act, every other good (chests, adventure types) is held
         /// until used.
         /// </summary>
         void GrantGood(PlayerRecord player_, string shortCode_, int quantity_)
@@ -71,18 +73,16 @@ namespace GameSparks.Core
                 return;
             }
 
-            int amount_ = good_ == null ? 0 : (good_.GetInt("amount") ?? 0);
             string lower_ = (shortCode_ ?? string.Empty).ToLowerInvariant();
-            if (amount_ > 0 && lower_.Contains("gold"))
+            if (IsCurrencyPack(shortCode_))
             {
-                player_.AddLong("gold", (long)amount_ * quantity_);
-                player_.AddLong("totalGold", (long)amount_ * quantity_);
-                return;
-            }
-            if (amount_ > 0 && lower_.Contains("runes"))
-            {
-                player_.AddLong("runes", (long)amount_ * quantity_);
-                player_.AddLong("totalRunes", (long)amount_ * quantity_);
+                // A currency pack holds its gold in currency1Cost and its runes in currency2Cost.
+                long gold_ = (long)(good_.GetInt("currency1Cost") ?? 0) * quantity_;
+                long runes_ = (long)(good_.GetInt("currency2Cost") ?? 0) * quantity_;
+                player_.AddLong("gold", gold_);
+                player_.AddLong("totalGold", gold_);
+                player_.AddLong("runes", runes_);
+                player_.AddLong("totalRunes", runes_);
                 return;
             }
 
@@ -105,6 +105,16 @@ namespace GameSparks.Core
                 player_.SetLong("adventureStatus", 0);
                 player_.List("availableAdventureRewardsByStages").Clear();
             }
+        }
+
+        /// <summary>True for a good of the login configuration's currencyPackList (gold and rune packs).</summary>
+        bool IsCurrencyPack(string shortCode_)
+        {
+            foreach (GSData good_ in LoginConfig.GetGSDataList("currencyPackList") ?? new List<GSData>())
+            {
+                if (good_ != null && good_.GetString("shortCode") == shortCode_) return true;
+            }
+            return false;
         }
 
         /// <summary>Lets the next real-money purchase (store receipt, PayPal, credit card, Steam, Bazaar,

@@ -1,8 +1,11 @@
-// Stand-in for the game's server: the answers to its HTTP callbacks (game status, intro asset bundles,
-// UI strings, name and e-mail availability, e-mail validation, password reset, logs before login).
+// Stand-in for the game's server: the bundle downloads of its bundle lists, and the answers to its HTTP callbacks
+// (game status, intro asset bundles, UI strings, name and e-mail availability, e-mail validation, password reset,
+// logs before login).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace GameSparks.Core
 {
@@ -22,6 +25,43 @@ namespace GameSparks.Core
 
         /// <summary>The logs sent before login (SEND_LOG), as received.</summary>
         public readonly List<string> ReceivedLogs = new List<string>();
+        #endregion
+
+        #region Asset bundles
+        /// <summary>
+        /// The body served at url_, or null when url_ is no address (main or backup) in the server's bundle lists
+        /// (the intro list and the login configuration's "assetBundles"). A bundle is named by its type (its
+        /// address ends in it). Its body is a bundle file's header and the name, with no asset list (each asset
+        /// the code asks for is the one the host put there, else a blank placeholder); the manifest's body lists
+        /// each bundle with its version hash, the MD5 of its body, one a line; the "MD5" entry's body is the
+        /// checksum list that the client compares with the files it stored, "md5 *name/__data" a line.
+        /// </summary>
+        public string AnswerAssetBundle(string url_)
+        {
+            List<GSData> entries_ = new List<GSData>();
+            entries_.AddRange(new GSData(_introAssetBundles).GetGSDataList("assetBundlesIntro") ?? new List<GSData>());
+            entries_.AddRange(LoginConfig.GetGSDataList("assetBundles") ?? new List<GSData>());
+            entries_.RemoveAll(x => x == null);
+            GSData asked_ = entries_.Find(x => x.BaseData.Values.Contains(url_));
+            if (asked_ == null) return null;
+            string askedType_ = asked_.GetString("type");
+            if (askedType_ != "Manifest" && askedType_ != "MD5") return AssetBundleBody(askedType_);
+            List<string> lines_ = new List<string>();
+            foreach (GSData entry_ in entries_)
+            {
+                string type_ = entry_.GetString("type");
+                if (type_ == "Manifest" || type_ == "MD5") continue;
+                string md5_ = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(AssetBundleBody(type_)))).ToLowerInvariant();
+                lines_.Add(askedType_ == "Manifest" ? type_ + " " + md5_ : md5_ + " *" + type_ + "/__data");
+            }
+            return string.Join("\n", lines_);
+        }
+
+        /// <summary>The file of the bundle named name_: the header of a bundle file, then its name.</summary>
+        static string AssetBundleBody(string name_)
+        {
+            return "UnityFS\0" + name_;
+        }
         #endregion
 
         #region Callbacks

@@ -60,7 +60,7 @@ namespace GameSparks.Core
                     Affiliation = a_[2],
                     Amount = a_[3],
                     Rarity = a_[4],
-                    BCraftable = a_.Count > 8 ? a_[8] != 0 : true,
+                    BCraftable = a_.Count > 8 ? a_[8] == 0 : true,
                 };
                 _cardInfos[info_.Id] = info_;
             }

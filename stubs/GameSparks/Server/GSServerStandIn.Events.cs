@@ -137,7 +137,22 @@ namespace GameSparks.Core
             data_["timeLeftBeforeCanClaimDailyReward"] = Math.Max(0, dailyLeft_);
             data_["timeLeftBeforeCanResetAdventure"] = Math.Max(0, p.GetLong("adventureResetTime") - NowMillis());
             data_["rank"] = (long)LeaderboardRank(p);
+            data_["timedOffers"] = TimedOffersLeftMillis(p);
             return data_;
+        }
+
+        /// <summary>The player's timed offers ("timedOffers": good short code → the time it ends, in ms since
+        /// 1970) that have not ended, with the milliseconds each has left.</summary>
+        Dictionary<string, object> TimedOffersLeftMillis(PlayerRecord p)
+        {
+            Dictionary<string, object> left_ = new Dictionary<string, object>();
+            GSData offers_ = new GSData(p.Object("timedOffers"));
+            foreach (string code_ in offers_.BaseData.Keys)
+            {
+                long ms_ = (offers_.GetLong(code_) ?? 0) - NowMillis();
+                if (ms_ > 0) left_[code_] = ms_;
+            }
+            return left_;
         }
 
         int LeaderboardRank(PlayerRecord p)
@@ -687,7 +702,10 @@ namespace GameSparks.Core
             }
             Dictionary<string, object> request_ = Obj("friendRequestId", NewId(), "senderId", p.Id, "receiverId", other_.Id,
                 "senderDisplayName", p.DisplayName, "receiverDisplayName", other_.DisplayName, "friendStatus", "request");
-            p.List("friendRequests").Add(request_);
+            // The sender sees the request as pending, the receiver as a request to answer.
+            Dictionary<string, object> sent_ = (Dictionary<string, object>)Copy(request_);
+            sent_["friendStatus"] = "pending";
+            p.List("friendRequests").Add(sent_);
             other_.List("friendRequests").Add(Copy(request_));
             return ScriptResponse(r, Obj("friendRequest", Copy(request_)));
         }
