@@ -19,6 +19,14 @@ public static class TestHost
     public static void Boot()
     {
         Engine.Reset();
+        // A new start of the program: the game's statics as a fresh process has them.
+        MainMenu.MainMenuManager.ResetStaticVariablesForGames();
+        MainMenu.MainMenuManager.ResetStaticVariablesForOfflineScenes();
+        TutorialManager.ResetStaticVariables();
+        DeckBuilder.DeckBuilderOnBoardingManager.ResetStaticVariables();
+        ZalteNia.GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
+        UICamera.constraintEventsTo = null;
+        Time.timeScale = 1f;
         string home = Path.Combine(Path.GetTempPath(), "cardgame-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(home);
         Environment.SetEnvironmentVariable("CARDGAME_HOME", home);
