@@ -15,16 +15,23 @@ public static class TestHost
 {
     public const float FRAME = 1f / 60f;
 
-    /// <summary>Destroys every object, gives the program a new empty data folder and a new server, and boots.</summary>
-    public static void Boot()
+    /// <summary>Destroys every object, gives the program a new empty data folder and a new server, and boots (as a
+    /// development build when bDevelopment, as the start's --development argument makes it).</summary>
+    public static void Boot(bool bDevelopment = false)
     {
         Engine.Reset();
+        Debug.isDebugBuild = bDevelopment;
+        RWDebug.IsDebug = bDevelopment;
         // A new start of the program: the game's statics as a fresh process has them.
         MainMenu.MainMenuManager.ResetStaticVariablesForGames();
         MainMenu.MainMenuManager.ResetStaticVariablesForOfflineScenes();
         TutorialManager.ResetStaticVariables();
         DeckBuilder.DeckBuilderOnBoardingManager.ResetStaticVariables();
         ZalteNia.GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
+        ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = false;
+        ZalteNia.GamePlaySettingsManager.BTwitchBotOn = false;
+        ZalteNia.GamePlaySettingsManager.BFastGame = false;
+        Input.ResetInputState();
         UICamera.constraintEventsTo = null;
         Time.timeScale = 1f;
         string home = Path.Combine(Path.GetTempPath(), "cardgame-tests", Guid.NewGuid().ToString("N"));
@@ -67,6 +74,16 @@ public static class TestHost
     public static GameObject Find(string name)
     {
         return GameObject.Find(name);
+    }
+
+    /// <summary>Runs one typed line as the start does, then the frames the start runs after it; returns what the
+    /// start printed for it (nothing when the input was delivered, but look's listing).</summary>
+    public static string Command(string line)
+    {
+        StringWriter said = new StringWriter();
+        Program.Command(line, said);
+        Program.RunCommandFrames();
+        return said.ToString();
     }
 
     public static void Click(string name)

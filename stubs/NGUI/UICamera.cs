@@ -3,7 +3,8 @@
 // auto-tester mouse position) and delivers input to objects the way NGUI does, by sending messages to all their
 // MonoBehaviours (OnHover, OnPress, OnSelect, OnClick; UIEventListener hears them too).
 // Nothing is rendered and there is no mouse: the program's start and the tests deliver input with Click, Hover,
-// Type and Submit. While ignoreAllEvents is set nothing is delivered; while constraintEventsTo (this project's
+// Press, Release, a drag (DragStart, Drag, DragEnd: NGUI's drag events, with hoveredObject the object under the
+// pointer while dragging, as NGUI's hoveredObject gives it), Type and Submit. While ignoreAllEvents is set nothing is delivered; while constraintEventsTo (this project's
 // addition) is set, only that object and its children receive input. Setting RWAutoTesterMousePosition (this
 // project's addition, the auto tester's mouse) casts a ray from Camera.main through that screen point and
 // hovers the nearest enabled collider it hits.
@@ -28,6 +29,9 @@ public class UICamera : MonoBehaviour
 
     static Vector3 _autoTesterMousePosition;
     static GameObject _selectedObject;
+    static GameObject _dragged;
+    static GameObject _draggedOver;
+    static GameObject _hoveredBeforeDrag;
 
     /// <summary>The object with the keyboard focus. Setting it sends OnSelect(false) to the old one and
     /// OnSelect(true) to the new one.</summary>
@@ -227,7 +231,8 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// Presses (bPressed_ true) or releases the mouse button on go, for a press that is held over frames:
-    /// hover and OnPress(true), later OnPress(false). Returns false when go can't receive input.
+    /// hover, OnPress(true) and the selection (OnSelect), later OnPress(false). Returns false when go can't
+    /// receive input.
     /// </summary>
     public static bool Press(GameObject go, bool bPressed_)
     {
@@ -236,7 +241,98 @@ public class UICamera : MonoBehaviour
             return false;
         }
         Notify(go, "OnPress", bPressed_);
+        if (bPressed_)
+        {
+            selectedObject = go;
+        }
         return true;
+    }
+
+    /// <summary>
+    /// Releases the button pressed on go with Press(go, true) while the mouse is still over it: OnPress(false),
+    /// then OnClick, as NGUI sends a click however long the press was. Returns false when go can't receive input.
+    /// </summary>
+    public static bool Release(GameObject go)
+    {
+        if (!Press(go, false))
+        {
+            return false;
+        }
+        Notify(go, "OnClick", null);
+        return true;
+    }
+
+    /// <summary>
+    /// Starts dragging go, pressed with Press(go, true), once the mouse has moved past NGUI's drag threshold:
+    /// OnDragStart to go, OnDragOver(go) to go. Returns false when go can't receive input.
+    /// </summary>
+    public static bool DragStart(GameObject go)
+    {
+        if (!BCanReceiveInput(go))
+        {
+            return false;
+        }
+        _dragged = go;
+        _draggedOver = go;
+        _hoveredBeforeDrag = hoveredObject;
+        Notify(go, "OnDragStart", null);
+        Notify(go, "OnDragOver", go);
+        return true;
+    }
+
+    /// <summary>
+    /// Moves the mouse of the drag by delta_ (screen pixels) to over_ (null: over nothing): OnDragOut(dragged)
+    /// to the object left and OnDragOver(dragged) to over_ when it changes, then OnDrag(delta_) to the dragged
+    /// object. hoveredObject is over_ while dragging.
+    /// </summary>
+    public static void Drag(GameObject over_, Vector2 delta_)
+    {
+        if (_dragged == null)
+        {
+            return;
+        }
+        if (over_ != _draggedOver)
+        {
+            Notify(_draggedOver, "OnDragOut", _dragged);
+            Notify(over_, "OnDragOver", _dragged);
+            _draggedOver = over_;
+        }
+        hoveredObject = over_;
+        if (over_ != null)
+        {
+            lastWorldPosition = over_.transform.position;
+        }
+        Notify(_dragged, "OnDrag", delta_);
+    }
+
+    /// <summary>
+    /// Releases the button of the drag, in NGUI's order: OnDragOut(dragged) to the object under the mouse,
+    /// OnDragEnd and OnPress(false) to the dragged object, the hover moved from the object hovered before the
+    /// drag to the one under the mouse, and OnDrop(dragged) to that one (unless it is the dragged object).
+    /// </summary>
+    public static void DragEnd()
+    {
+        GameObject dragged_ = _dragged;
+        GameObject over_ = _draggedOver;
+        if (dragged_ == null)
+        {
+            return;
+        }
+        _dragged = null;
+        _draggedOver = null;
+        Notify(over_, "OnDragOut", dragged_);
+        Notify(dragged_, "OnDragEnd", null);
+        Notify(dragged_, "OnPress", false);
+        hoveredObject = _hoveredBeforeDrag;
+        if (over_ == null || !Hover(over_))
+        {
+            hoveredObject = null;
+            Notify(_hoveredBeforeDrag, "OnHover", false);
+        }
+        if (over_ != dragged_)
+        {
+            Notify(over_, "OnDrop", dragged_);
+        }
     }
 
     /// <summary>

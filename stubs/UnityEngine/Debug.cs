@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Debug. Log/LogWarning/LogError/LogException write to the console
 // (messages to standard output, warnings and errors to standard error, with the kind in front) and are passed
-// to Application.logMessageReceived. isDebugBuild is false, as in a release build.
+// to Application.logMessageReceived. isDebugBuild is false, as in a release build, unless the start runs as a
+// development build (its --development argument sets it before the game's first script runs).
 using System;
 
 namespace UnityEngine
@@ -8,10 +9,7 @@ namespace UnityEngine
     public static class Debug
     {
         #region Properties
-        public static bool isDebugBuild
-        {
-            get { return false; }
-        }
+        public static bool isDebugBuild { get; set; }
         #endregion
 
         #region Logging

@@ -701,6 +701,8 @@ namespace UnityEngine
         #endregion
 
         #region Coroutines
+        /// <summary>Calls the named method of behaviour, as StartCoroutine(string) does: the coroutine it returns,
+        /// or null when it is a plain method (which has run then, as Unity runs it).</summary>
         internal static IEnumerator CallCoroutineMethod(MonoBehaviour behaviour, string methodName, object value)
         {
             MethodInfo m = FindMethod(behaviour.GetType(), methodName, value == null ? 0 : 1);
@@ -708,14 +710,14 @@ namespace UnityEngine
             {
                 m = FindMethod(behaviour.GetType(), methodName, 1);
             }
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            if (m == null)
             {
                 LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
             try
             {
-                return (IEnumerator)m.Invoke(behaviour, m.GetParameters().Length == 0 ? null : new object[] { value });
+                return m.Invoke(behaviour, m.GetParameters().Length == 0 ? null : new object[] { value }) as IEnumerator;
             }
             catch (Exception e)
             {
