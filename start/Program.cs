@@ -88,8 +88,8 @@ public static class Program
     }
 
     /// <summary>One frame of the engine, then the GameSparks stand-in delivers what the server answered, then the
-    /// input that commands left for after this frame.</summary>
-    private static void Frame()
+    /// input that commands left for after this frame (also for tests).</summary>
+    public static void Frame()
     {
         Engine.Step(FRAME);
         GameSparks.Core.GS.Update();

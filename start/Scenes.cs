@@ -115,6 +115,12 @@ public static class Scenes
         GameObject status = New("LogoIntroGameStatusMessage", null, "BoxCollider", "LogoIntroGameStatusMessage");
         Link(Get(status, "LogoIntroGameStatusMessage"), "_versionNotUpToDate", Hidden(Text("VersionNotUpToDate", status)));
         Link(Get(status, "LogoIntroGameStatusMessage"), "_gameUnderMaintenance", Hidden(Text("GameUnderMaintenance", status)));
+        // A development build waits at the intro until one of these has chosen where the asset bundles come from
+        // (a release build destroys them).
+        foreach (string path in new[] { "Dev", "Live1", "Live2" })
+        {
+            Link(Get(Button("DevChooseAssetBundlePathButton" + path, null, "DevChooseAssetBundlePathButton"), "DevChooseAssetBundlePathButton"), "_type", path);
+        }
     }
 
     private static void Login()

@@ -11,10 +11,11 @@ using Xunit;
 public class AccountTests
 {
     #region Helpers
-    /// <summary>Boots and runs until the Login scene, past the language menu that its first visit forces.</summary>
-    private static void ToLogin()
+    /// <summary>Boots (a development build when bDevelopment) and runs until the Login scene, past the language
+    /// menu that its first visit forces.</summary>
+    private static void ToLogin(bool bDevelopment = false)
     {
-        TestHost.Boot();
+        TestHost.Boot(bDevelopment);
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "the Login scene");
         TestHost.Run(1f);
         if (ChooseLanguageMenu.IsVisible)
@@ -380,9 +381,8 @@ public class AccountTests
     {
         string id = TestHost.LogIn("pauser", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
         TestHost.Run(3f);
-        Input.PressKey(KeyCode.Escape);
-        TestHost.Frame();
-        Input.ReleaseKey(KeyCode.Escape);
+        Assert.False(EscMenu.IsVisible);
+        Assert.Empty(TestHost.Command("key Escape"));
         TestHost.RunUntil(() => EscMenu.IsVisible, 5f, "the escape menu");
         TestHost.Run(1f);
         // Log out from the menu (no yes/no screen in this scene): the server ends the session, the Login scene opens.
@@ -407,6 +407,37 @@ public class AccountTests
         Assert.Equal(30, WindowFocusHandler.InGameFPS);
         Assert.Equal(0.25f, VolumeSlider.GetValue(VolumeSlider.Type.Music));
         Assert.Equal(1f, VolumeSlider.GetValue(VolumeSlider.Type.SFX));
+    }
+    #endregion
+
+    #region Job 44: development tools
+    /// <summary>Job 44: in a development build (the start's --development) Z+Q+3 on the login screen logs in the
+    /// typed player for a fast game; a release build has no such hotkey.</summary>
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void LoginHotkey_ZQ3_LogsInTheTypedPlayerInADevelopmentBuildOnly(bool bDevelopment)
+    {
+        TestHost.Boot(bDevelopment);
+        if (bDevelopment)
+        {
+            TestHost.RunUntil(() => TestHost.Find("DevChooseAssetBundlePathButtonDev") != null, 10f, "the asset bundle path buttons");
+            TestHost.Command("click DevChooseAssetBundlePathButtonDev");
+        }
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "the Login scene");
+        MakeAccount("hotkey");
+        TestHost.Command("type EmailInputField hotkey");
+        TestHost.Command("type PasswordInputField secret");
+        Assert.Empty(TestHost.Command("key Z+Q+Alpha3"));
+        TestHost.Run(5f);
+
+        Assert.Equal(bDevelopment, ZalteNia.GamePlaySettingsManager.BFastGame);
+        Assert.Equal(bDevelopment, GS.Authenticated);
+        if (bDevelopment)
+        {
+            Assert.Equal("hotkey", ZalteNia.GamePlaySettingsManager.FastGameUserName);
+            Assert.Equal("hotkey", RWPlayer.Me.UserName);
+        }
     }
     #endregion
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using GameSparks.Core;
+using UnityEngine;
 using Xunit;
 using ZalteNia;
 
@@ -13,17 +15,17 @@ public class MatchTests
     private const UserObject.Owner P1 = UserObject.Owner.Player1;
     private const UserObject.Owner P2 = UserObject.Owner.Player2;
 
-    /// <summary>Logs in a player who has finished onboarding, opens the singleplayer menu, picks the first deck
-    /// and clicks PlayAgainstAISingleplayerButton (with both sides played by the AI when bAIvsAI), then runs
-    /// until the match in the Game scene has begun. Returns the player's id.</summary>
-    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI)
+    /// <summary>Logs in a player who has finished onboarding (with setUp's changes to the server's record, if any),
+    /// opens the singleplayer menu, clicks the deck tile (the first, or e.g. GameDeck#2) and
+    /// PlayAgainstAISingleplayerButton (with both sides played by the AI when bAIvsAI), then runs until the match
+    /// in the Game scene has begun. Returns the player's id.</summary>
+    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI, string deck = "GameDeck", Action<GSServerStandIn.PlayerRecord> setUp = null)
     {
-        string id = TestHost.LogIn(name, (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
+        string id = TestHost.LogIn(name, (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck, setUp ?? (x => { }));
         TestHost.Click("SinglePlayerButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 20f, "the singleplayer menu");
         TestHost.RunUntil(() => GameDeck.List != null && GameDeck.List.Count > 0, 10f, "the deck tiles");
-        Assert.True(UICamera.Click(GameDeck.List[0].gameObject));
-        TestHost.Frame();
+        Assert.Empty(TestHost.Command("click " + deck));
         GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = bAIvsAI;
         TestHost.Click("PlayAgainstAISingleplayerButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null && GameManager.MeMB.BGameHasBegan,
@@ -34,6 +36,25 @@ public class MatchTests
     private static void StopAIvsAI()
     {
         GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
+    }
+
+    /// <summary>A card in the player's hand as the player types it: UserHandGrid/GameCard#k, k its place in the
+    /// grid as look lists it.</summary>
+    private static string Typed(GameCard card)
+    {
+        Transform grid = card.transform.parent;
+        int k = 1;
+        for (int i = 0; grid.GetChild(i) != card.transform; i++)
+        {
+            k += grid.GetChild(i).gameObject.activeSelf && grid.GetChild(i).name == card.name ? 1 : 0;
+        }
+        return "UserHandGrid/GameCard#" + k;
+    }
+
+    /// <summary>Runs until it is the player's turn, with the pass button open.</summary>
+    private static void UntilMyTurn(GameManager gm)
+    {
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman(), 60f, "the pass button on my turn");
     }
 
     #region Jobs
@@ -114,28 +135,88 @@ public class MatchTests
         Assert.True(GSServerStandIn.Instance.Player(id).Data.GetLong("onboardingStatus") >= (long)Constants.UserOnBoardingStatus.StartedTutorial);
     }
 
-    /// <summary>Job 29: on the player's turn the pass button opens once the turn banner has shown; a quick click
-    /// does not pass, holding it does: the turn goes to the AI, which plays on until it passes too, and only then
-    /// the round ends.</summary>
+    /// <summary>Jobs 29, 17: on the player's turn the pass button opens once the turn banner has shown; a quick
+    /// click does not pass, holding it does: the turn goes to the AI, which plays on until it passes too, and only
+    /// then the round ends. A player who holds pass at every turn loses the match to the AI, and the results lead
+    /// back to the singleplayer menu.</summary>
     [Fact]
     public void HoldingPassEndsThePlayersPartOfTheRound()
     {
-        StartFreeGameAgainstAI("passer", false);
+        string id = StartFreeGameAgainstAI("passer", false);
         GameManager gm = GameManager.MeMB;
-        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman(), 60f, "the pass button on my turn");
+        UntilMyTurn(gm);
 
-        TestHost.Click("PassButton");
+        TestHost.Command("click PassButton");
         Assert.False(P1.GetBPassed());
 
-        Assert.True(UICamera.Press(TestHost.Find("PassButton"), true));
-        TestHost.Run(1.5f);
-        UICamera.Press(TestHost.Find("PassButton"), false);
+        Assert.Empty(TestHost.Command("hold PassButton 1.5"));
         Assert.True(P1.GetBPassed());
         Assert.Equal(1, gm.CurrentRound);
         TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 5f, "the AI's turn");
 
         TestHost.RunUntil(() => gm.CurrentRound == 2, 120f, "the next round");
         Assert.Equal(gm.Player2RoundsPoints[0] >= gm.Player1RoundsPoints[0] ? 1 : 0, P2.GetWins());
+        while (!gm.BGameHasEnded)
+        {
+            TestHost.RunUntil(() => gm.BGameHasEnded || gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman(), 120f, "my turn or the end");
+            TestHost.Command(gm.BGameHasEnded ? "look" : "hold PassButton 1.5");
+        }
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 60f, "the singleplayer menu after the results");
+        List<object> history = GSServerStandIn.Instance.Player(id).List("matchHistory");
+        Assert.Equal("loss", new GSData((Dictionary<string, object>)history[history.Count - 1]).GetString("result"));
+    }
+
+    /// <summary>Jobs 17, 28: the second deck tile chosen (GameDeck#2, the Monsters starter of hero 73) is the
+    /// player's deck in the match; a hand card dragged onto a lane of another affiliation goes back to the hand,
+    /// dragged onto its own lane it is played there and counts in the player's power.</summary>
+    [Fact]
+    public void DraggedOntoItsLaneAHandCardIsPlayed()
+    {
+        StartFreeGameAgainstAI("dragger", false, "GameDeck#2");
+        Assert.Equal(73, P1.GetHeroID());
+        UntilMyTurn(GameManager.MeMB);
+        GameCard card = (GameCard)P1.GetBoard().MyHand.Cards[0];
+        string wrongLane = card.MyAffiliation == Card.Affiliation.Strength ? "AgilitySection" : "StrengthSection";
+
+        Assert.Empty(TestHost.Command("drag " + Typed(card) + " UserBoardPlayer1/UserBattleField/" + wrongLane));
+        Assert.True(card.InHand);
+
+        Assert.Empty(TestHost.Command("drag " + Typed(card) + " UserBoardPlayer1/UserBattleField/" + card.MyAffiliation + "Section"));
+        Assert.Contains(card, P1.GetBoard().MyBattleField.GetCards());
+        Assert.Equal(card.MyAffiliation + "Section", card.transform.parent.name);
+        Assert.Equal(card.GetPowerPoints(), P1.GetPowerPoints());
+    }
+
+    /// <summary>Job 28: a spell that asks for a target (Energy Steal, put first in the deck: an enemy unit of the
+    /// Strength lane; the AI is the hard Humans one, rich in such units) dragged onto the board waits for the
+    /// player's click; the enemy unit clicked loses 2 power and the turn goes to the AI.</summary>
+    [Fact]
+    public void ASpellThatAsksForATargetTakesTheClickedEnemyUnit()
+    {
+        StartFreeGameAgainstAI("targeter", false, "GameDeck", x =>
+        {
+            List<object> cards = (List<object>)((Dictionary<string, object>)x.List("decks")[0])["cards"];
+            cards.Remove(92L);
+            cards.Insert(0, 92L);
+            x.Object("playerPrefs")["AgainstAISettings"] = "{\"Difficulty\":\"2\",\"Race\":\"1\"}";
+        });
+        GameManager gm = GameManager.MeMB;
+        UntilMyTurn(gm);
+        while (!P2.GetBoard().MyBattleField.GetCards().Exists(x => x.MyAffiliation == Card.Affiliation.Strength))
+        {
+            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.MyAffiliation == Card.Affiliation.Strength);
+            TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/StrengthSection");
+            UntilMyTurn(gm);
+        }
+        GameCard target = (GameCard)P2.GetBoard().MyBattleField.GetCards().Find(x => x.MyAffiliation == Card.Affiliation.Strength);
+        int power = target.GetPowerPoints();
+
+        GameCard spell = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 92);
+        Assert.Empty(TestHost.Command("drag " + Typed(spell) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
+        Assert.True(gm.GetBWaitForPlayerClick());
+        Assert.Empty(TestHost.Command("click UserBoardPlayer2/UserBattleField/StrengthSection/GameCard"));
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 10f, "the AI's turn");
+        Assert.Equal(power - Math.Min(2, power), target.GetPowerPoints());
     }
     #endregion
 

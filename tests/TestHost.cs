@@ -45,8 +45,7 @@ public static class TestHost
 
     public static void Frame()
     {
-        Engine.Step(FRAME);
-        GS.Update();
+        Program.Frame();
     }
 
     public static void Run(float seconds)

@@ -933,7 +933,8 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Lays the card out again in the zone it is in (after its look or size changed).
+        /// Puts the card back under the grid of the zone it is in (from the redraw carousel, after a drag)
+        /// and lays it out again there.
         /// </summary>
         public void RefreshCurrentDropZone()
         {
@@ -942,6 +943,7 @@ namespace ZalteNia
             {
                 return;
             }
+            SetParent(dropZone_.GridTransform != null ? dropZone_.GridTransform : dropZone_.transform);
             FitCardToLocation();
             dropZone_.UpdateGrid(true, true);
         }
