@@ -2951,10 +2951,6 @@ public static class Constants
         /// No match played yet in this session.
         /// </summary>
         Unknown,
-        /// <summary>
-        /// Matchmaking against any searching player (ranked or unranked search).
-        /// </summary>
-        RANDOM_USER,
 	}
 	#endregion
 

@@ -119,8 +119,7 @@ public static partial class RWUtils
     {
         return type_ == Constants.MatchType.Ranked
             || type_ == Constants.MatchType.UnRanked
-            || type_ == Constants.MatchType.Battle
-            || type_ == Constants.MatchType.RANDOM_USER;
+            || type_ == Constants.MatchType.Battle;
     }
 
     /// <summary>

@@ -200,7 +200,8 @@ public class ModesTests
     [Fact]
     public void Multiplayer_FindMatch_SearchesAndGivesUpWhenTheServerFindsNoHuman()
     {
-        string id = LogIn();
+        // Unranked: a ranked search that finds no human turns into a ranked-bot match (job 22).
+        string id = LogIn(p => p.Object("playerPrefs")["LastMultiplayerMatchType"] = "UnRanked");
         Open("MultiplayerButton", "MultiplayerMenu");
         ChooseFirstDeck();
 
@@ -226,10 +227,8 @@ public class ModesTests
         Open("MultiplayerButton", "MultiplayerMenu");
         ChooseFirstDeck();
         Assert.True(RankedBotManager.IsOn);
-        Multiplayer.SearchingForGamePanel.Show();
-        UserProfile.SetMatchType(Constants.MatchType.RANDOM_USER);
 
-        UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.SearchingForAGame, () => ZalteNia.RWMatchManager.StartSearchingForMatch(b => { }));
+        TestHost.Click("FindMatchButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
 
         Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));

@@ -429,7 +429,7 @@ namespace ZalteNia
             Constants.MatchType lMatchType_ = RWPlayer.Me.LastMatchType;
 
             // This handler is appended after the caller's callback, so the caller runs first. It
-            // acts only on success, for RANDOM_USER searches, with ranked bots on and BTwitchBotOn
+            // acts only on success, for Ranked searches, with ranked bots on and BTwitchBotOn
             // false.
             onFinish_ += (lBSuccess_) =>
             {
@@ -440,7 +440,7 @@ namespace ZalteNia
 
                 if (PlayAgainstRankedBotButton.IsValid)
                 {
-                    if (lMatchType_ == Constants.MatchType.RANDOM_USER)
+                    if (lMatchType_ == Constants.MatchType.Ranked)
                     {
                         if (RankedBotManager.IsOn && !GamePlaySettingsManager.BTwitchBotOn)
                         {
