@@ -509,22 +509,25 @@ public static class Scenes
 
     private static void EndGameMenu()
     {
-        GameObject placement = New("EGPlacementMatchesPanel", null, "EndGame.EGPlacementMatchesPanel");
+        GameObject placement = New("EGPlacementMatchesPanel", null, "BoxCollider", "EndGame.EGPlacementMatchesPanel");
         GameObject[] items = new GameObject[10];
         for (int i = 0; i < items.Length; i++)
         {
             items[i] = New("PlacementMatch" + (i + 1), placement, "EndGame.EGPlacementMatchesItem");
+            Clips(items[i], "Appear", "NewResult");
             foreach (string state in new[] { "inQueue", "won", "lost", "draw", "vfxWon", "vfxLost", "vfxDraw" })
             {
                 Link(Get(items[i], "EndGame.EGPlacementMatchesItem"), "_" + state, Hidden(New(state, items[i])));
             }
         }
         Link(Get(placement, "EndGame.EGPlacementMatchesPanel"), "_items", items);
-        GameObject status = New("EGPlayerStatusPanel", null, "EndGame.EGPlayerStatusPanel");
+        GameObject status = New("EGPlayerStatusPanel", null, "BoxCollider", "EndGame.EGPlayerStatusPanel");
         Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_icon", New("Icon", status, "SpriteRenderer"));
         Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_textMesh_rating", Text("Rating", status));
         Link(Get(status, "EndGame.EGPlayerStatusPanel"), "_textMesh_ratingChange", Text("RatingChange", status));
-        GameObject finished = New("EGFinishedPlacementPanel", null, "EndGame.EGFinishedPlacementPanel");
+        GameObject finished = New("EGFinishedPlacementPanel", null, "BoxCollider", "EndGame.EGFinishedPlacementPanel");
+        Clips(finished, "Reveal", "Unranked", "League");
+        LeagueGlows(finished);
         Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_icon", New("Icon", finished, "SpriteRenderer"));
         Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_textMesh_rating", Text("Rating", finished));
         Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_endResultVFX", Hidden(New("EndResultVFX", finished)));
@@ -534,6 +537,30 @@ public static class Scenes
         Link(Get(manager, "EndGame.EGManager"), "_playerStatusPanel", status);
         Link(Get(manager, "EndGame.EGManager"), "_finishedPlacementPanel", finished);
         BackToMainMenu();
+    }
+
+    /// <summary>An Animation on go with blank clips of these names, in the order that its script plays them by
+    /// index.</summary>
+    private static void Clips(GameObject go, params string[] names)
+    {
+        Animation animation = (Animation)Add(go, "Animation");
+        foreach (string name in names)
+        {
+            animation.AddClip(new AnimationClip { name = name }, name);
+        }
+    }
+
+    /// <summary>The glow prefabs of the finished-placement panel, one a league in League.Name's order (the panel
+    /// puts the reached league's glow on its icon).</summary>
+    private static void LeagueGlows(GameObject finished)
+    {
+        Type league = FindType("League+Name");
+        List<GameObject> glows = new List<GameObject>();
+        foreach (string name in league == null ? new string[0] : Enum.GetNames(league))
+        {
+            glows.Add(Engine.NewPrefab("Glow" + name));
+        }
+        Link(Get(finished, "EndGame.EGFinishedPlacementPanel"), "_GlowVFX", glows.ToArray());
     }
 
     /// <summary>The tutorial's manager, on an object that keeps it alive into the tutorial match (the Game
@@ -674,7 +701,20 @@ public static class Scenes
         GameObject name = New("UserNameDisplay", board, "TMPro.TextMeshPro", "ZalteNia.UserNameDisplay");
         Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
+        LeagueIcon(board, side);
         return board;
+    }
+
+    /// <summary>A side's league icon and rating (the script hides the container outside ranked matches).</summary>
+    private static void LeagueIcon(GameObject board, string side)
+    {
+        GameObject go = New("PlayerLeagueIcon", board, "ZalteNia.PlayerLeagueIcon");
+        Component icon = Get(go, "ZalteNia.PlayerLeagueIcon");
+        GameObject container = New("League", go);
+        Link(icon, "_side", side);
+        Link(icon, "league_Container", container);
+        Link(icon, "_leagureIcon", New("Icon", container, "SpriteRenderer"));
+        Link(icon, "_rating", Text("Rating", container));
     }
 
     /// <summary>A drop zone's grid: the UIGrid on its own object that lays out its cards.</summary>

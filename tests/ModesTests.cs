@@ -221,7 +221,7 @@ public class ModesTests
 
     #region Job 22: ranked bot
     [Fact]
-    public void RankedBot_NoHumanFoundWhileSearching_StartsARankedBotMatch()
+    public void RankedBot_NoHumanFoundWhileSearching_PlaysARankedBotMatchWhoseEndShowsThePlacement()
     {
         string id = LogIn();
         Open("MultiplayerButton", "MultiplayerMenu");
@@ -230,8 +230,29 @@ public class ModesTests
 
         TestHost.Click("FindMatchButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
-
         Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB != null && ZalteNia.GameManager.MeMB.BGameHasBegan, 60f, "the match to begin");
+        Assert.Equal("?", TestHost.Find("UserBoardPlayer1/PlayerLeagueIcon/League/Rating").GetComponent<TMPro.TextMeshPro>().text);
+
+        TestHost.Click("ForfeitGameButton");
+        // The results (once their display is built) wait for a click before the next scene.
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu" || ClickResults(), 60f, "the end-game screen");
+        TestHost.Run(2f);
+
+        Assert.Equal(980, Server(id).GetLong("rating"));
+        Assert.NotNull(TestHost.Find("PlacementMatch1/lost"));
+        Assert.NotNull(TestHost.Find("PlacementMatch2/inQueue"));
+    }
+
+    /// <summary>Clicks the match's results while they show; false (the next scene is what is waited for).</summary>
+    private static bool ClickResults()
+    {
+        ZalteNia.EndGameResultsDisplay results = UnityEngine.Object.FindObjectOfType<ZalteNia.EndGameResultsDisplay>();
+        if (results != null && ZalteNia.EndGameResultsDisplay.GetIsVisible())
+        {
+            UICamera.Click(results.gameObject);
+        }
+        return false;
     }
     #endregion
 

@@ -1025,6 +1025,7 @@ namespace  ZalteNia
             GameRecorder.ResetStaticVariables();
             GameCard.ResetStaticVariables();
             UserDeckFunctions.ResetStaticVariables();
+            RWMatchManager.ResetStaticVariables();
         }
 
         
@@ -1728,8 +1729,8 @@ namespace  ZalteNia
                 
                 RWDebug.Log("I'm " + RWNetworkManager.GetMyPlayer());
                 
-                RWPlayer.Me.SetAsPlacementMatchIfNeeded();
             }
+            RWPlayer.Me.SetAsPlacementMatchIfNeeded();
 	        
             
 

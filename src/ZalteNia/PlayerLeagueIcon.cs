@@ -29,9 +29,9 @@ namespace ZalteNia
         #region methods
         void Initiate()
         {
-            // A league is shown only for Unknown or RankedBot matches. Otherwise the whole
+            // A league is shown only for Ranked or RankedBot matches. Otherwise the whole
             // container is hidden.
-            if(RWPlayer.Me.LastMatchType == Constants.MatchType.Unknown || RWPlayer.Me.LastMatchType == Constants.MatchType.RankedBot)
+            if(RWPlayer.Me.LastMatchType == Constants.MatchType.Ranked || RWPlayer.Me.LastMatchType == Constants.MatchType.RankedBot)
             {
                 // IsMine selects the local player, otherwise the opponent.
                 Person person = IsMine ? RWPlayer.Me : GameManager.Opponent;
