@@ -490,9 +490,36 @@ public static class Scenes
         GameObject manager = New("ECManager", null, "EventCampaign.ECManager");
         GameObject cutscene = New("ECCutsceneManager", manager, "EventCampaign.ECCutsceneManager");
         Link(Get(manager, "EventCampaign.ECManager"), "_cutsceneManager", cutscene);
+        ECCutscene(cutscene);
         Button("ECPlayAgainstAIButton", null, "EventCampaign.ECPlayAgainstAIButton");
         DecksPanel();
         BackToMainMenu();
+    }
+
+    /// <summary>The parts of the event's cutscene: the dimming background (clear until the cutscene fades it in),
+    /// the holder of the two characters, and the speech bubbles of the player and the opponent (each a message
+    /// with its bubble and its text).</summary>
+    private static void ECCutscene(GameObject cutscene)
+    {
+        Component manager = Get(cutscene, "EventCampaign.ECCutsceneManager");
+        GameObject blackBG = New("BlackBG", cutscene, "SpriteRenderer");
+        blackBG.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
+        Link(manager, "_blackBG", blackBG);
+        GameObject characters = New("Characters", cutscene);
+        New("PlayerCharacter", characters, "SpriteRenderer");
+        New("OpponentCharacter", characters, "SpriteRenderer");
+        Link(manager, "_charactersSpritesHolder", characters);
+        foreach (string side in new[] { "Player", "Opponent" })
+        {
+            GameObject bubble = New("DialogueBubble" + side, cutscene, "AudioSource");
+            GameObject message = New("Message", bubble);
+            Component dialogue = Add(bubble, "EventCampaign.ECDialogueBubble");
+            Link(dialogue, "_messageObject", message);
+            Link(dialogue, "_bubble", New("Bubble", message, "SpriteRenderer").transform);
+            Link(dialogue, "_tmProRect", New("Text", message, "RectTransform", "TMPro.TextMeshPro"));
+            Link(dialogue, "isOpponent", side == "Opponent");
+            Link(manager, "_dialogue_bubble" + side, bubble);
+        }
     }
 
     private static void FriendlyChallengeMenu()

@@ -505,6 +505,8 @@ public class ModesTests
         string id = LogIn(p => p.SetLong("campaignStatus", 5));
         Open("EventButton", "EventMenu");
         Assert.True(EventCampaign.ECManager.InEventCampaign);
+        TestHost.RunUntil(() => TestHost.Find("DialogueBubbleOpponent/Message") != null, 10f, "the boss's first line");
+        Assert.True(EventCampaign.ECCutsceneManager.bIsPlaying);
         TestHost.RunUntil(() => !EventCampaign.ECCutsceneManager.bIsPlaying, 60f, "the end of the cutscene");
         ChooseFirstDeck();
 
