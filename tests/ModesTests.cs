@@ -228,13 +228,13 @@ public class ModesTests
         ChooseFirstDeck();
         Assert.True(RankedBotManager.IsOn);
 
-        TestHost.Click("FindMatchButton");
+        Assert.Equal(string.Empty, TestHost.Command("click FindMatchButton"));
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
         Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));
         TestHost.RunUntil(() => ZalteNia.GameManager.MeMB != null && ZalteNia.GameManager.MeMB.BGameHasBegan, 60f, "the match to begin");
         Assert.Equal("?", TestHost.Find("UserBoardPlayer1/PlayerLeagueIcon/League/Rating").GetComponent<TMPro.TextMeshPro>().text);
 
-        TestHost.Click("ForfeitGameButton");
+        Assert.Equal(string.Empty, TestHost.Command("click ForfeitGameButton"));
         // The results (once their display is built) wait for a click before the next scene.
         TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu" || ClickResults(), 60f, "the end-game screen");
         TestHost.Run(2f);
