@@ -47,9 +47,9 @@ public class SettingsMenu : MenuPanelSingleton<SettingsMenu>
     protected override void Awake()
     {
         base.Awake();
-        _facebookButton = GetButton("FacebookButton", ConnectFacebook);
-        _googlePlayButton = GetButton("GooglePlayButton", null);
-        _steamButton = GetButton("SteamButton", null);
+        _facebookButton = GetButton("FacebookButton", () => Connect(_facebookButton, () => UserProfile.FacebookConnect(UserProfile.LoginType.FacebookConnect)));
+        _googlePlayButton = GetButton("GooglePlayButton", () => Connect(_googlePlayButton, () => RWGooglePlayManager.GooglePlayLogin(UserProfile.LoginType.GooglePlayConnect)));
+        _steamButton = GetButton("SteamButton", () => Connect(_steamButton, () => RWSteamManager.SteamLogin(UserProfile.LoginType.SteamConnect)));
         _registerButton = GetButton("RegisterButton", Register);
         RefreshAllButtons();
     }
@@ -111,13 +111,18 @@ public class SettingsMenu : MenuPanelSingleton<SettingsMenu>
         _registerButton.ShowImplement(RWUtils.IsMobile && string.IsNullOrEmpty(RWPlayer.Me.Email));
     }
 
-    private void ConnectFacebook()
+    /// <summary>
+    /// Connects the account to a platform, unless its button is disabled (signed in through it).
+    /// The progress bar shows the connection's steps and its result.
+    /// </summary>
+    private static void Connect(Button3DBase button_, System.Action connect_)
     {
-        if (_facebookButton != null && _facebookButton.CurrentState == Button3DBase.State.Disabled)
+        if (button_ != null && button_.CurrentState == Button3DBase.State.Disabled)
         {
             return;
         }
-        UserProfile.FacebookConnect(UserProfile.LoginType.FacebookConnect);
+        ProgressBar.Show();
+        connect_();
     }
 
     private void Register()

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A volume slider of the settings menu, one for the sound effects and one for the music. The two
 /// volumes are static (0 to 1), read by every sound as it plays, and kept in the local prefs.
-/// Dragging the slider's thumb (a child named "Thumb") along its width changes the value.
+/// Dragging along the slider's width moves its thumb (a child named "Thumb") and the value.
 /// </summary>
 public class VolumeSlider : MonoBehaviour
 {
@@ -83,13 +83,17 @@ public class VolumeSlider : MonoBehaviour
         RefreshThumb();
     }
 
+    /// <summary>
+    /// The value follows the pointer along the track (UICamera.lastWorldPosition, where the drag is
+    /// now), as NGUI's sliders do.
+    /// </summary>
     private void OnDrag(Vector2 delta_)
     {
         if (_width <= 0f)
         {
             return;
         }
-        SetValue(GetValue(_type) + delta_.x / _width);
+        SetValue(transform.InverseTransformPoint(UICamera.lastWorldPosition).x / _width + 0.5f);
     }
 
     private void RefreshThumb()

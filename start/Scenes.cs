@@ -100,6 +100,21 @@ public static class Scenes
         New("UI Root", null, "UIPanel", "RWUIRoot");
         New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
+        YesNoScreen();
+    }
+
+    /// <summary>The question with its yes and no buttons (hidden until a question is put, e.g. log out's).</summary>
+    private static void YesNoScreen()
+    {
+        GameObject screen = New("YesNoScreen", null);
+        GameObject message = Text("Message", screen);
+        // Button3DBase runs OnClicked at the release of a press, with the TweenPosition that animates it.
+        GameObject yes = Button("YesButton", screen, "TweenPosition", "Button3DVisualOnly");
+        GameObject no = Button("NoButton", screen, "TweenPosition", "Button3DVisualOnly");
+        Component question = Add(screen, "YesNoScreen");
+        Link(question, "_message", message);
+        Link(question, "yes", yes);
+        Link(question, "no", no);
     }
     #endregion
 
