@@ -282,8 +282,8 @@ public class BlackSpriteCover : MonoBehaviour
     private void HandleMainMenuScene()
     {
         ShowInstantBlackInternal();
-        // Onboarded players get fade, then rewards, then quests, then offers. First onboarding
-        // shows only pending quests.
+        // Onboarded players get fade, then rewards, then quests, then one-time messages, then
+        // offers. First onboarding shows only pending quests.
         if (UserProfile.BFinishedFirstOnBoarding)
         {
             FadeFromBlackToTransparent();
@@ -292,7 +292,7 @@ public class BlackSpriteCover : MonoBehaviour
             {
                 HandleGetDataRewards(() =>
                 {
-                    ShowPendingUpdatedQuests(() => HandleTimedOffersIfNeeded());
+                    ShowPendingUpdatedQuests(() => OneTimeMessagesManager.ShowIfNeeded(HandleTimedOffersIfNeeded));
                 });
             });
         }

@@ -38,6 +38,16 @@ public class OneTimeMessagesManager : MonoBehaviour {
 
     //METHODS
 
+    /// <summary>
+    /// Forgets the cached data and the chain, so the next player's one-time messages are read anew.
+    /// </summary>
+    public static void ResetStaticVariables()
+    {
+        _data = null;
+        _nextMessageToShow = null;
+        _onNextFinishAllMessagesAction = null;
+    }
+
     public static void ShowIfNeeded( Action onFinishAll_ )
     {
         if ( HasNext() )

@@ -62,6 +62,7 @@ namespace MainMenu
             EventCampaign.ECManager.ResetStaticVariables();
             FriendlyChallenge.FCManager.ResetStaticVariables();
             ZalteNia.GameManager.ResetStaticVariables();
+            OneTimeMessagesManager.ResetStaticVariables();
             BShouldSaveFaceBookPictureURL = false;
         }
 

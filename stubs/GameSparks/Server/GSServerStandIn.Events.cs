@@ -120,7 +120,7 @@ namespace GameSparks.Core
             "totalRunes", "totalGold", "playerRaces", "matchesPlacement", "onboardingStatus", "campaignStatus",
             "adventureStatus", "adventureResetsAvailable", "questsGroup", "regularQuests", "achievements",
             "lastClaimedDailyRewardIndex", "lastMatchType", "lastUsedDeck", "currentCardBack", "newCards",
-            "registeredInThisVersion", "connectedTo", "rank", "leaderboardRank", "playerPrefs",
+            "registeredInThisVersion", "connectedTo", "rank", "leaderboardRank", "playerPrefs", "scriptData",
         };
 
         /// <summary>The "playerData" block: the player's stored fields, with the timers worked out now.</summary>
