@@ -100,7 +100,7 @@ public static class Prefabs
             New("Message", x, "UILabel");
             foreach (string button in new[] { "AcceptButton", "DeclineButton", "CancelButton", "CloseButton" })
             {
-                Button(button, x);
+                Button(button, x, "FriendlyChallenge.FC" + button.Replace("Button", "InvitationButton"));
             }
             Add(x, "FriendlyChallenge.FriendlyChallengeMenu");
         });
@@ -112,8 +112,20 @@ public static class Prefabs
         });
         foreach (string menu in new[] { "LeaderboardMenu", "SeasonMatchHistoryMenu" })
         {
-            Put("Global_Gameplay_Objects", menu, x => { Add(x, menu); New("Grid", x, "UIGrid"); });
+            Put("Global_Gameplay_Objects", menu, x =>
+            {
+                Add(x, menu);
+                New("Grid", x, "UIGrid");
+                Button("BackClickCollider", x);
+                // The leaderboard's tabs, named after LeaderboardMenu.LeaderboardType.
+                Type tabs = menu == "LeaderboardMenu" ? FindType("LeaderboardMenu+LeaderboardType") : null;
+                foreach (string tab in tabs == null ? new string[0] : Enum.GetNames(tabs))
+                {
+                    New("Label", Button(tab, x), "UILabel").GetComponent<UILabel>().text = tab;
+                }
+            });
         }
+        RegisterSettingsAndMessages();
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
@@ -310,15 +322,87 @@ public static class Prefabs
         }
     }
 
-    /// <summary>The glossary: a collider (a click turns the page) and its pages, one text each.</summary>
+    /// <summary>The glossary: a collider (a click turns the page), the back collider that closes it, and its pages,
+    /// a term each: its title and its description, the UI strings Scenes/Game/Glossary/Descriptions/(term)Title and
+    /// (term) in the current language.</summary>
     private static void GlossaryPanel(GameObject root)
     {
         Add(root, "BoxCollider");
         Add(root, "GlossaryPanel");
-        for (int i = 0; i < 3; i++)
+        Button("BackClickCollider", root);
+        string[] terms = { "Affiliation", "Power", "Abilities" };
+        for (int i = 0; i < terms.Length; i++)
         {
-            Text("Text", New("Page" + i, root));
+            GameObject page = New("Page" + i, root);
+            Link(Add(Text("Title", page), "RWUIMultilanguageText"), "_path", new[] { "Scenes", "Game", "Glossary", "Descriptions", terms[i] + "Title" });
+            Link(Add(Text("Text", page), "RWUIMultilanguageText"), "_path", new[] { "Scenes", "Game", "Glossary", "Descriptions", terms[i] });
         }
+    }
+    #endregion
+
+    #region Settings, questions, one-time messages and the innkeeper
+    /// <summary>The menus of the escape menu (the login scene's pause menu, the settings), the one-time message and
+    /// the innkeeper's messages (one prefab a message type, named after it, in the innkeeper messages bundle).</summary>
+    private static void RegisterSettingsAndMessages()
+    {
+        Put("LoginObjects", "EscMenu_Login", x =>
+        {
+            Add(x, "EscMenu");
+            foreach (string button in new[] { "ResumeButton", "SettingsButton", "LanguageButton", "QuitButton" })
+            {
+                Button(button, x);
+            }
+        });
+        Put("Global_Gameplay_Objects", "SettingsMenu", SettingsMenu);
+        Put("Global_Gameplay_Objects", "OneTimeMessage", x =>
+        {
+            Component message = Add(x, "OneTimeMessage");
+            Link(message, "_textMesh_headline", Text("Headline", x));
+            Link(message, "_textMesh_description", Text("Description", x));
+            Button("BackClickCollider", x);
+        });
+        Type singleton = FindType("InnKeeperMessageSingleton`1");
+        foreach (Type type in singleton == null ? new Type[0] : singleton.Assembly.GetTypes())
+        {
+            if (!type.IsAbstract && type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == singleton)
+            {
+                AssetBundle.Register("Global_InnkeeperMessages", type.Name, Asset(type.Name, x =>
+                {
+                    Add(x, type.FullName);
+                    Text("Text", New("Message", x));
+                }));
+            }
+        }
+    }
+
+    /// <summary>The settings: the sound and music volume sliders (each with its thumb), the frame rate options
+    /// (in game and in the background) and the run-in-background box, the account connection buttons, and the back
+    /// collider that closes it.</summary>
+    private static void SettingsMenu(GameObject root)
+    {
+        Add(root, "SettingsMenu");
+        foreach (string type in new[] { "SFX", "Music" })
+        {
+            GameObject slider = New(type + "VolumeSlider", root, "BoxCollider");
+            slider.transform.localPosition = new Vector3(0f, type == "SFX" ? 1f : -1f, 0f);
+            New("Thumb", slider);
+            // The ends of the track (its width is 1).
+            New("Min", slider).transform.localPosition = new Vector3(-0.5f, 0f, 0f);
+            New("Max", slider).transform.localPosition = new Vector3(0.5f, 0f, 0f);
+            Link(Add(slider, "VolumeSlider"), "_type", type);
+        }
+        foreach (string option in new[] { "InGameFPSPopupList", "BackgroundFPSPopupList" })
+        {
+            New("Label", Button(option, root, option), "UILabel");
+        }
+        GameObject background = Button("RunInBackgroundCheckBox", root, "RunInBackgroundCheckBox");
+        New("Label", background, "UILabel").GetComponent<UILabel>().text = "Run in background";
+        Hidden(New("Check", background));
+        foreach (string button in new[] { "FacebookButton", "GooglePlayButton", "SteamButton", "RegisterButton" })
+        {
+            Button(button, root, "Button3DVisualOnly");
+        }
+        Button("BackClickCollider", root);
     }
     #endregion
 }

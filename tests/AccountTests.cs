@@ -353,9 +353,11 @@ public class AccountTests
     public void Language_ChosenWhileLoggedIn_IsSavedOnTheServer()
     {
         string id = TestHost.LogIn("speaker", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
-        bool bDone = false;
-        UserProfile.Setlanguage(UserProfile.LanguageType.FR, () => bDone = true);
-        TestHost.RunUntil(() => bDone, 10f, "the French texts");
+        TestHost.Run(3f);
+        TestHost.Command("key Escape");
+        TestHost.Command("click LanguageButton");
+        TestHost.Command("click FR");
+        TestHost.RunUntil(() => !ChooseLanguageMenu.IsVisible, 10f, "the French texts");
         Assert.Equal(UserProfile.LanguageType.FR, UserProfile.CurrentLanguage);
         Assert.Equal("FR", GSServerStandIn.Instance.Player(id).Data.GetGSData("playerPrefs").GetString("language"));
     }
@@ -376,17 +378,20 @@ public class AccountTests
 
     #region Job 40: settings and log out
     [Fact]
-    public void EscMenu_OpenedWithEscape_LogsOutToTheLoginScene()
+    public void EscMenu_OpenedWithEscape_LogsOutAfterItsQuestion()
     {
         string id = TestHost.LogIn("pauser", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
         TestHost.Run(3f);
-        Input.PressKey(KeyCode.Escape);
-        TestHost.Frame();
-        Input.ReleaseKey(KeyCode.Escape);
-        TestHost.RunUntil(() => EscMenu.IsVisible, 5f, "the escape menu");
-        TestHost.Run(1f);
-        // Log out from the menu (no yes/no screen in this scene): the server ends the session, the Login scene opens.
-        TestHost.Click("LogOutButton");
+        TestHost.Command("key Escape");
+        Assert.True(EscMenu.IsVisible);
+        TestHost.Command("click LogOutButton");
+        Assert.Equal("Are you sure you want to log out?", TestHost.Find("YesNoScreen/Message").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Command("click NoButton");
+        Assert.True(GS.Authenticated);
+
+        TestHost.Command("key Escape");
+        TestHost.Command("click LogOutButton");
+        TestHost.Command("click YesButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 30f, "the Login scene");
         Assert.False(GS.Authenticated);
         Assert.Equal(string.Empty, ZalteNiaSparksManager.MyPlayerId);
@@ -397,31 +402,48 @@ public class AccountTests
     public void Settings_FrameRateAndVolume_AreAppliedAgainAtTheNextStart()
     {
         TestHost.LogIn("tuner", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
-        InGameFPSPopupList.SetOption("30");
-        VolumeSlider.SetValue(VolumeSlider.Type.Music, 0.25f);
+        TestHost.Run(3f);
+        TestHost.Command("key Escape");
+        TestHost.Command("click SettingsButton");
+        TestHost.Command("click InGameFPSPopupList");
+        Assert.Equal("120 FPS", TestHost.Find("InGameFPSPopupList/Label").GetComponent<UILabel>().text);
+        TestHost.Command("drag MusicVolumeSlider MusicVolumeSlider/Min");
         WindowFocusHandler.InGameFPS = 60;
         VolumeSlider.InitiateValues(1f, 1f);
 
         Restart();
-        Assert.Equal(30, Application.targetFrameRate);
-        Assert.Equal(30, WindowFocusHandler.InGameFPS);
-        Assert.Equal(0.25f, VolumeSlider.GetValue(VolumeSlider.Type.Music));
+        Assert.Equal(120, Application.targetFrameRate);
+        Assert.Equal(120, WindowFocusHandler.InGameFPS);
+        Assert.Equal(0f, VolumeSlider.GetValue(VolumeSlider.Type.Music));
         Assert.Equal(1f, VolumeSlider.GetValue(VolumeSlider.Type.SFX));
     }
     #endregion
 
     #region Job 41: help
     [Fact]
-    public void GlossaryButton_OpensTheGlossaryWhosePagesTurnOnClick()
+    public void GlossaryButton_OpensTheGlossaryWhosePagesTurnOnClickAndItsBackClosesIt()
     {
         TestHost.LogIn("learner", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
         TestHost.Run(3f);
-        TestHost.Click("OpenGlossaryButton");
-        TestHost.RunUntil(() => GlossaryPanel.IsVisible, 5f, "the glossary");
-        Assert.Equal(0, GlossaryPanel.Instance.CurrentPage);
-        TestHost.Run(1f);
-        TestHost.Click(GlossaryPanel.Instance.name);
+        TestHost.Command("click OpenGlossaryButton");
+        Assert.Equal("Affiliation", TestHost.Find("Page0/Title").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Command("click " + GlossaryPanel.Instance.name);
         Assert.Equal(1, GlossaryPanel.Instance.CurrentPage);
+        Assert.Equal("Power", TestHost.Find("Page1/Title").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Command("click BackClickCollider");
+        Assert.False(GlossaryPanel.IsVisible);
+    }
+
+    [Fact]
+    public void OneTimeMessage_NotSeenYet_ShowsOnceAfterTheMainMenuOpens()
+    {
+        string id = TestHost.LogIn("newcomer", (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck,
+            p => p.Object("scriptData")["OneTimeMessages"] = new System.Collections.Generic.Dictionary<string, object> { { "Leagues", false } });
+        TestHost.RunUntil(() => OneTimeMessage.IsVisible, 10f, "the one-time message");
+        Assert.Equal("Leagues", TestHost.Find("OneTimeMessage(Clone)/Headline").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Command("click BackClickCollider");
+        Assert.False(OneTimeMessage.IsVisible);
+        Assert.Equal(true, GSServerStandIn.Instance.Player(id).Data.GetGSData("scriptData").GetGSData("OneTimeMessages").GetBoolean("Leagues"));
     }
     #endregion
 }
