@@ -190,12 +190,36 @@ public class FriendListMenu : MonoBehaviour
             label_.text = GetRowText(friend_);
             Friend rowFriend_ = friend_;
             UIEventListener.Get(row_).onClick += x => OnRowClick(rowFriend_);
+            if (friend_.friendStatus == FriendStatus.request)
+            {
+                AddRowButton(row_, "DeclineRequestButton", () => AnswerRequest(rowFriend_, false));
+            }
+            else
+            {
+                AddRowButton(row_, "RemoveFriendButton", () => RemoveFriend(rowFriend_));
+            }
+            if (friend_.friendStatus == FriendStatus.normal)
+            {
+                AddRowButton(row_, "SpectateFriendButton", () => SpectateFriend(rowFriend_));
+            }
             _rows.Add(row_);
         }
         if (_grid != null)
         {
             _grid.Reposition();
         }
+    }
+
+    /// <summary>
+    /// A button of a row (declining a request, removing a friend or an own request, watching a
+    /// friend's match).
+    /// </summary>
+    private static void AddRowButton(GameObject row_, string name_, Action onClick_)
+    {
+        GameObject button_ = new GameObject(name_);
+        button_.transform.SetParent(row_.transform, false);
+        button_.AddComponent<BoxCollider>();
+        UIEventListener.Get(button_).onClick += x => onClick_();
     }
 
     private static int GetOrder(Friend friend_)
@@ -258,6 +282,34 @@ public class FriendListMenu : MonoBehaviour
                 _chosenFriend = null;
             }
             RefreshFreindList();
+        });
+    }
+
+    /// <summary>
+    /// Watches friend_'s match: once the server has made this player its spectator, the friend's
+    /// game is asked for its image, and the Game scene opens in spectate mode when the image is in
+    /// (the "MatchImage" message). A refusal is shown as a notice.
+    /// </summary>
+    public void SpectateFriend(Friend friend_)
+    {
+        LoadingCircle.Show();
+        ZalteNia.RWMatchManager.JoinFriendMatchAsSpectator(friend_.PlayerId, (bSuccess_, response_) =>
+        {
+            if (!bSuccess_)
+            {
+                LoadingCircle.Hide();
+                ShowSimpleMessage(friend_.DisplayName + " - " + RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(RWUIMultilanguageManager.GetString("Global", "Chat", "CannotSpectate"), "cannot be watched now.", "FriendListMenu"));
+                return;
+            }
+            ZalteNia.GameManager.CurrentlySpectatingOn = friend_.PlayerId;
+            ZalteNia.GameManager.WaitingForGameImageFromPlayerId = friend_.PlayerId;
+            ZalteNia.RWMatchManager.RequestMatchImageFromFriend(friend_.PlayerId);
+            MBInstance.Instance.ExecuteWhenConditionMet(() =>
+            {
+                LoadingCircle.Hide();
+                ZalteNia.GameManager.WaitingForGameImageFromPlayerId = string.Empty;
+                RWUtils.LoadSceneWithFade(Constants.GetGameSceneName());
+            }, () => ZalteNia.GameManager.GameImageForSpectate != null);
         });
     }
 

@@ -1103,7 +1103,8 @@ public class ZalteNiaSparksManager : MonoBehaviour
     public static void GetLeaderboardData(LeaderboardMenu.LeaderboardType type_, Action<GSEnumerable<AroundMeLeaderboardResponse._LeaderboardData>> onSuccess_, Action onFailed_)
     {
         // Every leaderboard type requests 15 entries around the player on rankedMatchLB. Friends
-        // restricts this to the friendsList team, and Top also includes the first 15.
+        // restricts this to the friendsList team, and Top also includes the first 15, handed on
+        // before the entries around the player.
         AroundMeLeaderboardRequest request = new AroundMeLeaderboardRequest().SetDurable(true).SetEntryCount(15).SetLeaderboardShortCode("rankedMatchLB");
 
 
@@ -1122,7 +1123,7 @@ public class ZalteNiaSparksManager : MonoBehaviour
             if (!response.HasErrors)
             {
                 if (onSuccess_ != null)
-                    onSuccess_(response.Data);
+                    onSuccess_(type_ == LeaderboardMenu.LeaderboardType.Top ? new GSEnumerable<AroundMeLeaderboardResponse._LeaderboardData>(System.Linq.Enumerable.Concat(response.First, response.Data)) : response.Data);
                 RWDebug.LogSuccess("GetLeaderboardData " + type_ + " successfully");
             }
             else

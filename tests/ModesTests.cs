@@ -314,6 +314,25 @@ public class ModesTests
     }
 
     [Fact]
+    public void Leaderboard_TopTab_AddsTheFirstPlayersToThoseAroundThePlayer()
+    {
+        LogIn(p =>
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount("player" + i, "secret")).SetLong("rating", 2000 - i);
+            }
+        });
+        Open("MultiplayerButton", "MultiplayerMenu");
+        TestHost.Command("click OpenLeaderboardMenuButton");
+        Assert.Equal(14, LeaderboardMenu.Instance.Entries.First().Rank);
+
+        TestHost.Command("click Top");
+        Assert.Equal(Enumerable.Range(1, 21).Select(x => (long)x).ToArray(), LeaderboardMenu.Instance.Entries.Select(x => x.Rank).ToArray());
+        Assert.Equal("tester", LeaderboardMenu.Instance.Entries.Last().DisplayName);
+    }
+
+    [Fact]
     public void SeasonMatchHistory_Open_ListsTheSeasonsMatchesNewestFirst()
     {
         LogIn(p =>
@@ -398,15 +417,7 @@ public class ModesTests
         Friend buddy = OpenFriendsAndFind("buddy");
         Assert.Equal(FriendStatus.request, buddy.friendStatus);
 
-        if (accept)
-        {
-            ClickObject(TestHost.Find("Friend_" + buddyId));
-        }
-        else
-        {
-            FriendListMenu.Instance.AnswerRequest(buddy, false);
-        }
-        TestHost.Run(1f);
+        TestHost.Command("click Friend_" + buddyId + (accept ? "" : "/DeclineRequestButton"));
 
         Assert.Empty(Server(id).List("friendRequests"));
         Assert.Equal(accept, Server(id).List("friends").Contains(buddyId));
@@ -419,10 +430,9 @@ public class ModesTests
     {
         string buddyId = null;
         string id = LogIn(p => buddyId = Buddy(p, true));
-        Friend buddy = OpenFriendsAndFind("buddy");
+        OpenFriendsAndFind("buddy");
 
-        FriendListMenu.Instance.RemoveFriend(buddy);
-        TestHost.Run(1f);
+        TestHost.Command("click Friend_" + buddyId + "/RemoveFriendButton");
 
         Assert.Empty(Server(id).List("friends"));
         Assert.Empty(Server(buddyId).List("friends"));
@@ -450,16 +460,22 @@ public class ModesTests
     [Fact]
     public void FriendlyChallenge_InviteAFriendWhoIsNotOnline_EndsTheInvitation()
     {
-        LogIn(p => Buddy(p, true));
-        Friend buddy = OpenFriendsAndFind("buddy");
+        string buddyId = null;
+        LogIn(p => buddyId = Buddy(p, true));
+        OpenFriendsAndFind("buddy");
+        TestHost.Command("click Friend_" + buddyId);
 
-        FriendlyChallenge.FriendlyChallengeMenu.ChallengeFriend(buddy);
-        Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.AskingOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
-        TestHost.Run(2f);
-
+        TestHost.Command("click ChallengeButton");
         Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.CanceledByOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
         Assert.True(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
         Assert.Equal("MainMenu", TestHost.ActiveScene());
+
+        // Closed, the invitation is over: the friend can be challenged again.
+        TestHost.Command("click CloseButton");
+        Assert.False(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
+        Assert.Null(RWPlayer.Me.currentChallengingFriend);
+        TestHost.Command("click ChallengeButton");
+        Assert.True(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
     }
 
     [Fact]
@@ -467,14 +483,13 @@ public class ModesTests
     {
         string buddyId = null;
         LogIn(p => buddyId = Buddy(p, true));
-        bool? joined = null;
-        string error = null;
+        OpenFriendsAndFind("buddy");
 
-        ZalteNia.RWMatchManager.JoinFriendMatchAsSpectator(buddyId, (bSuccess, response) => { joined = bSuccess; error = response.Errors == null ? null : response.Errors.JSON; });
-        TestHost.RunUntil(() => joined.HasValue, 5f, "the server's answer");
+        TestHost.Command("click Friend_" + buddyId + "/SpectateFriendButton");
 
-        Assert.False(joined.Value);
-        Assert.Contains("PLAYER_NOT_ONLINE", error);
+        Assert.Equal("buddy - cannot be watched now.", TestHost.Find("FriendListMenu/Notice").GetComponent<UILabel>().text);
+        Assert.False(ZalteNia.GameManager.BSpectateMode);
+        Assert.Equal("MainMenu", TestHost.ActiveScene());
     }
     #endregion
 

@@ -16,6 +16,7 @@ namespace FriendlyChallenge
 
             ZalteNia.RWMatchManager.StartBattleMatchCanceled(() =>
             {
+                RWPlayer.Me.ClearChallengingFriend();
                 FriendlyChallengeMenu.Hide(() =>
                 {
                     _bInteractable = true;

@@ -104,7 +104,16 @@ namespace FriendlyChallenge
             SetChildActive("AcceptButton", mode_ == Mode.AskedByOtherFriend);
             SetChildActive("DeclineButton", mode_ == Mode.AskedByOtherFriend);
             SetChildActive("CancelButton", mode_ == Mode.AskingOtherFriend);
-            SetChildActive("CloseButton", mode_ == Mode.DeclinedByOtherFriend || mode_ == Mode.CanceledByOtherFriend);
+            FCCloseInvitationButton close_ = GetComponentInChildren<FCCloseInvitationButton>(true);
+            if (close_ != null && (mode_ == Mode.DeclinedByOtherFriend || mode_ == Mode.CanceledByOtherFriend))
+            {
+                // In the challenge's own scene the invitation is over: closing leads back to the main menu.
+                close_.Show(SceneInfo.InFriendlyChallenge ? FCCloseInvitationButton.Type.SendCancelAndLoadMainMenuScene : FCCloseInvitationButton.Type.SendCancelAndHideMenu);
+            }
+            else if (close_ != null)
+            {
+                close_.Hide();
+            }
         }
 
         public static string GetText(Mode mode_, string friendName_)
