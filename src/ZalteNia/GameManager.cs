@@ -74,6 +74,14 @@ namespace  ZalteNia
         public static Dictionary<Constants.MatchDataKeys, string> MatchDataStrings;
 
         /// <summary>
+        /// The first match of a run has its match data too; ResetStaticVariables renews it after each match.
+        /// </summary>
+        static GameManager()
+        {
+            InitiateMatchData();
+        }
+
+        /// <summary>
         /// An action followed by a pause. Execute runs the action at once, then yields for the
         /// duration, so the caller's coroutine waits before the next action.
         /// </summary>
