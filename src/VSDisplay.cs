@@ -32,7 +32,7 @@ public class VSDisplay : TweenNotification
     }
 
     /// <summary>
-    /// Shows the banner with the players' names; it hides itself.
+    /// Shows the banner with the players' names (it hides itself) while the heroes announce themselves.
     /// </summary>
     public static void Announce()
     {
@@ -54,6 +54,7 @@ public class VSDisplay : TweenNotification
             _textMesh_opponent.RWSetTextMultilanguage(ZalteNia.GameManager.Opponent.DisplayName, "VSDisplay opponent");
         }
         Show(POSITION, true, STAY_DURATION, null, null, OnAnnounced);
+        ZalteNia.GameManager.PlayHeroesEmotesAnnouncing();
     }
 
     /// <summary>

@@ -17,8 +17,24 @@ public static class Prefabs
         Put("LoginObjects", "ResetPasswordScreen", ResetPasswordScreen);
         Put("Global_Gameplay_Objects", "EscMenu", EscMenu);
         Put("Global_Gameplay_Objects", "GlossaryPanel", GlossaryPanel);
+        CardEffects();
         GameObject gameCard = Asset("GameCard", x => Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"));
-        Put("Global_Gameplay_Objects", "StorageGame", x => Link(Add(x, "StorageGame"), "prefab_gameCard", gameCard));
+        GameObject matchHistoryPiece = Asset("MatchHistoryPiece", x => { Add(x, "BoxCollider"); Add(x, "ZalteNia.MatchHistoryPiece"); });
+        GameObject influenceCard = Asset("MatchHistoryInfluencePresentorCard", MatchHistoryInfluenceCard);
+        Put("Global_Gameplay_Objects", "StorageGame", x =>
+        {
+            Component storage = Add(x, "StorageGame");
+            Link(storage, "prefab_gameCard", gameCard);
+            Link(storage, "prefab_matchHistoryPiece", matchHistoryPiece);
+            Link(storage, "prefab_matchHistoryInfluencePresentorCard", influenceCard);
+        });
+        AssetBundle.Register("Gameplay_Objects", "EndGameResultsDisplay", Asset("EndGameResultsDisplay", EndGameResultsDisplay));
+        Put("Global_Gameplay_Objects", "RedrawWarningNotificationMessage", x =>
+        {
+            Text("Text", x);
+            New("BackClickCollider", x, "BoxCollider");
+            Add(x, "ZalteNia.RedrawWarningNotificationMessage");
+        });
         Put("Global_Gameplay_Objects", "MeshesAndEffectsStorageGlobal", x =>
         {
             Component storage = Add(x, "MeshesAndEffectsStorageGlobal");
@@ -147,8 +163,9 @@ public static class Prefabs
 
     #region Cards and decks
     /// <summary>A card (game, deck builder or reward card): the named card scripts, and the parts that Card
-    /// links: its content with the name, description and power texts, the avatar, the card mesh and shadows,
-    /// the back, the glow and the effects container.</summary>
+    /// links: its content with the name (curved along the card's arc), description and power texts, the
+    /// avatar, the card mesh and shadows, the holders of its power, affiliation and rarity effects, the back,
+    /// the glow and the effects container.</summary>
     internal static void Card(GameObject root, params string[] typeNames)
     {
         foreach (string name in new[] { "UIPanel", "AudioSource", "SoundElement", "BoxCollider" })
@@ -168,7 +185,9 @@ public static class Prefabs
         GameObject content = New("Content", root);
         Link(card, "_content", content);
         Link(card, "_normalMode", content);
-        Link(card, "textMesh_name", Text("TextMesh Name", content));
+        GameObject cardName = Text("TextMesh Name", content);
+        Add(cardName, "CurvedText");
+        Link(card, "textMesh_name", cardName);
         Link(card, "textMesh_description", Text("TextMesh Description", content));
         Link(card, "textMesh_power_points", Text("TextMesh PowerPoints", content));
         Link(card, "_spriteRenderer_avatar", New("Avatar", content, "SpriteRenderer"));
@@ -176,11 +195,26 @@ public static class Prefabs
         Link(card, "_ribbonShadow", New("RibbonShadow", content, "SpriteRenderer"));
         Link(card, "_power_points_shadow", New("PowerPointsShadow", content, "SpriteRenderer"));
         Link(card, "_affiliation_slot_shadow", New("AffiliationSlotShadow", content, "SpriteRenderer"));
-        Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshRenderer")));
+        foreach (string effect in new[] { "power", "affiliation", "rarity" })
+        {
+            Link(card, "mesh_" + effect + "_effect", New("Mesh " + char.ToUpperInvariant(effect[0]) + effect.Substring(1) + " Effect", content));
+        }
+        Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshFilter", "MeshRenderer")));
         GameObject glow = Hidden(New("Glow", root, "MeshRenderer"));
         glow.GetComponent<MeshRenderer>().sharedMaterial = new Material();
         Link(card, "_glow", glow);
         Link(card, "_effectsContainer", New("EffectsContainer", root).transform);
+    }
+
+    /// <summary>The effects that a card shows in its effect holders (rarity, affiliation and power frames, the spell
+    /// frame), one blank prefab per GlobalVFXStorageManager.EffectType in the global effects bundle.</summary>
+    private static void CardEffects()
+    {
+        Type effectType = FindType("GlobalVFXStorageManager+EffectType");
+        foreach (string effect in effectType == null ? new string[0] : Enum.GetNames(effectType))
+        {
+            AssetBundle.Register("GlobalVfx", "vfx_" + effect, Asset("vfx_" + effect, x => { }));
+        }
     }
 
     /// <summary>A card in a list of the deck builder (the deck being made, the cards to fuse): a card that the
@@ -237,6 +271,66 @@ public static class Prefabs
         GameObject delete = Button("DeleteDeckButton", root, "DeckBuilder.DeleteDeckButton");
         Link(deck, "deleteButton", delete);
         Link(Get(delete, "DeckBuilder.DeleteDeckButton"), "_parent", root);
+    }
+    #endregion
+
+    #region A match
+    /// <summary>A card of the match history's panel: a game card that shows how an ability changed another card,
+    /// with the icons of a move between zones (from, arrow, to) and the power it added.</summary>
+    private static void MatchHistoryInfluenceCard(GameObject root)
+    {
+        Card(root, "ZalteNia.GameCard", "ZalteNia.MatchHistoryInfluenceCard");
+        Component card = Get(root, "ZalteNia.MatchHistoryInfluenceCard");
+        foreach (string sprite in new[] { "left", "arrow", "right" })
+        {
+            Link(card, "_sprite_" + sprite, New(sprite, root, "SpriteRenderer"));
+        }
+        Link(card, "_textMesh_powerPointsAddition", Text("PowerPointsAddition", root));
+    }
+
+    /// <summary>The results at the end of a match (a click on it goes on): in its content the win, lose and draw
+    /// banners with the race avatars (hidden until the result shows one), the player's level and XP bar, and
+    /// the table of both players' round points and win signs.</summary>
+    private static void EndGameResultsDisplay(GameObject root)
+    {
+        Add(root, "BoxCollider");
+        Component display = Add(root, "ZalteNia.EndGameResultsDisplay");
+        GameObject content = New("Content", root);
+        Link(display, "_content", content);
+        foreach (string result in new[] { "Win", "Lose", "Draw" })
+        {
+            GameObject banner = Hidden(New(result, content));
+            Link(display, "_" + result.ToLowerInvariant(), banner);
+            foreach (string race in new[] { "Humans", "Nature", "Monsters" })
+            {
+                Link(display, "_" + result.ToLowerInvariant() + race + "Avatar", Hidden(New(race + "Avatar", content, "SpriteRenderer")));
+            }
+        }
+        GameObject status = New("PlayerStatus", content);
+        Component playerStatus = Add(status, "ZalteNia.EndGameResultsPlayerStatus");
+        GameObject xpBar = New("XpBar", status);
+        GameObject bar = New("Bar", xpBar, "MeshRenderer");
+        bar.GetComponent<MeshRenderer>().sharedMaterial = new Material();
+        Component rwXpBar = Add(xpBar, "RWXpBar");
+        Link(rwXpBar, "meshRendererXp", bar);
+        Link(rwXpBar, "textMeshXp", Text("Xp", xpBar));
+        Link(playerStatus, "xpBar", xpBar);
+        Link(playerStatus, "effectsContainer", New("EffectsContainer", status));
+        Link(playerStatus, "_textMesh_level", Text("Level", status));
+        Link(display, "_playerStatus", status);
+        GameObject table = New("Table", content);
+        Component resultsTable = Add(table, "ZalteNia.EndGameResultsTable");
+        foreach (string side in new[] { "player", "opponent" })
+        {
+            Link(resultsTable, "_textMesh_" + side + "Name", Text(side + "Name", table));
+            Link(resultsTable, "_" + side + "NameWinSign", Hidden(New(side + "NameWinSign", table)));
+            for (int round = 1; round <= 3; round++)
+            {
+                Link(resultsTable, "_textMesh_" + side + "Round" + round + "Points", Text(side + "Round" + round + "Points", table));
+                Link(resultsTable, "_" + side + "Round" + round + "WinSign", Hidden(New(side + "Round" + round + "WinSign", table)));
+            }
+        }
+        Link(display, "_table", table);
     }
     #endregion
 

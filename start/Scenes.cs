@@ -82,7 +82,12 @@ public static class Scenes
         New("EscMenuManager", managers, "EscMenuManager");
         New("WindowFocusHandler", managers, "WindowFocusHandler");
         New("NetworkHandler", managers, "NetworkHandler");
-        New("GlobalCardsProperties", managers, "GlobalCardsProperties");
+        GameObject cardsProperties = New("GlobalCardsProperties", managers, "GlobalCardsProperties");
+        // The arc of the names on the cards' ribbons (units and heroes).
+        foreach (string curve in new[] { "_unitNameCurve", "_heroNameCurve" })
+        {
+            Link(Get(cardsProperties, "GlobalCardsProperties"), curve, new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f)));
+        }
         New("GlobalAnimationCurves", managers, "GlobalAnimationCurves");
         New("MBInstance", null, "MBInstance");
         GameObject music = New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
@@ -597,7 +602,7 @@ public static class Scenes
         Zone(New("DestroyedCardsZone", null, "UIGrid", "ZalteNia.DestroyedCardsZone"));
         New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
         New("BoardShake", null, "ZalteNia.BoardShake");
-        New("EnlargedCard", null, "ZalteNia.EnlargedCard");
+        EnlargedCard();
         GameObject arrow = New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
         GameObject arrowContainer = New("ArrowContainer", arrow);
         Link(Get(arrow, "ZalteNia.ChoosingTargetArrow"), "arrowContainer", arrowContainer);
@@ -625,7 +630,9 @@ public static class Scenes
         Button("PassButton", null, "UIWidget", "ZalteNia.PassButton");
         Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
         Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
-        New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay");
+        Redraw(carousel);
+        Emotes(board1, board2);
+        GraveyardButtonsAndMatchHistory();
         GameObject vs = New("VSDisplay", null, "VSDisplay");
         Link(Get(vs, "VSDisplay"), "_textMesh_player", Text("Player", vs));
         Link(Get(vs, "VSDisplay"), "_textMesh_opponent", Text("Opponent", vs));
@@ -645,7 +652,7 @@ public static class Scenes
         Zone(Owned(New("UserDeck", board, "UIGrid", "ZalteNia.UserDeck"), owner));
         GameObject graveyard = Zone(Owned(New("UserGraveyard", board, "UIGrid", "ZalteNia.UserGraveyard"), owner));
         Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_textMesh_counter", Text("Counter", graveyard));
-        Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_backClickCollider", Hidden(New("BackClickCollider", graveyard, "BoxCollider")));
+        Graveyard(graveyard);
         GameObject openGraveyard = Owned(Button("OpenGraveyardButton", board, "ZalteNia.OpenGraveyardButton"), owner);
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_clickObject", openGraveyard);
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_hoverEffect", Hidden(New("HoverEffect", openGraveyard)));
@@ -677,10 +684,112 @@ public static class Scenes
         return board;
     }
 
-    /// <summary>A drop zone's grid: the UIGrid on its own object that lays out its cards.</summary>
+    #region The match's panels and buttons
+    /// <summary>The enlarged card (a hovered card or history piece shown big): a game card of its own, with the
+    /// holder of its ability tickets.</summary>
+    private static void EnlargedCard()
+    {
+        GameObject enlarged = New("EnlargedCard", null);
+        Prefabs.Card(enlarged, "ZalteNia.GameCard", "ZalteNia.EnlargedCard");
+        Link(Get(enlarged, "ZalteNia.EnlargedCard"), "_abilityEffectHistoryTickets_Holder", New("AbilityEffectHistoryTicketsHolder", enlarged));
+    }
+
+    /// <summary>The redraw's buttons beside the carousel (redraw the chosen card, the redraw rules), and the
+    /// label and button that the turns show: the opponent passed, and hide the cards an ability shows in the
+    /// middle (inside its parent, which Hide moves away).</summary>
+    private static void Redraw(GameObject carousel)
+    {
+        GameObject redraw = Button("RedrawCardButton", carousel);
+        Link(Add(redraw, "ZalteNia.RedrawCardButton"), "_gameObject_normal", New("Normal", redraw));
+        Button("OpenRedrawWarningNotificationButton", carousel, "ZalteNia.OpenRedrawWarningNotificationButton");
+        GameObject pass = New("OpponentPassLabel", null, "ZalteNia.OpponentPassLabel");
+        GameObject passText = Hidden(Text("Text", pass));
+        passText.GetComponent<TMPro.TextMeshPro>().text = "Opponent passed";
+        Link(Get(pass, "ZalteNia.OpponentPassLabel"), "_tmPro_text", passText);
+        Link(Get(pass, "ZalteNia.OpponentPassLabel"), "_background", Hidden(New("Background", pass, "SpriteRenderer")));
+        GameObject hideParent = New("HideCardsButtonParent", null);
+        GameObject hide = Button("HideCardsButton", hideParent, "ZalteNia.HideCardsButton");
+        Link(Get(hide, "ZalteNia.HideCardsButton"), "textMesh_label", Text("Label", hide));
+        Link(Get(hide, "ZalteNia.HideCardsButton"), "_parent", hideParent.transform);
+    }
+
+    /// <summary>The emotes: the button that opens the emote choice, the choice panel (a button per emote that the
+    /// game answers, and a click beside them to close it), and over each side's hero the panel whose bubble
+    /// plays the emote.</summary>
+    private static void Emotes(GameObject board1, GameObject board2)
+    {
+        Button("ShowHeroEmotesOptionsButton", null, "ZalteNia.ShowHeroEmotesOptionsButton");
+        GameObject emotes = New("EmotesButtonsPanel", null);
+        GameObject panel = Hidden(New("Panel", emotes));
+        foreach (string type in new[] { "Greetings", "NiceMove", "Thanks", "YoureGood", "Oops", "LOL", "GoodGame", "ImSorry", "GoodBye" })
+        {
+            GameObject option = Button("HeroEmoteOptionButton", panel);
+            Component button = Add(option, "ZalteNia.HeroEmoteOptionButton");
+            Link(button, "_type", type);
+            Link(button, "_text", Text("TextMeshPro_Emote", option));
+        }
+        Component buttonsPanel = Add(emotes, "ZalteNia.EmotesButtonsPanel");
+        Link(buttonsPanel, "_panel", panel);
+        Link(buttonsPanel, "_backClickCollider", New("BackClickCollider", panel, "BoxCollider"));
+        foreach (GameObject board in new[] { board1, board2 })
+        {
+            GameObject emotePanel = New("HeroPlayEmotesPanel", board);
+            GameObject emote = Hidden(New("HeroEmote", emotePanel));
+            Link(Add(emote, "ZalteNia.HeroEmote"), "_tmPro", Text("Text", emote));
+            Component playPanel = Add(emotePanel, "ZalteNia.HeroPlayEmotesPanel");
+            Link(playPanel, "_side", board == board1 ? "Mine" : "Opponent");
+            Link(playPanel, "_emote", emote);
+        }
+    }
+
+    /// <summary>A graveyard's window: the TweenWindow that opens it, its content (shown while it is open) with
+    /// the click beside it that closes it and the buttons that page it.</summary>
+    private static void Graveyard(GameObject graveyard)
+    {
+        Component zone = Get(graveyard, "ZalteNia.UserGraveyard");
+        Add(graveyard, "TweenWindow");
+        GameObject content = New("Content", graveyard);
+        Link(zone, "_content", content);
+        Link(zone, "_backClickCollider", New("BackClickCollider", content, "BoxCollider"));
+        foreach (string type in new[] { "Next", "Back" })
+        {
+            Component page = Add(Button("Graveyard" + type + "Button", content), "ZalteNia.GraveyardNextBackButton");
+            Link(page, "_buttonType", type);
+            Link(page, "_graveyard", graveyard);
+        }
+    }
+
+    /// <summary>The buttons of an open graveyard (close it; hide it for a moment) with the black behind it, and
+    /// the match history: the list of pieces beside the board and the panel of a hovered piece's influences
+    /// (each side's grid with its background).</summary>
+    private static void GraveyardButtonsAndMatchHistory()
+    {
+        GameObject close = Button("CloseGraveyardButton", null, "ZalteNia.CloseGraveyardButton");
+        Link(Get(close, "ZalteNia.CloseGraveyardButton"), "textMesh_label", Text("Label", close));
+        GameObject hide = Button("HideGraveyardButton", null, "ZalteNia.HideGraveyardButton");
+        Link(Get(hide, "ZalteNia.HideGraveyardButton"), "textMesh_label", Text("Label", hide));
+        New("GraveyardBlackSpriteBG", null, "SpriteRenderer", "ZalteNia.GraveyardBlackSpriteBG");
+        GameObject pieces = New("MatchHistoryPiecesPanel", null, "ZalteNia.MatchHistoryPiecesPanel");
+        Link(Get(pieces, "ZalteNia.MatchHistoryPiecesPanel"), "_grid", New("Grid", pieces, "UIGrid"));
+        Link(Get(pieces, "ZalteNia.MatchHistoryPiecesPanel"), "_mobileBlackSpriteBackground", Hidden(New("MobileBlackSpriteBackground", pieces, "SpriteRenderer")));
+        GameObject cards = New("MatchHistoryCardsPanel", null, "ZalteNia.MatchHistoryCardsPanel");
+        foreach (string side in new[] { "player", "opponent" })
+        {
+            string name = char.ToUpperInvariant(side[0]) + side.Substring(1);
+            GameObject sideObject = New(name + "Side", cards);
+            Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "Side", sideObject.transform);
+            Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "VisualContent", Hidden(New(name + "VisualContent", sideObject, "SpriteRenderer")));
+            Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "Grid", New(name + "Grid", sideObject, "UIGrid"));
+        }
+    }
+    #endregion
+
+    /// <summary>A drop zone's grid: the UIGrid on its own object that lays out its cards (under whose transform
+    /// they go).</summary>
     private static GameObject Zone(GameObject go)
     {
         Link(Get(go, "ZalteNia.DropZone"), "_grid", go);
+        Link(Get(go, "ZalteNia.DropZone"), "_gridTransform", go.transform);
         return go;
     }
 

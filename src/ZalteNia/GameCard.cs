@@ -1415,8 +1415,16 @@ namespace ZalteNia
             this.ActivateClickAbility();
         }
 
+        /// <summary>
+        /// A card of the redraw carousel is chosen as the one to redraw; any other answers ClickMe.
+        /// </summary>
         private void OnClick()
         {
+            if (BInsideCarousel)
+            {
+                RedrawCardsCarousel.FocusOn(this);
+                return;
+            }
             if (RWUtils.GetBCurrentTurnEndedByTime()) { return; }
             ClickMe();
         }
