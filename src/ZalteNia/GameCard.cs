@@ -613,7 +613,8 @@ namespace ZalteNia
         public override void RefreshPowerPointsDisplay()
         {
             base.RefreshPowerPointsDisplay();
-            if (_battleFieldMode != null)
+            // The lane look shows the power once SetState has given it the card (on a lane).
+            if (_battleFieldMode != null && CurrentState == State.BattleField)
             {
                 _battleFieldMode.SetPowerPoints(PowerPoints);
             }
@@ -933,7 +934,8 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Lays the card out again in the zone it is in (after its look or size changed).
+        /// Lays the card out again under the grid of the zone it is in (after its look, size or parent changed,
+        /// as for a hand card back from the redraw carousel).
         /// </summary>
         public void RefreshCurrentDropZone()
         {
@@ -942,6 +944,7 @@ namespace ZalteNia
             {
                 return;
             }
+            SetParent(dropZone_.GridTransform != null ? dropZone_.GridTransform : dropZone_.transform);
             FitCardToLocation();
             dropZone_.UpdateGrid(true, true);
         }
