@@ -18,7 +18,7 @@ public static class Prefabs
         Put("Global_Gameplay_Objects", "EscMenu", EscMenu);
         Put("Global_Gameplay_Objects", "GlossaryPanel", GlossaryPanel);
         CardEffects();
-        GameObject gameCard = Asset("GameCard", x => Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"));
+        GameObject gameCard = Asset("GameCard", x => { Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"); BattleFieldMode(x); });
         GameObject matchHistoryPiece = Asset("MatchHistoryPiece", x => { Add(x, "BoxCollider"); Add(x, "ZalteNia.MatchHistoryPiece"); });
         GameObject influenceCard = Asset("MatchHistoryInfluencePresentorCard", MatchHistoryInfluenceCard);
         Put("Global_Gameplay_Objects", "StorageGame", x =>
@@ -215,6 +215,21 @@ public static class Prefabs
         {
             AssetBundle.Register("GlobalVfx", "vfx_" + effect, Asset("vfx_" + effect, x => { }));
         }
+    }
+
+    /// <summary>The look of a game card on a lane (GameCard shows it there instead of its content): its frame, its
+    /// glows (hover, possible target, hovered by the opponent), its power and the holder of its power effect.</summary>
+    private static void BattleFieldMode(GameObject card)
+    {
+        GameObject mode = Hidden(New("BattleFieldMode", card));
+        Component battleFieldMode = Add(mode, "ZalteNia.GameCardBattleFieldMode");
+        foreach (string glow in new[] { "_borderGlow", "_targetBorderGlow", "_hoverViaNetworkGlow" })
+        {
+            Link(battleFieldMode, glow, Hidden(New(glow.Substring(1), mode)));
+        }
+        Link(battleFieldMode, "_meshFrame", New("MeshFrame", mode, "MeshFilter", "MeshRenderer"));
+        Link(battleFieldMode, "_textMesh_powerPoints", Text("PowerPoints", mode));
+        Link(battleFieldMode, "_powerPointsEffectContainer", New("PowerPointsEffectContainer", mode).transform);
     }
 
     /// <summary>A card in a list of the deck builder (the deck being made, the cards to fuse): a card that the

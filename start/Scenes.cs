@@ -67,8 +67,8 @@ public static class Scenes
 
     /// <summary>
     /// The managers that the code expects to be alive in every scene: one root kept across scenes, a child per
-    /// manager (each sets its singleton in Awake); MBInstance and GameMusic keep themselves (DontDestroyOnLoad in
-    /// their Awake). The progress bar, loading circle, click blocker and logs handler make themselves when used.
+    /// manager (each sets its singleton in Awake); MBInstance, SoundsManager and GameMusic keep themselves
+    /// (DontDestroyOnLoad in their Awake). The progress bar, loading circle, click blocker and logs handler make themselves when used.
     /// </summary>
     private static void Managers()
     {
@@ -90,6 +90,7 @@ public static class Scenes
         }
         New("GlobalAnimationCurves", managers, "GlobalAnimationCurves");
         New("MBInstance", null, "MBInstance");
+        New("SoundsManager", null, "SoundsManager");
         GameObject music = New("GameMusic", null, "AudioSource", "SoundElement", "GameMusic");
         Link(Get(music, "GameMusic"), "audioClips_", new List<AudioClip> { AudioClip.Create("GameMusic", 1, 1, 44100, false) });
     }
@@ -650,14 +651,15 @@ public static class Scenes
         GameObject hand = Zone(Owned(New("UserHand", board, "UIGrid", "ZalteNia.UserHand"), owner));
         Link(Get(hand, "ZalteNia.UserHand"), "_customGrid", Owned(New("UserHandGrid", hand, "ZalteNia.UserHandGrid"), owner));
         Zone(Owned(New("UserDeck", board, "UIGrid", "ZalteNia.UserDeck"), owner));
-        GameObject graveyard = Zone(Owned(New("UserGraveyard", board, "UIGrid", "ZalteNia.UserGraveyard"), owner));
-        Link(Get(graveyard, "ZalteNia.UserGraveyard"), "_textMesh_counter", Text("Counter", graveyard));
-        Graveyard(graveyard);
+        GameObject graveyard = Graveyard(Owned(New("UserGraveyard", board, "ZalteNia.UserGraveyard"), owner));
         GameObject openGraveyard = Owned(Button("OpenGraveyardButton", board, "ZalteNia.OpenGraveyardButton"), owner);
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_clickObject", openGraveyard);
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_hoverEffect", Hidden(New("HoverEffect", openGraveyard)));
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_passiveEffect", New("PassiveEffect", openGraveyard));
         Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_effectsContainer", New("EffectsContainer", openGraveyard).transform);
+        // The effects of a click and of a card that died (blank prefabs, spawned into the container).
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_clickEffectPrefab", Engine.NewPrefab("ClickEffect"));
+        Link(Get(openGraveyard, "ZalteNia.OpenGraveyardButton"), "_cardDiedEffectPrefab", Engine.NewPrefab("CardDiedEffect"));
         GameObject battleField = Owned(New("UserBattleField", board, "ZalteNia.UserBattleField"), owner);
         foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
         {
@@ -685,20 +687,31 @@ public static class Scenes
     }
 
     #region The match's panels and buttons
-    /// <summary>The enlarged card (a hovered card or history piece shown big): a game card of its own, with the
-    /// holder of its ability tickets.</summary>
+    /// <summary>The enlarged card (a hovered card or history piece shown big): a game card of its own, moved by the
+    /// card's tweens, with the holder of its ability tickets, and the panel of extra infos beside it.</summary>
     private static void EnlargedCard()
     {
         GameObject enlarged = New("EnlargedCard", null);
         Prefabs.Card(enlarged, "ZalteNia.GameCard", "ZalteNia.EnlargedCard");
-        Link(Get(enlarged, "ZalteNia.EnlargedCard"), "_abilityEffectHistoryTickets_Holder", New("AbilityEffectHistoryTicketsHolder", enlarged));
+        Component enlargedCard = Get(enlarged, "ZalteNia.EnlargedCard");
+        foreach (string tween in new[] { "Position", "Rotation", "Scale" })
+        {
+            Link(enlargedCard, "_tween" + tween, Get(enlarged, "Tween" + tween));
+        }
+        Link(enlargedCard, "_abilityEffectHistoryTickets_Holder", New("AbilityEffectHistoryTicketsHolder", enlarged));
+        GameObject extraInfos = New("GameEnlargedCardExtraInfosPanel", null, "TweenPosition", "TweenScale");
+        Link(Add(extraInfos, "ZalteNia.GameEnlargedCardExtraInfosPanel"), "_table", New("Table", extraInfos, "UITable"));
     }
 
-    /// <summary>The redraw's buttons beside the carousel (redraw the chosen card, the redraw rules), and the
-    /// label and button that the turns show: the opponent passed, and hide the cards an ability shows in the
-    /// middle (inside its parent, which Hide moves away).</summary>
+    /// <summary>The player's UI that the carousel moves aside while it shows, the redraw's buttons beside the
+    /// carousel (redraw the chosen card, the redraw rules), and the label and button that the turns show: the
+    /// opponent passed, and hide the cards an ability shows in the middle (inside its parent, which Hide moves
+    /// away).</summary>
     private static void Redraw(GameObject carousel)
     {
+        GameObject playerUI = New("PlayerUI", null, "TweenPosition");
+        playerUI.GetComponent<TweenPosition>().enabled = false;
+        Link(Get(carousel, "ZalteNia.RedrawCardsCarousel"), "_playerUITween", playerUI);
         GameObject redraw = Button("RedrawCardButton", carousel);
         Link(Add(redraw, "ZalteNia.RedrawCardButton"), "_gameObject_normal", New("Normal", redraw));
         Button("OpenRedrawWarningNotificationButton", carousel, "ZalteNia.OpenRedrawWarningNotificationButton");
@@ -742,14 +755,19 @@ public static class Scenes
         }
     }
 
-    /// <summary>A graveyard's window: the TweenWindow that opens it, its content (shown while it is open) with
-    /// the click beside it that closes it and the buttons that page it.</summary>
-    private static void Graveyard(GameObject graveyard)
+    /// <summary>A graveyard: its grid of cards on a child of its own (the open graveyard moves the cards from it
+    /// into pages beside it), the TweenWindow that opens it, and its content (shown while it is open) with the
+    /// page counter, the click beside it that closes it and the buttons that page it.</summary>
+    private static GameObject Graveyard(GameObject graveyard)
     {
         Component zone = Get(graveyard, "ZalteNia.UserGraveyard");
+        GameObject grid = New("Grid", graveyard, "UIGrid");
+        Link(zone, "_grid", grid);
+        Link(zone, "_gridTransform", grid.transform);
         Add(graveyard, "TweenWindow");
         GameObject content = New("Content", graveyard);
         Link(zone, "_content", content);
+        Link(zone, "_textMesh_counter", Text("Counter", content));
         Link(zone, "_backClickCollider", New("BackClickCollider", content, "BoxCollider"));
         foreach (string type in new[] { "Next", "Back" })
         {
@@ -757,6 +775,7 @@ public static class Scenes
             Link(page, "_buttonType", type);
             Link(page, "_graveyard", graveyard);
         }
+        return graveyard;
     }
 
     /// <summary>The buttons of an open graveyard (close it; hide it for a moment) with the black behind it, and
