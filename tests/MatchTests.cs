@@ -1,5 +1,6 @@
 using System;
 using GameSparks.Core;
+using UnityEngine;
 using Xunit;
 using ZalteNia;
 
@@ -15,8 +16,9 @@ public class MatchTests
 
     /// <summary>Logs in a player who has finished onboarding, opens the singleplayer menu, picks the first deck
     /// and clicks PlayAgainstAISingleplayerButton (with both sides played by the AI when bAIvsAI), then runs
-    /// until the match in the Game scene has begun. Returns the player's id.</summary>
-    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI)
+    /// until the match in the Game scene has begun (or, with bRedraw, until its redraw carousel is ready).
+    /// Returns the player's id.</summary>
+    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI, bool bRedraw = false)
     {
         string id = TestHost.LogIn(name, (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
         TestHost.Click("SinglePlayerButton");
@@ -26,14 +28,22 @@ public class MatchTests
         TestHost.Frame();
         GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = bAIvsAI;
         TestHost.Click("PlayAgainstAISingleplayerButton");
-        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null && GameManager.MeMB.BGameHasBegan,
-            60f, "the match to begin");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null
+            && (bRedraw ? RedrawCardsCarousel.BInitiated : GameManager.MeMB.BGameHasBegan), 60f, "the match to begin");
         return id;
     }
 
     private static void StopAIvsAI()
     {
         GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
+    }
+
+    /// <summary>Clicks the results once they take clicks (2 s after they show): back to the singleplayer menu.</summary>
+    private static void LeaveTheResults()
+    {
+        TestHost.Run(3f);
+        TestHost.Command("click EndGameResultsDisplay(Clone)");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 30f, "the singleplayer menu after the results");
     }
 
     #region Jobs
@@ -88,9 +98,10 @@ public class MatchTests
                 Assert.Equal(p1Wins > p2Wins ? P1 : P2, winner);
             }
 
-            TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 60f, "the singleplayer menu after the results");
+            TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 60f, "the results");
             GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
             Assert.Equal(winner == P1 ? 1 : 0, player.Data.GetLong("totalWins") ?? 0);
+            LeaveTheResults();
         }
         finally
         {
@@ -136,6 +147,126 @@ public class MatchTests
 
         TestHost.RunUntil(() => gm.CurrentRound == 2, 120f, "the next round");
         Assert.Equal(gm.Player2RoundsPoints[0] >= gm.Player1RoundsPoints[0] ? 1 : 0, P2.GetWins());
+    }
+
+    /// <summary>Job 29: a click on a card of the redraw carousel chooses it; the redraw button swaps it for the
+    /// next card of the deck and one redraw fewer is left; when the redraw is done the chosen card is not in the
+    /// hand (a unit goes to the graveyard).</summary>
+    [Fact]
+    public void RedrawSwapsTheClickedCarouselCard()
+    {
+        StartFreeGameAgainstAI("redrawer", false, true);
+        GameCard chosen = TestHost.Find("RedrawCardsCarousel/Content/CardHolder3/GameCard").GetComponent<GameCard>();
+
+        TestHost.Command("click RedrawCardsCarousel/Content/CardHolder3/GameCard");
+        TestHost.RunUntil(() => RedrawCardsCarousel.FocusedCard == chosen, 10f, "the chosen card in front");
+        TestHost.Command("click RedrawCardButton");
+        TestHost.RunUntil(() => RedrawCardsCarousel.RedrawsCounter == 1 && !RedrawCardsCarousel.BRedrawingInProgress, 10f, "the redraw");
+        TestHost.Run(1f);
+
+        Assert.False(chosen.BInsideCarousel);
+        Assert.NotSame(chosen.gameObject, TestHost.Find("RedrawCardsCarousel/Content/CardHolder3/GameCard"));
+        Assert.Equal("Redraw (2 left)", TestHost.Find("RedrawCardsCarousel/RedrawsCounter").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Command("click DoneRedrawingButton");
+        TestHost.RunUntil(() => GameManager.MeMB.BGameHasBegan, 20f, "the match to begin");
+        Assert.True(chosen.IsUnit ? P1.GetGraveyardMB().Cards.Contains(chosen) : P1.GetDeck().Cards.Contains(chosen));
+        Assert.DoesNotContain(chosen, P1.GetHand().Cards);
+    }
+
+    /// <summary>Job 29: a new round opens with the redraw of the hand; once it is done the hand's cards lie in the
+    /// hand again.</summary>
+    [Fact]
+    public void NewRoundsRedrawGivesTheHandBack()
+    {
+        StartFreeGameAgainstAI("rounder", false);
+        GameManager gm = GameManager.MeMB;
+        TestHost.RunUntil(() =>
+        {
+            if (gm.CurrentRound == 1 && gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman())
+            {
+                TestHost.Command("hold PassButton 1.5");
+            }
+            return RedrawCardsCarousel.IsOnScreen && gm.CurrentRound == 2;
+        }, 200f, "the second round's redraw");
+
+        TestHost.Command("click DoneRedrawingButton");
+        TestHost.RunUntil(() => !RedrawCardsCarousel.IsOnScreen, 10f, "the redraw's end");
+        TestHost.Run(2f);
+        Assert.NotEmpty(P1.GetHandMB().Cards);
+        Assert.All(P1.GetHandMB().Cards, x => Assert.Same(P1.GetHandMB().GridTransform, ((GameCard)x).transform.parent));
+    }
+
+    /// <summary>Job 30: once the heroes have announced themselves the emote button shows; it opens the emote
+    /// choice, and a chosen emote plays over my hero and closes the choice.</summary>
+    [Fact]
+    public void ChosenEmotePlaysOverMyHero()
+    {
+        StartFreeGameAgainstAI("emoter", false);
+        TestHost.RunUntil(() => TestHost.Find("ShowHeroEmotesOptionsButton") != null, 30f, "the emote button");
+
+        TestHost.Command("click ShowHeroEmotesOptionsButton");
+        TestHost.Click("HeroEmoteOptionButton");
+
+        GameObject bubble = TestHost.Find("UserBoardPlayer1/HeroPlayEmotesPanel/HeroEmote");
+        Assert.NotNull(bubble);
+        Assert.Equal("Greetings", bubble.GetComponentInChildren<TMPro.TextMeshPro>().text);
+        Assert.Null(TestHost.Find("EmotesButtonsPanel/Panel"));
+    }
+
+    /// <summary>Job 31: a piece of the match history shows the played card enlarged; an open graveyard lays its
+    /// cards out in pages of 8 that its buttons turn, and closes again.</summary>
+    [Fact]
+    public void HistoryPieceAndGraveyardPagesShow()
+    {
+        StartFreeGameAgainstAI("historian", false);
+        GameManager gm = GameManager.MeMB;
+        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0 || (gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman()), 60f, "a turn");
+        if (MatchHistoryPiece.Visibles.Count == 0)
+        {
+            TestHost.Command("hold PassButton 1.5");
+        }
+        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0, 60f, "the AI's first card");
+        MatchHistoryPiece piece = MatchHistoryPiece.Visibles[0];
+        TestHost.Command("click \"" + piece.name + "\"");
+        Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
+        Assert.Equal(piece.CardParamsWhenInfluencing.name, TestHost.Find("EnlargedCard/Content/TextMesh Name").GetComponent<TMPro.TextMeshPro>().text);
+
+        foreach (IGameCard card in P1.GetHand().Cards.GetRange(0, 9))
+        {
+            GameActions.SendToGraveyard(card, card, false, DeathReason.Redraw);
+        }
+        TestHost.Run(3f);
+        TestHost.Command("click UserBoardPlayer1/OpenGraveyardButton");
+        TMPro.TextMeshPro counter = TestHost.Find("UserBoardPlayer1/UserGraveyard/Content/Counter").GetComponent<TMPro.TextMeshPro>();
+        Assert.Equal("1/2", counter.text);
+        TestHost.Command("click GraveyardNextButton");
+        Assert.Equal("2/2", counter.text);
+        TestHost.Command("click CloseGraveyardButton");
+        Assert.False(P1.GetGraveyardMB().IsVisible);
+    }
+
+    /// <summary>Job 32: a forfeited free game is lost and reported: the results show the loss and the XP bar, and
+    /// the server holds the result in the match history with its XP and gold, and no current match.</summary>
+    [Fact]
+    public void ForfeitedGameIsReportedAndItsResultsShown()
+    {
+        string id = StartFreeGameAgainstAI("quitter", false);
+        GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
+        long gold = player.Data.GetLong("gold") ?? 0;
+
+        TestHost.Command("click ForfeitGameButton");
+        TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+
+        Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Lose"));
+        GSData result = player.Data.GetGSDataList("matchHistory")[0];
+        Assert.Equal("loss", result.GetString("result"));
+        Assert.Null(player.Data.GetGSData("currentMatch"));
+        long xp = player.Data.GetGSData("playerRaces").GetGSData(result.GetString("race")).GetLong("xp") ?? 0;
+        Assert.True(xp > 0);
+        Assert.True((player.Data.GetLong("gold") ?? 0) > gold);
+        TestHost.Run(2f);
+        Assert.Equal(xp + "/", TestHost.Find("EndGameResultsDisplay(Clone)/Content/PlayerStatus/XpBar/Xp").GetComponent<TMPro.TextMeshPro>().text.Substring(0, (xp + "/").Length));
+        LeaveTheResults();
     }
     #endregion
 
