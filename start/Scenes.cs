@@ -68,7 +68,8 @@ public static class Scenes
     /// <summary>
     /// The managers that the code expects to be alive in every scene: one root kept across scenes, a child per
     /// manager (each sets its singleton in Awake); MBInstance, SoundsManager and GameMusic keep themselves
-    /// (DontDestroyOnLoad in their Awake). The progress bar, loading circle, click blocker and logs handler make themselves when used.
+    /// (DontDestroyOnLoad in their Awake). The progress bar, loading circle, click blocker and logs handler make
+    /// themselves when used.
     /// </summary>
     private static void Managers()
     {
