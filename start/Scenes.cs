@@ -295,7 +295,8 @@ public static class Scenes
         Link(craftingPanel, "_front", front);
         Link(craftingPanel, "_back", back);
         Link(Get(Button("CraftButton", front, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Front");
-        Button("SalvageButton", front, "DeckBuilder.SalvageButton");
+        // The one salvage button serves both faces (a card and a card back), so it stands beside them.
+        Button("SalvageButton", craftingContent, "DeckBuilder.SalvageButton");
         Link(Get(Button("CraftBackButton", back, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Back");
         Link(craftingPanel, "_craftPriceFront", Text("CraftPriceFront", front));
         Link(craftingPanel, "_salvagePriceFront", Text("SalvagePriceFront", front));
@@ -311,7 +312,16 @@ public static class Scenes
         GameObject fusion = New("FusionPanel", rotator, "DeckBuilder.FusionPanel");
         Link(Get(fusion, "DeckBuilder.FusionPanel"), "_fusionBulbGlowEffect", Hidden(New("FusionBulbGlow", fusion)));
         New("CardBacksPanel", rotator, "DeckBuilder.CardBacksPanel");
+        HeroInDeck();
         BackToMainMenu();
+    }
+
+    /// <summary>The deck's hero while a deck is made: its avatar and name (a click lists the race's heroes).</summary>
+    private static void HeroInDeck()
+    {
+        GameObject hero = Button("HeroInDeck", null, "DeckBuilder.HeroInDeck");
+        Link(Get(hero, "DeckBuilder.HeroInDeck"), "spriteRenderer_avatar", New("Avatar", hero, "SpriteRenderer"));
+        Link(Get(hero, "DeckBuilder.HeroInDeck"), "textMesh_name", Text("Name", hero));
     }
 
     /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones their panel, scroll view

@@ -111,10 +111,6 @@ namespace DeckBuilder
                 _cards[i].InitiateParams(allHeroesByRace[i]);
             }
 
-            // Name arcs are refreshed every frame during the show animation. The loop has no exit,
-            // so it is stopped in the finish callback, which is also where clicks are enabled.
-            _fixNamesArcsCoroutines = StartCoroutine(FixNamesArcs());
-
             _spriteRenderer.Do("61", x => x.sprite = StorageManager.GetChooseHeroFrames(race_));
 
             ShowAnimate(true, () =>
@@ -123,6 +119,11 @@ namespace DeckBuilder
                 _fixNamesArcsCoroutines.Stop(this);
                 RWUtils.Run(onFinish_);
             });
+
+            // Name arcs are refreshed every frame during the show animation, from when ShowAnimate has
+            // made the menu active. The loop has no exit, so it is stopped in the finish callback,
+            // which is also where clicks are enabled.
+            _fixNamesArcsCoroutines = StartCoroutine(FixNamesArcs());
 
             _headline.RWSetTextMultilanguage(race_.GetMultilanguageString(), "71");
         }

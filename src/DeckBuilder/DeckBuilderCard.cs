@@ -212,15 +212,12 @@ namespace DeckBuilder
         }
 
         /// <summary>
-        /// Shows or hides the card's renderers and collider; the object stays active.
+        /// Shows or hides the page card (a hidden slot of the page shows nothing); the chosen cards
+        /// override it to keep their object active.
         /// </summary>
         public virtual void Show(bool show_)
         {
-            foreach (Renderer renderer_ in GetComponentsInChildren<Renderer>(true))
-            {
-                renderer_.enabled = show_;
-            }
-            SetColliderEnabled(show_);
+            SetCardActive(show_);
         }
 
         public void SetCardActive(bool bActive_)
@@ -432,7 +429,7 @@ namespace DeckBuilder
                 // A hero of the deck's race that the player owns becomes the deck's hero.
                 if (MyRace == DeckBuilderManager.CurrentDeckRace && DeckBuilderCardFuncitons.GetBUserHaveCard(this))
                 {
-                    HeroInDeck.SetCurrentHero(ID);
+                    DeckBuilderDeck.CurrentDeck.SetHeroID(ID);
                     return;
                 }
             }

@@ -154,7 +154,7 @@ namespace DeckBuilder
             {
                 List<string> lIdsToRemove_ = new List<string>();
                 lIdsToRemove_.Add(_deck.ID);
-                StartCoroutine(UserProfile.RemoveDeck(this, lIdsToRemove_));
+                MBInstance.Instance.StartCoroutine(UserProfile.RemoveDeck(this, lIdsToRemove_));
             }
             DeckBuilderManager.SetMode(DeckBuilderManager.Mode.Main);
         }

@@ -85,6 +85,11 @@ namespace DeckBuilder
 			}
 		}
 
+		protected override void OnChange ()
+		{
+			SetName (ValueInternal);
+		}
+
 		public void SetName (string name_)
 		{
 			if (_bListenToChangedTextEvent == false) {
