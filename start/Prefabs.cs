@@ -118,6 +118,41 @@ public static class Prefabs
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
         }
+        Put("Global_Gameplay_Objects", "AdventureRewardsPanel", x =>
+        {
+            GameObject content = New("Content", x);
+            New("Grid", content, "UIGrid");
+            Button("BackClickCollider", x);
+            Link(Add(x, "Adventure.AdventureRewardsPanel"), "_content", content);
+        });
+        DeckBuilderMessages();
+    }
+
+    /// <summary>The deck builder's pop-ups: the innkeeper's messages (a text that hides by itself), the card a
+    /// fusion gave and the runes that crafting needs (each closed with its back collider).</summary>
+    private static void DeckBuilderMessages()
+    {
+        foreach (string message in new[] { "Innkeeper_DeckIsNotFullMessage", "Innkeeper_DeckIsMissingSpellsMessage",
+            "Innkeeper_FusionNoSuchCombinationExistsMessage", "Innkeeper_AlreadyHaveAllHeroes" })
+        {
+            AssetBundle.Register("Global_InnkeeperMessages", message, Asset(message, x =>
+            {
+                Text("Text", New("Message", x));
+                Add(x, "DeckBuilder." + message);
+            }));
+        }
+        Put("Global_Gameplay_Objects", "TransmuteEarnedCardPanel", x =>
+        {
+            Card(New("EarnedCard", x), "EarnedCard");
+            Button("BackClickCollider", x);
+            Add(x, "DeckBuilder.TransmuteEarnedCardPanel");
+        });
+        Put("Global_Gameplay_Objects", "CraftingRequiresMoreRunesMessage", x =>
+        {
+            Text("Text", x);
+            Button("BackClickCollider", x);
+            Add(x, "DeckBuilder.CraftingRequiresMoreRunesMessage");
+        });
     }
 
     /// <summary>Builds a prefab and registers it in the bundle.</summary>

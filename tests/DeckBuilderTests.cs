@@ -107,6 +107,7 @@ public class DeckBuilderTests
         Assert.True(UICamera.Click(hero.gameObject), "the hero takes no click");
         TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "create deck mode");
         TestHost.Run(0.5f);
+        TestHost.Type("DeckNameInputField", "Knights of Dawn");
         TestHost.Click("FillDeckButton");
         TestHost.Run(2f);
         TestHost.Click("DoneCreatingDeckButton");
@@ -114,6 +115,7 @@ public class DeckBuilderTests
 
         GSData saved = new GSData((Dictionary<string, object>)player.List("decks").Last());
         Assert.Equal((int)Card.Race.Humans, saved.GetInt("raceCode"));
+        Assert.Equal("Knights of Dawn", saved.GetString("deckName"));
         Assert.Equal(1, saved.GetInt("heroId"));
         List<int> cards = saved.GetIntList("cards");
         Assert.True(Deck.GetIsCardsListValidForPlayableDeck(cards), "the filled deck is not playable: " + string.Join(",", cards));
@@ -136,6 +138,39 @@ public class DeckBuilderTests
 
         Assert.Equal("starter_humans", new GSData((Dictionary<string, object>)player.List("decks")[0]).GetString("deckId"));
         Assert.DoesNotContain(UserProfile.CurrentData.Decks, x => x.ID == "starter_monsters");
+    }
+
+    /// <summary>Editing a deck: another owned hero of its race becomes its hero; emptied and done, the deck is
+    /// removed on the server.</summary>
+    [Fact]
+    public void EditDeck_ChangeTheHeroThenEmptyIt_SavesTheHeroThenRemovesTheDeck()
+    {
+        GSServerStandIn.PlayerRecord player = OpenDeckBuilder("editor", p => p.List("heroes").Add(2L));
+        Func<GSData> starter = () => player.List("decks").Select(x => new GSData((Dictionary<string, object>)x)).FirstOrDefault(x => x.GetString("deckId") == "starter_humans");
+        Action enter = () =>
+        {
+            TestHost.RunUntil(() => DeckBuilderManager.CurrentMode == DeckBuilderManager.Mode.Main && !RotatingPanelsRotator.GetIsRotating(), 10f, "the decks");
+            TestHost.Run(0.5f);
+            Assert.True(UICamera.Click(DeckBuilderDeck.Decks.First(x => x.DeckId == "starter_humans").gameObject));
+            TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "the deck");
+            TestHost.Run(1f);
+        };
+        enter();
+        TestHost.Click("HeroInDeck");
+        TestHost.Run(0.5f);
+        ClickCard(2);
+        Assert.Equal(2, HeroInDeck.CurrentHero.ID);
+        TestHost.Click("DoneCreatingDeckButton");
+        TestHost.RunUntil(() => starter().GetInt("heroId") == 2, 10f, "the hero saved");
+
+        enter();
+        while (CardsInDeckSection.Instance.Cards.Count > 0)
+        {
+            TestHost.Click("CardInDeck");
+        }
+        TestHost.Click("DoneCreatingDeckButton");
+        TestHost.RunUntil(() => starter() == null, 10f, "the deck removed on the server");
+        Assert.DoesNotContain(UserProfile.CurrentData.Decks, x => x.ID == "starter_humans");
     }
 
     [Fact]
@@ -343,6 +378,8 @@ public class DeckBuilderTests
         int earned = player.Ints("cards").Last();
         Assert.Equal(Card.Rarity.Rare, Card.CardsParamsCollection[earned].rarity);
         Assert.Contains(earned, UserProfile.CurrentData.CardsIDs);
+        Assert.True(TransmuteEarnedCardPanel.IsVisible);
+        Assert.Equal(earned, TransmuteEarnedCardPanel.Instance.GetComponentInChildren<EarnedCard>().DefaultParams.id);
     }
 
     [Fact]
@@ -358,6 +395,7 @@ public class DeckBuilderTests
         TestHost.Run(2f);
 
         Assert.Null(CardsToTransmuteSection.GetValidTransmuteRecipe());
+        Assert.NotNull(TestHost.Find("Innkeeper_FusionNoSuchCombinationExistsMessage(Clone)/Message"));
         Assert.Equal(before, player.Ints("cards"));
         Assert.Equal(2, CardsToTransmuteSection.Instance.Cards.Count);
     }
@@ -365,10 +403,11 @@ public class DeckBuilderTests
 
     #region Job 15: card backs
     [Fact]
-    public void CardBacks_CraftAndEquip_OwnsTheBackAndPlaysWithIt()
+    public void CardBacks_CraftEquipAndSalvage_OwnsTheBackThenSellsIt()
     {
         GSServerStandIn.PlayerRecord player = OpenDeckBuilder("dresser", p => p.SetLong("runes", 500));
         EnterMode("EnterCardBacksModeButton", DeckBuilderManager.Mode.CardBacks);
+        Assert.Equal(CardBack.All.Count, DeckBuilderManager.MBCards.Count(x => x.gameObject.activeInHierarchy));
         DeckBuilderCard back = DeckBuilderManager.MBCards.First(x => x.gameObject.activeInHierarchy && x.MyCardBackType == CardBack.Type.Humans);
         Assert.True(UICamera.Click(back.gameObject));
         TestHost.Run(1f);
@@ -381,10 +420,27 @@ public class DeckBuilderTests
         TestHost.Click("ChooseCardBackAsCurrentButton");
         TestHost.Run(1f);
         Assert.Equal(CardBack.Type.Humans, RWPlayer.Me.currentCardBack);
+
+        TestHost.Click("SalvageButton");
+        TestHost.RunUntil(() => !player.List("userCardBacks").Contains("Humans"), 10f, "the salvaged back");
+        TestHost.Run(1f);
+        Assert.Equal(350, player.GetLong("runes"));
+        Assert.Equal(350, RWPlayer.Me.Runes);
     }
     #endregion
 
     #region Job 16: crafting lesson
+    [Fact]
+    public void CraftingButton_FewerRunesThanTheLessonNeeds_SaysSoAndStaysOut()
+    {
+        OpenDeckBuilder("novice", p => p.SetLong("runes", 10));
+        TestHost.Click("EnterCraftingModeButton");
+        TestHost.Run(1f);
+
+        Assert.True(CraftingRequiresMoreRunesMessage.IsVisible);
+        Assert.False(DeckBuilderManager.InCraftingMode);
+    }
+
     [Fact]
     public void CraftingOnBoarding_Collect_GrantsTheFreeRunesOnce()
     {
