@@ -1,4 +1,5 @@
 using System;
+using BazaarPlugin;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
 using Shop;
@@ -113,6 +114,15 @@ public static class RWPurchaseManager
                 break;
 
             case Constants.VirtualGoodBuyType.credit_card:
+                // The card typed in the purchase menu is sent only with every field filled; otherwise the
+                // menu's error label asks for the rest.
+                if (!CreditCardInputField.GetAreAllFieldsFilled())
+                {
+                    CreditCardInputField.BShouldShowErrorMessages = true;
+                    CreditCardInputField.RefreshVisuals();
+                    onNotPaid_("Not all fields are filled!");
+                    break;
+                }
                 ZalteNiaSparksManager.BuyVirtualGoodCreditCard(shortCode_, 1, PurchaseMenu.GetCreditCardData(),
                     x => GetPaidFromServerAnswer(x, onPaid_, onNotPaid_), onNotPaid_);
                 break;
@@ -143,6 +153,10 @@ public static class RWPurchaseManager
                 RWSteamManager.InitiateSteamBuyVirtualGood(shortCode_, null, null);
                 break;
 
+            case Constants.VirtualGoodBuyType.bazaar:
+                BuyWithBazaar(shortCode_, onPaid_, onNotPaid_);
+                break;
+
             case Constants.VirtualGoodBuyType.ario:
                 RWArioManager.LaunchPurchaseFlow(shortCode_, bPaid_ =>
                 {
@@ -155,6 +169,40 @@ public static class RWPurchaseManager
                 onNotPaid_("No store for " + buyType_ + " on this platform");
                 break;
         }
+    }
+
+    /// <summary>
+    /// The Bazaar store takes the payment; the server then checks the store's purchase and gives the
+    /// good.
+    /// </summary>
+    static void BuyWithBazaar(string shortCode_, Action<string, string> onPaid_, Action<string> onNotPaid_)
+    {
+        Action<BazaarPurchase> succeeded_ = null;
+        Action<string> failed_ = null;
+        Action stopListening_ = () =>
+        {
+            IABEventManager.purchaseSucceededEvent -= succeeded_;
+            IABEventManager.purchaseFailedEvent -= failed_;
+        };
+        succeeded_ = purchase_ =>
+        {
+            stopListening_();
+            GSRequestData data_ = new GSRequestData().AddString("productId", purchase_.ProductId)
+                .AddString("orderId", purchase_.OrderId).AddString("purchaseToken", purchase_.PurchaseToken);
+            ZalteNiaSparksManager.BuyVirtualGoodsBazaar(shortCode_, 1, data_, (bSuccess_, response_) =>
+            {
+                if (bSuccess_) onPaid_(purchase_.OriginalJson, purchase_.Signature);
+                else onNotPaid_("Bazaar");
+            });
+        };
+        failed_ = error_ =>
+        {
+            stopListening_();
+            onNotPaid_(error_);
+        };
+        IABEventManager.purchaseSucceededEvent += succeeded_;
+        IABEventManager.purchaseFailedEvent += failed_;
+        BazaarIAB.purchaseProduct(shortCode_);
     }
 
     /// <summary>

@@ -407,7 +407,6 @@ public static class Scenes
         Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
         Link(Get(runes, "BuyRunesButton"), "_priceText", Text("Price", runes));
         Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
-        Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
         Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
         Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
         foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
@@ -441,7 +440,54 @@ public static class Scenes
             GameObject payOption = Button("PayOptionButton_" + option, goldMenu, "Shop.PayOptionButton");
             Link(Get(payOption, "Shop.PayOptionButton"), "_type", option);
         }
+        New("OptionChestsLightSpot", null, "UnityEngine.Light", "Shop.OptionChestsLightSpot");
+        ShopBuyButtons();
+        CreditCardMenu();
         BackToMainMenu();
+    }
+
+    /// <summary>The shop's two sets of offers (ShopBuyButtonsTweener shows one): the chests (the option
+    /// chests) and the packs, a button per timed offer (shown while it is on) that opens its pop-up, with
+    /// the pack's buy button; and a button per set.</summary>
+    private static void ShopBuyButtons()
+    {
+        GameObject tweener = New("ShopBuyButtonsTweener", null, "Shop.ShopBuyButtonsTweener");
+        GameObject chests = New("Chests", tweener);
+        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        {
+            GameObject.Find("OptionChest_" + chestType).transform.SetParent(chests.transform, false);
+        }
+        GameObject packs = New("Packs", tweener);
+        foreach (VirtualGood.Type pack in VirtualGood.TimedOffersTypes)
+        {
+            GameObject offer = Button("OpenSpecialOfferMenuButton_" + pack, packs, "OpenSpecialOfferMenuButton");
+            Link(Get(offer, "OpenSpecialOfferMenuButton"), "_type", pack.ToString());
+            GameObject buy = Button("BuyPackButton_" + pack, offer, "BuyVirtualGoodRealMoneyButton");
+            Link(Get(buy, "BuyVirtualGoodRealMoneyButton"), "_type", pack.ToString());
+            Link(Get(buy, "BuyVirtualGoodRealMoneyButton"), "_priceText", Text("Price", buy));
+        }
+        foreach (string mode in new[] { "Chests", "Packs" })
+        {
+            Link(Add(Button("ShopChangeModeButton_" + mode, null), "Shop.ShopChangeModeButton"), "_mode", mode);
+        }
+    }
+
+    /// <summary>The card menu of a credit-card purchase: the card's fields (the numbers as long as a card
+    /// has them), the label of what is missing, and the cancel button.</summary>
+    private static void CreditCardMenu()
+    {
+        GameObject menu = New("PurchaseMenu", null);
+        GameObject card = New("CreditCard", menu);
+        foreach (KeyValuePair<string, int> field in new Dictionary<string, int> { { "CardNumber", 16 }, { "ExpMonth", 2 },
+            { "ExpYear", 2 }, { "CVV", 3 }, { "FirstName", 0 }, { "LastName", 0 } })
+        {
+            GameObject input = Field(field.Key, card, "Shop.CreditCardInputField");
+            Link(Get(input, "Shop.CreditCardInputField"), "_type", field.Key);
+            input.GetComponent<UIInput>().characterLimit = field.Value;
+        }
+        New("CreditCardErrorLabel", card, "TMPro.TextMeshPro", "Shop.CreditCardErrorLabel");
+        Button("PurchaseMenuCancelButton", menu, "Shop.PurchaseMenuCancelButton");
+        Add(menu, "Shop.PurchaseMenu");
     }
 
     private static void OpenChestMenu()

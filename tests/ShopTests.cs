@@ -12,10 +12,11 @@ public class ShopTests
     #region Helpers
     private const int DONE_ONBOARDING = (int)Constants.UserOnBoardingStatus.FinishedUserOnBoarding;
 
-    /// <summary>Logs in a player who is past onboarding (with the given gold on the server) and opens the shop.</summary>
-    private static GSServerStandIn.PlayerRecord ToShop(long gold = 500)
+    /// <summary>Logs in a player who is past onboarding (with the given gold on the server, and setUp applied to
+    /// the server's record) and opens the shop.</summary>
+    private static GSServerStandIn.PlayerRecord ToShop(long gold = 500, System.Action<GSServerStandIn.PlayerRecord> setUp = null)
     {
-        string id = TestHost.LogIn("shopper", DONE_ONBOARDING, x => x.SetLong("gold", gold));
+        string id = TestHost.LogIn("shopper", DONE_ONBOARDING, x => { x.SetLong("gold", gold); setUp?.Invoke(x); });
         GSServerStandIn.PlayerRecord record = GSServerStandIn.Instance.Player(id);
         TestHost.Click("ShopButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "ShopMenu", 20f, "the shop");
@@ -137,12 +138,23 @@ public class ShopTests
         Assert.Equal(10, record.GetLong("gold"));
     }
 
+    /// <summary>The card typed in the card menu is sent; a card with an empty field is not.</summary>
     [Fact]
-    public void GoldForRealMoney_PaidCreditCard_GrantsTheGoldThroughTheServer()
+    public void GoldForRealMoney_PaidCreditCard_SendsTheTypedCardAndGrantsTheGold()
     {
         GSServerStandIn.PlayerRecord record = ToGoldMenu();
         GSServerStandIn.Instance.PayNextRealMoneyPurchase("gold1");
         TestHost.Click("PayOptionButton_credit_card");
+        TestHost.Click("BuyGoldPackButton_gold1");
+        TestHost.RunUntil(() => WaitingForPurchaseToFinishMessage.IsFailed, 10f, "the empty card to be refused");
+        Assert.Equal("Not all fields are filled!", TestHost.Find("CreditCardErrorLabel").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Click("WaitingForPurchaseOkButton");
+        foreach (string field in new[] { "CardNumber 4580123412341234", "ExpMonth 09", "ExpYear 29", "CVV 123", "FirstName Alice", "LastName Smith" })
+        {
+            Assert.Equal("", TestHost.Command("type " + field));
+        }
+        Assert.Equal("4580123412341234", Shop.PurchaseMenu.GetCreditCardData().Number);
+        Assert.Equal("visa", Shop.PurchaseMenu.GetCreditCardData().MyType);
         TestHost.Click("BuyGoldPackButton_gold1");
         TestHost.RunUntil(() => record.GetLong("gold") == 110, 10f, "the server to grant the gold");
         TestHost.RunUntil(() => RWPlayer.Me.Gold == 110, 10f, "the client to show the gold");
@@ -267,6 +279,31 @@ public class ShopTests
         TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 20f, "the main menu");
         TestHost.Run(3f);
         Assert.False(SpecialOfferMenuPanel.IsVisible);
+    }
+
+    /// <summary>The shop's packs show the offer's pack, bought for real money (here marked paid): its chests
+    /// and gold are given, and the offer is over.</summary>
+    [Fact]
+    public void TimedOffer_PackBoughtInTheShopsPacks_GivesItsBundleAndEndsTheOffer()
+    {
+        long ends = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 3600 * 1000;
+        string id = TestHost.LogIn("packer", DONE_ONBOARDING, record => record.Object("timedOffers")["starterpackbundle1"] = ends);
+        GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
+        TestHost.RunUntil(() => SpecialOfferMenuPanel.IsVisible, 10f, "the special offer");
+        TestHost.Click("ShopButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "ShopMenu", 20f, "the shop");
+        TestHost.Run(1f);
+        Assert.Equal(Shop.ShopBuyButtonsTweener.Mode.Packs, Shop.ShopBuyButtonsTweener.CurrentMode);
+        GSServerStandIn.Instance.PayNextRealMoneyPurchase("starterpackbundle1");
+        // The pay option of a desktop start (a test before may have chosen another).
+        RWPurchaseManager.CurrentBuyType = Constants.VirtualGoodBuyType.paypal;
+        TestHost.Click("BuyPackButton_starterpackbundle1");
+        TestHost.RunUntil(() => WaitingForPurchaseToFinishMessage.IsSuccess, 10f, "the paid pack");
+
+        Assert.Equal(3, ServerGoods(player, "chest2"));
+        Assert.Equal(600, player.GetLong("gold"));
+        Assert.Null(TestHost.Find("OpenSpecialOfferMenuButton_starterpackbundle1"));
+        Assert.Equal(Shop.ShopBuyButtonsTweener.Mode.Chests, Shop.ShopBuyButtonsTweener.CurrentMode);
     }
     #endregion
 

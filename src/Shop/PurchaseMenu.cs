@@ -3,9 +3,9 @@ using UnityEngine;
 namespace Shop
 {
     /// <summary>
-    /// The real-money purchase menu: the pay options (PayOptionButton) and, for a credit card, the
-    /// card fields (a child named "CreditCard") whose values CreditCardInputField keeps in the
-    /// card data sent with the purchase.
+    /// The card menu of real-money purchases, up while the credit card is the chosen pay option: the
+    /// card fields (a child named "CreditCard") whose values CreditCardInputField keeps in the card
+    /// data sent with the purchase.
     /// </summary>
     public class PurchaseMenu : MenuPanelSingleton<PurchaseMenu>
     {
@@ -14,7 +14,7 @@ namespace Shop
         private static CreditCardData _creditCardData = new CreditCardData();
 
         /// <summary>
-        /// The card typed in the menu; a new empty card each time the menu opens.
+        /// The card typed in the menu; a new empty card (and empty fields) each time the menu opens.
         /// </summary>
         public static CreditCardData GetCreditCardData()
         {
@@ -31,6 +31,7 @@ namespace Shop
                     if (x != null)
                     {
                         x.RefreshForMenuTypeInternal(RWPurchaseManager.CurrentBuyType);
+                        CreditCardInputField.ClearAll();
                     }
                 });
             }
@@ -38,15 +39,6 @@ namespace Shop
             {
                 SimpleHide();
             }
-        }
-
-        public static void RefreshForMenuType(Constants.VirtualGoodBuyType type_)
-        {
-            if (_instance == null)
-            {
-                return;
-            }
-            _instance.RefreshForMenuTypeInternal(type_);
         }
 
         #endregion

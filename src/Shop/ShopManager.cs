@@ -44,13 +44,13 @@ namespace Shop
         }
 
         /// <summary>
-        /// Chooses the pay option; the purchase menu shows its fields (the card fields for a
-        /// credit card).
+        /// Chooses the pay option; the purchase menu with the card fields is up only for a credit
+        /// card.
         /// </summary>
         public static void SetMenuType(Constants.VirtualGoodBuyType type_)
         {
             RWPurchaseManager.CurrentBuyType = type_;
-            PurchaseMenu.RefreshForMenuType(type_);
+            PurchaseMenu.Show(type_ == Constants.VirtualGoodBuyType.credit_card);
             RWDebug.Log("ShopManager: pay option " + type_);
         }
     }
