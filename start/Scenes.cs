@@ -502,7 +502,8 @@ public static class Scenes
             Link(Get(chest, "OpenChest.PurchasedChest"), "content", New("Content", chest));
         }
         GameObject earned = New("EarnedCardsPanel", null, "OpenChest.EarnedCardsPanel");
-        for (int i = 0; i < 5; i++)
+        // As many slots as the biggest chest gives cards (chest3: 8).
+        for (int i = 0; i < 8; i++)
         {
             Prefabs.Card(New("EarnedCard" + i, earned), "EarnedCard");
         }
@@ -536,9 +537,20 @@ public static class Scenes
         GameObject timer = New("ResetAdventureTimer", null, "Adventure.ResetAdventureTimer");
         Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
         Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
-        Button("UpgradeAdventurePayButton", null, "Adventure.UpgradeAdventurePayButton");
+        UpgradeAdventurePaymentPanel();
         DecksPanel();
         BackToMainMenu();
+    }
+
+    /// <summary>The payment panel that the upgrade button opens once the map is finished: the next map's gold
+    /// price and the pay button.</summary>
+    private static void UpgradeAdventurePaymentPanel()
+    {
+        GameObject panel = New("UpgradeAdventurePaymentPanel", null);
+        New("Price", panel, "UILabel");
+        Button("UpgradeAdventurePayButton", panel, "Adventure.UpgradeAdventurePayButton");
+        Button("BackClickCollider", panel);
+        Add(panel, "Adventure.UpgradeAdventurePaymentPanel");
     }
 
     private static void EventMenu()

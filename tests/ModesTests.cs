@@ -158,6 +158,7 @@ public class ModesTests
         TestHost.Run(1f);
 
         Assert.False(chest.BCanBeOpened);
+        Assert.True(Adventure.AdventureRewardsPanel.IsVisible);
         Assert.Empty(Server(id).List("availableAdventureRewardsByStages"));
         Assert.True(RWPlayer.Me.Gold > gold);
         Assert.Equal(Server(id).GetLong("gold"), RWPlayer.Me.Gold);
@@ -187,7 +188,10 @@ public class ModesTests
     {
         string id = LogIn(p => { p.SetLong("adventureStatus", 5); p.SetLong("gold", gold); });
         Open("AdventureButton", "AdventureMenu");
+        Assert.Null(TestHost.Find("UpgradeAdventurePayButton"));
 
+        TestHost.Click("UpgradeAdventureTypeButton");
+        TestHost.Run(0.5f);
         TestHost.Click("UpgradeAdventurePayButton");
         TestHost.Run(3f);
 

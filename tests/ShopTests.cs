@@ -163,10 +163,11 @@ public class ShopTests
     #endregion
 
     #region Job 37: open chests
+    /// <summary>The biggest chest (chest3, 8 cards) shows and adds every card.</summary>
     [Fact]
     public void OpenChest_ServerRollsTheCards_TheyAreRevealedAndAddedToTheCollection()
     {
-        GSServerStandIn.PlayerRecord record = ToShop();
+        GSServerStandIn.PlayerRecord record = ToShop(500, x => { x.Object("virtualGoods").Clear(); x.Object("virtualGoods")["chest3"] = 1L; });
         int cardsBefore = record.Ints("cards").Count;
         int clientCardsBefore = UserProfile.CurrentData.CardsIDs.Count;
         TestHost.Click("OpenOpenChestSceneButton");
@@ -175,15 +176,15 @@ public class ShopTests
         TestHost.Click("PurchasedChest");
         TestHost.RunUntil(() => OpenChest.EarnedCardsPanel.IsVisible, 20f, "the earned cards");
 
-        Assert.Equal(0, ServerGoods(record, "chest1"));
+        Assert.Equal(0, ServerGoods(record, "chest3"));
         System.Collections.Generic.List<int> cards = record.Ints("cards");
-        Assert.Equal(cardsBefore + 3, cards.Count);
+        Assert.Equal(cardsBefore + 8, cards.Count);
         System.Collections.Generic.List<int> rolled = cards.Skip(cardsBefore).ToList();
-        EarnedCard[] shown = OpenChest.EarnedCardsPanel.Cards.Take(3).ToArray();
+        EarnedCard[] shown = OpenChest.EarnedCardsPanel.Cards.Take(8).ToArray();
         Assert.Equal(rolled.OrderBy(x => x), shown.Select(x => x.DefaultParams.id).OrderBy(x => x));
-        Assert.Equal(clientCardsBefore + 3, UserProfile.CurrentData.CardsIDs.Count);
+        Assert.Equal(clientCardsBefore + 8, UserProfile.CurrentData.CardsIDs.Count);
         Assert.All(rolled, x => Assert.Contains(x, UserProfile.CurrentData.CardsIDs));
-        Assert.Equal(0, RWPlayer.Me.VirtualGoodsAmounts[VirtualGood.Type.chest1]);
+        Assert.Equal(0, RWPlayer.Me.VirtualGoodsAmounts[VirtualGood.Type.chest3]);
         Assert.NotNull(TestHost.Find("EarnedCardsPanelShopButton"));
     }
     #endregion
