@@ -137,22 +137,13 @@ public static class Prefabs
             Button("BackClickCollider", x);
             Link(Add(x, "Adventure.AdventureRewardsPanel"), "_content", content);
         });
-        DeckBuilderMessages();
+        DeckBuilderPanels();
     }
 
-    /// <summary>The deck builder's pop-ups: the innkeeper's messages (a text that hides by itself), the card a
-    /// fusion gave and the runes that crafting needs (each closed with its back collider).</summary>
-    private static void DeckBuilderMessages()
+    /// <summary>The deck builder's panels: the card a fusion gave and the runes that crafting needs (each closed
+    /// with its back collider).</summary>
+    private static void DeckBuilderPanels()
     {
-        foreach (string message in new[] { "Innkeeper_DeckIsNotFullMessage", "Innkeeper_DeckIsMissingSpellsMessage",
-            "Innkeeper_FusionNoSuchCombinationExistsMessage", "Innkeeper_AlreadyHaveAllHeroes" })
-        {
-            AssetBundle.Register("Global_InnkeeperMessages", message, Asset(message, x =>
-            {
-                Text("Text", New("Message", x));
-                Add(x, "DeckBuilder." + message);
-            }));
-        }
         Put("Global_Gameplay_Objects", "TransmuteEarnedCardPanel", x =>
         {
             Card(New("EarnedCard", x), "EarnedCard");
