@@ -317,7 +317,8 @@ public static class Scenes
         Link(craftingPanel, "_front", front);
         Link(craftingPanel, "_back", back);
         Link(Get(Button("CraftButton", front, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Front");
-        Button("SalvageButton", front, "DeckBuilder.SalvageButton");
+        // The one salvage button serves both faces (a card and a card back), so it stands beside them.
+        Button("SalvageButton", craftingContent, "DeckBuilder.SalvageButton");
         Link(Get(Button("CraftBackButton", back, "DeckBuilder.CraftButton"), "DeckBuilder.CraftButton"), "_type", "Back");
         Link(craftingPanel, "_craftPriceFront", Text("CraftPriceFront", front));
         Link(craftingPanel, "_salvagePriceFront", Text("SalvagePriceFront", front));
@@ -333,7 +334,16 @@ public static class Scenes
         GameObject fusion = New("FusionPanel", rotator, "DeckBuilder.FusionPanel");
         Link(Get(fusion, "DeckBuilder.FusionPanel"), "_fusionBulbGlowEffect", Hidden(New("FusionBulbGlow", fusion)));
         New("CardBacksPanel", rotator, "DeckBuilder.CardBacksPanel");
+        HeroInDeck();
         BackToMainMenu();
+    }
+
+    /// <summary>The deck's hero while a deck is made: its avatar and name (a click lists the race's heroes).</summary>
+    private static void HeroInDeck()
+    {
+        GameObject hero = Button("HeroInDeck", null, "DeckBuilder.HeroInDeck");
+        Link(Get(hero, "DeckBuilder.HeroInDeck"), "spriteRenderer_avatar", New("Avatar", hero, "SpriteRenderer"));
+        Link(Get(hero, "DeckBuilder.HeroInDeck"), "textMesh_name", Text("Name", hero));
     }
 
     /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones their panel, scroll view
@@ -419,7 +429,6 @@ public static class Scenes
         Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
         Link(Get(runes, "BuyRunesButton"), "_priceText", Text("Price", runes));
         Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
-        Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
         Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
         Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
         foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
@@ -453,7 +462,54 @@ public static class Scenes
             GameObject payOption = Button("PayOptionButton_" + option, goldMenu, "Shop.PayOptionButton");
             Link(Get(payOption, "Shop.PayOptionButton"), "_type", option);
         }
+        New("OptionChestsLightSpot", null, "UnityEngine.Light", "Shop.OptionChestsLightSpot");
+        ShopBuyButtons();
+        CreditCardMenu();
         BackToMainMenu();
+    }
+
+    /// <summary>The shop's two sets of offers (ShopBuyButtonsTweener shows one): the chests (the option
+    /// chests) and the packs, a button per timed offer (shown while it is on) that opens its pop-up, with
+    /// the pack's buy button; and a button per set.</summary>
+    private static void ShopBuyButtons()
+    {
+        GameObject tweener = New("ShopBuyButtonsTweener", null, "Shop.ShopBuyButtonsTweener");
+        GameObject chests = New("Chests", tweener);
+        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        {
+            GameObject.Find("OptionChest_" + chestType).transform.SetParent(chests.transform, false);
+        }
+        GameObject packs = New("Packs", tweener);
+        foreach (VirtualGood.Type pack in VirtualGood.TimedOffersTypes)
+        {
+            GameObject offer = Button("OpenSpecialOfferMenuButton_" + pack, packs, "OpenSpecialOfferMenuButton");
+            Link(Get(offer, "OpenSpecialOfferMenuButton"), "_type", pack.ToString());
+            GameObject buy = Button("BuyPackButton_" + pack, offer, "BuyVirtualGoodRealMoneyButton");
+            Link(Get(buy, "BuyVirtualGoodRealMoneyButton"), "_type", pack.ToString());
+            Link(Get(buy, "BuyVirtualGoodRealMoneyButton"), "_priceText", Text("Price", buy));
+        }
+        foreach (string mode in new[] { "Chests", "Packs" })
+        {
+            Link(Add(Button("ShopChangeModeButton_" + mode, null), "Shop.ShopChangeModeButton"), "_mode", mode);
+        }
+    }
+
+    /// <summary>The card menu of a credit-card purchase: the card's fields (the numbers as long as a card
+    /// has them), the label of what is missing, and the cancel button.</summary>
+    private static void CreditCardMenu()
+    {
+        GameObject menu = New("PurchaseMenu", null);
+        GameObject card = New("CreditCard", menu);
+        foreach (KeyValuePair<string, int> field in new Dictionary<string, int> { { "CardNumber", 16 }, { "ExpMonth", 2 },
+            { "ExpYear", 2 }, { "CVV", 3 }, { "FirstName", 0 }, { "LastName", 0 } })
+        {
+            GameObject input = Field(field.Key, card, "Shop.CreditCardInputField");
+            Link(Get(input, "Shop.CreditCardInputField"), "_type", field.Key);
+            input.GetComponent<UIInput>().characterLimit = field.Value;
+        }
+        New("CreditCardErrorLabel", card, "TMPro.TextMeshPro", "Shop.CreditCardErrorLabel");
+        Button("PurchaseMenuCancelButton", menu, "Shop.PurchaseMenuCancelButton");
+        Add(menu, "Shop.PurchaseMenu");
     }
 
     private static void OpenChestMenu()
@@ -468,7 +524,8 @@ public static class Scenes
             Link(Get(chest, "OpenChest.PurchasedChest"), "content", New("Content", chest));
         }
         GameObject earned = New("EarnedCardsPanel", null, "OpenChest.EarnedCardsPanel");
-        for (int i = 0; i < 5; i++)
+        // As many slots as the biggest chest gives cards (chest3: 8).
+        for (int i = 0; i < 8; i++)
         {
             Prefabs.Card(New("EarnedCard" + i, earned), "EarnedCard");
         }
@@ -502,9 +559,20 @@ public static class Scenes
         GameObject timer = New("ResetAdventureTimer", null, "Adventure.ResetAdventureTimer");
         Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
         Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
-        Button("UpgradeAdventurePayButton", null, "Adventure.UpgradeAdventurePayButton");
+        UpgradeAdventurePaymentPanel();
         DecksPanel();
         BackToMainMenu();
+    }
+
+    /// <summary>The payment panel that the upgrade button opens once the map is finished: the next map's gold
+    /// price and the pay button.</summary>
+    private static void UpgradeAdventurePaymentPanel()
+    {
+        GameObject panel = New("UpgradeAdventurePaymentPanel", null);
+        New("Price", panel, "UILabel");
+        Button("UpgradeAdventurePayButton", panel, "Adventure.UpgradeAdventurePayButton");
+        Button("BackClickCollider", panel);
+        Add(panel, "Adventure.UpgradeAdventurePaymentPanel");
     }
 
     private static void EventMenu()
