@@ -237,7 +237,9 @@ public static class Scenes
             Link(filterButton, "_widget_button", filter);
             Link(filterButton, "_filter_name", Text("Name", filter));
         }
-        Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        GameObject salvageAllOpen = Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        Link(Get(salvageAllOpen, "SalvageAllOpenButton"), "_glow", Hidden(New("Glow", salvageAllOpen)));
+        Link(Get(salvageAllOpen, "SalvageAllOpenButton"), "salvageAllRunesAmountText", Text("RunesAmount", salvageAllOpen));
         Button("PlayUnitAudioButton", null, "AudioSource", "DeckBuilder.PlayUnitAudioButton");
         GameObject counter = New("ChosenCardsCounter", null, "DeckBuilder.ChosenCardsCounter");
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_units_counter", Text("Units", counter));
@@ -411,7 +413,7 @@ public static class Scenes
         Link(Get(runes, "BuyRunesButton"), "_type", "runes1");
         Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
         Link(Get(runes, "BuyRunesButton"), "_priceText", Text("Price", runes));
-        Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
+        New("Label", Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton"), "UILabel");
         Button("PurchaseMenuCancelButton", null, "Shop.PurchaseMenuCancelButton");
         Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
         Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
@@ -637,7 +639,8 @@ public static class Scenes
         }
         Link(redraw, "_cardHolders", holders);
         Link(redraw, "_buttonsGlows", Hidden(New("ButtonsGlows", content)));
-        Button("PassButton", null, "UIWidget", "ZalteNia.PassButton");
+        // The pass button's mesh shows the progress of a held press in its material.
+        Button("PassButton", null, "UIWidget", "ZalteNia.PassButton").GetComponent<MeshRenderer>().sharedMaterial = new Material();
         Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
         Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
         New("EndGameResultsDisplay", null, "ZalteNia.EndGameResultsDisplay");

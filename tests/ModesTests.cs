@@ -202,6 +202,9 @@ public class ModesTests
     {
         string id = LogIn();
         Open("MultiplayerButton", "MultiplayerMenu");
+        // Before a deck is chosen the button is disabled: a click starts nothing (and does not block the next).
+        TestHost.Command("click FindMatchButton");
+        Assert.False(Multiplayer.SearchingForGamePanel.IsVisible);
         ChooseFirstDeck();
 
         TestHost.Click("FindMatchButton");

@@ -26,6 +26,7 @@ public static class TestHost
         MainMenu.MainMenuManager.ResetStaticVariablesForGames();
         MainMenu.MainMenuManager.ResetStaticVariablesForOfflineScenes();
         TutorialManager.ResetStaticVariables();
+        DeckBuilder.DeckBuilderDeck.SetCurrentDeck(null);
         DeckBuilder.DeckBuilderOnBoardingManager.ResetStaticVariables();
         ZalteNia.GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
         ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = false;
