@@ -141,6 +141,7 @@ public static class Scenes
         Hidden(New("Check", remember));
         Button("LogInButton", null, "LogInButton");
         Button("SignUpButton", null, "SignUpButton");
+        Button("ForgotPasswordButton", null, "ForgotPasswordButton");
         New("LoginErrorMessage", null, "TMPro.TextMeshPro", "LoginErrorMessage");
         New("LoginSceneBlackBackground", null, "SpriteRenderer", "LoginSceneBlackBackground");
     }

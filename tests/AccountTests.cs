@@ -315,7 +315,7 @@ public class AccountTests
     {
         ToLogin();
         MakeAccount("forgetful");
-        ResetPasswordScreen.ShowMenu(true);
+        TestHost.Command("click ForgotPasswordButton");
         TestHost.RunUntil(() => TestHost.Find("ResetPasswordInputField") != null, 5f, "the reset-password screen");
         TestHost.Type("ResetPasswordInputField", "forgetful@example.org");
         TestHost.Click("ResetPasswordSubmitButton");

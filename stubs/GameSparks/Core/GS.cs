@@ -23,7 +23,7 @@ namespace GameSparks.Core
         static readonly List<Action> _waitingForConnection = new List<Action>();
         static readonly object _lock = new object();
 
-        /// <summary>Frames between a Reset or Reconnect and the connection coming back.</summary>
+        /// <summary>Frames between a Reset or Reconnect (or the first frame) and the connection being announced.</summary>
         public static int ReconnectDelayFrames = 10;
         #endregion
 
@@ -113,7 +113,8 @@ namespace GameSparks.Core
         #region Frame pump
         /// <summary>
         /// Called once a frame by the engine stand-in's frame loop: the first call connects (and raises
-        /// GameSparksAvailable(true)); every call delivers the replies and messages that are due.
+        /// GameSparksAvailable(true) ReconnectDelayFrames later, as a connection takes a moment: by then the
+        /// first scene has handed on to the intro); every call delivers the replies and messages that are due.
         /// </summary>
         public static void Update()
         {
@@ -125,7 +126,7 @@ namespace GameSparks.Core
                 if (!_bReconnectScheduled)
                 {
                     _bAvailable = true;
-                    Schedule(() => RaiseAvailable(true), 0);
+                    Schedule(() => RaiseAvailable(true), ReconnectDelayFrames);
                 }
             }
             _frame++;
