@@ -53,6 +53,7 @@ public static class Prefabs
         Put("Global_Gameplay_Objects", "ProfileMenu", x =>
         {
             Add(x, "ProfileMenu");
+            New("BackClickCollider", x, "BoxCollider");
             foreach (string label in new[] { "DisplayName", "Status", "Rating", "League", "AllGames", "AllWins", "MinutesPlayed",
                 "LevelHumans", "LevelNature", "LevelMonsters", "LevelDwarves" })
             {
@@ -63,6 +64,7 @@ public static class Prefabs
         {
             GameObject grid = New("Grid", x, "UIGrid");
             Link(Add(x, "MainMenu.JourneyMenu"), "_grid", grid);
+            New("BackClickCollider", x, "BoxCollider");
         });
         Put("Global_Gameplay_Objects", "SpecialOfferMenuPanel", x =>
         {
@@ -130,6 +132,7 @@ public static class Prefabs
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
         }
+        Menus();
     }
 
     /// <summary>Builds a prefab and registers it in the bundle.</summary>
@@ -216,6 +219,7 @@ public static class Prefabs
     private static void DailyRewardMenu(GameObject root)
     {
         Add(root, "MainMenu.DailyRewardMenu");
+        New("BackClickCollider", root, "BoxCollider");
         for (int day = 1; day <= 7; day++)
         {
             GameObject item = New("Day" + day, root, "SpriteRenderer");
@@ -403,6 +407,81 @@ public static class Prefabs
             Button(button, root, "Button3DVisualOnly");
         }
         Button("BackClickCollider", root);
+    }
+    #endregion
+
+    #region Menus
+    /// <summary>The pop-ups of the log-in and the main menu: the progress bar, the messages and panels (each closed
+    /// by a click on its BackClickCollider), the onboarding hands, and the timed offer's button
+    /// (its prefab is named after the offer, in the GlobalPrefabs bundle).</summary>
+    private static void Menus()
+    {
+        Put("Global_Gameplay_Objects", "ProgressBar", ProgressBar);
+        Put("Global_Gameplay_Objects", "GenericTextMessage", x => Link(Closable(x, "GenericTextMessage"), "_textMesh_text", Text("Text", x)));
+        // The messages of one text, which they find as their child's TextMeshPro.
+        foreach (string message in new[] { "RegularQuestsMenuFirstTimeMessage", "JourneyMenuFirstTimeMessage", "CraftingRequiresMoreRunesMessage",
+            "ChooseMonstersRequiresHigherLevelMessage", "ChooseNatureRequiresHigherLevelMessage", "FusionInstructionPanel",
+            "RestartAdventureDisabledMessage", "UpgradeAdventureTypeRequiresFinishingCurrentTypeMessage" })
+        {
+            Put("Global_Gameplay_Objects", message, x => { Closable(x, message); Text("Text", x); });
+        }
+        Put("Global_Gameplay_Objects", "TransmuteEarnedCardPanel", x => { Closable(x, "TransmuteEarnedCardPanel"); Card(New("EarnedCard", x), "EarnedCard"); });
+        foreach (string panel in new[] { "RegularQuestsMenu", "DailyRewardsPanel", "UpdatedRegularQuestsPanel" })
+        {
+            Put("Global_Gameplay_Objects", panel, x => { Closable(x, panel); New("Grid", x, "UIGrid"); });
+        }
+        // Its button to the journey (a child whose name holds "JourneyButton").
+        Put("Global_Gameplay_Objects", "CompletedJourneyQuestsPanel", x => { Closable(x, "CompletedJourneyQuestsPanel"); New("Grid", x, "UIGrid"); Button("OpenJourneyButton", x); });
+        foreach (string message in new[] { "MultiplayerRequiresHigherLevelMessage", "AdventureRequiresHigherLevelMessage" })
+        {
+            Put("Global_Gameplay_Objects", message, x =>
+            {
+                Component levels = Closable(x, message);
+                foreach (string race in new[] { "Humans", "Monsters", "Nature" })
+                {
+                    Link(levels, "_" + race.ToLowerInvariant() + "Text", Text("Level" + race, x));
+                    Link(levels, "_" + race.ToLowerInvariant() + "Ok", Hidden(New("Ok" + race, x)));
+                }
+            });
+        }
+        Put("Global_Gameplay_Objects", "OnBoardingMainMenuHand", x => Link(Add(x, "MainMenu.OnBoardingMainMenuHand"), "_animation", Add(x, "UnityEngine.Animation")));
+        Put("Global_Gameplay_Objects", "InstructionsHand", x =>
+        {
+            Component hand = Add(x, "InstructionsHand");
+            Link(hand, "_animation", Add(x, "UnityEngine.Animation"));
+            Link(hand, "_rotationPivot", New("RotationPivot", x).transform);
+            Link(hand, "_textMesh_text", Text("Text", x));
+        });
+        GameObject packs = Asset("OpenShopInPacksModeButton", x =>
+        {
+            Add(x, "BoxCollider");
+            Add(x, "MeshRenderer");
+            Link(Add(x, "OpenShopInPacksModeButton"), "_timeLeft", Text("TimeLeft", x));
+        });
+        Type virtualGood = FindType("VirtualGood");
+        foreach (object offer in (virtualGood == null ? null : virtualGood.GetField("TimedOffersTypes").GetValue(null) as Array) ?? new object[0])
+        {
+            AssetBundle.Register("GlobalPrefabs", offer.ToString(), packs);
+        }
+    }
+
+    /// <summary>The named panel script on root and the BackClickCollider that closes the panel; returns the script.</summary>
+    private static Component Closable(GameObject root, string typeName)
+    {
+        Button("BackClickCollider", root);
+        return Add(root, typeName);
+    }
+
+    /// <summary>The progress bar: a click on it (or on its OK button) closes it once the operation has ended; its
+    /// text, its fill, and the button that sends the validation e-mail again (hidden until needed).</summary>
+    private static void ProgressBar(GameObject root)
+    {
+        Add(root, "BoxCollider");
+        Component bar = Add(root, "ProgressBar");
+        Link(bar, "_textMesh_text", Text("Text", root));
+        Link(bar, "_fill", New("Fill", root, "SpriteRenderer").transform);
+        Button("ProgressBarOkButton", root, "ProgressBarOkButton");
+        Button("ResendEMailValidation", root, "ResendEMailValidation");
     }
     #endregion
 }

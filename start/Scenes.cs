@@ -159,6 +159,13 @@ public static class Scenes
         {
             GameObject button = Button(type + "Button", null);
             button.transform.position = new Vector3(-9f + 3f * place++, -3f, 0f);
+            if (type == "OpenChest")
+            {
+                // The chests' button: enabled while the player holds a chest, its label counting them.
+                New("Label", button, "UILabel");
+                Add(button, "OpenOpenChestSceneButton");
+                continue;
+            }
             Component sceneButton = (type == "Shop" ? Add(button, "MainMenu.MainMenuOpenShopSceneButton") : null) ?? Add(button, "MainMenu.MainMenuOpenSceneButton");
             Link(sceneButton, "_type", type);
         }
@@ -170,10 +177,10 @@ public static class Scenes
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
         }
-        GameObject packs = Button("OpenShopInPacksModeButton", null, "OpenShopInPacksModeButton");
-        Link(Get(packs, "OpenShopInPacksModeButton"), "_timeLeft", Text("TimeLeft", packs));
         Button("OpenGlossaryButton", null, "OpenGlossaryButton");
-        New("MainMenuQuestsAmountViewer", null, "TMPro.TextMeshPro", "MainMenu.MainMenuQuestsAmountViewer");
+        GameObject questsAmount = New("MainMenuQuestsAmountViewer", null);
+        New("Label", questsAmount, "UILabel");
+        Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
         New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage");
     }

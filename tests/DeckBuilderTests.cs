@@ -90,6 +90,8 @@ public class DeckBuilderTests
         Assert.Equal(gold + 50, RWPlayer.Me.Gold);
         Assert.Equal(gold + 50, player.GetLong("gold"));
         Assert.Equal(0, RWPlayer.Me.lastClaimedDailyRewardIndex);
+        Assert.NotNull(TestHost.Find("DailyRewardMenu(Clone)/Day1/Claimed"));
+        Assert.Null(TestHost.Find("DailyRewardMenu(Clone)/Day2/Claimed"));
     }
     #endregion
 

@@ -186,8 +186,9 @@ public class ShopTests
         GSServerStandIn.PlayerRecord player = GSServerStandIn.Instance.Player(id);
         long gold = player.GetLong("gold");
         TestHost.Click("JourneyButton");
-        TestHost.RunUntil(() => TestHost.Find("JourneyQuest_level_Humans_level2") != null, 10f, "the journey menu");
-        GameObject collect = TestHost.Find("JourneyQuest_level_Humans_level2").transform.Find("CollectButton").gameObject;
+        // (The reached quest is also a line of the CompletedJourneyQuestsPanel that the menu showed.)
+        TestHost.RunUntil(() => TestHost.Find("JourneyQuest_level_Humans_level2/CollectButton") != null, 10f, "the journey menu");
+        GameObject collect = TestHost.Find("JourneyQuest_level_Humans_level2/CollectButton");
         Assert.True(UICamera.Click(collect));
         TestHost.RunUntil(() => player.GetLong("gold") == gold + 100, 10f, "the reward to be given on the server");
         TestHost.Run(1f);
@@ -197,7 +198,20 @@ public class ShopTests
         TestHost.Run(2f);
         Assert.Equal(gold + 100, player.GetLong("gold"));
         Assert.Equal(gold + 100, RWPlayer.Me.Gold);
-        Assert.False(TestHost.Find("JourneyQuest_level_Humans_level5").transform.Find("CollectButton").GetComponent<JourneyQuestItemCollectButton>().CurrentMode == JourneyQuestItemCollectButton.Mode.Collect);
+        Assert.False(TestHost.Find("JourneyQuest_level_Humans_level5/CollectButton").GetComponent<JourneyQuestItemCollectButton>().CurrentMode == JourneyQuestItemCollectButton.Mode.Collect);
+    }
+
+    /// <summary>The quests button lists the regular quests with their progress and prize; a click beside the
+    /// panel closes it.</summary>
+    [Fact]
+    public void Quests_Open_ListsTheRegularQuestsAndClosesOnTheBackClick()
+    {
+        TestHost.LogIn("quester", DONE_ONBOARDING);
+        TestHost.Command("click QuestsButton");
+        Assert.True(MainMenu.RegularQuestsMenu.IsVisible);
+        Assert.Equal("Victorious 0/3 - 60 Gold", TestHost.Find("RegularQuestsMenu(Clone)/Grid/Quest_win3").GetComponent<UILabel>().text);
+        TestHost.Command("click RegularQuestsMenu(Clone)/BackClickCollider");
+        Assert.False(MainMenu.RegularQuestsMenu.IsVisible);
     }
     #endregion
 

@@ -156,8 +156,8 @@ namespace MainMenu
         }
 
         /// <summary>
-        /// Each item shows the day of its position on the shown page; items past the last day
-        /// hide.
+        /// Each item shows the day of its position on the shown page, marked when it is claimed;
+        /// items past the last day hide.
         /// </summary>
         private void RefreshItemsInternal()
         {
@@ -175,6 +175,7 @@ namespace MainMenu
                 if (bHasReward_)
                 {
                     item_.Initiate(_allRewards[rewardIndex_], rewardIndex_ + 1);
+                    item_.MarkAsClaimed(item_.GetTypeByIndex() == DailyRewardGridItem.Type.AlreadyCalimed);
                 }
             }
         }
