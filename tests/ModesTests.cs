@@ -540,11 +540,14 @@ public class ModesTests
     [Fact]
     public void TwitchBot_AfterLogIn_QueuesForMultiplayerByItselfAndAgainWhenNoHumanIsFound()
     {
-        ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
-        ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
         try
         {
-            string id = LogIn();
+            // Set after the boot, which starts from a fresh program's statics.
+            string id = LogIn(x =>
+            {
+                ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
+                ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
+            });
             TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") != null, 20f, "the first search");
             Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
             Assert.NotNull(Deck.Current);
