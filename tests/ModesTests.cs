@@ -200,7 +200,8 @@ public class ModesTests
     [Fact]
     public void Multiplayer_FindMatch_SearchesAndGivesUpWhenTheServerFindsNoHuman()
     {
-        string id = LogIn();
+        // Unranked: a ranked search that finds no human turns into a ranked-bot match (job 22).
+        string id = LogIn(p => p.Object("playerPrefs")["LastMultiplayerMatchType"] = "UnRanked");
         Open("MultiplayerButton", "MultiplayerMenu");
         // Before a deck is chosen the button is disabled: a click starts nothing (and does not block the next).
         TestHost.Command("click FindMatchButton");
@@ -223,19 +224,38 @@ public class ModesTests
 
     #region Job 22: ranked bot
     [Fact]
-    public void RankedBot_NoHumanFoundWhileSearching_StartsARankedBotMatch()
+    public void RankedBot_NoHumanFoundWhileSearching_PlaysARankedBotMatchWhoseEndShowsThePlacement()
     {
         string id = LogIn();
         Open("MultiplayerButton", "MultiplayerMenu");
         ChooseFirstDeck();
         Assert.True(RankedBotManager.IsOn);
-        Multiplayer.SearchingForGamePanel.Show();
-        UserProfile.SetMatchType(Constants.MatchType.RANDOM_USER);
 
-        UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.SearchingForAGame, () => ZalteNia.RWMatchManager.StartSearchingForMatch(b => { }));
+        Assert.Equal(string.Empty, TestHost.Command("click FindMatchButton"));
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
-
         Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB != null && ZalteNia.GameManager.MeMB.BGameHasBegan, 60f, "the match to begin");
+        Assert.Equal("?", TestHost.Find("UserBoardPlayer1/PlayerLeagueIcon/League/Rating").GetComponent<TMPro.TextMeshPro>().text);
+
+        Assert.Equal(string.Empty, TestHost.Command("click ForfeitGameButton"));
+        // The results (once their display is built) wait for a click before the next scene.
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu" || ClickResults(), 60f, "the end-game screen");
+        TestHost.Run(2f);
+
+        Assert.Equal(980, Server(id).GetLong("rating"));
+        Assert.NotNull(TestHost.Find("PlacementMatch1/lost"));
+        Assert.NotNull(TestHost.Find("PlacementMatch2/inQueue"));
+    }
+
+    /// <summary>Clicks the match's results while they show; false (the next scene is what is waited for).</summary>
+    private static bool ClickResults()
+    {
+        ZalteNia.EndGameResultsDisplay results = UnityEngine.Object.FindObjectOfType<ZalteNia.EndGameResultsDisplay>();
+        if (results != null && ZalteNia.EndGameResultsDisplay.GetIsVisible())
+        {
+            UICamera.Click(results.gameObject);
+        }
+        return false;
     }
     #endregion
 
@@ -503,6 +523,8 @@ public class ModesTests
         string id = LogIn(p => p.SetLong("campaignStatus", 5));
         Open("EventButton", "EventMenu");
         Assert.True(EventCampaign.ECManager.InEventCampaign);
+        TestHost.RunUntil(() => TestHost.Find("DialogueBubbleOpponent/Message") != null, 10f, "the boss's first line");
+        Assert.True(EventCampaign.ECCutsceneManager.bIsPlaying);
         TestHost.RunUntil(() => !EventCampaign.ECCutsceneManager.bIsPlaying, 60f, "the end of the cutscene");
         ChooseFirstDeck();
 
