@@ -207,6 +207,9 @@ public class ModesTests
         // Unranked: a ranked search that finds no human turns into a ranked-bot match (job 22).
         string id = LogIn(p => p.Object("playerPrefs")["LastMultiplayerMatchType"] = "UnRanked");
         Open("MultiplayerButton", "MultiplayerMenu");
+        // Before a deck is chosen the button is disabled: a click starts nothing (and does not block the next).
+        TestHost.Command("click FindMatchButton");
+        Assert.False(Multiplayer.SearchingForGamePanel.IsVisible);
         ChooseFirstDeck();
 
         TestHost.Click("FindMatchButton");
@@ -563,11 +566,14 @@ public class ModesTests
     [Fact]
     public void TwitchBot_AfterLogIn_QueuesForMultiplayerByItselfAndAgainWhenNoHumanIsFound()
     {
-        ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
-        ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
         try
         {
-            string id = LogIn();
+            // Set after the boot, which starts from a fresh program's statics.
+            string id = LogIn(x =>
+            {
+                ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
+                ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
+            });
             TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") != null, 20f, "the first search");
             Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
             Assert.NotNull(Deck.Current);
