@@ -158,6 +158,7 @@ public class ModesTests
         TestHost.Run(1f);
 
         Assert.False(chest.BCanBeOpened);
+        Assert.True(Adventure.AdventureRewardsPanel.IsVisible);
         Assert.Empty(Server(id).List("availableAdventureRewardsByStages"));
         Assert.True(RWPlayer.Me.Gold > gold);
         Assert.Equal(Server(id).GetLong("gold"), RWPlayer.Me.Gold);
@@ -187,7 +188,10 @@ public class ModesTests
     {
         string id = LogIn(p => { p.SetLong("adventureStatus", 5); p.SetLong("gold", gold); });
         Open("AdventureButton", "AdventureMenu");
+        Assert.Null(TestHost.Find("UpgradeAdventurePayButton"));
 
+        TestHost.Click("UpgradeAdventureTypeButton");
+        TestHost.Run(0.5f);
         TestHost.Click("UpgradeAdventurePayButton");
         TestHost.Run(3f);
 
@@ -200,8 +204,12 @@ public class ModesTests
     [Fact]
     public void Multiplayer_FindMatch_SearchesAndGivesUpWhenTheServerFindsNoHuman()
     {
-        string id = LogIn();
+        // Unranked: a ranked search that finds no human turns into a ranked-bot match (job 22).
+        string id = LogIn(p => p.Object("playerPrefs")["LastMultiplayerMatchType"] = "UnRanked");
         Open("MultiplayerButton", "MultiplayerMenu");
+        // Before a deck is chosen the button is disabled: a click starts nothing (and does not block the next).
+        TestHost.Command("click FindMatchButton");
+        Assert.False(Multiplayer.SearchingForGamePanel.IsVisible);
         ChooseFirstDeck();
 
         TestHost.Click("FindMatchButton");
@@ -220,19 +228,38 @@ public class ModesTests
 
     #region Job 22: ranked bot
     [Fact]
-    public void RankedBot_NoHumanFoundWhileSearching_StartsARankedBotMatch()
+    public void RankedBot_NoHumanFoundWhileSearching_PlaysARankedBotMatchWhoseEndShowsThePlacement()
     {
         string id = LogIn();
         Open("MultiplayerButton", "MultiplayerMenu");
         ChooseFirstDeck();
         Assert.True(RankedBotManager.IsOn);
-        Multiplayer.SearchingForGamePanel.Show();
-        UserProfile.SetMatchType(Constants.MatchType.RANDOM_USER);
 
-        UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.SearchingForAGame, () => ZalteNia.RWMatchManager.StartSearchingForMatch(b => { }));
+        Assert.Equal(string.Empty, TestHost.Command("click FindMatchButton"));
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 60f, "the ranked bot match");
-
         Assert.Equal("RankedBot", ServerMatch(id).GetString("matchType"));
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB != null && ZalteNia.GameManager.MeMB.BGameHasBegan, 60f, "the match to begin");
+        Assert.Equal("?", TestHost.Find("UserBoardPlayer1/PlayerLeagueIcon/League/Rating").GetComponent<TMPro.TextMeshPro>().text);
+
+        Assert.Equal(string.Empty, TestHost.Command("click ForfeitGameButton"));
+        // The results (once their display is built) wait for a click before the next scene.
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu" || ClickResults(), 60f, "the end-game screen");
+        TestHost.Run(2f);
+
+        Assert.Equal(980, Server(id).GetLong("rating"));
+        Assert.NotNull(TestHost.Find("PlacementMatch1/lost"));
+        Assert.NotNull(TestHost.Find("PlacementMatch2/inQueue"));
+    }
+
+    /// <summary>Clicks the match's results while they show; false (the next scene is what is waited for).</summary>
+    private static bool ClickResults()
+    {
+        ZalteNia.EndGameResultsDisplay results = UnityEngine.Object.FindObjectOfType<ZalteNia.EndGameResultsDisplay>();
+        if (results != null && ZalteNia.EndGameResultsDisplay.GetIsVisible())
+        {
+            UICamera.Click(results.gameObject);
+        }
+        return false;
     }
     #endregion
 
@@ -311,6 +338,25 @@ public class ModesTests
         Assert.Equal(new[] { "best", "tester", "worst" }, LeaderboardMenu.Instance.Entries.Select(x => x.DisplayName).ToArray());
         Assert.Equal(new long[] { 1, 2, 3 }, LeaderboardMenu.Instance.Entries.Select(x => x.Rank).ToArray());
         Assert.True(LeaderboardMenu.Instance.Entries[1].BIsMe);
+    }
+
+    [Fact]
+    public void Leaderboard_TopTab_AddsTheFirstPlayersToThoseAroundThePlayer()
+    {
+        LogIn(p =>
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount("player" + i, "secret")).SetLong("rating", 2000 - i);
+            }
+        });
+        Open("MultiplayerButton", "MultiplayerMenu");
+        TestHost.Command("click OpenLeaderboardMenuButton");
+        Assert.Equal(14, LeaderboardMenu.Instance.Entries.First().Rank);
+
+        TestHost.Command("click Top");
+        Assert.Equal(Enumerable.Range(1, 21).Select(x => (long)x).ToArray(), LeaderboardMenu.Instance.Entries.Select(x => x.Rank).ToArray());
+        Assert.Equal("tester", LeaderboardMenu.Instance.Entries.Last().DisplayName);
     }
 
     [Fact]
@@ -398,15 +444,7 @@ public class ModesTests
         Friend buddy = OpenFriendsAndFind("buddy");
         Assert.Equal(FriendStatus.request, buddy.friendStatus);
 
-        if (accept)
-        {
-            ClickObject(TestHost.Find("Friend_" + buddyId));
-        }
-        else
-        {
-            FriendListMenu.Instance.AnswerRequest(buddy, false);
-        }
-        TestHost.Run(1f);
+        TestHost.Command("click Friend_" + buddyId + (accept ? "" : "/DeclineRequestButton"));
 
         Assert.Empty(Server(id).List("friendRequests"));
         Assert.Equal(accept, Server(id).List("friends").Contains(buddyId));
@@ -419,10 +457,9 @@ public class ModesTests
     {
         string buddyId = null;
         string id = LogIn(p => buddyId = Buddy(p, true));
-        Friend buddy = OpenFriendsAndFind("buddy");
+        OpenFriendsAndFind("buddy");
 
-        FriendListMenu.Instance.RemoveFriend(buddy);
-        TestHost.Run(1f);
+        TestHost.Command("click Friend_" + buddyId + "/RemoveFriendButton");
 
         Assert.Empty(Server(id).List("friends"));
         Assert.Empty(Server(buddyId).List("friends"));
@@ -450,16 +487,22 @@ public class ModesTests
     [Fact]
     public void FriendlyChallenge_InviteAFriendWhoIsNotOnline_EndsTheInvitation()
     {
-        LogIn(p => Buddy(p, true));
-        Friend buddy = OpenFriendsAndFind("buddy");
+        string buddyId = null;
+        LogIn(p => buddyId = Buddy(p, true));
+        OpenFriendsAndFind("buddy");
+        TestHost.Command("click Friend_" + buddyId);
 
-        FriendlyChallenge.FriendlyChallengeMenu.ChallengeFriend(buddy);
-        Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.AskingOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
-        TestHost.Run(2f);
-
+        TestHost.Command("click ChallengeButton");
         Assert.Equal(FriendlyChallenge.FriendlyChallengeMenu.Mode.CanceledByOtherFriend, FriendlyChallenge.FriendlyChallengeMenu.CurrentMode);
         Assert.True(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
         Assert.Equal("MainMenu", TestHost.ActiveScene());
+
+        // Closed, the invitation is over: the friend can be challenged again.
+        TestHost.Command("click CloseButton");
+        Assert.False(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
+        Assert.Null(RWPlayer.Me.currentChallengingFriend);
+        TestHost.Command("click ChallengeButton");
+        Assert.True(FriendlyChallenge.FriendlyChallengeMenu.IsVisible);
     }
 
     [Fact]
@@ -467,14 +510,13 @@ public class ModesTests
     {
         string buddyId = null;
         LogIn(p => buddyId = Buddy(p, true));
-        bool? joined = null;
-        string error = null;
+        OpenFriendsAndFind("buddy");
 
-        ZalteNia.RWMatchManager.JoinFriendMatchAsSpectator(buddyId, (bSuccess, response) => { joined = bSuccess; error = response.Errors == null ? null : response.Errors.JSON; });
-        TestHost.RunUntil(() => joined.HasValue, 5f, "the server's answer");
+        TestHost.Command("click Friend_" + buddyId + "/SpectateFriendButton");
 
-        Assert.False(joined.Value);
-        Assert.Contains("PLAYER_NOT_ONLINE", error);
+        Assert.Equal("buddy - cannot be watched now.", TestHost.Find("FriendListMenu/Notice").GetComponent<UILabel>().text);
+        Assert.False(ZalteNia.GameManager.BSpectateMode);
+        Assert.Equal("MainMenu", TestHost.ActiveScene());
     }
     #endregion
 
@@ -485,6 +527,8 @@ public class ModesTests
         string id = LogIn(p => p.SetLong("campaignStatus", 5));
         Open("EventButton", "EventMenu");
         Assert.True(EventCampaign.ECManager.InEventCampaign);
+        TestHost.RunUntil(() => TestHost.Find("DialogueBubbleOpponent/Message") != null, 10f, "the boss's first line");
+        Assert.True(EventCampaign.ECCutsceneManager.bIsPlaying);
         TestHost.RunUntil(() => !EventCampaign.ECCutsceneManager.bIsPlaying, 60f, "the end of the cutscene");
         ChooseFirstDeck();
 
@@ -522,11 +566,14 @@ public class ModesTests
     [Fact]
     public void TwitchBot_AfterLogIn_QueuesForMultiplayerByItselfAndAgainWhenNoHumanIsFound()
     {
-        ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
-        ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
         try
         {
-            string id = LogIn();
+            // Set after the boot, which starts from a fresh program's statics.
+            string id = LogIn(x =>
+            {
+                ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = true;
+                ZalteNia.GamePlaySettingsManager.BTwitchBotOn = true;
+            });
             TestHost.RunUntil(() => Server(id).GetString("searchingForMatch") != null, 20f, "the first search");
             Assert.Equal("MultiplayerMenu", TestHost.ActiveScene());
             Assert.NotNull(Deck.Current);
