@@ -45,6 +45,8 @@ public class CustomTweenRotation : MonoBehaviour, IRWUpdate
         }
     }
 
+    public bool IsUpdating { get; set; }
+
     public void RWUpdate()
     {
         Transform transform_ = transform;

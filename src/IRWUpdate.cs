@@ -3,5 +3,10 @@
 /// </summary>
 public interface IRWUpdate
 {
+    /// <summary>
+    /// True while registered, set by RWStartUpdating and RWStopUpdating.
+    /// </summary>
+    bool IsUpdating { get; set; }
+
     void RWUpdate();
 }

@@ -34,6 +34,8 @@ public class KeepDistanceFromFloor : MonoBehaviour, IRWUpdate
         }
     }
 
+    public bool IsUpdating { get; set; }
+
     public void RWUpdate()
     {
         Vector3 position_ = transform.position;

@@ -24,13 +24,17 @@ public static class RWUpateFuncitons
             return;
         }
         _updates.Add(update_);
+        update_.IsUpdating = true;
         // Makes sure the host that calls RWUpdateAll exists.
         MBInstance instance_ = MBInstance.Instance;
     }
 
     public static void RWStopUpdating(IRWUpdate update_)
     {
-        _updates.Remove(update_);
+        if (_updates.Remove(update_))
+        {
+            update_.IsUpdating = false;
+        }
     }
 
     /// <summary>

@@ -148,6 +148,8 @@ public class TutorialTip : TweenMessage
 	#region SHOW
 	public static void Show (Type type_, System.Action onHideFinish_ = null)
 	{
+		if (RWUtils.IsNull (instance, "TutorialTip.Show")) {return;}
+		instance.ShowTipInternal (type_, onHideFinish_);
 	}
 
 	/// <summary>

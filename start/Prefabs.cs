@@ -114,6 +114,7 @@ public static class Prefabs
         {
             Put("Global_Gameplay_Objects", menu, x => { Add(x, menu); New("Grid", x, "UIGrid"); });
         }
+        Put("Global_Gameplay_Objects", "TutorialHand", x => Link(Add(x, "TutorialHand"), "_animation", Add(x, "Animation")));
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
@@ -167,7 +168,8 @@ public static class Prefabs
         }
         GameObject content = New("Content", root);
         Link(card, "_content", content);
-        Link(card, "_normalMode", content);
+        // The face shown in the hand is a part of the content: the content itself is switched with the card.
+        Link(card, "_normalMode", New("NormalMode", content));
         Link(card, "textMesh_name", Text("TextMesh Name", content));
         Link(card, "textMesh_description", Text("TextMesh Description", content));
         Link(card, "textMesh_power_points", Text("TextMesh PowerPoints", content));

@@ -632,6 +632,7 @@ public static class Scenes
         New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay");
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
+        Tutorial();
     }
 
     /// <summary>One player's half of the board (owner Player1 or Player2; side Mine or Opponent for the
@@ -659,6 +660,7 @@ public static class Scenes
             Link(Get(section, "ZalteNia.BattleFieldSection"), "_glowEffect", Hidden(New("Glow", section)));
             Link(Get(battleField, "ZalteNia.UserBattleField"), affiliation == "Intelligence" ? "_intellegenceSection" : "_" + affiliation.ToLowerInvariant() + "Section", section);
         }
+        Affiliations(battleField, owner);
         GameObject hero = Zone(Owned(New("UserActiveHero", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveHero"), owner));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_glowGameObject", Hidden(New("Glow", hero)));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_blackCover", Hidden(New("BlackCover", hero)));
@@ -676,6 +678,74 @@ public static class Scenes
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
         return board;
     }
+
+    #region Tutorial
+    /// <summary>
+    /// The tutorial's parts of the board, each hidden until the tutorial shows it: the big message (headline,
+    /// description, continue button), the small message, the tip, the extra pointers at the affiliation icons
+    /// and the black cover that leaves the explained part lit.
+    /// </summary>
+    private static void Tutorial()
+    {
+        Message("TutorialMessage", "TutorialMessage", true);
+        Message("TutorialSmallMessage", "TutorialSmallMessage", false);
+        GameObject tip = New("TutorialTip", null);
+        GameObject tipMessage = Hidden(New("Message", tip));
+        Link(Add(tip, "TutorialTip"), "_textMesh_text", Text("Text", tipMessage));
+        GameObject indicators = New("TutorialExtraIndicators", null);
+        Link(Add(indicators, "TutorialExtraIndicators"), "_affiliations", New("Affiliations", indicators));
+        GameObject highlight = New("TutorialHighlightBlackRenderer", null);
+        GameObject black = New("BlackRenderer", highlight, "MeshRenderer");
+        black.GetComponent<MeshRenderer>().sharedMaterial = new Material { color = Color.clear };
+        Component highlighter = Add(highlight, "TutorialHighlightBlackRenderer");
+        Link(highlighter, "_blackRenderer", black);
+        foreach (string state in new[] { "powerPoints", "cardsAffiliations", "cardAndLaneAffiliation", "roundWins" })
+        {
+            Link(highlighter, "_" + state, Hidden(New(state, highlight)));
+        }
+    }
+
+    /// <summary>
+    /// An onboarding message (OnBoardingMessageBase): its picture (a sprite renderer and the sprites its types
+    /// use), its description and glow, and for a big one its headline and continue button; the message script
+    /// is added last, as it looks its parts up.
+    /// </summary>
+    internal static GameObject Message(string name, string typeName, bool bBig)
+    {
+        GameObject message = New(name, null);
+        New("Sprite", message, "SpriteRenderer");
+        Text("Description", message);
+        Hidden(New("Glow", message));
+        if (bBig)
+        {
+            Text("Headline", message);
+            Text("Text", Button("OnBoardingMessageContinueButton", message, "OnBoardingMessageContinueButton"));
+        }
+        Component component = Add(message, typeName);
+        foreach (string sprite in bBig ? new[] { "_sprite1", "_sprite2", "_sprite3" } : new[] { "_sprite1", "_sprite2" })
+        {
+            Link(component, sprite, new Sprite { name = name + sprite });
+        }
+        return message;
+    }
+
+    /// <summary>The affiliation icons of a player's three lanes (UserOnGameBoardAffiliation), each beside its
+    /// lane, with its off and on meshes and the effects it spawns.</summary>
+    private static void Affiliations(GameObject battleField, string owner)
+    {
+        foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
+        {
+            GameObject icon = Owned(New(affiliation + "Affiliation", battleField, "ZalteNia.UserOnGameBoardAffiliation"), owner);
+            Component component = Get(icon, "ZalteNia.UserOnGameBoardAffiliation");
+            Link(component, "_affiliation", affiliation);
+            Link(component, "_mesh_disabled", New("Disabled", icon, "MeshRenderer"));
+            Link(component, "_mesh_enabled", New("Enabled", icon, "MeshRenderer"));
+            Link(component, "effect_container", New("Effects", icon));
+            Link(component, "effect_Object", Hidden(New("IconEffect", icon)));
+            Link(component, "burst_effect_Object", Hidden(New("BurstEffect", icon)));
+        }
+    }
+    #endregion
 
     /// <summary>A drop zone's grid: the UIGrid on its own object that lays out its cards.</summary>
     private static GameObject Zone(GameObject go)

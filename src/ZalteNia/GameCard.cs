@@ -841,6 +841,10 @@ namespace ZalteNia
             {
                 return;
             }
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.SetDropZoneHandler(params_);
+            }
 
             IDropZone dropZone_ = DropZone.GetByID(params_.dropZoneID);
             if (RWUtils.IsNull(dropZone_, "2 id " + params_.dropZoneID))
@@ -1176,6 +1180,7 @@ namespace ZalteNia
             if (gameManager_.BCurrentPlayerAlreadyMadeAMove) { return false; }
             if (gameManager_.GetBWaitForPlayerClick()) { return false; }
             if (!InHand && !this.IsHero()) { return false; }
+            if (TutorialManager.InTutorialMode && !TutorialManager.GetCanBeDraggedHandler(this)) { return false; }
             return this.GetCanBePlayed();
         }
 
@@ -1242,6 +1247,10 @@ namespace ZalteNia
             {
                 BGlowShouldBeOn = bGlow_;
                 ShowGlow(bGlow_);
+                if (bGlow_ && TutorialManager.InTutorialMode)
+                {
+                    TutorialManager.ShowTargetArrowIfNeeded(this);
+                }
             }
 
             if (_battleFieldMode != null && CurrentState == State.BattleField)
@@ -1394,6 +1403,10 @@ namespace ZalteNia
         public override void DragStart()
         {
             base.DragStart();
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.OnGameCardDragHandler(this);
+            }
             SetState(State.OnDrag);
             PlayDraggingSound(true);
         }
@@ -1418,6 +1431,10 @@ namespace ZalteNia
         private void OnClick()
         {
             if (RWUtils.GetBCurrentTurnEndedByTime()) { return; }
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.OnGameCardClickHandler(this);
+            }
             ClickMe();
         }
 

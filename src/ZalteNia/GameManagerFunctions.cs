@@ -1737,6 +1737,8 @@ namespace ZalteNia
       // handlers see the new turn number and an empty clicked-cards list.
       this_.BTurnChangingInProgress = true;
       this_.SetBCurrentPlayerAlreadyMadeAMove(false);
+      if (TutorialManager.InTutorialMode)
+        TutorialManager.OnPreTurnBeginHandler();
       this_.CurrentTurn++;
       this_.CurrentTurnClickedCardsUniqueIDs.Clear();
 

@@ -329,6 +329,13 @@ namespace ZalteNia
 		/// simulation state is static and shared.
 		/// </summary>
 		public static IEnumerator GetCardToPlay( Action<IGameCard> getCard_, Action<int> getGain_ ) {
+			// The tutorial's scripted moves win whenever they name a card.
+			IGameCard tutorialCard_ = TutorialManager.InTutorialMode ? TutorialManager.GetCardToPlayForAIHandler() : null;
+			if ( tutorialCard_ != null) {
+				getCard_( tutorialCard_);
+				getGain_( 0);
+				yield break;
+			}
 			IGameCard firstCardToPlay_ = GetFirstCardToPlay( GetPlayableCards());
 			if ( firstCardToPlay_ != null) {
 				getCard_( firstCardToPlay_);

@@ -98,6 +98,8 @@ namespace ZalteNia
             }
         }
 
+        public bool IsUpdating { get; set; }
+
         public void RWUpdate()
         {
             if (!_bRunning)
