@@ -69,6 +69,12 @@ public class OnBoardingSPGameMessage : OnBoardingMessageBiggerBase
         base.HideMessage();
 
         ShowAnimate(false);
+
+        // Closing the first carousel message is the onboarding step of having seen it.
+        if ((Type)_lastTypeUsed == Type.Carousel)
+        {
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.Singleplayer_SeenCarouselMessage);
+        }
     }
 
     /// <summary>

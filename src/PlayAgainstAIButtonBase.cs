@@ -102,6 +102,8 @@ public abstract class PlayAgainstAIButtonBase : Button3DBase
     {
         // The subclass hook runs before the match settings are read.
         OnFinishSettingDeckCalled();
+        // A new player's first singleplayer game is the onboarding one (its own messages in the Game scene).
+        OnBoardingSPGameManager.IsOnboarding = UserProfile.OnBoardingStatus < Constants.UserOnBoardingStatus.FinishedFirstSingleplayerGame;
         // The success callback is set before StartMatch so it is in place when the match is found.
         ZalteNia.RWMatchManager.startAIMatchSucceededAction = ZalteNia.GamePlaySettingsManager.OnGotAIMatch;
         string race = RWPlayer.Me.LastAIRace.ToString();

@@ -77,7 +77,7 @@ public static class UserProfile
         /// <summary>
         /// The first onboarding (tutorial, first games, first deck) is over.
         /// </summary>
-        public const Constants.UserOnBoardingStatus FinishedFirst = Constants.UserOnBoardingStatus.FinishedUserOnBoarding;
+        public const Constants.UserOnBoardingStatus FinishedFirst = Constants.UserOnBoardingStatus.DeckBuilder_Done;
     }
 
     public static void SetlanguageAtIntroScene(LanguageType type_, Action onSuccess_ = null, Action onFailed_ = null)

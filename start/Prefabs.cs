@@ -114,7 +114,33 @@ public static class Prefabs
         {
             Put("Global_Gameplay_Objects", menu, x => { Add(x, menu); New("Grid", x, "UIGrid"); });
         }
-        Put("Global_Gameplay_Objects", "TutorialHand", x => Link(Add(x, "TutorialHand"), "_animation", Add(x, "Animation")));
+        Put("Global_Gameplay_Objects", "OnBoardingSPGame", x =>
+        {
+            Scenes.Message("OnBoardingSPGameMessage", x, "OnBoardingSPGameMessage", true);
+            Scenes.Message("OnBoardingSPGameSmallMessage", x, "OnBoardingSPGameSmallMessage", false);
+        });
+        Put("Global_Gameplay_Objects", "OnBoardingDeckBuilder", OnBoardingDeckBuilder);
+        foreach (string message in new[] { "Innkeeper_DeckbuilderFirstTimeMessage", "Innkeeper_DeckIsNotFullMessage",
+            "Innkeeper_DeckIsMissingSpellsMessage", "Innkeeper_CraftingTutorialMessage" })
+        {
+            AssetBundle.Register("Global_InnkeeperMessages", message, Asset(message, x =>
+            {
+                Text("Text", New("Message", x));
+                Add(x, "DeckBuilder." + message);
+            }));
+        }
+        Put("Global_Gameplay_Objects", "InstructionsHand", x =>
+        {
+            Component hand = Add(x, "InstructionsHand");
+            Link(hand, "_animation", Add(x, "Animation"));
+            GameObject pivot = New("RotationPivot", x);
+            Link(hand, "_rotationPivot", pivot.transform);
+            Link(hand, "_textMesh_text", Text("Text", pivot));
+        });
+        foreach (string hand in new[] { "TutorialHand", "OnBoardingMainMenuHand" })
+        {
+            Put("Global_Gameplay_Objects", hand, x => Link(Add(x, hand), "_animation", Add(x, "Animation")));
+        }
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
@@ -239,6 +265,25 @@ public static class Prefabs
         GameObject delete = Button("DeleteDeckButton", root, "DeckBuilder.DeleteDeckButton");
         Link(deck, "deleteButton", delete);
         Link(Get(delete, "DeckBuilder.DeleteDeckButton"), "_parent", root);
+    }
+    #endregion
+
+    #region Onboarding
+    /// <summary>The deck builder's onboarding parts: its big and small messages, the pointing hand, the
+    /// highlight of the deck's minimum and the partial click blocker with the (hidden) part of each step.</summary>
+    private static void OnBoardingDeckBuilder(GameObject root)
+    {
+        Scenes.Message("OnBoardingDeckBuilderMessage", root, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderMessage", true);
+        Scenes.Message("OnBoardingDeckBuilderSmallMessage", root, "DeckBuilder.OnBoardingDeckBuilderSmallMessage", false);
+        GameObject hand = New("OnBoardingDeckBuilderHand", root);
+        Link(Add(hand, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderHand"), "_animation", Add(hand, "Animation"));
+        Scenes.Highlight("OnBoardingDeckBuilderHighlightBlackRenderer", root, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderHighlightBlackRenderer", "deckMinimumCards");
+        GameObject blocker = New("OnBoardingDeckBuilderPartialClickBlocker", root);
+        Component partial = Add(blocker, "DeckBuilder.OnBoardingDeckBuilderPartialClickBlocker");
+        foreach (string step in new[] { "createDeck", "dragCard", "fillDeck", "backButton" })
+        {
+            Link(partial, "_" + step, Hidden(New(step, blocker)));
+        }
     }
     #endregion
 

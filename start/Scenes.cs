@@ -159,7 +159,7 @@ public static class Scenes
         Button("OpenGlossaryButton", null, "OpenGlossaryButton");
         New("MainMenuQuestsAmountViewer", null, "TMPro.TextMeshPro", "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
-        New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage");
+        Message("OnBoardingMainMenuSmallMessage", null, "MainMenu.OnBoardingMainMenuSmallMessage", false);
     }
 
     /// <summary>The social object kept across scenes (made once) with the friends panel (it closes itself until
@@ -687,19 +687,29 @@ public static class Scenes
     /// </summary>
     private static void Tutorial()
     {
-        Message("TutorialMessage", "TutorialMessage", true);
-        Message("TutorialSmallMessage", "TutorialSmallMessage", false);
+        Message("TutorialMessage", null, "TutorialMessage", true);
+        Message("TutorialSmallMessage", null, "TutorialSmallMessage", false);
         GameObject tip = New("TutorialTip", null);
         GameObject tipMessage = Hidden(New("Message", tip));
         Link(Add(tip, "TutorialTip"), "_textMesh_text", Text("Text", tipMessage));
         GameObject indicators = New("TutorialExtraIndicators", null);
         Link(Add(indicators, "TutorialExtraIndicators"), "_affiliations", New("Affiliations", indicators));
-        GameObject highlight = New("TutorialHighlightBlackRenderer", null);
+        Highlight("TutorialHighlightBlackRenderer", null, "TutorialHighlightBlackRenderer", "powerPoints", "cardsAffiliations",
+            "cardAndLaneAffiliation", "roundWins");
+    }
+
+    /// <summary>
+    /// An onboarding highlight (OnBoardingHighlightBlackRendererBase): the black cover that it fades in and out,
+    /// and per state the (hidden) part that it lights.
+    /// </summary>
+    internal static void Highlight(string name, GameObject parent, string typeName, params string[] states)
+    {
+        GameObject highlight = New(name, parent);
         GameObject black = New("BlackRenderer", highlight, "MeshRenderer");
         black.GetComponent<MeshRenderer>().sharedMaterial = new Material { color = Color.clear };
-        Component highlighter = Add(highlight, "TutorialHighlightBlackRenderer");
+        Component highlighter = Add(highlight, typeName);
         Link(highlighter, "_blackRenderer", black);
-        foreach (string state in new[] { "powerPoints", "cardsAffiliations", "cardAndLaneAffiliation", "roundWins" })
+        foreach (string state in states)
         {
             Link(highlighter, "_" + state, Hidden(New(state, highlight)));
         }
@@ -710,9 +720,9 @@ public static class Scenes
     /// use), its description and glow, and for a big one its headline and continue button; the message script
     /// is added last, as it looks its parts up.
     /// </summary>
-    internal static GameObject Message(string name, string typeName, bool bBig)
+    internal static GameObject Message(string name, GameObject parent, string typeName, bool bBig)
     {
-        GameObject message = New(name, null);
+        GameObject message = New(name, parent);
         New("Sprite", message, "SpriteRenderer");
         Text("Description", message);
         Hidden(New("Glow", message));

@@ -65,6 +65,7 @@ namespace DeckBuilder
         /// </summary>
         public static void OnAddedFirstCardToDeckHandler()
         {
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.DeckBuilder_DraggedCardIntoTheDeck);
             float delay = 0.5f;
             RWUtils.SetTimer(delay, delegate
             {
@@ -104,6 +105,7 @@ namespace DeckBuilder
         {
             if(IsOnboarding1)
             {
+                UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.EnteredTheDeckBuilder);
                 const string OnBoardingDeckBuilder = "OnBoardingDeckBuilder";
                 StorageManager.CreateGenericMultiPlatform(OnBoardingDeckBuilder);
 
@@ -290,6 +292,7 @@ namespace DeckBuilder
                                                         InstructionsHand.Hide();
 
                                                         IsOnboardingCrafting = false;  //so next time you enter crafting you won't get to this instructions
+                                                        RWServerPlayerPrefs.SetBool(RWServerPlayerPrefs.Type.OnBoarding2_Crafting, true);
                                                     };
                                                 };
                                             };
@@ -317,6 +320,7 @@ namespace DeckBuilder
         /// </summary>
         public static void OnDoneCreatingDoneButtonClickedHandler()
         {
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
             OnBoardingDeckBuilderHand.Hide();
             OnBoardingDeckBuilderSmallMessage.Hide();
 
@@ -333,6 +337,7 @@ namespace DeckBuilder
         /// </summary>
         public static void OnFillDeckButtonClickedHandler()
         {
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.DeckBuilder_FilledDeck);
             OnBoardingDeckBuilderHand.Hide();
             OnBoardingDeckBuilderSmallMessage.Hide();
 

@@ -24,6 +24,7 @@ namespace MainMenu
         {
             UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InTheMainMenu);
             RWTimedOffer.OnSceneLoaded(Constants.SceneName.MainMenu);
+            MainMenuOnBoardingManager.HandleNewUserIfNeeded();
 
             // Automatic network debugging (the twitch bot) goes straight on to matchmaking.
             if (ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode)
@@ -72,6 +73,7 @@ namespace MainMenu
         {
             Singleplayer.SingleplayerManager.ResetStaticVariables();
             TutorialManager.ResetStaticVariables();
+            OnBoardingSPGameManager.ResetStaticVariables();
             Adventure.AdventureManager.LeaveAdventure();
             EventCampaign.ECManager.LeaveEventCampaign();
         }

@@ -13,6 +13,7 @@ namespace OpenChest
         private void Start()
         {
             UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InOpenChest);
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.EnteredTheOpenChestScene);
             PurchasedChestsPanel.ShowNextChest();
         }
 

@@ -44,6 +44,7 @@ namespace Singleplayer
         private void Start()
         {
             UserProfile.UpdatePlayerStatus(Constants.PLAYERSTATUS.InSingleplayerMenu);
+            UserProfile.UpdateUserOnBoardingStatusIfBelow(Constants.UserOnBoardingStatus.EnteredSingleplayerScene);
 
             // Coming back from a game the scene opens in the mode that was played; otherwise the
             // player chooses.
