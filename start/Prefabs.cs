@@ -17,8 +17,24 @@ public static class Prefabs
         Put("LoginObjects", "ResetPasswordScreen", ResetPasswordScreen);
         Put("Global_Gameplay_Objects", "EscMenu", EscMenu);
         Put("Global_Gameplay_Objects", "GlossaryPanel", GlossaryPanel);
-        GameObject gameCard = Asset("GameCard", x => Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"));
-        Put("Global_Gameplay_Objects", "StorageGame", x => Link(Add(x, "StorageGame"), "prefab_gameCard", gameCard));
+        CardEffects();
+        GameObject gameCard = Asset("GameCard", x => { Card(x, "ZalteNia.GameCard", "ZalteNia.GameCardDragDrop"); BattleFieldMode(x); });
+        GameObject matchHistoryPiece = Asset("MatchHistoryPiece", x => { Add(x, "BoxCollider"); Add(x, "ZalteNia.MatchHistoryPiece"); });
+        GameObject influenceCard = Asset("MatchHistoryInfluencePresentorCard", MatchHistoryInfluenceCard);
+        Put("Global_Gameplay_Objects", "StorageGame", x =>
+        {
+            Component storage = Add(x, "StorageGame");
+            Link(storage, "prefab_gameCard", gameCard);
+            Link(storage, "prefab_matchHistoryPiece", matchHistoryPiece);
+            Link(storage, "prefab_matchHistoryInfluencePresentorCard", influenceCard);
+        });
+        AssetBundle.Register("Gameplay_Objects", "EndGameResultsDisplay", Asset("EndGameResultsDisplay", EndGameResultsDisplay));
+        Put("Global_Gameplay_Objects", "RedrawWarningNotificationMessage", x =>
+        {
+            Text("Text", x);
+            New("BackClickCollider", x, "BoxCollider");
+            Add(x, "ZalteNia.RedrawWarningNotificationMessage");
+        });
         Put("Global_Gameplay_Objects", "MeshesAndEffectsStorageGlobal", x =>
         {
             Component storage = Add(x, "MeshesAndEffectsStorageGlobal");
@@ -100,7 +116,7 @@ public static class Prefabs
             New("Message", x, "UILabel");
             foreach (string button in new[] { "AcceptButton", "DeclineButton", "CancelButton", "CloseButton" })
             {
-                Button(button, x);
+                Button(button, x, "FriendlyChallenge.FC" + button.Replace("Button", "InvitationButton"));
             }
             Add(x, "FriendlyChallenge.FriendlyChallengeMenu");
         });
@@ -112,7 +128,18 @@ public static class Prefabs
         });
         foreach (string menu in new[] { "LeaderboardMenu", "SeasonMatchHistoryMenu" })
         {
-            Put("Global_Gameplay_Objects", menu, x => { Add(x, menu); New("Grid", x, "UIGrid"); });
+            Put("Global_Gameplay_Objects", menu, x =>
+            {
+                Add(x, menu);
+                New("Grid", x, "UIGrid");
+                Button("BackClickCollider", x);
+                // The leaderboard's tabs, named after LeaderboardMenu.LeaderboardType.
+                Type tabs = menu == "LeaderboardMenu" ? FindType("LeaderboardMenu+LeaderboardType") : null;
+                foreach (string tab in tabs == null ? new string[0] : Enum.GetNames(tabs))
+                {
+                    New("Label", Button(tab, x), "UILabel").GetComponent<UILabel>().text = tab;
+                }
+            });
         }
         Put("Global_Gameplay_Objects", "OnBoardingSPGame", x =>
         {
@@ -120,15 +147,6 @@ public static class Prefabs
             Scenes.Message("OnBoardingSPGameSmallMessage", x, "OnBoardingSPGameSmallMessage", false);
         });
         Put("Global_Gameplay_Objects", "OnBoardingDeckBuilder", OnBoardingDeckBuilder);
-        foreach (string message in new[] { "Innkeeper_DeckbuilderFirstTimeMessage", "Innkeeper_DeckIsNotFullMessage",
-            "Innkeeper_DeckIsMissingSpellsMessage", "Innkeeper_CraftingTutorialMessage" })
-        {
-            AssetBundle.Register("Global_InnkeeperMessages", message, Asset(message, x =>
-            {
-                Text("Text", New("Message", x));
-                Add(x, "DeckBuilder." + message);
-            }));
-        }
         Put("Global_Gameplay_Objects", "InstructionsHand", x =>
         {
             Component hand = Add(x, "InstructionsHand");
@@ -141,10 +159,37 @@ public static class Prefabs
         {
             Put("Global_Gameplay_Objects", hand, x => Link(Add(x, hand), "_animation", Add(x, "Animation")));
         }
+        RegisterSettingsAndMessages();
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {
             AssetBundle.Register("Gameplay_Objects", "AdventureMap" + type, Asset("AdventureMap" + type, AdventureMap));
         }
+        Put("Global_Gameplay_Objects", "AdventureRewardsPanel", x =>
+        {
+            GameObject content = New("Content", x);
+            New("Grid", content, "UIGrid");
+            Button("BackClickCollider", x);
+            Link(Add(x, "Adventure.AdventureRewardsPanel"), "_content", content);
+        });
+        DeckBuilderPanels();
+    }
+
+    /// <summary>The deck builder's panels: the card a fusion gave and the runes that crafting needs (each closed
+    /// with its back collider).</summary>
+    private static void DeckBuilderPanels()
+    {
+        Put("Global_Gameplay_Objects", "TransmuteEarnedCardPanel", x =>
+        {
+            Card(New("EarnedCard", x), "EarnedCard");
+            Button("BackClickCollider", x);
+            Add(x, "DeckBuilder.TransmuteEarnedCardPanel");
+        });
+        Put("Global_Gameplay_Objects", "CraftingRequiresMoreRunesMessage", x =>
+        {
+            Text("Text", x);
+            Button("BackClickCollider", x);
+            Add(x, "DeckBuilder.CraftingRequiresMoreRunesMessage");
+        });
     }
 
     /// <summary>Builds a prefab and registers it in the bundle.</summary>
@@ -174,8 +219,9 @@ public static class Prefabs
 
     #region Cards and decks
     /// <summary>A card (game, deck builder or reward card): the named card scripts, and the parts that Card
-    /// links: its content with the name, description and power texts, the avatar, the card mesh and shadows,
-    /// the back, the glow and the effects container.</summary>
+    /// links: its content with the name (curved along the card's arc), description and power texts, the
+    /// avatar, the card mesh and shadows, the holders of its power, affiliation and rarity effects, the back,
+    /// the glow and the effects container.</summary>
     internal static void Card(GameObject root, params string[] typeNames)
     {
         foreach (string name in new[] { "UIPanel", "AudioSource", "SoundElement", "BoxCollider" })
@@ -196,7 +242,9 @@ public static class Prefabs
         Link(card, "_content", content);
         // The face shown in the hand is a part of the content: the content itself is switched with the card.
         Link(card, "_normalMode", New("NormalMode", content));
-        Link(card, "textMesh_name", Text("TextMesh Name", content));
+        GameObject cardName = Text("TextMesh Name", content);
+        Add(cardName, "CurvedText");
+        Link(card, "textMesh_name", cardName);
         Link(card, "textMesh_description", Text("TextMesh Description", content));
         Link(card, "textMesh_power_points", Text("TextMesh PowerPoints", content));
         Link(card, "_spriteRenderer_avatar", New("Avatar", content, "SpriteRenderer"));
@@ -204,11 +252,41 @@ public static class Prefabs
         Link(card, "_ribbonShadow", New("RibbonShadow", content, "SpriteRenderer"));
         Link(card, "_power_points_shadow", New("PowerPointsShadow", content, "SpriteRenderer"));
         Link(card, "_affiliation_slot_shadow", New("AffiliationSlotShadow", content, "SpriteRenderer"));
-        Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshRenderer")));
+        foreach (string effect in new[] { "power", "affiliation", "rarity" })
+        {
+            Link(card, "mesh_" + effect + "_effect", New("Mesh " + char.ToUpperInvariant(effect[0]) + effect.Substring(1) + " Effect", content));
+        }
+        Link(card, "_gameObject_back", Hidden(New("Back", root, "MeshFilter", "MeshRenderer")));
         GameObject glow = Hidden(New("Glow", root, "MeshRenderer"));
         glow.GetComponent<MeshRenderer>().sharedMaterial = new Material();
         Link(card, "_glow", glow);
         Link(card, "_effectsContainer", New("EffectsContainer", root).transform);
+    }
+
+    /// <summary>The effects that a card shows in its effect holders (rarity, affiliation and power frames, the spell
+    /// frame), one blank prefab per GlobalVFXStorageManager.EffectType in the global effects bundle.</summary>
+    private static void CardEffects()
+    {
+        Type effectType = FindType("GlobalVFXStorageManager+EffectType");
+        foreach (string effect in effectType == null ? new string[0] : Enum.GetNames(effectType))
+        {
+            AssetBundle.Register("GlobalVfx", "vfx_" + effect, Asset("vfx_" + effect, x => { }));
+        }
+    }
+
+    /// <summary>The look of a game card on a lane (GameCard shows it there instead of its content): its frame, its
+    /// glows (hover, possible target, hovered by the opponent), its power and the holder of its power effect.</summary>
+    private static void BattleFieldMode(GameObject card)
+    {
+        GameObject mode = Hidden(New("BattleFieldMode", card));
+        Component battleFieldMode = Add(mode, "ZalteNia.GameCardBattleFieldMode");
+        foreach (string glow in new[] { "_borderGlow", "_targetBorderGlow", "_hoverViaNetworkGlow" })
+        {
+            Link(battleFieldMode, glow, Hidden(New(glow.Substring(1), mode)));
+        }
+        Link(battleFieldMode, "_meshFrame", New("MeshFrame", mode, "MeshFilter", "MeshRenderer"));
+        Link(battleFieldMode, "_textMesh_powerPoints", Text("PowerPoints", mode));
+        Link(battleFieldMode, "_powerPointsEffectContainer", New("PowerPointsEffectContainer", mode).transform);
     }
 
     /// <summary>A card in a list of the deck builder (the deck being made, the cards to fuse): a card that the
@@ -287,6 +365,66 @@ public static class Prefabs
     }
     #endregion
 
+    #region A match
+    /// <summary>A card of the match history's panel: a game card that shows how an ability changed another card,
+    /// with the icons of a move between zones (from, arrow, to) and the power it added.</summary>
+    private static void MatchHistoryInfluenceCard(GameObject root)
+    {
+        Card(root, "ZalteNia.GameCard", "ZalteNia.MatchHistoryInfluenceCard");
+        Component card = Get(root, "ZalteNia.MatchHistoryInfluenceCard");
+        foreach (string sprite in new[] { "left", "arrow", "right" })
+        {
+            Link(card, "_sprite_" + sprite, New(sprite, root, "SpriteRenderer"));
+        }
+        Link(card, "_textMesh_powerPointsAddition", Text("PowerPointsAddition", root));
+    }
+
+    /// <summary>The results at the end of a match (a click on it goes on): in its content the win, lose and draw
+    /// banners with the race avatars (hidden until the result shows one), the player's level and XP bar, and
+    /// the table of both players' round points and win signs.</summary>
+    private static void EndGameResultsDisplay(GameObject root)
+    {
+        Add(root, "BoxCollider");
+        Component display = Add(root, "ZalteNia.EndGameResultsDisplay");
+        GameObject content = New("Content", root);
+        Link(display, "_content", content);
+        foreach (string result in new[] { "Win", "Lose", "Draw" })
+        {
+            GameObject banner = Hidden(New(result, content));
+            Link(display, "_" + result.ToLowerInvariant(), banner);
+            foreach (string race in new[] { "Humans", "Nature", "Monsters" })
+            {
+                Link(display, "_" + result.ToLowerInvariant() + race + "Avatar", Hidden(New(race + "Avatar", content, "SpriteRenderer")));
+            }
+        }
+        GameObject status = New("PlayerStatus", content);
+        Component playerStatus = Add(status, "ZalteNia.EndGameResultsPlayerStatus");
+        GameObject xpBar = New("XpBar", status);
+        GameObject bar = New("Bar", xpBar, "MeshRenderer");
+        bar.GetComponent<MeshRenderer>().sharedMaterial = new Material();
+        Component rwXpBar = Add(xpBar, "RWXpBar");
+        Link(rwXpBar, "meshRendererXp", bar);
+        Link(rwXpBar, "textMeshXp", Text("Xp", xpBar));
+        Link(playerStatus, "xpBar", xpBar);
+        Link(playerStatus, "effectsContainer", New("EffectsContainer", status));
+        Link(playerStatus, "_textMesh_level", Text("Level", status));
+        Link(display, "_playerStatus", status);
+        GameObject table = New("Table", content);
+        Component resultsTable = Add(table, "ZalteNia.EndGameResultsTable");
+        foreach (string side in new[] { "player", "opponent" })
+        {
+            Link(resultsTable, "_textMesh_" + side + "Name", Text(side + "Name", table));
+            Link(resultsTable, "_" + side + "NameWinSign", Hidden(New(side + "NameWinSign", table)));
+            for (int round = 1; round <= 3; round++)
+            {
+                Link(resultsTable, "_textMesh_" + side + "Round" + round + "Points", Text(side + "Round" + round + "Points", table));
+                Link(resultsTable, "_" + side + "Round" + round + "WinSign", Hidden(New(side + "Round" + round + "WinSign", table)));
+            }
+        }
+        Link(display, "_table", table);
+    }
+    #endregion
+
     #region Adventure
     /// <summary>An adventure map: its stage marks and, per stage, the reward chest with its opened and closed
     /// states (hidden until the map shows them).</summary>
@@ -357,15 +495,87 @@ public static class Prefabs
         }
     }
 
-    /// <summary>The glossary: a collider (a click turns the page) and its pages, one text each.</summary>
+    /// <summary>The glossary: a collider (a click turns the page), the back collider that closes it, and its pages,
+    /// a term each: its title and its description, the UI strings Scenes/Game/Glossary/Descriptions/(term)Title and
+    /// (term) in the current language.</summary>
     private static void GlossaryPanel(GameObject root)
     {
         Add(root, "BoxCollider");
         Add(root, "GlossaryPanel");
-        for (int i = 0; i < 3; i++)
+        Button("BackClickCollider", root);
+        string[] terms = { "Affiliation", "Power", "Abilities" };
+        for (int i = 0; i < terms.Length; i++)
         {
-            Text("Text", New("Page" + i, root));
+            GameObject page = New("Page" + i, root);
+            Link(Add(Text("Title", page), "RWUIMultilanguageText"), "_path", new[] { "Scenes", "Game", "Glossary", "Descriptions", terms[i] + "Title" });
+            Link(Add(Text("Text", page), "RWUIMultilanguageText"), "_path", new[] { "Scenes", "Game", "Glossary", "Descriptions", terms[i] });
         }
+    }
+    #endregion
+
+    #region Settings, questions, one-time messages and the innkeeper
+    /// <summary>The menus of the escape menu (the login scene's pause menu, the settings), the one-time message and
+    /// the innkeeper's messages (one prefab a message type, named after it, in the innkeeper messages bundle).</summary>
+    private static void RegisterSettingsAndMessages()
+    {
+        Put("LoginObjects", "EscMenu_Login", x =>
+        {
+            Add(x, "EscMenu");
+            foreach (string button in new[] { "ResumeButton", "SettingsButton", "LanguageButton", "QuitButton" })
+            {
+                Button(button, x);
+            }
+        });
+        Put("Global_Gameplay_Objects", "SettingsMenu", SettingsMenu);
+        Put("Global_Gameplay_Objects", "OneTimeMessage", x =>
+        {
+            Component message = Add(x, "OneTimeMessage");
+            Link(message, "_textMesh_headline", Text("Headline", x));
+            Link(message, "_textMesh_description", Text("Description", x));
+            Button("BackClickCollider", x);
+        });
+        Type singleton = FindType("InnKeeperMessageSingleton`1");
+        foreach (Type type in singleton == null ? new Type[0] : singleton.Assembly.GetTypes())
+        {
+            if (!type.IsAbstract && type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == singleton)
+            {
+                AssetBundle.Register("Global_InnkeeperMessages", type.Name, Asset(type.Name, x =>
+                {
+                    Add(x, type.FullName);
+                    Text("Text", New("Message", x));
+                }));
+            }
+        }
+    }
+
+    /// <summary>The settings: the sound and music volume sliders (each with its thumb), the frame rate options
+    /// (in game and in the background) and the run-in-background box, the account connection buttons, and the back
+    /// collider that closes it.</summary>
+    private static void SettingsMenu(GameObject root)
+    {
+        Add(root, "SettingsMenu");
+        foreach (string type in new[] { "SFX", "Music" })
+        {
+            GameObject slider = New(type + "VolumeSlider", root, "BoxCollider");
+            slider.transform.localPosition = new Vector3(0f, type == "SFX" ? 1f : -1f, 0f);
+            New("Thumb", slider);
+            // The ends of the track (its width is 1).
+            New("Min", slider).transform.localPosition = new Vector3(-0.5f, 0f, 0f);
+            New("Max", slider).transform.localPosition = new Vector3(0.5f, 0f, 0f);
+            Link(Add(slider, "VolumeSlider"), "_type", type);
+        }
+        foreach (string option in new[] { "InGameFPSPopupList", "BackgroundFPSPopupList" })
+        {
+            New("Label", Button(option, root, option), "UILabel");
+        }
+        GameObject background = Button("RunInBackgroundCheckBox", root, "RunInBackgroundCheckBox");
+        New("Label", background, "UILabel").GetComponent<UILabel>().text = "Run in background";
+        Hidden(New("Check", background));
+        foreach (string button in new[] { "FacebookButton", "GooglePlayButton", "SteamButton", "RegisterButton" })
+        {
+            Button(button, root, "Button3DVisualOnly");
+        }
+        Button("BackClickCollider", root);
     }
     #endregion
 }

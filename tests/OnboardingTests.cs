@@ -45,6 +45,15 @@ public class OnboardingTests
         return TestHost.ActiveScene() == scene && TestHost.Find(scene == "MainMenu" ? "DeckBuilderButton" : "BackToMainMenuButton") != null;
     }
 
+    /// <summary>Clicks the results of a match once they take clicks (2 s after they show): on to the main menu.</summary>
+    private static void LeaveTheResults()
+    {
+        TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 60f, "the results");
+        TestHost.Run(3f);
+        Assert.Equal("", TestHost.Command("click EndGameResultsDisplay(Clone)"));
+        TestHost.RunUntil(() => InScene("MainMenu"), 30f, "the main menu after the match");
+    }
+
     /// <summary>Jobs 8 and 16.</summary>
     [Fact]
     public void NewPlayerPlaysTheTutorialAndTheOnboardingToTheMainMenu()
@@ -73,8 +82,8 @@ public class OnboardingTests
         Step(() => GameManager.MeMB.CurrentTurn == 4 && myTurn(), "drag " + HAND + "1 " + LANES + "StrengthSection");
         Step(() => Helped(TutorialSmallMessage.Type.HeroesCanBeUsedOncePerMatch), "drag UserBoardPlayer1/UserActiveHero/GameCard " + LANES + "StrengthSection");
         Continue(TutorialMessage.Type.EndOfSecondRound);
-        TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 30f, "the main menu after the tutorial");
-        Assert.Equal((long)Constants.UserOnBoardingStatus.FinishedTutorial, ServerStatus());
+        LeaveTheResults();
+        TestHost.RunUntil(() => ServerStatus() == (long)Constants.UserOnBoardingStatus.MainMenu_SeenWelcomeMessage, 5f, "the tutorial done, the first game pointed at");
 
         // The first singleplayer game (given up), then the first chest, then the first deck.
         Step(() => TestHost.Find("OnBoardingMainMenuSmallMessage") != null, "click SinglePlayerButton");
@@ -83,7 +92,7 @@ public class OnboardingTests
         Step(() => TestHost.Find("OnBoardingSPGameMessage") != null, "click OnBoardingMessageContinueButton");
         Step(() => RedrawCardsCarousel.IsOnScreen, "click DoneRedrawingButton");
         Step(() => GameManager.MeMB.BGameHasBegan, "click ForfeitGameButton");
-        TestHost.RunUntil(() => InScene("MainMenu"), 60f, "the main menu after the first game");
+        LeaveTheResults();
         TestHost.RunUntil(() => ServerStatus() == (long)Constants.UserOnBoardingStatus.MainMenu_SeenChestReward, 5f, "the first game done, the chest pointed at");
         Step(() => InScene("MainMenu"), "click ShopButton");
         Step(() => InScene("ShopMenu"), "click OpenOpenChestSceneButton");

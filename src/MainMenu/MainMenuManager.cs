@@ -63,6 +63,7 @@ namespace MainMenu
             EventCampaign.ECManager.ResetStaticVariables();
             FriendlyChallenge.FCManager.ResetStaticVariables();
             ZalteNia.GameManager.ResetStaticVariables();
+            OneTimeMessagesManager.ResetStaticVariables();
             BShouldSaveFaceBookPictureURL = false;
         }
 
