@@ -148,6 +148,7 @@ public static class Scenes
         Hidden(New("Check", remember));
         Button("LogInButton", null, "LogInButton");
         Button("SignUpButton", null, "SignUpButton");
+        Button("ForgotPasswordButton", null, "ForgotPasswordButton");
         New("LoginErrorMessage", null, "TMPro.TextMeshPro", "LoginErrorMessage");
         New("LoginSceneBlackBackground", null, "SpriteRenderer", "LoginSceneBlackBackground");
     }
@@ -165,6 +166,13 @@ public static class Scenes
         {
             GameObject button = Button(type + "Button", null);
             button.transform.position = new Vector3(-9f + 3f * place++, -3f, 0f);
+            if (type == "OpenChest")
+            {
+                // The chests' button: enabled while the player holds a chest, its label counting them.
+                New("Label", button, "UILabel");
+                Add(button, "OpenOpenChestSceneButton");
+                continue;
+            }
             Component sceneButton = (type == "Shop" ? Add(button, "MainMenu.MainMenuOpenShopSceneButton") : null) ?? Add(button, "MainMenu.MainMenuOpenSceneButton");
             Link(sceneButton, "_type", type);
         }
@@ -176,10 +184,10 @@ public static class Scenes
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
         }
-        GameObject packs = Button("OpenShopInPacksModeButton", null, "OpenShopInPacksModeButton");
-        Link(Get(packs, "OpenShopInPacksModeButton"), "_timeLeft", Text("TimeLeft", packs));
         Button("OpenGlossaryButton", null, "OpenGlossaryButton");
-        New("MainMenuQuestsAmountViewer", null, "TMPro.TextMeshPro", "MainMenu.MainMenuQuestsAmountViewer");
+        GameObject questsAmount = New("MainMenuQuestsAmountViewer", null);
+        New("Label", questsAmount, "UILabel");
+        Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
         Message("OnBoardingMainMenuSmallMessage", null, "MainMenu.OnBoardingMainMenuSmallMessage", false);
     }
@@ -244,7 +252,9 @@ public static class Scenes
             Link(filterButton, "_widget_button", filter);
             Link(filterButton, "_filter_name", Text("Name", filter));
         }
-        Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        GameObject salvageAllOpen = Button("SalvageAllOpenButton", null, "SalvageAllOpenButton");
+        Link(Get(salvageAllOpen, "SalvageAllOpenButton"), "_glow", Hidden(New("Glow", salvageAllOpen)));
+        Link(Get(salvageAllOpen, "SalvageAllOpenButton"), "salvageAllRunesAmountText", Text("RunesAmount", salvageAllOpen));
         Button("PlayUnitAudioButton", null, "AudioSource", "DeckBuilder.PlayUnitAudioButton");
         GameObject counter = New("ChosenCardsCounter", null, "DeckBuilder.ChosenCardsCounter");
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_units_counter", Text("Units", counter));
@@ -428,7 +438,7 @@ public static class Scenes
         Link(Get(runes, "BuyRunesButton"), "_type", "runes1");
         Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
         Link(Get(runes, "BuyRunesButton"), "_priceText", Text("Price", runes));
-        Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton");
+        New("Label", Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton"), "UILabel");
         Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
         Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
         foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
@@ -766,7 +776,8 @@ public static class Scenes
         }
         Link(redraw, "_cardHolders", holders);
         Link(redraw, "_buttonsGlows", Hidden(New("ButtonsGlows", content)));
-        Button("PassButton", null, "UIWidget", "ZalteNia.PassButton");
+        // The pass button's mesh shows the progress of a held press in its material.
+        Button("PassButton", null, "UIWidget", "ZalteNia.PassButton").GetComponent<MeshRenderer>().sharedMaterial = new Material();
         Button("DoneRedrawingButton", carousel, "ZalteNia.DoneRedrawingButton");
         Button("ForfeitGameButton", null, "ZalteNia.ForfeitGameButton");
         Redraw(carousel);
