@@ -149,18 +149,7 @@ public static class Prefabs
             Scenes.Message("OnBoardingSPGameSmallMessage", x, "OnBoardingSPGameSmallMessage", false);
         });
         Put("Global_Gameplay_Objects", "OnBoardingDeckBuilder", OnBoardingDeckBuilder);
-        Put("Global_Gameplay_Objects", "InstructionsHand", x =>
-        {
-            Component hand = Add(x, "InstructionsHand");
-            Link(hand, "_animation", Add(x, "Animation"));
-            GameObject pivot = New("RotationPivot", x);
-            Link(hand, "_rotationPivot", pivot.transform);
-            Link(hand, "_textMesh_text", Text("Text", pivot));
-        });
-        foreach (string hand in new[] { "TutorialHand", "OnBoardingMainMenuHand" })
-        {
-            Put("Global_Gameplay_Objects", hand, x => Link(Add(x, hand), "_animation", Add(x, "Animation")));
-        }
+        Put("Global_Gameplay_Objects", "TutorialHand", x => Link(Add(x, "TutorialHand"), "_animation", Add(x, "Animation")));
         RegisterSettingsAndMessages();
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {

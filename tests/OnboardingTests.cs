@@ -94,8 +94,7 @@ public class OnboardingTests
         Step(() => GameManager.MeMB.BGameHasBegan, "click ForfeitGameButton");
         LeaveTheResults();
         TestHost.RunUntil(() => ServerStatus() == (long)Constants.UserOnBoardingStatus.MainMenu_SeenChestReward, 5f, "the first game done, the chest pointed at");
-        Step(() => InScene("MainMenu"), "click ShopButton");
-        Step(() => InScene("ShopMenu"), "click OpenOpenChestSceneButton");
+        Step(() => InScene("MainMenu"), "click OpenChestButton");
         Step(() => InScene("OpenChestMenu") && TestHost.Find("PurchasedChest") != null, "click PurchasedChest");
         Step(() => TestHost.Find("EarnedCardsPanel") != null, "click BackToMainMenuButton");
         Step(() => InScene("MainMenu"), "click DeckBuilderButton");

@@ -11,7 +11,7 @@ namespace MainMenu
         /// <summary>
         /// On the main menu's start. A player of the first onboarding is pointed at the one scene
         /// of the next step, in the order of the onboarding status: after the tutorial the first
-        /// singleplayer game, after it the shop (the first chest), then the deck builder (the
+        /// singleplayer game, after it the chests (opening the first), then the deck builder (the
         /// first deck). A player of this version back from making the first deck goes on to the
         /// crafting tutorial, if holding the runes it needs and not done with it yet.
         /// </summary>
@@ -38,7 +38,7 @@ namespace MainMenu
             }
             else if (UserProfile.OnBoardingStatus < Constants.UserOnBoardingStatus.Shop_OpenedFirstChest)
             {
-                PointAt(MainMenuOpenSceneButton.Type.Shop, OnBoardingMainMenuHand.Target.Shop, Constants.UserOnBoardingStatus.MainMenu_SeenChestReward);
+                PointAt(MainMenuOpenSceneButton.Type.OpenChest, OnBoardingMainMenuHand.Target.ShopOpenChest, Constants.UserOnBoardingStatus.MainMenu_SeenChestReward);
             }
             else
             {
@@ -49,8 +49,8 @@ namespace MainMenu
         }
 
         /// <summary>
-        /// Leaves only the scene button of the step enabled, points the hand at it and records the
-        /// step as seen.
+        /// Leaves only the scene button of the step enabled (none but the chests' own button for the
+        /// chests), points the hand at it and records the step as seen.
         /// </summary>
         private static void PointAt(MainMenuOpenSceneButton.Type button_, OnBoardingMainMenuHand.Target target_, Constants.UserOnBoardingStatus seen_)
         {
