@@ -143,6 +143,13 @@ public static class Prefabs
                 }
             });
         }
+        Put("Global_Gameplay_Objects", "OnBoardingSPGame", x =>
+        {
+            Scenes.Message("OnBoardingSPGameMessage", x, "OnBoardingSPGameMessage", true);
+            Scenes.Message("OnBoardingSPGameSmallMessage", x, "OnBoardingSPGameSmallMessage", false);
+        });
+        Put("Global_Gameplay_Objects", "OnBoardingDeckBuilder", OnBoardingDeckBuilder);
+        Put("Global_Gameplay_Objects", "TutorialHand", x => Link(Add(x, "TutorialHand"), "_animation", Add(x, "Animation")));
         RegisterSettingsAndMessages();
         foreach (string type in new[] { "TypeA", "TypeB", "TypeC", "TypeD", "TypeE" })
         {
@@ -206,7 +213,8 @@ public static class Prefabs
         }
         GameObject content = New("Content", root);
         Link(card, "_content", content);
-        Link(card, "_normalMode", content);
+        // The face shown in the hand is a part of the content: the content itself is switched with the card.
+        Link(card, "_normalMode", New("NormalMode", content));
         GameObject cardName = Text("TextMesh Name", content);
         Add(cardName, "CurvedText");
         Link(card, "textMesh_name", cardName);
@@ -309,6 +317,25 @@ public static class Prefabs
         GameObject delete = Button("DeleteDeckButton", root, "DeckBuilder.DeleteDeckButton");
         Link(deck, "deleteButton", delete);
         Link(Get(delete, "DeckBuilder.DeleteDeckButton"), "_parent", root);
+    }
+    #endregion
+
+    #region Onboarding
+    /// <summary>The deck builder's onboarding parts: its big and small messages, the pointing hand, the
+    /// highlight of the deck's minimum and the partial click blocker with the (hidden) part of each step.</summary>
+    private static void OnBoardingDeckBuilder(GameObject root)
+    {
+        Scenes.Message("OnBoardingDeckBuilderMessage", root, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderMessage", true);
+        Scenes.Message("OnBoardingDeckBuilderSmallMessage", root, "DeckBuilder.OnBoardingDeckBuilderSmallMessage", false);
+        GameObject hand = New("OnBoardingDeckBuilderHand", root);
+        Link(Add(hand, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderHand"), "_animation", Add(hand, "Animation"));
+        Scenes.Highlight("OnBoardingDeckBuilderHighlightBlackRenderer", root, "ZalteNia.DeckBuilder.OnBoardingDeckBuilderHighlightBlackRenderer", "deckMinimumCards");
+        GameObject blocker = New("OnBoardingDeckBuilderPartialClickBlocker", root);
+        Component partial = Add(blocker, "DeckBuilder.OnBoardingDeckBuilderPartialClickBlocker");
+        foreach (string step in new[] { "createDeck", "dragCard", "fillDeck", "backButton" })
+        {
+            Link(partial, "_" + step, Hidden(New(step, blocker)));
+        }
     }
     #endregion
 

@@ -195,7 +195,7 @@ public static class Scenes
         New("Label", questsAmount, "UILabel");
         Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
-        New("OnBoardingMainMenuSmallMessage", null, "TMPro.TextMeshPro", "MainMenu.OnBoardingMainMenuSmallMessage");
+        Message("OnBoardingMainMenuSmallMessage", null, "MainMenu.OnBoardingMainMenuSmallMessage", false);
     }
 
     /// <summary>The social object kept across scenes (made once) with the friends panel (it closes itself until
@@ -795,6 +795,7 @@ public static class Scenes
         New("RoundChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.RoundChangeNotifierDisplay");
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
+        Tutorial();
     }
 
     /// <summary>One player's half of the board (owner Player1 or Player2; side Mine or Opponent for the
@@ -823,6 +824,7 @@ public static class Scenes
             Link(Get(section, "ZalteNia.BattleFieldSection"), "_glowEffect", Hidden(New("Glow", section)));
             Link(Get(battleField, "ZalteNia.UserBattleField"), affiliation == "Intelligence" ? "_intellegenceSection" : "_" + affiliation.ToLowerInvariant() + "Section", section);
         }
+        Affiliations(battleField, owner);
         GameObject hero = Zone(Owned(New("UserActiveHero", board, "BoxCollider", "UIGrid", "ZalteNia.UserActiveHero"), owner));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_glowGameObject", Hidden(New("Glow", hero)));
         Link(Get(hero, "ZalteNia.UserActiveHero"), "_blackCover", Hidden(New("BlackCover", hero)));
@@ -841,6 +843,84 @@ public static class Scenes
         LeagueIcon(board, side);
         return board;
     }
+
+    #region Tutorial
+    /// <summary>
+    /// The tutorial's parts of the board, each hidden until the tutorial shows it: the big message (headline,
+    /// description, continue button), the small message, the tip, the extra pointers at the affiliation icons
+    /// and the black cover that leaves the explained part lit.
+    /// </summary>
+    private static void Tutorial()
+    {
+        Message("TutorialMessage", null, "TutorialMessage", true);
+        Message("TutorialSmallMessage", null, "TutorialSmallMessage", false);
+        GameObject tip = New("TutorialTip", null);
+        GameObject tipMessage = Hidden(New("Message", tip));
+        Link(Add(tip, "TutorialTip"), "_textMesh_text", Text("Text", tipMessage));
+        GameObject indicators = New("TutorialExtraIndicators", null);
+        Link(Add(indicators, "TutorialExtraIndicators"), "_affiliations", New("Affiliations", indicators));
+        Highlight("TutorialHighlightBlackRenderer", null, "TutorialHighlightBlackRenderer", "powerPoints", "cardsAffiliations",
+            "cardAndLaneAffiliation", "roundWins");
+    }
+
+    /// <summary>
+    /// An onboarding highlight (OnBoardingHighlightBlackRendererBase): the black cover that it fades in and out,
+    /// and per state the (hidden) part that it lights.
+    /// </summary>
+    internal static void Highlight(string name, GameObject parent, string typeName, params string[] states)
+    {
+        GameObject highlight = New(name, parent);
+        GameObject black = New("BlackRenderer", highlight, "MeshRenderer");
+        black.GetComponent<MeshRenderer>().sharedMaterial = new Material { color = Color.clear };
+        Component highlighter = Add(highlight, typeName);
+        Link(highlighter, "_blackRenderer", black);
+        foreach (string state in states)
+        {
+            Link(highlighter, "_" + state, Hidden(New(state, highlight)));
+        }
+    }
+
+    /// <summary>
+    /// An onboarding message (OnBoardingMessageBase): its picture (a sprite renderer and the sprites its types
+    /// use), its description and glow, and for a big one its headline and continue button; the message script
+    /// is added last, as it looks its parts up.
+    /// </summary>
+    internal static GameObject Message(string name, GameObject parent, string typeName, bool bBig)
+    {
+        GameObject message = New(name, parent);
+        New("Sprite", message, "SpriteRenderer");
+        Text("Description", message);
+        Hidden(New("Glow", message));
+        if (bBig)
+        {
+            Text("Headline", message);
+            Text("Text", Button("OnBoardingMessageContinueButton", message, "OnBoardingMessageContinueButton"));
+        }
+        Component component = Add(message, typeName);
+        foreach (string sprite in bBig ? new[] { "_sprite1", "_sprite2", "_sprite3" } : new[] { "_sprite1", "_sprite2" })
+        {
+            Link(component, sprite, new Sprite { name = name + sprite });
+        }
+        return message;
+    }
+
+    /// <summary>The affiliation icons of a player's three lanes (UserOnGameBoardAffiliation), each beside its
+    /// lane, with its off and on meshes and the effects it spawns.</summary>
+    private static void Affiliations(GameObject battleField, string owner)
+    {
+        foreach (string affiliation in new[] { "Strength", "Agility", "Intelligence" })
+        {
+            GameObject icon = Owned(New(affiliation + "Affiliation", battleField, "ZalteNia.UserOnGameBoardAffiliation"), owner);
+            Component component = Get(icon, "ZalteNia.UserOnGameBoardAffiliation");
+            Link(component, "_affiliation", affiliation);
+            Link(component, "_mesh_disabled", New("Disabled", icon, "MeshRenderer"));
+            Link(component, "_mesh_enabled", New("Enabled", icon, "MeshRenderer"));
+            Link(component, "effect_container", New("Effects", icon));
+            Link(component, "effect_Object", Hidden(New("IconEffect", icon)));
+            Link(component, "burst_effect_Object", Hidden(New("BurstEffect", icon)));
+        }
+    }
+    #endregion
 
     /// <summary>A side's league icon and rating (the script hides the container outside ranked matches).</summary>
     private static void LeagueIcon(GameObject board, string side)

@@ -842,6 +842,10 @@ namespace ZalteNia
             {
                 return;
             }
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.SetDropZoneHandler(params_);
+            }
 
             IDropZone dropZone_ = DropZone.GetByID(params_.dropZoneID);
             if (RWUtils.IsNull(dropZone_, "2 id " + params_.dropZoneID))
@@ -1179,6 +1183,7 @@ namespace ZalteNia
             if (gameManager_.BCurrentPlayerAlreadyMadeAMove) { return false; }
             if (gameManager_.GetBWaitForPlayerClick()) { return false; }
             if (!InHand && !this.IsHero()) { return false; }
+            if (TutorialManager.InTutorialMode && !TutorialManager.GetCanBeDraggedHandler(this)) { return false; }
             return this.GetCanBePlayed();
         }
 
@@ -1245,6 +1250,10 @@ namespace ZalteNia
             {
                 BGlowShouldBeOn = bGlow_;
                 ShowGlow(bGlow_);
+                if (bGlow_ && TutorialManager.InTutorialMode)
+                {
+                    TutorialManager.ShowTargetArrowIfNeeded(this);
+                }
             }
 
             if (_battleFieldMode != null && CurrentState == State.BattleField)
@@ -1397,6 +1406,10 @@ namespace ZalteNia
         public override void DragStart()
         {
             base.DragStart();
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.OnGameCardDragHandler(this);
+            }
             SetState(State.OnDrag);
             PlayDraggingSound(true);
         }
@@ -1429,6 +1442,10 @@ namespace ZalteNia
                 return;
             }
             if (RWUtils.GetBCurrentTurnEndedByTime()) { return; }
+            if (TutorialManager.InTutorialMode)
+            {
+                TutorialManager.OnGameCardClickHandler(this);
+            }
             ClickMe();
         }
 
