@@ -410,7 +410,8 @@ public class MatchTests
         try
         {
             TestHost.RunUntil(() => P1.GetBoard().MyBattleField.GetCards().Count > 0 && !GameManager.MeMB.BGameHasEnded, 120f, "a card on a lane");
-            IUserBoard board = P1.GetBoard();
+            // The real game's board: while the AI thinks on its thread, the owner's board is the simulation's.
+            IUserBoard board = GameManager.MeMB.Player1Board;
             int lanes = 0;
             foreach (IBattleFieldSection section in board.MyBattleField.Sections.Values)
             {
@@ -420,13 +421,13 @@ public class MatchTests
                 }
             }
             board.RecalculateCardsPowerPoints();
-            Assert.Equal(lanes + board.PowerPointsByAbilities, P1.GetPowerPoints());
+            Assert.Equal(lanes + board.PowerPointsByAbilities, board.GetTotalPowerPoints());
 
-            int before = P1.GetPowerPoints();
-            P1.AddPowerPoints(5);
-            Assert.Equal(before + 5, P1.GetPowerPoints());
-            P1.AddPowerPoints(-10000);
-            Assert.Equal(0, P1.GetPowerPoints());
+            int before = board.GetTotalPowerPoints();
+            board.AddPowerPointsByAbility(5, false);
+            Assert.Equal(before + 5, board.GetTotalPowerPoints());
+            board.AddPowerPointsByAbility(-10000, false);
+            Assert.Equal(0, board.GetTotalPowerPoints());
         }
         finally
         {
