@@ -758,6 +758,8 @@ public static class Scenes
         New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
         New("BoardShake", null, "ZalteNia.BoardShake");
         EnlargedCard();
+        // The curve of a hovered board card's enlarging.
+        Link(Get(New("GameAnimationCurves", null, "GameAnimationCurves"), "GameAnimationCurves"), "EnlargeOnBattleField", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
         GameObject arrow = New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
         GameObject arrowContainer = New("ArrowContainer", arrow);
         Link(Get(arrow, "ZalteNia.ChoosingTargetArrow"), "arrowContainer", arrowContainer);
@@ -841,6 +843,12 @@ public static class Scenes
         Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
         LeagueIcon(board, side);
+        // The development build's console (its Awake turns on its input, label, collider and sprite; off in a release).
+        GameObject console = Owned(New("DrawCardByID", board, "BoxCollider", "UISprite", "UIInput"), owner);
+        Link(Add(console, "ZalteNia.DrawCardByID"), "_label", New("Text", console, "UILabel"));
+        console.GetComponent<Collider>().enabled = false;
+        Array.ForEach(console.GetComponentsInChildren<UIWidget>(), w => w.enabled = false);
+        console.GetComponent<UIInput>().enabled = false;
         return board;
     }
 

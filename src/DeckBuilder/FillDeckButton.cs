@@ -146,9 +146,9 @@ namespace DeckBuilder
 					continue;
 
 				int requiredAmount = ac_.DefaultParams.amount;
-				// For example, owning 3 with 1 chosen and amount 2 gives 2 entries with duplicates
+				// For example, owning 3 with 1 chosen and amount 2 gives 1 entry with duplicates
 				// and 1 without. The value is never negative because of the clamp.
-				int canBeAdded = DeckBuilderCardFuncitons.GetAmountForUser(ac_) - ac_.ChosenCounter;
+				int canBeAdded = Mathf.Min(DeckBuilderCardFuncitons.GetAmountForUser(ac_), requiredAmount) - ac_.ChosenCounter;
 				int amount = Mathf.Clamp(canBeAdded, 0, bAllowDuplicates_ == true ? requiredAmount : 1);
 				for (int i = 0; i < amount; i++)
 				{

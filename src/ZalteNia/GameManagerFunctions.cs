@@ -1121,6 +1121,7 @@ namespace ZalteNia
         {
           TutorialManager.EndRoundHandler ();
         }
+        OpponentPassLabel.FadeOut ();
       }
       
       GameManager.MeMB.SyncBeforeContinueIfNeeded(() =>
