@@ -844,8 +844,8 @@ public static class Scenes
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
         LeagueIcon(board, side);
         // The development build's console (its Awake turns on its input, label, collider and sprite; off in a release).
-        GameObject console = Owned(New("DrawCardByID", board, "BoxCollider", "UISprite", "UIInput"), owner);
-        Link(Add(console, "ZalteNia.DrawCardByID"), "_label", New("Text", console, "UILabel"));
+        GameObject console = Owned(New("DrawCardByID", board, "BoxCollider", "UISprite", "UIInput", "ZalteNia.DrawCardByID"), owner);
+        Link(Get(console, "ZalteNia.DrawCardByID"), "_label", New("Text", console, "UILabel"));
         console.GetComponent<Collider>().enabled = false;
         Array.ForEach(console.GetComponentsInChildren<UIWidget>(), w => w.enabled = false);
         console.GetComponent<UIInput>().enabled = false;
