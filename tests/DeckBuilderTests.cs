@@ -99,7 +99,8 @@ public class DeckBuilderTests
     [Fact]
     public void CreateDeck_ChooseRaceAndHeroFillAndDone_SavesAPlayableDeckOnTheServer()
     {
-        GSServerStandIn.PlayerRecord player = OpenDeckBuilder("maker");
+        // A 4th Footman (as a chest gives): Fill Deck picks it no more often than a deck may hold it.
+        GSServerStandIn.PlayerRecord player = OpenDeckBuilder("maker", p => p.SetInts("cards", p.Ints("cards").Append(25).ToList()));
         int decks = player.List("decks").Count;
         TestHost.Click("CreateDeckButton");
         TestHost.Run(1f);

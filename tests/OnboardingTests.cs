@@ -74,6 +74,8 @@ public class OnboardingTests
         Step(() => Helped(TutorialSmallMessage.Type.PassButton), "hold PassButton 1.5");
         Continue(TutorialMessage.Type.EndOfFirstRound);
         Continue(TutorialMessage.Type.DodgingMeansNoDamageToThePlayer);
+        // The opponent's pass of round 1 is no longer shown in round 2.
+        Assert.Null(TestHost.Find("OpponentPassLabel/Text"));
         Continue(TutorialMessage.Type.AffiliationsExplanation);
         Continue(TutorialMessage.Type.AffiliationShowOnPress);
         Continue(TutorialMessage.Type.NewCardsWillAffectAffiliationStrength);
@@ -104,12 +106,8 @@ public class OnboardingTests
         Step(() => OnBoardingDeckBuilderSmallMessage.IsVisible, "click DeckBuilderCard(Clone)");
         Step(() => TestHost.Find("OnBoardingDeckBuilderMessage") != null, "click OnBoardingMessageContinueButton");
         Step(() => TestHost.Find("OnBoardingDeckBuilderPartialClickBlocker/fillDeck") != null, "click FillDeckButton");
-        // A deck short of cards is refused once (the innkeeper says so), then taken.
+        // Fill Deck fills the deck to its minimum, whatever copies the chest gave: Done takes it.
         Step(() => TestHost.Find("OnBoardingDeckBuilderPartialClickBlocker/backButton") != null, "click DoneCreatingDeckButton");
-        if (DeckBuilderManager.CurrentMode == DeckBuilderManager.Mode.CreateDeck)
-        {
-            Assert.Equal("", TestHost.Command("click DoneCreatingDeckButton"));
-        }
         TestHost.RunUntil(() => ServerStatus() == (long)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck, 5f, "the first deck done");
 
         // The crafting lesson: its free runes, given once, then a card crafted with them.
