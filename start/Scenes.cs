@@ -191,6 +191,7 @@ public static class Scenes
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
         }
         Button("OpenGlossaryButton", null, "OpenGlossaryButton");
+        New("UserGoldAmountViewer", null, "TMPro.TextMeshPro", "UserGoldAmountViewer");
         GameObject questsAmount = New("MainMenuQuestsAmountViewer", null);
         New("Label", questsAmount, "UILabel");
         Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
@@ -273,6 +274,12 @@ public static class Scenes
         }
         New("DeckBuilderGoldAmountDisplay", null, "TMPro.TextMeshPro", "DeckBuilder.DeckBuilderGoldAmountDisplay");
         New("UserRunesAmountDisplay", null, "TMPro.TextMeshPro", "UserRunesAmountDisplay");
+        // The catcher of a click beside a shown delete button (its collider is on while one shows).
+        New("DeleteButtonBackClick", null, "BoxCollider", "DeckBuilder.DeleteButtonBackClick").GetComponent<BoxCollider>().enabled = false;
+        if (Debug.isDebugBuild)
+        {
+            Field("AddRunesInputField", null, "AddRunesInputField");
+        }
         GameObject chooseRace = New("ChooseRaceMenu", null, "DeckBuilder.ChooseRaceMenu");
         foreach (string race in new[] { "Humans", "Nature", "Monsters", "Mercenaries" })
         {
@@ -403,7 +410,7 @@ public static class Scenes
         New("AgainstAIManager", null, "Singleplayer.AgainstAIManager");
         Button("PlayAgainstAISingleplayerButton", null, "Singleplayer.PlayAgainstAISingleplayerButton");
         Button("BuyCampaignActButton", null, "Singleplayer.BuyCampaignActButton");
-        New("SingleplayerChosenDeckPanel", null, "Singleplayer.SingleplayerChosenDeckPanel");
+        ChosenDeckPanel("SingleplayerChosenDeckPanel", "Singleplayer.SingleplayerChosenDeckPanel");
         GameObject stage = New("CampaignChosenStagePanel", null, "Singleplayer.CampaignChosenStagePanel");
         Component stagePanel = Get(stage, "Singleplayer.CampaignChosenStagePanel");
         Link(stagePanel, "_textMesh_title", Text("Title", stage));
@@ -439,7 +446,7 @@ public static class Scenes
         Link(chestDisplay, "_textMesh_priceGold", Text("PriceGold", display));
         Link(chestDisplay, "_textMesh_priceMoney", Text("PriceMoney", display));
         Link(chestDisplay, "_goldSign", New("GoldSign", display));
-        New("AvailableChestPriceDisplay", null, "TMPro.TextMeshPro", "Shop.AvailableChestPriceDisplay");
+        New("UserGoldAmountViewer", null, "TMPro.TextMeshPro", "UserGoldAmountViewer");
         GameObject runes = Button("BuyRunesButton", null, "BuyRunesButton");
         Link(Get(runes, "BuyRunesButton"), "_type", "runes1");
         Link(Get(runes, "BuyRunesButton"), "_amountText", Text("Amount", runes));
@@ -451,6 +458,7 @@ public static class Scenes
         {
             GameObject option = Button("OptionChest_" + chestType, null, "AudioSource", "Shop.OptionChest");
             Link(Get(option, "Shop.OptionChest"), "_type", chestType);
+            Link(Add(Text("AvailableChestPriceDisplay", option), "Shop.AvailableChestPriceDisplay"), "_type", chestType);
             GameObject panel = New("PurchaseMenuPanel_" + chestType, null, "VirtualGoodPurchaseMenuPanel");
             Link(Get(panel, "VirtualGoodPurchaseMenuPanel"), "_type", chestType);
             GameObject buy = Button("BuyWithGoldButton_" + chestType, panel, "BuyVirtualGoodGoldButton");
@@ -561,6 +569,7 @@ public static class Scenes
         GameObject flipper = New("Flipper", searching, "Multiplayer.FlipperController");
         Link(Get(flipper, "Multiplayer.FlipperController"), "_label", New("Label", flipper, "UILabel"));
         Link(Get(searching, "Multiplayer.SearchingForGamePanel"), "flipper", flipper);
+        New("MatchType", ChosenDeckPanel("MultiPlayerChosenDeckPanel", "Multiplayer.MultiPlayerChosenDeckPanel"), "UILabel");
         DecksPanel();
         BackToMainMenu();
     }
@@ -708,6 +717,19 @@ public static class Scenes
     {
         GameObject panel = New("GameDecksPanel", null, "UIPanel", "UIScrollView", "GameDecksPanel");
         New("Grid", panel, "UIGrid");
+    }
+
+    /// <summary>The chosen deck's panel of a pre-match menu: the deck's name and race, the player's level with
+    /// that race and the hero's avatar.</summary>
+    private static GameObject ChosenDeckPanel(string name, string typeName)
+    {
+        GameObject go = New(name, null, typeName);
+        Component panel = Get(go, typeName);
+        Link(panel, "textMesh_name", Text("Name", go));
+        Link(panel, "_textMesh_race", Text("Race", go));
+        Link(panel, "_textMesh_level", Text("Level", go));
+        Link(panel, "_avatarSpriteRenderer", New("Avatar", go, "SpriteRenderer"));
+        return go;
     }
 
     /// <summary>The button of every sub-scene that goes back to the main menu.</summary>
