@@ -70,7 +70,8 @@ public static class Prefabs
         {
             Add(x, "ProfileMenu");
             New("BackClickCollider", x, "BoxCollider");
-            foreach (string label in new[] { "DisplayName", "Status", "Rating", "League", "AllGames", "AllWins", "MinutesPlayed",
+            foreach (string label in new[] { "DisplayName", "Status", "Rating", "League", "AllGames", "AllWins", "MultiplayerGames", "MultiplayerWins",
+                "SingleplayerGames", "SingleplayerWins", "AdventureGames", "AdventureWins", "BattleGames", "MinutesPlayed",
                 "LevelHumans", "LevelNature", "LevelMonsters", "LevelDwarves" })
             {
                 New(label, x, "UILabel");
