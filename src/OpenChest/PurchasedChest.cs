@@ -355,7 +355,7 @@ namespace OpenChest
 
         /// <summary>
         /// Fills the EarnedCardsPanel slots in order with the returned ids, 0.1 s apart. Slots past
-        /// the end of the list get -1 and go through the same params check.
+        /// the end of the list get -1, fail the same params check and are hidden.
         /// </summary>
         IEnumerator OpenChest(List<int> cardsIds_)
         {
@@ -372,6 +372,7 @@ namespace OpenChest
                     // id.
                     int id_ = RWUtils.Get(cardsIds_, counter_, "2", -1);
                     Card.Params params_ = Card.Params.GetCopyByID(id_);
+                    iCard_.gameObject.SetActive(params_ != null);
 
                     if (RWUtils.IsNull(params_, "id " + id_))
                         continue;
