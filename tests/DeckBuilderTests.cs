@@ -429,6 +429,26 @@ public class DeckBuilderTests
         Assert.Equal(350, player.GetLong("runes"));
         Assert.Equal(350, RWPlayer.Me.Runes);
     }
+
+    /// <summary>The equipped back is still the player's at the next log-in.</summary>
+    [Fact]
+    public void CardBacks_Equipped_IsStillEquippedAfterLoggingInAgain()
+    {
+        OpenDeckBuilder("wearer", p => p.List("userCardBacks").Add("Simple"));
+        EnterMode("EnterCardBacksModeButton", DeckBuilderManager.Mode.CardBacks);
+        Assert.True(UICamera.Click(DeckBuilderManager.MBCards.First(x => x.gameObject.activeInHierarchy && x.MyCardBackType == CardBack.Type.Simple).gameObject));
+        TestHost.Run(1f);
+        TestHost.Click("ChooseCardBackAsCurrentButton");
+        TestHost.Run(1f);
+        ZalteNiaSparksManager.GSLogOut();
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 30f, "the Login scene");
+        TestHost.Run(2f);
+        TestHost.Type("EmailInputField", "wearer");
+        TestHost.Type("PasswordInputField", "secret");
+        TestHost.Click("LogInButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "the main menu");
+        Assert.Equal(CardBack.Type.Simple, RWPlayer.Me.currentCardBack);
+    }
     #endregion
 
     #region Job 16: crafting lesson

@@ -23,7 +23,7 @@ namespace GameSparks.Core
         /// <summary>The e-mails the server would have sent (password reset, validation), oldest first.</summary>
         public readonly List<OutgoingMail> Outbox = new List<OutgoingMail>();
 
-        /// <summary>The logs sent before login (SEND_LOG), as received.</summary>
+        /// <summary>The logs sent before login (SEND_LOG) and the errors reported after it (logError), as received.</summary>
         public readonly List<string> ReceivedLogs = new List<string>();
         #endregion
 

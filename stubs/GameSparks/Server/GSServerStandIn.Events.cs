@@ -32,7 +32,7 @@ namespace GameSparks.Core
                 case "setOneSignalPlayerId": p.SetString("oneSignalPlayerId", r.GetString("oneSignalPlayerId")); return ScriptResponse(r, null);
                 case "updateLastAlive": p.SetLong("lastAlive", NowMillis()); return ScriptResponse(r, null);
                 case "logMeOut": p.SetLong("playerStatus", 0); return ScriptResponse(r, Obj("message", "LOGGED_OUT"));
-                case "logError": return ScriptResponse(r, null);
+                case "logError": ReceivedLogs.Add(r.JSON); return ScriptResponse(r, null);
                 case "TEST1": return ScriptResponse(r, Obj("gsData", Copy(r.GetGSData("gsData") == null ? null : r.GetGSData("gsData").BaseData)));
                 case "viewedNewCard": p.List("newCards").Remove((long)(r.GetInt("cardId") ?? -1)); return ScriptResponse(r, null);
                 case "updateOneTimeAchievements": return Ev_UpdateOneTimeAchievement(r, p);
@@ -215,7 +215,8 @@ namespace GameSparks.Core
             if (data_ != null)
             {
                 Dictionary<string, object> stored_ = p.Object("scriptData");
-                foreach (KeyValuePair<string, object> pair_ in data_.BaseData) stored_[pair_.Key] = Copy(pair_.Value);
+                // The equipped card back is the record's currentCardBack, which the log-in and the public data read.
+                foreach (KeyValuePair<string, object> pair_ in data_.BaseData) (pair_.Key == "currentCardBack" ? p.Doc : stored_)[pair_.Key] = Copy(pair_.Value);
             }
             return ScriptResponse(r, Obj("scriptData", Copy(p.Object("scriptData"))));
         }
