@@ -347,6 +347,20 @@ public class MatchTests
         Assert.Equal(xp + "/", TestHost.Find("EndGameResultsDisplay(Clone)/Content/PlayerStatus/XpBar/Xp").GetComponent<TMPro.TextMeshPro>().text.Substring(0, (xp + "/").Length));
         LeaveTheResults();
     }
+
+    /// <summary>Job 38: a quest finished by the reported match (Commander, 19 of 20 units, and a unit played)
+    /// is followed by the next quest of the list, not by itself again.</summary>
+    [Fact]
+    public void QuestFinishedByTheMatchIsFollowedByAnother()
+    {
+        StartFreeGameAgainstAI("commander", false, setUp: x => ((Dictionary<string, object>)x.List("regularQuests")[1])["counter"] = 19L);
+        UntilMyTurn(GameManager.MeMB);
+        GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => ((GameCard)x).IsUnit);
+        Assert.Empty(TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section"));
+        TestHost.Command("click ForfeitGameButton");
+        TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+        Assert.Equal(new[] { "win3", "spells5", "humans10" }, RWPlayer.Me.RegularQuests.ConvertAll(x => x.ShortCode));
+    }
     #endregion
 
     #region Rules

@@ -241,7 +241,6 @@ namespace GameSparks.Core
                 }
                 updated_.Add(Copy(quest_));
             }
-            quests_.RemoveAll(x => (new GSData((Dictionary<string, object>)x).GetLong("status") ?? 0) != 0);
             for (int i = 0; i < finished_; i++)
             {
                 Dictionary<string, object> next_ = NextQuest(p);
@@ -249,6 +248,7 @@ namespace GameSparks.Core
                 quests_.Add(next_);
                 updated_.Add(Copy(next_));
             }
+            quests_.RemoveAll(x => (new GSData((Dictionary<string, object>)x).GetLong("status") ?? 0) != 0);
             return updated_;
         }
 
