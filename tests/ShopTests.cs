@@ -35,11 +35,13 @@ public class ShopTests
     public void Shop_BuyChestWithGold_TakesItsPriceAndGivesTheChest()
     {
         GSServerStandIn.PlayerRecord record = ToShop(500);
+        TMPro.TextMeshPro gold = TestHost.Find("UserGoldAmountViewer").GetComponent<TMPro.TextMeshPro>();
+        Assert.Equal("500", gold.text);
         TestHost.Click("OptionChest_chest2");
         TestHost.Click("ChosenChestPanel");
         TestHost.RunUntil(() => TestHost.Find("BuyWithGoldButton_chest2") != null, 5f, "the chest's purchase panel");
         TestHost.Click("BuyWithGoldButton_chest2");
-        TestHost.RunUntil(() => RWPlayer.Me.Gold == 250, 10f, "the gold to be taken");
+        TestHost.RunUntil(() => gold.text == "250", 10f, "the gold shown to follow the purchase");
         Assert.Equal(250, record.GetLong("gold"));
         Assert.Equal(1, ServerGoods(record, "chest2"));
         Assert.Equal(1, RWPlayer.Me.VirtualGoodsAmounts[VirtualGood.Type.chest2]);
@@ -266,6 +268,8 @@ public class ShopTests
         Assert.Equal(500, RWPlayer.Me.Gold);
         Assert.Equal(runes, RWPlayer.Me.Runes);
         Assert.Equal(500, record.GetLong("gold"));
+        // A release build reports the error to the server, which keeps it.
+        Assert.Contains(GSServerStandIn.Instance.ReceivedLogs, x => x.Contains("Advertisement not ready!"));
     }
     #endregion
 
