@@ -130,6 +130,7 @@ namespace GameSparks.Core
                 }
             }
             _frame++;
+            GSServerStandIn.PollInstance();
             List<Action> due = new List<Action>();
             lock (_lock)
             {

@@ -53,7 +53,7 @@ namespace GameSparks.Core.ServiceCalls
             string[] parts_ = path_.Split('/');
             if (parts_.Length < 2) return null;
             NameValueCollection args_ = HttpUtility.ParseQueryString(query_);
-            return GSServerStandIn.Instance.AnswerCallback(parts_[1], args_);
+            return GSServerStandIn.Instance.Shared(() => GSServerStandIn.Instance.AnswerCallback(parts_[1], args_));
         }
     }
 }

@@ -231,7 +231,7 @@ namespace GameSparks.Core
 
         Dictionary<string, object> TeamMember(PlayerRecord p_)
         {
-            bool bOnline_ = p_.Id == CurrentPlayerId;
+            bool bOnline_ = IsOnline(p_.Id);
             return Obj("id", p_.Id, "displayName", p_.DisplayName, "online", bOnline_,
                 "scriptData", PublicPlayerData(p_));
         }
@@ -240,24 +240,32 @@ namespace GameSparks.Core
         Dictionary<string, object> PublicPlayerData(PlayerRecord p_)
         {
             return Obj("playerId", p_.Id, "displayName", p_.DisplayName, "userName", p_.UserName,
-                "playerStatus", p_.Id == CurrentPlayerId ? p_.GetLong("playerStatus") : 0L,
+                "playerStatus", IsOnline(p_.Id) ? p_.GetLong("playerStatus") : 0L,
                 "rating", p_.Data.GetLong("rating") ?? 1000, "highestRating", p_.Data.GetLong("highestRating") ?? 1000,
                 "playerRaces", Copy(p_.Object("playerRaces")), "currentCardBack", p_.GetString("currentCardBack"),
                 "friendStatus", "normal");
         }
 
-        /// <summary>Only the connected player is online, so friend messages reach nobody; the send itself succeeds.</summary>
+        /// <summary>A friend message reaches each friend named (FriendMessage {fromId, who, message}).</summary>
         GSData SendFriendMessage(GSData request_, PlayerRecord player_)
         {
             List<string> ids_ = request_.GetStringList("friendIds") ?? new List<string>();
             List<object> friends_ = player_.List("friends");
             foreach (string id_ in ids_)
                 if (!friends_.Contains(id_)) return ErrorResponse(request_, "friendIds", "NOT_A_FRIEND");
+            foreach (string id_ in ids_)
+                PushMessage(id_, Obj("@class", ".FriendMessage", "fromId", player_.Id, "who", player_.DisplayName,
+                    "message", request_.GetString("message"), "messageId", NewId()));
             return NewResponse(request_);
         }
 
+        /// <summary>A chat line of the player's "friendsList" team reaches the friends (TeamChatMessage).</summary>
         GSData SendTeamChatMessage(GSData request_, PlayerRecord player_)
         {
+            foreach (object id_ in player_.List("friends"))
+                PushMessage(id_ as string, Obj("@class", ".TeamChatMessage", "ownerId", player_.Id, "who", player_.DisplayName,
+                    "fromId", player_.Id, "teamId", player_.Id + "friendsList", "teamType", "friendsList",
+                    "message", request_.GetString("message"), "messageId", NewId()));
             return NewResponse(request_);
         }
         #endregion

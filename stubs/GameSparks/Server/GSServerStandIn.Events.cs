@@ -84,11 +84,11 @@ namespace GameSparks.Core
                 case "startMatch": return Ev_StartMatch(r, p);
                 case "reportMatchResult": return Ev_ReportMatchResult(r, p);
                 case "stopSearchingForMatch": p.SetString("searchingForMatch", null); return ScriptResponse(r, null);
-                case "leaveMatch": p.SetString("currentMatchId", null); return ScriptResponse(r, null);
+                case "leaveMatch": return Ev_LeaveMatch(r, p);
                 case "startTurn": return Ev_StartTurn(r, p);
                 case "checkMatchStatus": return Ev_CheckMatchStatus(r, p);
                 case "dataTransmission": return Ev_DataTransmission(r, p);
-                case "playerRecievedMove": return ScriptResponse(r, null);
+                case "playerRecievedMove": return Ev_PlayerRecievedMove(r, p);
                 case "getMatchForcedWinner": return ScriptResponse(r, Obj("WINNER", "None"));
 
                 // Other players are never online here: friendly challenges and spectating find nobody.

@@ -1,6 +1,7 @@
 // Stand-in for the game's server: starting matches (against the AI: the match record with the AI deck of
-// the data folder; matchmaking: no other player is ever found), the turn bookkeeping, and the report of a
-// finished match (the client's outcome, turned into XP, gold, rating and progress).
+// the data folder; matchmaking: two online players searching the same match type meet), the turn
+// bookkeeping, the relay of a match's moves between its players, and the report of a finished match (the
+// client's outcome, turned into XP, gold, rating and progress).
 using System;
 using System.Collections.Generic;
 
@@ -17,8 +18,9 @@ namespace GameSparks.Core
         /// <summary>
         /// Against the AI: answers the match record {matchId, matchType, player1 (the player with the deck
         /// last set by SET_LAST_USED_DECK), player2 (the AI with a deck of aiDecks.json for the asked race
-        /// and difficulty)}. Matchmaking types: the search is accepted and, after matchmakingTimeoutSeconds
-        /// of engine time, a MatchNotFoundMessage comes (unless the search was stopped first).
+        /// and difficulty)}. Matchmaking types: the search is accepted; it meets another online player searching
+        /// the same type (StartPlayersMatch), else after matchmakingTimeoutSeconds of engine time a
+        /// MatchNotFoundMessage comes (unless the search was stopped or met first).
         /// </summary>
         GSData Ev_StartMatch(GSData r, PlayerRecord p)
         {
@@ -28,28 +30,31 @@ namespace GameSparks.Core
             {
                 string searchId_ = NewId();
                 p.SetString("searchingForMatch", searchId_);
+                foreach (PlayerRecord other_ in AllPlayers())
+                {
+                    if (other_.Id == p.Id || string.IsNullOrEmpty(other_.GetString("searchingForMatch")) || other_.GetString("lastMatchType") != type_ || !IsOnline(other_.Id)) continue;
+                    StartPlayersMatch(type_, other_, p);
+                    break;
+                }
                 string playerId_ = p.Id;
                 float timeout_ = (float)(ServerConfig.GetDouble("matchmakingTimeoutSeconds") ?? 30);
-                GS.DeliverAfterSeconds(timeout_, () =>
+                GS.DeliverAfterSeconds(timeout_, () => Shared(() =>
                 {
                     PlayerRecord searcher_ = Player(playerId_);
-                    if (searcher_ == null || searcher_.GetString("searchingForMatch") != searchId_ || CurrentPlayerId != playerId_) return;
+                    if (searcher_ == null || searcher_.GetString("searchingForMatch") != searchId_ || CurrentPlayerId != playerId_) return 0;
                     searcher_.SetString("searchingForMatch", null);
                     PushMatchNotFound(type_);
-                });
+                    return 0;
+                }));
                 return ScriptResponse(r, Obj("message", "SEARCHING_FOR_MATCH", "matchShortCode", type_));
             }
 
             string matchId_ = NewId();
-            GSData myDeck_ = DeckById(p, p.GetString("lastUsedDeck"));
-            if (myDeck_ == null && p.List("decks").Count > 0) myDeck_ = new GSData((Dictionary<string, object>)p.List("decks")[0]);
-
             string race_ = r.GetString("race");
             string difficulty_ = r.GetString("difficulty");
             Dictionary<string, object> aiDeck_ = PickAIDeck(race_, difficulty_);
 
-            Dictionary<string, object> me_ = PublicPlayerData(p);
-            me_["deck"] = myDeck_ == null ? Obj("deckId", string.Empty, "cards", new List<object>()) : Copy(myDeck_.BaseData);
+            Dictionary<string, object> me_ = MatchPlayer(p);
             Dictionary<string, object> ai_ = Obj("playerId", "AI_" + matchId_, "userName", "AI", "displayName",
                 aiDeck_.ContainsKey("displayName") ? aiDeck_["displayName"] : "AI", "rating", p.Data.GetLong("rating") ?? 1000,
                 "currentCardBack", "Default", "deck", aiDeck_);
@@ -59,6 +64,87 @@ namespace GameSparks.Core
             p.Doc["currentMatch"] = Copy(match_);
             p.SetString("currentMatchId", matchId_);
             return ScriptResponse(r, match_);
+        }
+
+        /// <summary>A player of a match: the public data and the deck last set by SET_LAST_USED_DECK.</summary>
+        Dictionary<string, object> MatchPlayer(PlayerRecord p)
+        {
+            GSData myDeck_ = DeckById(p, p.GetString("lastUsedDeck"));
+            if (myDeck_ == null && p.List("decks").Count > 0) myDeck_ = new GSData((Dictionary<string, object>)p.List("decks")[0]);
+            Dictionary<string, object> me_ = PublicPlayerData(p);
+            me_["deck"] = myDeck_ == null ? Obj("deckId", string.Empty, "cards", new List<object>()) : Copy(myDeck_.BaseData);
+            return me_;
+        }
+
+        /// <summary>
+        /// Two searching players meet: the match {matchId, matchType, player1 (the one who searched first),
+        /// player2} is kept in both records and shared (players, the reason each left, spectators: the
+        /// {playerId, friendId} watching friendId's side, the turn), and each gets a MatchFoundMessage (matchId,
+        /// participants) and a ChallengeStartedMessage with the match as the challenge's scriptData.
+        /// </summary>
+        void StartPlayersMatch(string type_, PlayerRecord first_, PlayerRecord second_)
+        {
+            string matchId_ = NewId();
+            Dictionary<string, object> match_ = Obj("matchId", matchId_, "matchType", type_, "player1", MatchPlayer(first_),
+                "player2", MatchPlayer(second_), "started", NowMillis());
+            _matches[matchId_] = Obj("matchId", matchId_, "matchType", type_, "players", new List<object> { first_.Id, second_.Id },
+                "left", new Dictionary<string, object>(), "done", new List<object>(), "spectators", new List<object>());
+            List<object> participants_ = new List<object>();
+            foreach (PlayerRecord q in new[] { first_, second_ }) participants_.Add(Obj("id", q.Id, "displayName", q.DisplayName, "online", true));
+            foreach (PlayerRecord q in new[] { first_, second_ })
+            {
+                q.SetString("searchingForMatch", null);
+                q.Doc["currentMatch"] = Copy(match_);
+                q.SetString("currentMatchId", matchId_);
+                PushMessage(q.Id, Obj("@class", ".MatchFoundMessage", "matchId", matchId_, "matchShortCode", type_, "participants", participants_, "messageId", NewId()));
+                PushMessage(q.Id, Obj("@class", ".ChallengeStartedMessage", "messageId", NewId(),
+                    "challenge", Obj("challengeId", matchId_, "shortCode", type_, "scriptData", match_)));
+            }
+        }
+
+        /// <summary>The shared match matchId_ between two players, or null.</summary>
+        GSData SharedMatch(string matchId_)
+        {
+            object match_;
+            return matchId_ != null && _matches.TryGetValue(matchId_, out match_) ? new GSData((Dictionary<string, object>)match_) : null;
+        }
+
+        /// <summary>The other player of a shared match.</summary>
+        static string OpponentIn(GSData match_, string playerId_)
+        {
+            List<string> players_ = match_.GetStringList("players");
+            return players_[0] == playerId_ ? players_[1] : players_[0];
+        }
+
+        /// <summary>Null while the opponent plays on; else why the opponent left ("Disconnected" when offline).</summary>
+        string OpponentLeftReason(GSData match_, string playerId_)
+        {
+            string opponentId_ = OpponentIn(match_, playerId_);
+            return match_.GetGSData("left").GetString(opponentId_) ?? (IsOnline(opponentId_) ? null : "Disconnected");
+        }
+
+        /// <summary>A player is done with a shared match (reported or left); the match goes when both are.</summary>
+        void DoneWithSharedMatch(string matchId_, string playerId_)
+        {
+            GSData match_ = SharedMatch(matchId_);
+            if (match_ == null) return;
+            List<object> done_ = (List<object>)match_.BaseData["done"];
+            if (!done_.Contains(playerId_)) done_.Add(playerId_);
+            if (done_.Count >= 2) _matches.Remove(matchId_);
+        }
+
+        /// <summary>The end-turn time-up of the player's shared match: once the turn that startTurn announced has
+        /// run its time, both players get the EndTurn script message {matchId, round, turn, playerTurn}.</summary>
+        void EndTurnIfTimeUp(PlayerRecord p)
+        {
+            GSData match_ = SharedMatch(p.GetString("currentMatchId"));
+            GSData turn_ = match_ == null ? null : match_.GetGSData("currentTurn");
+            if (turn_ == null || (turn_.GetBoolean("ended") ?? false) || (turn_.GetLong("turnTime") ?? 0) <= 0) return;
+            if (NowMillis() - (turn_.GetLong("started") ?? 0) < (turn_.GetLong("turnTime") ?? 0) * 1000) return;
+            turn_.BaseData["ended"] = true;
+            foreach (string id_ in match_.GetStringList("players"))
+                PushScriptMessage("EndTurn", Obj("matchId", match_.GetString("matchId"), "round", turn_.GetLong("round"), "turn", turn_.GetLong("turn"),
+                    "playerTurn", turn_.GetString("playerTurn")), id_);
         }
 
         /// <summary>A deck of aiDecks.json ("AIDecks" → "decks" → "optionN" → race → difficulty); missing
@@ -90,31 +176,77 @@ namespace GameSparks.Core
         #endregion
 
         #region During a match
+        /// <summary>The turn's start and time; in a shared match kept in the match, once (both players announce it).</summary>
         GSData Ev_StartTurn(GSData r, PlayerRecord p)
         {
-            p.Doc["currentTurn"] = Obj("matchId", r.GetString("matchId"), "round", r.GetLong("round") ?? 0, "turn", r.GetLong("turn") ?? 0,
+            GSData match_ = SharedMatch(r.GetString("matchId"));
+            GSData known_ = match_ == null ? null : match_.GetGSData("currentTurn");
+            if (known_ != null && known_.GetLong("round") == (r.GetLong("round") ?? 0) && known_.GetLong("turn") == (r.GetLong("turn") ?? 0))
+                return ScriptResponse(r, null);
+            (match_ == null ? p.Doc : match_.BaseData)["currentTurn"] = Obj("matchId", r.GetString("matchId"), "round", r.GetLong("round") ?? 0, "turn", r.GetLong("turn") ?? 0,
                 "playerTurn", r.GetString("playerTurn"), "turnTime", r.GetLong("turnTime") ?? 0, "started", NowMillis());
             return ScriptResponse(r, null);
         }
 
-        /// <summary>The time left of the turn that startTurn announced; -1 when no turn timer runs.</summary>
+        /// <summary>The time left of the turn that startTurn announced (in a shared match: "TIME_UP" once it is
+        /// over, and "OPPONENT_LEFT_REASON_..." once the opponent left or went offline); -1 when no turn timer runs.</summary>
         GSData Ev_CheckMatchStatus(GSData r, PlayerRecord p)
         {
-            GSData turn_ = p.Data.GetGSData("currentTurn");
+            GSData match_ = SharedMatch(r.GetString("matchId"));
+            string left_ = match_ == null ? null : OpponentLeftReason(match_, p.Id);
+            if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
+            GSData turn_ = match_ != null ? match_.GetGSData("currentTurn") : p.Data.GetGSData("currentTurn");
             if (turn_ == null || turn_.GetString("matchId") != r.GetString("matchId") || (turn_.GetLong("turnTime") ?? 0) <= 0)
                 return ScriptResponse(r, Obj("turnTimeLeft", -1, "round", r.GetLong("round") ?? 0, "turn", r.GetLong("turn") ?? 0));
-            double left_ = (turn_.GetLong("turnTime") ?? 0) - (NowMillis() - (turn_.GetLong("started") ?? 0)) / 1000.0;
-            return ScriptResponse(r, Obj("turnTimeLeft", Math.Max(0, left_), "round", turn_.GetLong("round") ?? 0,
-                "turn", turn_.GetLong("turn") ?? 0, "playerTurn", turn_.GetString("playerTurn")));
+            double timeLeft_ = (turn_.GetLong("turnTime") ?? 0) - (NowMillis() - (turn_.GetLong("started") ?? 0)) / 1000.0;
+            return ScriptResponse(r, Obj("turnTimeLeft", Math.Max(0, timeLeft_), "round", turn_.GetLong("round") ?? 0,
+                "turn", turn_.GetLong("turn") ?? 0, "playerTurn", turn_.GetString("playerTurn"), "message", match_ != null && timeLeft_ <= 0 ? "TIME_UP" : string.Empty));
         }
 
-        /// <summary>Moves of a single-player game need no relay; in a match with another player the opponent
-        /// is never connected here, so the answer says the opponent left.</summary>
+        /// <summary>
+        /// Moves of a single-player game need no relay. In a shared match the move goes back to its player
+        /// (sender "Me") and to the opponent ("Opponent") as a "dataTransmission" script message {d, matchId,
+        /// sender, lastMove: the durable move's id}, and to the spectators ("Spectate", sender as seen by the
+        /// friend they watch); once the opponent left, the answer says so.
+        /// </summary>
         GSData Ev_DataTransmission(GSData r, PlayerRecord p)
         {
             if ((r.GetLong("bSingleplayerGame") ?? 0) != 0 || string.IsNullOrEmpty(r.GetString("targetPlayerId")))
                 return ScriptResponse(r, Obj("messageId", r.GetLong("messageId") ?? -1));
-            return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_Disconnected"));
+            GSData match_ = SharedMatch(r.GetString("matchId"));
+            string left_ = match_ == null ? "Disconnected" : OpponentLeftReason(match_, p.Id);
+            if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
+            long moveId_ = r.GetLong("messageId") ?? -1;
+            Func<bool, Dictionary<string, object>> move_ = bMine_ =>
+            {
+                Dictionary<string, object> data_ = Obj("d", r.GetString("messageData"), "matchId", match_.GetString("matchId"), "sender", bMine_ ? "Me" : "Opponent");
+                if (moveId_ >= 0) data_["lastMove"] = moveId_;
+                return data_;
+            };
+            PushScriptMessage("dataTransmission", move_(true), p.Id);
+            PushScriptMessage("dataTransmission", move_(false), OpponentIn(match_, p.Id));
+            foreach (GSData spectator_ in match_.GetGSDataList("spectators"))
+                PushScriptMessage("Spectate", move_(spectator_.GetString("friendId") == p.Id), spectator_.GetString("playerId"));
+            return ScriptResponse(r, Obj("messageId", moveId_));
+        }
+
+        /// <summary>A player got a move of the other player: the mover hears of it (opponentReceivedMove).</summary>
+        GSData Ev_PlayerRecievedMove(GSData r, PlayerRecord p)
+        {
+            string moverId_ = r.GetString("opponentId");
+            if (moverId_ != p.Id && SharedMatch(r.GetString("matchId")) != null)
+                PushScriptMessage("PlayerReceivedMove", Obj("opponentReceivedMove", r.GetLong("moveNumber"), "matchId", r.GetString("matchId")), moverId_);
+            return ScriptResponse(r, null);
+        }
+
+        /// <summary>The player leaves the current match; in a shared match the opponent learns why (checkMatchStatus).</summary>
+        GSData Ev_LeaveMatch(GSData r, PlayerRecord p)
+        {
+            GSData match_ = SharedMatch(p.GetString("currentMatchId"));
+            if (match_ != null) match_.GetGSData("left").BaseData[p.Id] = r.GetString("reason") ?? "None";
+            DoneWithSharedMatch(p.GetString("currentMatchId"), p.Id);
+            p.SetString("currentMatchId", null);
+            return ScriptResponse(r, null);
         }
         #endregion
 
@@ -134,10 +266,12 @@ namespace GameSparks.Core
             string type_ = match_ != null ? match_.GetString("matchType") : (p.GetString("lastMatchType") ?? "Single");
 
             string result_ = MatchResult(report_, match_, p);
+            // In a match between two players the reporting player may be player2.
+            bool bPlayer2_ = match_ != null && match_.GetGSData("player2") != null && match_.GetGSData("player2").GetString("playerId") == p.Id;
             int raceCode_ = 1;
             if (match_ != null)
             {
-                GSData me_ = match_.GetGSData("player1");
+                GSData me_ = match_.GetGSData(bPlayer2_ ? "player2" : "player1");
                 GSData deck_ = me_ == null ? null : me_.GetGSData("deck");
                 raceCode_ = deck_ == null ? 1 : (deck_.GetInt("raceCode") ?? 1);
             }
@@ -195,9 +329,10 @@ namespace GameSparks.Core
             List<object> updatedQuests_ = UpdateQuests(p, report_, type_, raceName_, result_);
 
             p.List("matchHistory").Add(Obj("matchId", matchId_, "matchType", type_, "result", result_, "race", raceName_,
-                "opponent", match_ == null || match_.GetGSData("player2") == null ? string.Empty : match_.GetGSData("player2").GetString("displayName"),
+                "opponent", match_ == null || match_.GetGSData(bPlayer2_ ? "player1" : "player2") == null ? string.Empty : match_.GetGSData(bPlayer2_ ? "player1" : "player2").GetString("displayName"),
                 "ratingChange", ratingChange_, "date", NowMillis()));
             p.Doc.Remove("currentMatch");
+            DoneWithSharedMatch(matchId_, p.Id);
             p.SetString("currentMatchId", null);
             UpdateJourney(p);
 

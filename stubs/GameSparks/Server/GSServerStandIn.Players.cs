@@ -1,10 +1,13 @@
 // Stand-in for the game's server: the accounts and the players' records, kept in memory and in
-// players.json under SaveFolder (when set). Passwords are kept as SHA-256 hashes.
+// players.json under SaveFolder (when set), which the programs started on one folder share: each request
+// reads it fresh and writes it back under a lock. Passwords are kept as SHA-256 hashes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
+using GameSparks.Api.Messages;
 
 namespace GameSparks.Core
 {
@@ -69,6 +72,9 @@ namespace GameSparks.Core
 
         #region Variables
         Dictionary<string, object> _players = new Dictionary<string, object>();
+        /// <summary>The matches between two players (matchId → the match), shared in players.json.</summary>
+        Dictionary<string, object> _matches = new Dictionary<string, object>();
+        int _sharedDepth;
         #endregion
 
         #region Players
@@ -158,13 +164,59 @@ namespace GameSparks.Core
 
         void LoadPlayers()
         {
-            _players = new Dictionary<string, object>();
             string file_ = PlayersFile;
-            if (file_ == null || !File.Exists(file_)) return;
+            if (file_ == null) return;
+            _players = new Dictionary<string, object>();
+            _matches = new Dictionary<string, object>();
+            if (!File.Exists(file_)) return;
             Dictionary<string, object> root_ = GSJson.From(File.ReadAllText(file_)) as Dictionary<string, object>;
             object players_;
             if (root_ != null && root_.TryGetValue("players", out players_) && players_ is Dictionary<string, object>)
                 _players = (Dictionary<string, object>)players_;
+            if (root_ != null && root_.TryGetValue("matches", out players_) && players_ is Dictionary<string, object>)
+                _matches = (Dictionary<string, object>)players_;
+        }
+
+        /// <summary>
+        /// Runs handle_ on the records as the other programs on SaveFolder left them: under a lock on
+        /// players.json (a lock file that one program at a time holds open), it reads the file, runs handle_,
+        /// takes the messages waiting for the connected player and writes the file back; the messages are then
+        /// delivered (on the next frame). Memory only (no SaveFolder): the records stay in memory.
+        /// </summary>
+        internal T Shared<T>(Func<T> handle_)
+        {
+            if (_sharedDepth > 0) return handle_();
+            FileStream lock_ = null;
+            List<object> mine_;
+            T result_;
+            try
+            {
+                _sharedDepth++;
+                for (int i = 0; PlayersFile != null && lock_ == null; i++)
+                {
+                    try
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(PlayersFile));
+                        lock_ = new FileStream(PlayersFile + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                    }
+                    catch (IOException) when (i < 5000) { Thread.Sleep(2); }
+                }
+                LoadPlayers();
+                result_ = handle_();
+                mine_ = TakeInbox();
+                SavePlayers();
+            }
+            finally
+            {
+                _sharedDepth--;
+                if (lock_ != null) lock_.Dispose();
+            }
+            foreach (object message_ in mine_)
+            {
+                GSData data_ = new GSData((Dictionary<string, object>)message_);
+                GS.Deliver(() => GSMessage.Dispatch(data_));
+            }
+            return result_;
         }
 
         void SavePlayers()
@@ -176,6 +228,7 @@ namespace GameSparks.Core
                 Directory.CreateDirectory(Path.GetDirectoryName(file_));
                 Dictionary<string, object> root_ = new Dictionary<string, object>();
                 root_["players"] = _players;
+                root_["matches"] = _matches;
                 File.WriteAllText(file_, GSJson.To(root_));
             }
             catch (IOException e)

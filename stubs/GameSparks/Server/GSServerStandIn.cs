@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using GameSparks.Api.Messages;
 
 namespace GameSparks.Core
 {
@@ -81,6 +80,7 @@ namespace GameSparks.Core
         {
             LoadData();
             LoadPlayers();
+            HookExit();
         }
 
         /// <summary>Drops the server (session, data and players in memory); the next request makes it anew
@@ -95,12 +95,15 @@ namespace GameSparks.Core
         /// <summary>Ends the session of the connection (the player is no longer authenticated).</summary>
         public void EndSession()
         {
+            GoOffline();
             CurrentPlayerId = null;
         }
 
         void StartSession(string playerId_)
         {
             CurrentPlayerId = playerId_;
+            Player(playerId_).SetLong("lastSeen", NowMillis());
+            Player(playerId_).List("inbox").Clear();
             GS.RaiseAuthenticated(playerId_);
         }
         #endregion
@@ -110,6 +113,11 @@ namespace GameSparks.Core
         public GSData Handle(GSData request_)
         {
             string kind_ = request_.GetString("@class") ?? string.Empty;
+            return Shared(() => HandleShared(kind_, request_));
+        }
+
+        GSData HandleShared(string kind_, GSData request_)
+        {
             GSData response_;
             try
             {
@@ -130,7 +138,6 @@ namespace GameSparks.Core
                             break;
                         }
                         response_ = HandleAuthenticated(kind_, request_, Player(CurrentPlayerId));
-                        SavePlayers();
                         break;
                 }
             }
@@ -194,31 +201,6 @@ namespace GameSparks.Core
             GSData response_ = NewResponse(request_);
             response_.BaseData["scriptData"] = scriptData_ ?? new Dictionary<string, object>();
             return response_;
-        }
-        #endregion
-
-        #region Messages
-        /// <summary>
-        /// Pushes a message (its JSON with "@class") to the player on this connection, delivered like a
-        /// reply (on the next frame when a frame loop runs). Messages for other players are dropped: only
-        /// one player is connected to this in-process server.
-        /// </summary>
-        public void PushMessage(string playerId_, Dictionary<string, object> message_)
-        {
-            if (playerId_ != null && playerId_ != CurrentPlayerId) return;
-            GSData data_ = new GSData(GSJson.From(GSJson.To(message_)) as IDictionary<string, object>);
-            GS.Deliver(() => GSMessage.Dispatch(data_));
-        }
-
-        /// <summary>A ScriptMessage with extCode_ and data_ for the connected player.</summary>
-        void PushScriptMessage(string extCode_, Dictionary<string, object> data_)
-        {
-            Dictionary<string, object> message_ = new Dictionary<string, object>();
-            message_["@class"] = ".ScriptMessage";
-            message_["extCode"] = extCode_;
-            message_["messageId"] = NewId();
-            message_["data"] = data_ ?? new Dictionary<string, object>();
-            PushMessage(CurrentPlayerId, message_);
         }
         #endregion
 
