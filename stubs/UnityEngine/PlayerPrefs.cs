@@ -158,7 +158,8 @@ namespace UnityEngine
         private static void Write(Store store)
         {
             string path = FilePath();
-            string temp = path + ".tmp";
+            // Programs started on one folder each write through their own temporary file.
+            string temp = path + "." + Environment.ProcessId + ".tmp";
             File.WriteAllText(temp, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
             File.Move(temp, path, true);
         }

@@ -48,14 +48,17 @@ namespace GameSparks.Core
             });
         }
 
-        /// <summary>The connected player goes offline (log-out, the program's end).</summary>
+        /// <summary>The connected player goes offline (log-out, the program's end); the friends hear it as the
+        /// player's status 0 (Offline) on the team chat, as the client sends its status ("updateStatus:N").</summary>
         void GoOffline()
         {
             if (CurrentPlayerId == null) return;
             Shared(() =>
             {
                 PlayerRecord me_ = Player(CurrentPlayerId);
-                if (me_ != null) me_.SetLong("lastSeen", 0);
+                if (me_ == null) return 0;
+                me_.SetLong("lastSeen", 0);
+                SendTeamChatMessage(new GSData(Obj("message", "updateStatus:0")), me_);
                 return 0;
             });
         }
