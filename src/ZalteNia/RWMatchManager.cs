@@ -1282,7 +1282,7 @@ namespace ZalteNia
             // message.
             if (RWPlayer.Me.playerStatus == Constants.PLAYERSTATUS.SearchingForAGame || RWPlayer.Me.playerStatus == Constants.PLAYERSTATUS.BattleReady)
             {
-                if (RWDebug.IsDebug) { RWDebug.LogWarning("GetChallengeStartedMessage Old Match: " + GameManager.serverMatchData.MatchId); }
+                if (RWDebug.IsDebug) { RWDebug.LogWarning("GetChallengeStartedMessage Old Match: " + GameManager.serverMatchData?.MatchId); }
 
                 if (SceneInfo.InFriendlyChallenge)
                 {

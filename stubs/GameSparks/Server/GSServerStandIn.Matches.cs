@@ -30,13 +30,20 @@ namespace GameSparks.Core
             {
                 string searchId_ = NewId();
                 p.SetString("searchingForMatch", searchId_);
-                foreach (PlayerRecord other_ in AllPlayers())
-                {
-                    if (other_.Id == p.Id || string.IsNullOrEmpty(other_.GetString("searchingForMatch")) || other_.GetString("lastMatchType") != type_ || !IsOnline(other_.Id)) continue;
-                    StartPlayersMatch(type_, other_, p);
-                    break;
-                }
                 string playerId_ = p.Id;
+                // The search meets after its answer (on the next frame), as a server's matchmaking does.
+                GS.Deliver(() => Shared(() =>
+                {
+                    PlayerRecord searcher_ = Player(playerId_);
+                    if (searcher_ == null || searcher_.GetString("searchingForMatch") != searchId_) return 0;
+                    foreach (PlayerRecord other_ in AllPlayers())
+                    {
+                        if (other_.Id == playerId_ || string.IsNullOrEmpty(other_.GetString("searchingForMatch")) || other_.GetString("lastMatchType") != type_ || !IsOnline(other_.Id)) continue;
+                        StartPlayersMatch(type_, other_, searcher_);
+                        break;
+                    }
+                    return 0;
+                }));
                 float timeout_ = (float)(ServerConfig.GetDouble("matchmakingTimeoutSeconds") ?? 30);
                 GS.DeliverAfterSeconds(timeout_, () => Shared(() =>
                 {
