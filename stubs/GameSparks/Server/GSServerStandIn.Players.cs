@@ -183,7 +183,7 @@ namespace GameSparks.Core
         /// takes the messages waiting for the connected player and writes the file back; the messages are then
         /// delivered (on the next frame). Memory only (no SaveFolder): the records stay in memory.
         /// </summary>
-        internal T Shared<T>(Func<T> handle_)
+        public T Shared<T>(Func<T> handle_)
         {
             if (_sharedDepth > 0) return handle_();
             FileStream lock_ = null;
