@@ -163,4 +163,32 @@ public class TwoProgramsTests
             });
         }
     }
+
+    /// <summary>Job 26: with both programs running, each friend list shows the other online; chat lines arrive
+    /// both ways; once bob's program quits, alice's list shows him offline.</summary>
+    [Fact]
+    public void FriendsChatAndSeeEachOtherOnlineUntilOneQuits()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            string aliceRow = "Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id;
+            string bobRow = "Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob").Id;
+            bob.Send("click FriendListMenuButton");
+            bob.WaitFor("alice - In The MainMenu");
+            bob.Send("click " + aliceRow);
+            TestHost.Click("FriendListMenuButton");
+            RunRealTime(2f);
+            Assert.Contains("bob - In The MainMenu", TestHost.Command("look"));
+            TestHost.Click(bobRow);
+            TestHost.Type("ChatInput", "hi bob");
+            TestHost.Command("submit ChatInput");
+            bob.WaitFor("alice: hi bob");
+            bob.Send("type ChatInput hi alice");
+            bob.Send("submit ChatInput");
+            for (float t = 0f; t < 20f && !TestHost.Command("look").Contains("bob: hi alice"); t += 1f) RunRealTime(1f);
+            Assert.Contains("bob: hi alice", TestHost.Command("look"));
+        }
+        RunRealTime(2f);
+        Assert.Contains("bob - Offline", TestHost.Command("look"));
+    }
 }
