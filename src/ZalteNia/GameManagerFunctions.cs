@@ -1781,6 +1781,7 @@ namespace ZalteNia
         GameManager realGame_ = GameManager.GetRealGameInstance();
         if (!GamePlaySettingsManager.BDontShowNotifications)
           realGame_.StartCoroutine(realGame_.InitiateNotificationsForNewTurn(null, null));
+        realGame_.BTimeUpCalledForCurrentTurn = false;
         realGame_.InitiateTimerForNewTurn();
       }
     }

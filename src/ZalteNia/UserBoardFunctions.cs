@@ -345,7 +345,7 @@ namespace ZalteNia
                 IGameCard card = OwnerTools.GetHand(this_.Player).Cards[0];
                 if (card.IsValid("261", LogType.Error))
                 {
-                    card.PlayCardOnBothSides();
+                    card.PlayCardOnBothSides(bForceEvenIfTimeUp_: true);
                     GameManager.MB.StartCoroutine(this_.PlayingAutomaticallyRealMultiplayer());
                 }
                 else
@@ -357,7 +357,7 @@ namespace ZalteNia
                  && OwnerTools.GetActiveHero(this_.Player).HeroCard.IsValid("268", LogType.Error))
             {
                 IGameCard card = OwnerTools.GetActiveHero(this_.Player).HeroCard;
-                card.PlayCardOnBothSides();
+                card.PlayCardOnBothSides(bForceEvenIfTimeUp_: true);
                 GameManager.MB.StartCoroutine(this_.PlayingAutomaticallyRealMultiplayer());
 
             }
