@@ -40,17 +40,22 @@ public class TwoProgramsTests
             _process.StandardInput.Flush();
         }
 
-        /// <summary>Sends look each second (while this program runs its frames in real time) until text shows.</summary>
+        /// <summary>One look, while this program runs a second of its frames in real time; returns what it printed.</summary>
+        public string Look()
+        {
+            int mark;
+            lock (_output) { mark = _output.Length; }
+            Send("look");
+            RunRealTime(1f);
+            lock (_output) { return _output.ToString(mark, _output.Length - mark); }
+        }
+
+        /// <summary>Looks each second until text shows.</summary>
         public string WaitFor(string text, float maxSeconds = 60f)
         {
             for (float t = 0f; t < maxSeconds; t += 1f)
             {
-                int mark;
-                lock (_output) { mark = _output.Length; }
-                Send("look");
-                RunRealTime(1f);
-                string said;
-                lock (_output) { said = _output.ToString(mark, _output.Length - mark); }
+                string said = Look();
                 if (said.Contains(text)) return said;
             }
             Assert.Fail("the second program never showed " + text);
@@ -128,18 +133,23 @@ public class TwoProgramsTests
             TestHost.Command("click DoneRedrawingButton");
 
             // Whoever starts plays a card; the other sees it, then plays one too.
-            GameManager gm = GameManager.MeMB;
             string me = RWUtils.Me.ToString(), other = RWUtils.Opponent.ToString();
             for (int move = 0; move < 2; move++)
             {
-                for (float t = 0f; t < 60f && !PassButton.GetBPassButtonCanBeClickedByHuman() && gm.CurrentPlayerTurn != RWUtils.Opponent; t += 0.5f) RunRealTime(0.5f);
-                if (gm.CurrentPlayerTurn == RWUtils.Me)
+                // Bob's turn: the cards of his hand glow (his hand comes before his deck in his look).
+                bool bBobsTurn = false;
+                for (float t = 0f; t < 60f && !bBobsTurn && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 1f)
+                {
+                    string said = bob.Look();
+                    int board = said.IndexOf("  UserBoard" + other + "\n");
+                    bBobsTurn = board >= 0 && said.Substring(board, said.IndexOf("UserDeck", board) - board).Contains("          Glow");
+                }
+                if (!bBobsTurn)
                 {
                     TestHost.Command("drag UserBoard" + me + "/UserHand/UserHandGrid/GameCard#1 UserBoard" + me + "/UserBattleField/" + ((GameCard)RWUtils.Me.GetBoard().MyHand.Cards[0]).MyAffiliation + "Section");
                 }
                 else
                 {
-                    bob.WaitFor("          Glow");
                     foreach (string lane in new[] { "Strength", "Agility", "Intelligence" }) bob.Send("drag UserBoard" + other + "/UserHand/UserHandGrid/GameCard#1 UserBoard" + other + "/UserBattleField/" + lane + "Section");
                 }
                 RunRealTime(6f);
