@@ -1782,6 +1782,7 @@ namespace ZalteNia
         GameManager realGame_ = GameManager.GetRealGameInstance();
         if (!GamePlaySettingsManager.BDontShowNotifications)
           realGame_.StartCoroutine(realGame_.InitiateNotificationsForNewTurn(null, null));
+        realGame_.BTimeUpCalledForCurrentTurn = false;
         realGame_.InitiateTimerForNewTurn();
       }
     }
