@@ -194,9 +194,11 @@ public class GameDeck : DeckBuilderDeck
 			Multiplayer.FindMatchButton.SetEnabled ();
 		} else if (SceneInfo.InSingleplayer == true) {
 			Singleplayer.SingleplayerChosenDeckPanel.Initiate (Deck.Current);
-			// In campaign mode the play-against-AI button is left as it is.
+			// In campaign mode the stage decides too (reached, its act owned).
 			if (Singleplayer.SingleplayerManager.CurrentMode != Singleplayer.SingleplayerManager.Mode.Campaign) {
 				Singleplayer.PlayAgainstAISingleplayerButton.SetEnabled (true);
+			} else {
+				Singleplayer.CampaignManager.SetCorrectPlayAgainstAIButtonState ();
 			}
 		} else if (SceneInfo.InAdventure == true) {
 			Adventure.AdventureInfoPanel.Initiate (Deck.Current);

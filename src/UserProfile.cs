@@ -477,6 +477,9 @@ public static class UserProfile
 
         Card.AddOnCardsFetchedFromServer(() =>
         {
+            EventCampaign.ECManager.CreateCards();
+            Singleplayer.CampaignManager.CreateCards();
+            TutorialManager.CreateInnkeeperHero();
             StorageManager.BUnloadAllResourcesNextCallOfFreeResourcesFunction = true;
 
             string nextSceneToLoad = string.Empty;

@@ -29,6 +29,7 @@ public static class Prefabs
             Link(storage, "prefab_matchHistoryInfluencePresentorCard", influenceCard);
         });
         AssetBundle.Register("Gameplay_Objects", "EndGameResultsDisplay", Asset("EndGameResultsDisplay", EndGameResultsDisplay));
+        AssetBundle.Register("Gameplay_Objects", "PurchaseGoldMenu", Asset("PurchaseGoldMenu", PurchaseGoldMenu));
         Put("Global_Gameplay_Objects", "RedrawWarningNotificationMessage", x =>
         {
             Text("Text", x);
@@ -56,6 +57,7 @@ public static class Prefabs
             });
         }
         Put("Global_Gameplay_Objects", "DailyRewardMenu", DailyRewardMenu);
+        Put("Global_Gameplay_Objects", "EndSeasonRewardsMenuPanel", EndSeasonRewardsMenuPanel);
         Put("Global_Gameplay_Objects", "AreYouSureYouWantToDeleteDeckQuestion", x =>
         {
             Link(Add(x, "DeckBuilder.AreYouSureYouWantToDeleteDeckQuestion"), "_textMesh_question", Text("Question", x));
@@ -301,6 +303,24 @@ public static class Prefabs
         GameObject timer = New("DailyRewardTimer", root, "MainMenu.DailyRewardTimer");
         Link(Get(timer, "MainMenu.DailyRewardTimer"), "_tmPro", Text("Text", timer));
         Button("DailyRewardFlipPageButton", root, "MainMenu.DailyRewardFlipPageButton");
+    }
+
+    /// <summary>The season-end rewards: the league's title, three chests (each with its reward icon, hidden until it
+    /// opens, its spotlight, its amount and its drop and open animation) and the Collect button.</summary>
+    private static void EndSeasonRewardsMenuPanel(GameObject root)
+    {
+        New("League", root, "UILabel");
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject chest = Button("EndSeasonRewardChest" + i, root, "MainMenu.EndSeasonRewardsRewardButton");
+            Component button = Get(chest, "MainMenu.EndSeasonRewardsRewardButton");
+            Link(button, "_rewardIcon", Hidden(New("RewardIcon", chest, "SpriteRenderer")));
+            Link(button, "_spotlight", New("Spotlight", chest));
+            Link(button, "_amount", Text("Amount", chest));
+            Link(button, "animReward", Add(chest, "UnityEngine.Animation"));
+        }
+        Button("EndSeasonRewardsCollectButton", root, "MainMenu.EndSeasonRewardsCollectButton");
+        Add(root, "MainMenu.EndSeasonRewardsMenuPanel");
     }
 
     /// <summary>A deck tile (deck builder or pre-match menu): its name, race and avatar, the containers of its
@@ -606,6 +626,27 @@ public static class Prefabs
         {
             AssetBundle.Register("GlobalPrefabs", offer.ToString(), packs);
         }
+    }
+
+    /// <summary>The gold menu (the shop's, and the one that opens where the gold is too little): a buy button per
+    /// gold pack and a button per way to pay.</summary>
+    internal static void PurchaseGoldMenu(GameObject root)
+    {
+        foreach (string pack in new[] { "gold1", "gold2", "gold3" })
+        {
+            GameObject buy = Button("BuyGoldPackButton_" + pack, root, "BuyGoldPackButton");
+            Link(Get(buy, "BuyGoldPackButton"), "_type", pack);
+            Link(Get(buy, "BuyGoldPackButton"), "_priceText", Text("Price", buy));
+            Link(Get(buy, "BuyGoldPackButton"), "_amountText", Text("Amount", buy));
+            Link(Get(buy, "BuyGoldPackButton"), "_discount", Hidden(New("Discount", buy)));
+        }
+        Type buyType = FindType("Constants+VirtualGoodBuyType");
+        foreach (string option in buyType == null ? new string[0] : Enum.GetNames(buyType))
+        {
+            GameObject payOption = Button("PayOptionButton_" + option, root, "Shop.PayOptionButton");
+            Link(Get(payOption, "Shop.PayOptionButton"), "_type", option);
+        }
+        Closable(root, "PurchaseGoldMenu");
     }
 
     /// <summary>The named panel script on root and the BackClickCollider that closes the panel; returns the script.</summary>

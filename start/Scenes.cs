@@ -463,21 +463,7 @@ public static class Scenes
             Link(buyButton, "_discountPrice", Text("DiscountPrice", discount));
             Link(buyButton, "_discountPercentage", Text("DiscountPercentage", discount));
         }
-        GameObject goldMenu = New("PurchaseGoldMenu", null, "PurchaseGoldMenu");
-        foreach (string pack in new[] { "gold1", "gold2", "gold3" })
-        {
-            GameObject buy = Button("BuyGoldPackButton_" + pack, goldMenu, "BuyGoldPackButton");
-            Link(Get(buy, "BuyGoldPackButton"), "_type", pack);
-            Link(Get(buy, "BuyGoldPackButton"), "_priceText", Text("Price", buy));
-            Link(Get(buy, "BuyGoldPackButton"), "_amountText", Text("Amount", buy));
-            Link(Get(buy, "BuyGoldPackButton"), "_discount", Hidden(New("Discount", buy)));
-        }
-        Type buyType = FindType("Constants+VirtualGoodBuyType");
-        foreach (string option in buyType == null ? new string[0] : Enum.GetNames(buyType))
-        {
-            GameObject payOption = Button("PayOptionButton_" + option, goldMenu, "Shop.PayOptionButton");
-            Link(Get(payOption, "Shop.PayOptionButton"), "_type", option);
-        }
+        Prefabs.PurchaseGoldMenu(New("PurchaseGoldMenu", null));
         New("OptionChestsLightSpot", null, "UnityEngine.Light", "Shop.OptionChestsLightSpot");
         ShopBuyButtons();
         CreditCardMenu();
@@ -615,11 +601,18 @@ public static class Scenes
         New("PlayerCharacter", characters, "SpriteRenderer");
         New("OpponentCharacter", characters, "SpriteRenderer");
         Link(manager, "_charactersSpritesHolder", characters);
+        DialogueBubbles(cutscene, manager, "EventCampaign.ECDialogueBubble");
+    }
+
+    /// <summary>The speech bubbles of the player and the opponent under parent (each a message with its bubble and
+    /// its text, of the bubble type), linked to the manager that shows them.</summary>
+    private static void DialogueBubbles(GameObject parent, Component manager, string bubbleType)
+    {
         foreach (string side in new[] { "Player", "Opponent" })
         {
-            GameObject bubble = New("DialogueBubble" + side, cutscene, "AudioSource");
+            GameObject bubble = New("DialogueBubble" + side, parent, "AudioSource");
             GameObject message = New("Message", bubble);
-            Component dialogue = Add(bubble, "EventCampaign.ECDialogueBubble");
+            Component dialogue = Add(bubble, bubbleType);
             Link(dialogue, "_messageObject", message);
             Link(dialogue, "_bubble", New("Bubble", message, "SpriteRenderer").transform);
             Link(dialogue, "_tmProRect", New("Text", message, "RectTransform", "TMPro.TextMeshPro"));
@@ -796,6 +789,12 @@ public static class Scenes
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
         Tutorial();
+        // The story of a campaign or event match: each manager's speech bubbles.
+        foreach (string dialogues in new[] { "ZalteNia.CampaignInGameDialogueManager", "EventCampaign.ECInGameDialogueManager" })
+        {
+            GameObject dialogue = New(dialogues.Substring(dialogues.IndexOf('.') + 1), null, dialogues);
+            DialogueBubbles(dialogue, Get(dialogue, dialogues), dialogues.StartsWith("Z") ? "CampaignDialogueBubble" : "EventCampaign.ECDialogueBubble");
+        }
     }
 
     /// <summary>One player's half of the board (owner Player1 or Player2; side Mine or Opponent for the

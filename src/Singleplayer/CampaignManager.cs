@@ -100,8 +100,10 @@ namespace Singleplayer
         /// </summary>
         public static Deck CreateAndGetDeckIDForAI()
         {
-            // A new game starts: the upgrade of the game before is shown already.
+            // A new game starts: the upgrade of the game before is shown already; its story is the
+            // stage's chapter.
             BCardShouldUpgrade = false;
+            CampaignInGameDialogueManager.SetChapter(CurrentStage);
 
             List<int> ids_ = CampaignCards.GetCardsForAIDeckForStage(CurrentStage);
             Deck deck_ = new Deck();
