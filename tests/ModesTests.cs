@@ -71,21 +71,41 @@ public class ModesTests
     #endregion
 
     #region Job 18: campaign
+    /// <summary>A deck chosen on the open map enables Play; the stage's match (the stage's deck, its hero created
+    /// at log-in) opens with its story lines, and its first win is reported: the stage is won, its reward given and
+    /// the map is on the next stage.</summary>
     [Fact]
-    public void Campaign_PlayFirstStage_StartsACampaignMatchAgainstTheStagesDeck()
+    public void Campaign_PlayFirstStage_TellsItsStoryAndAWinOpensTheNextStage()
     {
         string id = LogIn();
         Open("SinglePlayerButton", "SingleplayerMenu");
-        ChooseFirstDeck();
         TestHost.Click("CampaignModeButton");
         Assert.Equal(1, Singleplayer.CampaignManager.CurrentStage);
+        ChooseFirstDeck();
 
         TestHost.Click("PlayAgainstAISingleplayerButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 20f, "the Game scene");
-
         Assert.Equal("Campaign", ServerMatch(id).GetString("matchType"));
         int stageHero = Singleplayer.CampaignCards.GetCardsForAIDeckForStage(1)[0];
-        TestHost.RunUntil(() => ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID == stageHero, 10f, "the stage's AI deck");
+        TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 30f, "the redraw");
+        Assert.Equal(stageHero, ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID);
+        Assert.NotNull(Card.Params.GetReferenceByID(stageHero));
+        TestHost.Click("DoneRedrawingButton");
+        TestHost.RunUntil(() => TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the story's first line");
+        Assert.NotEmpty(TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 30f, "the match after the story");
+
+        long gold = Server(id).GetLong("gold");
+        ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
+        ZalteNia.GameManagerFunctions.EndGame(ZalteNia.GameManager.MeMB);
+        TestHost.RunUntil(ZalteNia.EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+        TestHost.Run(3f);
+        TestHost.Command("click EndGameResultsDisplay(Clone)");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "SingleplayerMenu", 30f, "the map after the results");
+
+        Assert.Equal(1, Server(id).GetLong("campaignStatus"));
+        Assert.True(Server(id).GetLong("gold") > gold, "no reward");
+        Assert.Equal(2, Singleplayer.CampaignManager.CurrentStage);
     }
 
     [Theory]
@@ -110,7 +130,7 @@ public class ModesTests
     [Theory]
     [InlineData(500, true)]
     [InlineData(299, false)]
-    public void Campaign_BuyTheNextAct_TakesItsGoldPriceOnlyWhenThePlayerHasIt(long gold, bool bought)
+    public void Campaign_BuyTheNextAct_TakesItsGoldPriceOrOpensTheGoldMenu(long gold, bool bought)
     {
         string id = LogIn(p => { p.SetLong("campaignStatus", 5); p.SetLong("gold", gold); });
         Open("SinglePlayerButton", "SingleplayerMenu");
@@ -123,6 +143,7 @@ public class ModesTests
 
         Assert.Equal(bought, RWPlayer.Me.GetBHasVirtualGood(VirtualGood.Type.campaign_act2));
         Assert.Equal(bought ? gold - 300 : gold, Server(id).GetLong("gold"));
+        Assert.Equal(!bought, TestHost.Find("PurchaseGoldMenu(Clone)") != null);
     }
     #endregion
 
@@ -184,7 +205,7 @@ public class ModesTests
     [Theory]
     [InlineData(1000, true)]
     [InlineData(399, false)]
-    public void Adventure_UpgradeToTheNextMap_TakesItsGoldPriceOnlyWhenThePlayerHasIt(long gold, bool bought)
+    public void Adventure_UpgradeToTheNextMap_TakesItsGoldPriceOrOpensTheGoldMenu(long gold, bool bought)
     {
         string id = LogIn(p => { p.SetLong("adventureStatus", 5); p.SetLong("gold", gold); });
         Open("AdventureButton", "AdventureMenu");
@@ -197,6 +218,7 @@ public class ModesTests
 
         Assert.Equal(bought ? Adventure.AdventureMap.Type.TypeB : Adventure.AdventureMap.Type.TypeA, RWPlayer.Me.GetAdventureType());
         Assert.Equal(bought ? gold - 400 : gold, Server(id).GetLong("gold"));
+        Assert.Equal(!bought, TestHost.Find("PurchaseGoldMenu(Clone)") != null);
     }
     #endregion
 
@@ -318,6 +340,33 @@ public class ModesTests
     {
         LogIn();
         Assert.Equal(league, League.GetLeagueByRating(rating).name);
+    }
+
+    /// <summary>A league's season-end reward that the server granted and noted in the player's record shows at
+    /// log-in: its chests open one by one to the rewards, Collect closes the panel, and the chest is the player's.</summary>
+    [Fact]
+    public void SeasonEnd_GrantedLeagueReward_ShowsItsChestsAtLogIn()
+    {
+        LogIn(p =>
+        {
+            p.List("rewardsDetails").Add(new Dictionary<string, object> { { "type", "Leagues" }, { "name", "Gold" },
+                { "rewardBundle", new Dictionary<string, object> { { "gold", 300L }, { "virtualGoods", new List<object> { "chest2" } } } } });
+            p.Object("virtualGoods")["chest2"] = 1L;
+        });
+        TestHost.RunUntil(() => TestHost.Find("EndSeasonRewardChest3") != null, 10f, "the season-end chests");
+        for (int i = 1; i <= 3; i++)
+        {
+            TestHost.Run(2f);
+            TestHost.Click("EndSeasonRewardChest" + i);
+        }
+        TestHost.Run(6f);
+
+        Assert.Equal("Gold", TestHost.Find("EndSeasonRewardsMenuPanel(Clone)/League").GetComponent<UILabel>().text);
+        Assert.Equal("1 chest2", TestHost.Find("EndSeasonRewardChest2/Amount").GetComponent<TMPro.TextMeshPro>().text);
+        TestHost.Click("EndSeasonRewardsCollectButton");
+        TestHost.Run(2f);
+        Assert.Null(TestHost.Find("EndSeasonRewardsMenuPanel(Clone)"));
+        Assert.True(RWPlayer.Me.GetBHasVirtualGood(VirtualGood.Type.chest2));
     }
     #endregion
 
@@ -521,8 +570,10 @@ public class ModesTests
     #endregion
 
     #region Job 20: event campaign
+    /// <summary>The stage's cutscene, then its match against the stage's boss (created at log-in) with its story
+    /// lines; a win is reported and the stage's reward opens on the way back to the Event scene.</summary>
     [Fact]
-    public void EventCampaign_Enter_AfterTheCutsceneStartsAMatchAgainstTheStagesBoss()
+    public void EventCampaign_PlayAStage_AfterTheCutsceneTheBossMatchIsWonAndItsRewardOpens()
     {
         string id = LogIn(p => p.SetLong("campaignStatus", 5));
         Open("EventButton", "EventMenu");
@@ -534,29 +585,23 @@ public class ModesTests
 
         TestHost.Click("ECPlayAgainstAIButton");
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 20f, "the Game scene");
-
         Assert.Equal("EventCampaign", ServerMatch(id).GetString("matchType"));
         int boss = EventCampaign.ECCards.GetCardsForAIDeckForStage(1)[0];
-        TestHost.RunUntil(() => ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID == boss, 10f, "the boss deck");
-    }
+        TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 30f, "the redraw");
+        Assert.Equal(boss, ZalteNia.GameManager.serverMatchData.Player2.Deck.HeroID);
+        Assert.NotNull(Card.Params.GetReferenceByID(boss));
+        TestHost.Click("DoneRedrawingButton");
+        TestHost.RunUntil(() => TestHost.Find("ECInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the stage's first line");
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 30f, "the match after the lines");
 
-    [Fact]
-    public void EventCampaign_WinAStage_OpensItsRewardOnTheWayBack()
-    {
-        string id = LogIn(p =>
-        {
-            p.SetLong("campaignStatus", 5);
-            p.Object("eventCampaigns")[EventCampaign.ECManager.EVENT_TYPE] = new Dictionary<string, object> { { "stage", 1L }, { "opened", new List<object>() } };
-        });
-        Open("EventButton", "EventMenu");
+        ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
+        ZalteNia.GameManagerFunctions.EndGame(ZalteNia.GameManager.MeMB);
+        TestHost.RunUntil(ZalteNia.EndGameResultsDisplay.GetIsVisible, 30f, "the results");
         long gold = Server(id).GetLong("gold");
-        bool reported = false;
+        TestHost.Run(3f);
+        TestHost.Command("click EndGameResultsDisplay(Clone)");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EventMenu" && Server(id).GetLong("gold") > gold, 30f, "the stage's reward");
 
-        EventCampaign.ECManager.OnEndGameHandler(true, () => reported = true);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.GetEventSceneName());
-        TestHost.RunUntil(() => Server(id).GetLong("gold") > gold, 10f, "the stage's reward");
-
-        Assert.True(reported);
         Assert.Equal(Server(id).GetLong("gold"), RWPlayer.Me.Gold);
         Assert.Equal(2, EventCampaign.ECManager.CurrentStage);
     }
