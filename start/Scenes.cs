@@ -611,7 +611,7 @@ public static class Scenes
         foreach (string side in new[] { "Player", "Opponent" })
         {
             GameObject bubble = New("DialogueBubble" + side, parent, "AudioSource");
-            GameObject message = New("Message", bubble);
+            GameObject message = Hidden(New("Message", bubble));
             Component dialogue = Add(bubble, bubbleType);
             Link(dialogue, "_messageObject", message);
             Link(dialogue, "_bubble", New("Bubble", message, "SpriteRenderer").transform);
