@@ -473,7 +473,7 @@ public class TutorialManager : UnityEngine.MonoBehaviour, IRWUpdate
         DrawCardsInstantly();
 
         List<int> user0Ids = new List<int>() { 63, 23 };
-        List<int> user1Ids = new List<int>() { 98, 88 };
+        List<int> user1Ids = new List<int>() { 98, 88, 98 };
 
         CreateTutorialCards(UserObject.Owner.Player1, user0Ids);
         CreateTutorialCards(UserObject.Owner.Player2, user1Ids);

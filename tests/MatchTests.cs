@@ -196,7 +196,7 @@ public class MatchTests
         Assert.Equal(card.GetPowerPoints(), P1.GetPowerPoints());
     }
 
-    /// <summary>Job 28: a spell that asks for a target (Energy Steal, put first in the deck: an enemy unit of the
+    /// <summary>Job 28: a unit that asks for a target (Energy Steal, put first in the deck: an enemy unit of the
     /// Strength lane; the AI is the hard Humans one, rich in such units) dragged onto the board waits for the
     /// player's click; the enemy unit clicked loses 2 power and the turn goes to the AI.</summary>
     [Fact]

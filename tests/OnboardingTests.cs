@@ -60,10 +60,10 @@ public class OnboardingTests
     {
         s_id = TestHost.LogIn("novice", 0);
 
-        // The tutorial match: the forced card of each turn, the target of the spell, the pass, the hero.
+        // The tutorial match: the forced card of each turn, the target of its ability, the pass, the hero.
         Continue(TutorialMessage.Type.IxvenexIsAGame);
         Continue(TutorialMessage.Type.Win2RoundsToWinTheMatch);
-        // Only the card the tutorial names is taken: the spell goes back to the hand.
+        // Only the card the tutorial names is taken: another goes back to the hand.
         Step(() => Helped(TutorialSmallMessage.Type.StartTheGameByPlacingAUnit), "drag " + HAND + "1 " + LANES + "StrengthSection");
         Assert.Equal(4, UserObject.Owner.Player1.GetHand().Cards.Count);
         Assert.Equal("", TestHost.Command("drag " + HAND + "2 " + LANES + "StrengthSection"));
@@ -84,6 +84,10 @@ public class OnboardingTests
         Step(() => GameManager.MeMB.CurrentTurn == 4 && myTurn(), "drag " + HAND + "1 " + LANES + "StrengthSection");
         Step(() => Helped(TutorialSmallMessage.Type.HeroesCanBeUsedOncePerMatch), "drag UserBoardPlayer1/UserActiveHero/GameCard " + LANES + "StrengthSection");
         Continue(TutorialMessage.Type.EndOfSecondRound);
+        // Played as its hints say, the tutorial is won in both rounds, and the results say so.
+        Assert.Equal(new[] { 2, 0 }, new[] { UserObject.Owner.Player1.GetWins(), UserObject.Owner.Player2.GetWins() });
+        TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 60f, "the results");
+        Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Win"));
         LeaveTheResults();
         TestHost.RunUntil(() => ServerStatus() == (long)Constants.UserOnBoardingStatus.MainMenu_SeenWelcomeMessage, 5f, "the tutorial done, the first game pointed at");
 

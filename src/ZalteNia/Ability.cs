@@ -195,7 +195,6 @@ namespace ZalteNia
         #region Instance
 
         private Params _params;
-        private bool _bPassiveActivatedBefore;
 
         public Ability()
         {
@@ -262,7 +261,6 @@ namespace ZalteNia
             copy_.BWorkInActivePassToo = BWorkInActivePassToo;
             copy_.GetNewAbilityClickedCallbackGenericIndex = GetNewAbilityClickedCallbackGenericIndex;
             copy_.ExtraParams = ExtraParams;
-            copy_._bPassiveActivatedBefore = _bPassiveActivatedBefore;
             return copy_;
         }
 
@@ -332,16 +330,13 @@ namespace ZalteNia
         }
 
         /// <summary>
-        /// Runs the passive routine of this ability for byCard_; bFirst_ is true the first time
-        /// it runs for this ability.
+        /// Runs the passive routine of this ability for byCard_ in a passive pass. Its first run
+        /// (bFirst_ true: recorded, and the turn ends) is the card's deploy, by its active delegate.
         /// </summary>
         public IEnumerator ActivatePassive(IGameCard byCard_)
         {
             AbilityPassive.AbilityPassiveDelegate delegate_ = PassiveDelegate ?? AbilityPassiveDelegates.GetByID(ID);
-            bool bFirst_ = !_bPassiveActivatedBefore;
-            _bPassiveActivatedBefore = true;
-
-            yield return delegate_(byCard_, bFirst_);
+            yield return delegate_(byCard_, false);
         }
 
         /// <summary>
@@ -809,6 +804,8 @@ namespace ZalteNia
                         }
                         break;
                     }
+                // The tutorial's Innkeeper hero gives its +2 to one of these: its player's units.
+                case 1011:
                 case 124:
                     {
                         List<IGameCard> cards14 = UserBattleFieldFunctions.GetCards(OwnerTools.GetBattleField(_this_.Player));
