@@ -99,9 +99,6 @@ namespace ZalteNia
             jsonGame.Add((int)CurrentPlayerTurn);
             jsonGame.Add((int)PreviousPlayerTurn);
 
-            jsonGame.Add(AvailableOptionCardUniqueID);
-            jsonGame.Add(AvailableDummyCardUniqueID);
-
             jsonGame.Add(RWJsonUtil.ToJson(MiddleGridCardsUniqueIDs));
 
             jsonGame.Add(RWJsonUtil.ToJson(PendingClickingAbilities));
@@ -139,6 +136,9 @@ namespace ZalteNia
             jsonGame.Add(RWJsonUtil.ToJson(MovesFromOpponent));
             jsonGame.Add(RWJsonUtil.ToJson(FinishedMovesFromPlayer));
             jsonGame.Add(RWJsonUtil.ToJson(FinishedMovesFromOpponent));
+
+            jsonGame.Add(AvailableOptionCardUniqueID);
+            jsonGame.Add(AvailableDummyCardUniqueID);
             
             // The array is wrapped under "gameImage", which SetFromJson unwraps before reading any
             // slot.

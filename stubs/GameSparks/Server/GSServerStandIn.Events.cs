@@ -91,21 +91,25 @@ namespace GameSparks.Core
                 case "playerRecievedMove": return Ev_PlayerRecievedMove(r, p);
                 case "getMatchForcedWinner": return ScriptResponse(r, Obj("WINNER", "None"));
 
-                // Other players are never online here: friendly challenges and spectating find nobody.
+                // Other players are never online here: friendly challenges find nobody.
                 case "startBattleMatch":
                 case "startBattleMatchRequest":
                 case "startBattleMatchApprove":
                 case "sendDataToFriendlyChallengeOpponent":
-                case "RequestMatchImageFromFriend":
-                case "joinFriendMatchAsSpectator":
-                case "sendMatchImageToSpectator":
                     return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
                 case "startBattleMatchDecline":
                 case "startBattleMatchCanceled":
-                case "leaveFriendMatchAsSpectator":
-                case "removeSpectatorFromMe":
-                case "addSpectatorToMe":
                     return ScriptResponse(r, null);
+
+                // Spectating: relayed to the player being watched (or to the spectator).
+                case "joinFriendMatchAsSpectator": return Ev_JoinFriendMatchAsSpectator(r, p);
+                case "RequestMatchImageFromFriend": PushScriptMessage("SpectatorRequest", Obj("playerId", p.Id), r.GetString("friendPlayerId")); return ScriptResponse(r, null);
+                case "sendMatchImageToSpectator":
+                    PushScriptMessage("MatchImage", Obj("fromPlayer", p.Id, "image", r.GetGSData("image"), "matchData", r.GetGSData("matchData")), r.GetString("thePlayerId"));
+                    return ScriptResponse(r, null);
+                case "leaveFriendMatchAsSpectator": PushScriptMessage("SpectatorLeft", Obj("playerId", p.Id), r.GetString("friendPlayerId")); return ScriptResponse(r, null);
+                case "addSpectatorToMe": Spectators(p).Add(Obj("playerId", r.GetString("spectatorId"), "friendId", p.Id)); return ScriptResponse(r, null);
+                case "removeSpectatorFromMe": Spectators(p).RemoveAll(x => (string)((Dictionary<string, object>)x)["playerId"] == r.GetString("spectatorId")); return ScriptResponse(r, null);
 
                 default:
                     return ErrorResponse(r, "eventKey", "UNRECOGNISED");

@@ -211,29 +211,30 @@ namespace GameSparks.Core
         }
 
         /// <summary>
-        /// Moves of a single-player game need no relay. In a shared match the move goes back to its player
-        /// (sender "Me") and to the opponent ("Opponent") as a "dataTransmission" script message {d, matchId,
-        /// sender, lastMove: the durable move's id}, and to the spectators ("Spectate", sender as seen by the
-        /// friend they watch); once the opponent left, the answer says so.
+        /// A move goes to the spectators ("Spectate" script message {d, matchId, sender as seen by the friend they
+        /// watch, lastMove: the durable move's id}); a single-player game needs no other relay. In a shared match
+        /// the move also goes back to its player (sender "Me") and to the opponent ("Opponent") as a
+        /// "dataTransmission" script message; once the opponent left, the answer says so.
         /// </summary>
         GSData Ev_DataTransmission(GSData r, PlayerRecord p)
         {
-            if ((r.GetLong("bSingleplayerGame") ?? 0) != 0 || string.IsNullOrEmpty(r.GetString("targetPlayerId")))
-                return ScriptResponse(r, Obj("messageId", r.GetLong("messageId") ?? -1));
-            GSData match_ = SharedMatch(r.GetString("matchId"));
-            string left_ = match_ == null ? "Disconnected" : OpponentLeftReason(match_, p.Id);
-            if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
             long moveId_ = r.GetLong("messageId") ?? -1;
             Func<bool, Dictionary<string, object>> move_ = bMine_ =>
             {
-                Dictionary<string, object> data_ = Obj("d", r.GetString("messageData"), "matchId", match_.GetString("matchId"), "sender", bMine_ ? "Me" : "Opponent");
+                Dictionary<string, object> data_ = Obj("d", r.GetString("messageData"), "matchId", r.GetString("matchId"), "sender", bMine_ ? "Me" : "Opponent");
                 if (moveId_ >= 0) data_["lastMove"] = moveId_;
                 return data_;
             };
-            PushScriptMessage("dataTransmission", move_(true), p.Id);
-            PushScriptMessage("dataTransmission", move_(false), OpponentIn(match_, p.Id));
-            foreach (GSData spectator_ in match_.GetGSDataList("spectators"))
-                PushScriptMessage("Spectate", move_(spectator_.GetString("friendId") == p.Id), spectator_.GetString("playerId"));
+            if ((r.GetLong("bSingleplayerGame") ?? 0) == 0 && !string.IsNullOrEmpty(r.GetString("targetPlayerId")))
+            {
+                GSData match_ = SharedMatch(r.GetString("matchId"));
+                string left_ = match_ == null ? "Disconnected" : OpponentLeftReason(match_, p.Id);
+                if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
+                PushScriptMessage("dataTransmission", move_(true), p.Id);
+                PushScriptMessage("dataTransmission", move_(false), OpponentIn(match_, p.Id));
+            }
+            foreach (Dictionary<string, object> spectator_ in Spectators(p))
+                PushScriptMessage("Spectate", move_((string)spectator_["friendId"] == p.Id), (string)spectator_["playerId"]);
             return ScriptResponse(r, Obj("messageId", moveId_));
         }
 
@@ -253,6 +254,30 @@ namespace GameSparks.Core
             if (match_ != null) match_.GetGSData("left").BaseData[p.Id] = r.GetString("reason") ?? "None";
             DoneWithSharedMatch(p.GetString("currentMatchId"), p.Id);
             p.SetString("currentMatchId", null);
+            return ScriptResponse(r, null);
+        }
+        #endregion
+
+        #region Spectating
+        /// <summary>The spectators {playerId, friendId: the player they watch} of the player's current match: the
+        /// shared match's, or those kept in the player's match against the AI.</summary>
+        List<object> Spectators(PlayerRecord p)
+        {
+            GSData match_ = SharedMatch(p.GetString("currentMatchId"));
+            if (match_ != null) return (List<object>)match_.BaseData["spectators"];
+            if (!p.Doc.ContainsKey("currentMatch")) return new List<object>();
+            Dictionary<string, object> current_ = p.Object("currentMatch");
+            if (!current_.ContainsKey("spectators")) current_["spectators"] = new List<object>();
+            return (List<object>)current_["spectators"];
+        }
+
+        /// <summary>A friend who is online and in a match can be watched: the friend hears of the spectator
+        /// (SpectatorJoined); else PLAYER_NOT_ONLINE.</summary>
+        GSData Ev_JoinFriendMatchAsSpectator(GSData r, PlayerRecord p)
+        {
+            PlayerRecord friend_ = Player(r.GetString("friendPlayerId"));
+            if (friend_ == null || !IsOnline(friend_.Id) || string.IsNullOrEmpty(friend_.GetString("currentMatchId"))) return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
+            PushScriptMessage("SpectatorJoined", Obj("playerId", p.Id), friend_.Id);
             return ScriptResponse(r, null);
         }
         #endregion
