@@ -191,4 +191,33 @@ public class TwoProgramsTests
         RunRealTime(2f);
         Assert.Contains("bob - Offline", TestHost.Command("look"));
     }
+
+    /// <summary>Job 27: alice plays a free game against the computer; bob watches it from his friend row (the Game
+    /// scene from her image) and sees the card she plays on her lane.</summary>
+    [Fact]
+    public void AFriendWatchesAMatchAndSeesItsMoves()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            foreach (string button in new[] { "SinglePlayerButton", "PlayAgainstAIModeButton", "PlayAgainstAISingleplayerButton", "GameDeck#1", "PlayAgainstAISingleplayerButton" })
+            {
+                TestHost.Command("click " + button);
+                RunRealTime(1.5f);
+            }
+            for (float t = 0f; t < 30f && TestHost.Find("DoneRedrawingButton") == null; t += 1f) RunRealTime(1f);
+            TestHost.Command("click DoneRedrawingButton");
+            for (float t = 0f; t < 60f && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 0.5f) RunRealTime(0.5f);
+
+            bob.Send("click FriendListMenuButton");
+            bob.WaitFor("SpectateFriendButton");
+            bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/SpectateFriendButton");
+            bob.WaitFor("scene Game");
+            RunRealTime(3f);
+            TestHost.Command("drag UserBoardPlayer1/UserHand/UserHandGrid/GameCard#1 UserBoardPlayer1/UserBattleField/" + ((GameCard)RWUtils.Me.GetBoard().MyHand.Cards[0]).MyAffiliation + "Section");
+            Func<string, string> aliceLanes = seen => seen.Substring(seen.IndexOf("UserBattleField#1"), seen.IndexOf("UserActiveHero#1") - seen.IndexOf("UserBattleField#1"));
+            string bobSees = bob.WaitFor("UserActiveHero#1");
+            for (float t = 0f; t < 20f && !aliceLanes(bobSees).Contains("GameCard"); t += 1f) bobSees = bob.WaitFor("UserActiveHero#1");
+            Assert.Contains("GameCard", aliceLanes(bobSees));
+        }
+    }
 }
