@@ -21,9 +21,9 @@ public class TwoProgramsTests
         private readonly Process _process;
         private readonly StringBuilder _output = new StringBuilder();
 
-        public SecondProgram(string home)
+        public SecondProgram(string home, string arguments = "")
         {
-            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Start.dll") + "\"")
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Start.dll") + "\" " + arguments)
             {
                 RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
             };
@@ -218,6 +218,43 @@ public class TwoProgramsTests
             string bobSees = bob.WaitFor("UserActiveHero#1");
             for (float t = 0f; t < 20f && !aliceLanes(bobSees).Contains("GameCard"); t += 1f) bobSees = bob.WaitFor("UserActiveHero#1");
             Assert.Contains("GameCard", aliceLanes(bobSees));
+        }
+    }
+
+    /// <summary>Job 46: the Twitch bot (a development build, its hotkey Z+A+1 on the login screen) logs in as
+    /// streamplayer and queues for a ranked match by itself; alice searches one too, and they meet.</summary>
+    [Fact]
+    public void TheTwitchBotQueuesAndMeetsAPlayerWhoSearches()
+    {
+        TestHost.Boot();
+        GSServerStandIn.SaveFolder = UnityEngine.Application.persistentDataPath;
+        GSServerStandIn.Restart();
+        GSServerStandIn.Instance.Shared(() =>
+        {
+            foreach (string name in new[] { "streamplayer", "alice" })
+                GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount(name, name == "alice" ? "secret" : "PLACEHOLDER_PASSWORD_C", name + "@example.org"))
+                    .SetLong("onboardingStatus", (long)Constants.UserOnBoardingStatus.FinishedUserOnBoarding);
+            return 0;
+        });
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "the Login scene");
+        using (SecondProgram bot = new SecondProgram(UnityEngine.Application.persistentDataPath, "--development"))
+        {
+            bot.WaitFor("DevChooseAssetBundlePathButtonDev");
+            bot.Send("click DevChooseAssetBundlePathButtonDev");
+            bot.WaitFor("EmailInputField");
+            bot.Send("key Z+A+Alpha1");
+            bot.WaitFor("Searching for an opponent");
+            TestHost.Type("EmailInputField", "alice");
+            TestHost.Type("PasswordInputField", "secret");
+            TestHost.Click("LogInButton");
+            TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "the main menu");
+            TestHost.Click("MultiplayerButton");
+            RunRealTime(3f);
+            TestHost.Command("click GameDeck");
+            TestHost.Command("click FindMatchButton");
+            for (float t = 0f; t < 30f && TestHost.ActiveScene() != "Game"; t += 1f) RunRealTime(1f);
+            Assert.Equal("streamplayer", GameManager.Opponent.DisplayName);
+            bot.WaitFor("Opponent  \"alice\"");
         }
     }
 }
