@@ -21,9 +21,9 @@ public class TwoProgramsTests
         private readonly Process _process;
         private readonly StringBuilder _output = new StringBuilder();
 
-        public SecondProgram(string home)
+        public SecondProgram(string home, string arguments = "")
         {
-            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Start.dll") + "\"")
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Start.dll") + "\" " + arguments)
             {
                 RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
             };
@@ -200,5 +200,71 @@ public class TwoProgramsTests
         }
         RunRealTime(2f);
         Assert.Contains("bob - Offline", TestHost.Command("look"));
+    }
+
+    /// <summary>Job 27: alice plays a free game against the computer; bob watches it from his friend row (the Game
+    /// scene from her image) and sees the card she plays on her lane.</summary>
+    [Fact]
+    public void AFriendWatchesAMatchAndSeesItsMoves()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            foreach (string button in new[] { "SinglePlayerButton", "PlayAgainstAIModeButton", "PlayAgainstAISingleplayerButton", "GameDeck#1", "PlayAgainstAISingleplayerButton" })
+            {
+                TestHost.Command("click " + button);
+                RunRealTime(1.5f);
+            }
+            for (float t = 0f; t < 30f && TestHost.Find("DoneRedrawingButton") == null; t += 1f) RunRealTime(1f);
+            TestHost.Command("click DoneRedrawingButton");
+            for (float t = 0f; t < 60f && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 0.5f) RunRealTime(0.5f);
+
+            bob.Send("click FriendListMenuButton");
+            bob.WaitFor("SpectateFriendButton");
+            bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/SpectateFriendButton");
+            bob.WaitFor("scene Game");
+            RunRealTime(3f);
+            TestHost.Command("drag UserBoardPlayer1/UserHand/UserHandGrid/GameCard#1 UserBoardPlayer1/UserBattleField/" + ((GameCard)RWUtils.Me.GetBoard().MyHand.Cards[0]).MyAffiliation + "Section");
+            Func<string, string> aliceLanes = seen => seen.Substring(seen.IndexOf("UserBattleField#1"), seen.IndexOf("UserActiveHero#1") - seen.IndexOf("UserBattleField#1"));
+            string bobSees = bob.WaitFor("UserActiveHero#1");
+            for (float t = 0f; t < 20f && !aliceLanes(bobSees).Contains("GameCard"); t += 1f) bobSees = bob.WaitFor("UserActiveHero#1");
+            Assert.Contains("GameCard", aliceLanes(bobSees));
+        }
+    }
+
+    /// <summary>Job 46: the Twitch bot (a development build, its hotkey Z+A+1 on the login screen) logs in as
+    /// streamplayer and queues for a ranked match by itself; alice searches one too, and they meet.</summary>
+    [Fact]
+    public void TheTwitchBotQueuesAndMeetsAPlayerWhoSearches()
+    {
+        TestHost.Boot();
+        GSServerStandIn.SaveFolder = UnityEngine.Application.persistentDataPath;
+        GSServerStandIn.Restart();
+        GSServerStandIn.Instance.Shared(() =>
+        {
+            foreach (string name in new[] { "streamplayer", "alice" })
+                GSServerStandIn.Instance.Player(GSServerStandIn.Instance.CreateAccount(name, name == "alice" ? "secret" : "PLACEHOLDER_PASSWORD_C", name + "@example.org"))
+                    .SetLong("onboardingStatus", (long)Constants.UserOnBoardingStatus.FinishedUserOnBoarding);
+            return 0;
+        });
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 60f, "the Login scene");
+        using (SecondProgram bot = new SecondProgram(UnityEngine.Application.persistentDataPath, "--development"))
+        {
+            bot.WaitFor("DevChooseAssetBundlePathButtonDev");
+            bot.Send("click DevChooseAssetBundlePathButtonDev");
+            bot.WaitFor("EmailInputField");
+            bot.Send("key Z+A+Alpha1");
+            bot.WaitFor("Searching for an opponent");
+            TestHost.Type("EmailInputField", "alice");
+            TestHost.Type("PasswordInputField", "secret");
+            TestHost.Click("LogInButton");
+            TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "the main menu");
+            TestHost.Click("MultiplayerButton");
+            RunRealTime(3f);
+            TestHost.Command("click GameDeck");
+            TestHost.Command("click FindMatchButton");
+            for (float t = 0f; t < 30f && TestHost.ActiveScene() != "Game"; t += 1f) RunRealTime(1f);
+            Assert.Equal("streamplayer", GameManager.Opponent.DisplayName);
+            bot.WaitFor("Opponent  \"alice\"");
+        }
     }
 }
