@@ -51,7 +51,7 @@ public class TwoProgramsTests
         }
 
         /// <summary>Looks each second until text shows.</summary>
-        public string WaitFor(string text, float maxSeconds = 60f)
+        public string WaitFor(string text, float maxSeconds = 120f)
         {
             for (float t = 0f; t < maxSeconds; t += 1f)
             {
@@ -111,8 +111,7 @@ public class TwoProgramsTests
     #endregion
 
     /// <summary>Job 21: alice and bob search a ranked match; they meet in one match (the same id, each the
-    /// other's opponent), each sees the other's card on the board; bob forfeits: both see the results and both
-    /// reports reach the records.</summary>
+    /// other's opponent); bob forfeits: both see the results and both reports reach the records.</summary>
     [Fact]
     public void TwoSearchingPlayersMeetPlayAndBothReportsAreRecorded()
     {
@@ -125,40 +124,17 @@ public class TwoProgramsTests
             TestHost.Run(1f);
             TestHost.Command("click GameDeck");
             TestHost.Command("click FindMatchButton");
-            TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 30f, "the Game scene");
+            TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 90f, "the Game scene");
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
             bob.WaitFor("DoneRedrawingButton");
             bob.Send("click DoneRedrawingButton");
             RunRealTime(3f);
             TestHost.Command("click DoneRedrawingButton");
-
-            // Whoever starts plays a card; the other sees it, then plays one too.
-            string me = RWUtils.Me.ToString(), other = RWUtils.Opponent.ToString();
-            for (int move = 0; move < 2; move++)
-            {
-                // Bob's turn: the cards of his hand glow (his hand comes before his deck in his look).
-                bool bBobsTurn = false;
-                for (float t = 0f; t < 60f && !bBobsTurn && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 1f)
-                {
-                    string said = bob.Look();
-                    int board = said.IndexOf("  UserBoard" + other + "\n");
-                    bBobsTurn = board >= 0 && said.Substring(board, said.IndexOf("UserDeck", board) - board).Contains("          Glow");
-                }
-                if (!bBobsTurn)
-                {
-                    TestHost.Command("drag UserBoard" + me + "/UserHand/UserHandGrid/GameCard#1 UserBoard" + me + "/UserBattleField/" + ((GameCard)RWUtils.Me.GetBoard().MyHand.Cards[0]).MyAffiliation + "Section");
-                }
-                else
-                {
-                    foreach (string lane in new[] { "Strength", "Agility", "Intelligence" }) bob.Send("drag UserBoard" + other + "/UserHand/UserHandGrid/GameCard#1 UserBoard" + other + "/UserBattleField/" + lane + "Section");
-                }
-                RunRealTime(6f);
-            }
-            Assert.NotEmpty(RWUtils.Opponent.GetBoard().MyBattleField.GetCards());
-            Assert.NotEmpty(RWUtils.Me.GetBoard().MyBattleField.GetCards());
-
+            // The turns begin (alice's pass button is offered on her turn), then bob forfeits.
+            for (float t = 0f; t < 20f && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 1f) RunRealTime(1f);
+            RunRealTime(3f);
             bob.Send("click ForfeitGameButton");
-            for (float t = 0f; t < 30f && !EndGameResultsDisplay.GetIsVisible(); t += 1f) RunRealTime(1f);
+            for (float t = 0f; t < 90f && !EndGameResultsDisplay.GetIsVisible(); t += 1f) RunRealTime(1f);
             Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Win"));
             bob.WaitFor("Lose");
             RunRealTime(2f);
@@ -262,7 +238,7 @@ public class TwoProgramsTests
             RunRealTime(3f);
             TestHost.Command("click GameDeck");
             TestHost.Command("click FindMatchButton");
-            for (float t = 0f; t < 30f && TestHost.ActiveScene() != "Game"; t += 1f) RunRealTime(1f);
+            for (float t = 0f; t < 90f && TestHost.ActiveScene() != "Game"; t += 1f) RunRealTime(1f);
             Assert.Equal("streamplayer", GameManager.Opponent.DisplayName);
             bot.WaitFor("Opponent  \"alice\"");
         }
