@@ -122,6 +122,7 @@ public static class Prefabs
             }
             Add(x, "FriendlyChallenge.FriendlyChallengeMenu");
         });
+        Put("Global_Gameplay_Objects", "FriendlyChallengeReadyPanel", x => Add(x, "FriendlyChallenge.FriendlyChallengeReadyPanel"));
         Put("Global_Gameplay_Objects", "RewardsMenuPanel", x =>
         {
             New("Grid", x, "UIGrid");

@@ -631,8 +631,20 @@ public static class Scenes
     private static void FriendlyChallengeMenu()
     {
         New("FCManager", null, "FriendlyChallenge.FCManager");
-        New("FCPlayerChosenDeckPanel", null, "FriendlyChallenge.FCPlayerChosenDeckPanel");
-        New("FCOpponentChosenDeckPanel", null, "FriendlyChallenge.FCOpponentChosenDeckPanel");
+        foreach (string side in new[] { "Player", "Opponent" })
+        {
+            GameObject panel = New("FC" + side + "ChosenDeckPanel", null, "FriendlyChallenge.FC" + side + "ChosenDeckPanel");
+            Component chosen = Get(panel, "FriendlyChallenge.FC" + side + "ChosenDeckPanel");
+            string[] fields = { "textMesh_name", "_textMesh_race", "_textMesh_level", "_rank", "_wins" }, names = { "Name", "Race", "Level", "Rank", "Wins" };
+            for (int i = 0; i < fields.Length; i++)
+            {
+                Link(chosen, fields[i], Text(side + names[i], panel));
+            }
+            Link(chosen, "_readyIndicator", New(side + "Ready", panel));
+            Link(chosen, "_avatarSpriteRenderer", New("Avatar", panel, "SpriteRenderer"));
+            Link(chosen, "_leagueIcon", New("LeagueIcon", panel, "SpriteRenderer"));
+        }
+        Button("FCReadyButton", null, "FriendlyChallenge.FCReadyButton");
         Button("FCCancelReadyButton", null, "FriendlyChallenge.FCCancelReadyButton");
         GameObject hide = Button("FCHideMyDeckCheckBox", null, "FriendlyChallenge.FCHideMyDeckCheckBox");
         Hidden(New("Check", hide));

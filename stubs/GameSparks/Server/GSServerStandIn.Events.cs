@@ -91,17 +91,19 @@ namespace GameSparks.Core
                 case "playerRecievedMove": return Ev_PlayerRecievedMove(r, p);
                 case "getMatchForcedWinner": return ScriptResponse(r, Obj("WINNER", "None"));
 
-                // Other players are never online here: friendly challenges and spectating find nobody.
-                case "startBattleMatch":
-                case "startBattleMatchRequest":
-                case "startBattleMatchApprove":
-                case "sendDataToFriendlyChallengeOpponent":
+                // Friendly challenges: each event reaches the friend as the script message the client expects.
+                case "startBattleMatchRequest": return Ev_ToChallengedFriend(r, p, "startBattleMatchReceived");
+                case "startBattleMatchApprove": return Ev_ToChallengedFriend(r, p, "startBattleMatchApproved");
+                case "startBattleMatchDecline": return Ev_ToChallengedFriend(r, p, "startBattleMatchDeclined");
+                case "startBattleMatchCanceled": return Ev_ToChallengedFriend(r, p, "startBattleMatchCanceled");
+                case "sendDataToFriendlyChallengeOpponent": return Ev_ToChallengedFriend(r, p, "FriendlyChallengeDataFromOpponent");
+                case "startBattleMatch": return Ev_StartBattleMatch(r, p);
+
+                // Other players are never online here: spectating finds nobody.
                 case "RequestMatchImageFromFriend":
                 case "joinFriendMatchAsSpectator":
                 case "sendMatchImageToSpectator":
                     return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
-                case "startBattleMatchDecline":
-                case "startBattleMatchCanceled":
                 case "leaveFriendMatchAsSpectator":
                 case "removeSpectatorFromMe":
                 case "addSpectatorToMe":
@@ -733,6 +735,33 @@ namespace GameSparks.Core
             if (!p.List("friends").Remove(id_)) return ErrorResponse(r, "message", "NOT_A_FRIEND");
             if (other_ != null) other_.List("friends").Remove(p.Id);
             return ScriptResponse(r, Obj("friendPlayerId", id_));
+        }
+        #endregion
+
+        #region Friendly challenges
+        /// <summary>The client's PLAYERSTATUS.BattleReady: the player chose a deck and is ready in the challenge.</summary>
+        const long BATTLE_READY_STATUS = 11;
+
+        /// <summary>The script message extCode_ {senderId, data = the event's gsData} to the challenged friend
+        /// (opponentId); PLAYER_NOT_ONLINE when no program is connected as the friend.</summary>
+        GSData Ev_ToChallengedFriend(GSData r, PlayerRecord p, string extCode_)
+        {
+            string id_ = r.GetString("opponentId");
+            if (id_ == null || !IsOnline(id_)) return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
+            GSData data_ = r.GetGSData("gsData");
+            PushScriptMessage(extCode_, Obj("senderId", p.Id, "data", data_ == null ? null : Copy(data_.BaseData)), id_);
+            return ScriptResponse(r, null);
+        }
+
+        /// <summary>Once both players of the challenge are battle ready, the Battle match starts for both as a
+        /// matchmade match does (the friend who got ready first is player1).</summary>
+        GSData Ev_StartBattleMatch(GSData r, PlayerRecord p)
+        {
+            PlayerRecord friend_ = Player(r.GetString("opponentId"));
+            if (friend_ == null || !IsOnline(friend_.Id)) return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
+            if (friend_.GetLong("playerStatus") == BATTLE_READY_STATUS && p.GetLong("playerStatus") == BATTLE_READY_STATUS)
+                StartPlayersMatch("Battle", friend_, p);
+            return ScriptResponse(r, null);
         }
         #endregion
     }
