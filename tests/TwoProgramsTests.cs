@@ -74,6 +74,13 @@ public class TwoProgramsTests
         }
     }
 
+    /// <summary>Runs this program's frames at the pace of the clock until condition holds.</summary>
+    private static void RunRealTimeUntil(Func<bool> condition, float maxSeconds, string what)
+    {
+        for (float t = 0f; t < maxSeconds && !condition(); t += 0.5f) RunRealTime(0.5f);
+        Assert.True(condition(), "never: " + what);
+    }
+
     /// <summary>Boots alice's program on a player folder shared through players.json, registers alice and bob
     /// (onboarded, friends), starts bob's program logging in, and logs alice in. Returns bob's program.</summary>
     private static SecondProgram StartBoth()
@@ -161,6 +168,40 @@ public class TwoProgramsTests
                 }
                 return 0;
             });
+        }
+    }
+
+    /// <summary>Job 25: alice challenges bob; he declines once (she reads it), then accepts; both reach the
+    /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both.</summary>
+    [Fact]
+    public void AChallengeDeclinedOnceThenAcceptedStartsTheBattleOnBoth()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            string bobRow = "Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob").Id;
+            TestHost.Click("FriendListMenuButton");
+            RunRealTime(2f);
+            TestHost.Click(bobRow);
+            TestHost.Click("ChallengeButton");
+            bob.WaitFor("alice challenges you");
+            bob.Send("click DeclineButton");
+            RunRealTimeUntil(() => TestHost.Command("look").Contains("bob declined the challenge."), 20f, "the decline");
+            TestHost.Click("CloseButton");
+            RunRealTime(2f);
+            TestHost.Click(bobRow);
+            TestHost.Click("ChallengeButton");
+            bob.WaitFor("alice challenges you");
+            bob.Send("click AcceptButton");
+            RunRealTimeUntil(() => SceneInfo.InFriendlyChallenge && UnityEngine.GameObject.Find("FCReadyButton") != null, 30f, "the FriendlyChallenge scene");
+            bob.WaitFor("FCReadyButton");
+            foreach (string line in new[] { "click GameDeck#1", "click FCReadyButton" }) bob.Send(line);
+            RunRealTime(1f);
+            TestHost.Command("click GameDeck#1");
+            TestHost.Click("FCReadyButton");
+            RunRealTimeUntil(() => TestHost.ActiveScene() == "Game" && GameManager.serverMatchData != null, 30f, "the Battle match");
+            Assert.Equal(Constants.MatchType.Battle, GameManager.serverMatchData.MatchType);
+            Assert.Equal("bob", GameManager.Opponent.DisplayName);
+            bob.WaitFor("scene Game");
         }
     }
 
