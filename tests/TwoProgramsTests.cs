@@ -199,7 +199,7 @@ public class TwoProgramsTests
             TestHost.Command("click GameDeck#1");
             TestHost.Click("FCReadyButton");
             RunRealTimeUntil(() => TestHost.ActiveScene() == "Game" && GameManager.serverMatchData != null, 30f, "the Battle match");
-            Assert.Equal(Constants.MatchType.Battle, GameManager.serverMatchData.MatchType);
+            Assert.Equal(Constants.MatchType.Battle, RWPlayer.Me.LastMatchType);
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
             bob.WaitFor("scene Game");
         }

@@ -205,6 +205,7 @@ namespace FriendlyChallenge
 
         public static void StartMatch()
         {
+            UserProfile.SetMatchType(Constants.MatchType.Battle);
             ProgressBar.Show(() =>
             {
                 // One second passed to the loader as pre-time.
