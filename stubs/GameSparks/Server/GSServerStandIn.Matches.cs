@@ -101,6 +101,7 @@ namespace GameSparks.Core
             foreach (PlayerRecord q in new[] { first_, second_ })
             {
                 q.SetString("searchingForMatch", null);
+                q.SetString("lastMatchType", type_);
                 q.Doc["currentMatch"] = Copy(match_);
                 q.SetString("currentMatchId", matchId_);
                 PushMessage(q.Id, Obj("@class", ".MatchFoundMessage", "matchId", matchId_, "matchShortCode", type_, "participants", participants_, "messageId", NewId()));
