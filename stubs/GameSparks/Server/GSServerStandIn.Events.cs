@@ -747,7 +747,7 @@ namespace GameSparks.Core
         GSData Ev_ToChallengedFriend(GSData r, PlayerRecord p, string extCode_)
         {
             string id_ = r.GetString("opponentId");
-            if (id_ == null || !IsOnline(id_)) return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
+            if (!IsOnline(id_)) return ErrorResponse(r, "message", "PLAYER_NOT_ONLINE");
             GSData data_ = r.GetGSData("gsData");
             PushScriptMessage(extCode_, Obj("senderId", p.Id, "data", data_ == null ? null : Copy(data_.BaseData)), id_);
             return ScriptResponse(r, null);
