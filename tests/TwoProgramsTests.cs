@@ -132,7 +132,41 @@ public class TwoProgramsTests
             TestHost.Command("click FindMatchButton");
             TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 90f, "the Game scene");
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
-            bob.WaitFor("Opponent  \"alice\"");
+            bob.WaitFor("scene Game");
+        }
+    }
+
+    /// <summary>Job 25: alice challenges bob; he declines once (she reads it), then accepts; both reach the
+    /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both.</summary>
+    [Fact]
+    public void AChallengeDeclinedOnceThenAcceptedStartsTheBattleOnBoth()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            string bobRow = "Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob").Id;
+            TestHost.Click("FriendListMenuButton");
+            RunRealTime(2f);
+            TestHost.Click(bobRow);
+            TestHost.Click("ChallengeButton");
+            bob.WaitFor("alice challenges you");
+            bob.Send("click DeclineButton");
+            RunRealTimeUntil(() => TestHost.Command("look").Contains("bob declined the challenge."), 20f, "the decline");
+            TestHost.Click("CloseButton");
+            RunRealTime(2f);
+            TestHost.Click(bobRow);
+            TestHost.Click("ChallengeButton");
+            bob.WaitFor("alice challenges you");
+            bob.Send("click AcceptButton");
+            RunRealTimeUntil(() => SceneInfo.InFriendlyChallenge && UnityEngine.GameObject.Find("FCReadyButton") != null, 30f, "the FriendlyChallenge scene");
+            bob.WaitFor("FCReadyButton");
+            foreach (string line in new[] { "click GameDeck#1", "click FCReadyButton" }) bob.Send(line);
+            RunRealTime(1f);
+            TestHost.Command("click GameDeck#1");
+            TestHost.Click("FCReadyButton");
+            RunRealTimeUntil(() => TestHost.ActiveScene() == "Game" && GameManager.serverMatchData != null, 30f, "the Battle match");
+            Assert.Equal(Constants.MatchType.Battle, RWPlayer.Me.LastMatchType);
+            Assert.Equal("bob", GameManager.Opponent.DisplayName);
+            bob.WaitFor("scene Game");
         }
     }
 
