@@ -200,7 +200,7 @@ public class MatchTests
     /// Strength lane; the AI is the hard Humans one, rich in such units) dragged onto the board waits for the
     /// player's click; the enemy unit clicked loses 2 power and the turn goes to the AI.</summary>
     [Fact]
-    public void ASpellThatAsksForATargetTakesTheClickedEnemyUnit()
+    public void AUnitThatAsksForATargetTakesTheClickedEnemyUnit()
     {
         StartFreeGameAgainstAI("targeter", false, setUp: x =>
         {
@@ -213,15 +213,15 @@ public class MatchTests
         UntilMyTurn(gm);
         while (!P2.GetBoard().MyBattleField.GetCards().Exists(x => x.MyAffiliation == Card.Affiliation.Strength))
         {
-            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.MyAffiliation == Card.Affiliation.Strength);
+            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.ID != 92 && x.MyAffiliation == Card.Affiliation.Strength);
             TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/StrengthSection");
             UntilMyTurn(gm);
         }
         GameCard target = (GameCard)P2.GetBoard().MyBattleField.GetCards().Find(x => x.MyAffiliation == Card.Affiliation.Strength);
         int power = target.GetPowerPoints();
 
-        GameCard spell = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 92);
-        Assert.Empty(TestHost.Command("drag " + Typed(spell) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
+        GameCard stealer = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 92);
+        Assert.Empty(TestHost.Command("drag " + Typed(stealer) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
         Assert.True(gm.GetBWaitForPlayerClick());
         Assert.Empty(TestHost.Command("click UserBoardPlayer2/UserBattleField/StrengthSection/GameCard"));
         TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 10f, "the AI's turn");

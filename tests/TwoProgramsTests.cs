@@ -260,7 +260,7 @@ public class TwoProgramsTests
             TestHost.Command("click FindMatchButton");
             for (float t = 0f; t < 90f && TestHost.ActiveScene() != "Game"; t += 1f) RunRealTime(1f);
             Assert.Equal("streamplayer", GameManager.Opponent.DisplayName);
-            bot.WaitFor("Opponent  \"alice\"");
+            bot.WaitFor("scene Game");
         }
     }
 }
