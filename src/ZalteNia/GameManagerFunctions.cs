@@ -701,8 +701,8 @@ namespace ZalteNia
         this_.GetUserBoard (iPlayer).OnTurnBegin ();
       }
 
-      // In the simulation the AI itself decides the simulated moves.
-      if (OpponentAI.InSimulatingModeOrOtherThread || this_.BGameHasEnded)
+      // In the simulation the AI itself decides the simulated moves; a spectator only shows the moves relayed to him.
+      if (OpponentAI.InSimulatingModeOrOtherThread || this_.BGameHasEnded || GameManager.BSpectateMode)
       {
         return;
       }

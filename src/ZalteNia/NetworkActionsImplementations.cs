@@ -716,7 +716,11 @@ namespace ZalteNia
 					player_ = (UserObject.Owner)UnityEngine.Random.Range(0, 2);
 				}
 					
-				SetCoinTossingResult(player_);
+				// A spectator takes the toss that the watched player sends (CoinTossingResult).
+				if (!GameManager.BSpectateMode)
+				{
+					SetCoinTossingResult(player_);
+				}
 				
 				if (GameManager.BShouldSendData)
 				{

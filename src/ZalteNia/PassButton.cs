@@ -104,7 +104,7 @@ namespace ZalteNia
             UserBoard board = OwnerTools.GetBoardMB(player);
             // Passing is offered only on my own turn and only when the board's unpassable-turns
             // counter is zero.
-            bool bDisable = (board.CachedUnPassableTurnsCounter != 0) || (player != RWNetworkManager.GetMyPlayer());
+            bool bDisable = (board.Get(x => x.CachedUnPassableTurnsCounter) != 0) || (player != RWNetworkManager.GetMyPlayer());
 
             SetBPassButtonCanBeClickedByHuman(!bDisable);
         }
