@@ -47,7 +47,7 @@ public class VSDisplay : TweenNotification
     {
         if (_textMesh_player != null && RWPlayer.Me != null)
         {
-            _textMesh_player.RWSetTextMultilanguage(RWPlayer.Me.DisplayName, "VSDisplay player");
+            _textMesh_player.RWSetTextMultilanguage(ZalteNia.GameManager.BSpectateMode ? ZalteNia.GameManager.MyPlayer.DisplayName : RWPlayer.Me.DisplayName, "VSDisplay player");
         }
         if (_textMesh_opponent != null && ZalteNia.GameManager.Opponent != null)
         {

@@ -3,7 +3,8 @@ namespace ZalteNia
     /// <summary>
     /// Gives up the running match: the opponent is told that this player left (so they win), this
     /// player becomes the loser and the game ends. IsClicked stays true until the next game scene,
-    /// so the AI's turn loops stop playing for a player who gave up.
+    /// so the AI's turn loops stop playing for a player who gave up. A spectator leaves the watched
+    /// match instead (the friend stops sending him its moves) and goes back to the main menu.
     /// </summary>
     public class ForfeitGameButton : Button3DBase
     {
@@ -33,6 +34,13 @@ namespace ZalteNia
             }
 
             IsClicked = true;
+
+            if (GameManager.BSpectateMode)
+            {
+                RWMatchManager.LeaveFriendMatchAsSpectator(GameManager.CurrentlySpectatingOn);
+                RWUtils.LoadSceneWithFade(Constants.GetMainMenuSceneName());
+                return;
+            }
 
             if (RWMatchManager.BInsideMatch)
             {
