@@ -199,7 +199,8 @@ public class TwoProgramsTests
     }
 
     /// <summary>Job 27: alice plays a free game against the computer; bob watches it from his friend row (the Game
-    /// scene from her image) and sees the card she plays on her lane.</summary>
+    /// scene from her image) and sees the card she plays on her lane; he leaves (the forfeit button): he is back
+    /// in the main menu and alice's game no longer counts him.</summary>
     [Fact]
     public void AFriendWatchesAMatchAndSeesItsMoves()
     {
@@ -224,6 +225,10 @@ public class TwoProgramsTests
             string bobSees = bob.WaitFor("UserActiveHero#1");
             for (float t = 0f; t < 20f && !aliceLanes(bobSees).Contains("GameCard"); t += 1f) bobSees = bob.WaitFor("UserActiveHero#1");
             Assert.Contains("GameCard", aliceLanes(bobSees));
+            Assert.Single(GameManager.SpectatingFriendsIDs);
+            bob.Send("click ForfeitGameButton");
+            bob.WaitFor("scene MainMenu");
+            RunRealTimeUntil(() => GameManager.SpectatingFriendsIDs.Count == 0, 30f, "bob's leaving reaches alice");
         }
     }
 
