@@ -137,7 +137,8 @@ public class TwoProgramsTests
     }
 
     /// <summary>Job 25: alice challenges bob; he declines once (she reads it), then accepts; both reach the
-    /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both.</summary>
+    /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both; she forfeits it,
+    /// and the challenge's score counts bob's win on both.</summary>
     [Fact]
     public void AChallengeDeclinedOnceThenAcceptedStartsTheBattleOnBoth()
     {
@@ -167,6 +168,15 @@ public class TwoProgramsTests
             Assert.Equal(Constants.MatchType.Battle, RWPlayer.Me.LastMatchType);
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
             bob.WaitFor("scene Game");
+            for (float t = 0f; t < 150f && !RWUtils.GManagerMB.BGameHasBegan; t += 1f)
+            {
+                TestHost.Command("click DoneRedrawingButton");
+                RunRealTime(1f);
+            }
+            TestHost.Click("ForfeitGameButton");
+            RunRealTimeUntil(() => FriendlyChallenge.FCManager.OpponnetWins == 1, 30f, "bob's win in her score");
+            for (float t = 0f; t < 120f && !bob.Look().Contains("scene FriendlyChallengeMenu"); t += 1f) bob.Send("click EndGameResultsDisplay(Clone)");
+            bob.WaitFor("PlayerWins  \"1\"");
         }
     }
 

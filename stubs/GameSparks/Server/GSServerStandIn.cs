@@ -158,7 +158,7 @@ namespace GameSparks.Core
                 case ".BuyVirtualGoodsRequest": return BuyVirtualGoods(request_, player_);
                 case ".MatchmakingRequest": return Matchmaking(request_, player_);
                 case ".WithdrawChallengeRequest":
-                    // Challenges are made only between players, and no other player is ever online here.
+                    // No path of the client sends it (RWMatchManager.WithdrawChallengeRequest has no caller).
                     return ErrorResponse(request_, "challengeInstanceId", "INVALID");
                 case ".AroundMeLeaderboardRequest": return AroundMeLeaderboard(request_, player_);
                 case ".GetTeamRequest": return GetTeam(request_, player_);
