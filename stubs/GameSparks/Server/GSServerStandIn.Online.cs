@@ -48,8 +48,8 @@ namespace GameSparks.Core
             });
         }
 
-        /// <summary>The connected player goes offline (log-out, the program's end); the friends hear it as the
-        /// player's status 0 (Offline) on the team chat, as the client sends its status ("updateStatus:N").</summary>
+        /// <summary>The connected player goes offline (log-out, the program's end) and leaves matchmaking; the friends
+        /// hear it as the player's status 0 (Offline) on the team chat, as the client sends its status ("updateStatus:N").</summary>
         void GoOffline()
         {
             if (CurrentPlayerId == null) return;
@@ -58,6 +58,7 @@ namespace GameSparks.Core
                 PlayerRecord me_ = Player(CurrentPlayerId);
                 if (me_ == null) return 0;
                 me_.SetLong("lastSeen", 0);
+                me_.SetString("searchingForMatch", null);
                 SendTeamChatMessage(new GSData(Obj("message", "updateStatus:0")), me_);
                 return 0;
             });
