@@ -39,11 +39,12 @@ public static class RWNetworkManager
     }
 
     /// <summary>
-    /// True when the action waits for the server's copy instead of running here.
+    /// True when the action waits for the server's copy instead of running here (a spectator waits
+    /// for the watched player's).
     /// </summary>
     static bool BOnlineOnly
     {
-        get { return GameManager.BOnlineMode && !GameManager.BSpectateMode; }
+        get { return GameManager.BOnlineMode || GameManager.BSpectateMode; }
     }
 
     /// <summary>

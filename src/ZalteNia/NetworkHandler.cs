@@ -234,6 +234,51 @@ namespace ZalteNia
 				return;
 			}
 
+			// A spectator's moves keep their order and wait for the turn change of the relayed
+			// EndTurn before them: the watched game sends the next turn's moves as soon as its own
+			// turn change is over.
+			if (GameManager.BSpectateMode && _waitingMovesGame != GameManager.MeMB)
+			{
+				_waitingMovesGame = GameManager.MeMB;
+				_waitingMoves.Clear();
+				_endTurnAt = -1;
+			}
+			if (GameManager.BSpectateMode && (_waitingMoves.Count > 0 || GetBTurnChangeAhead()))
+			{
+				_waitingMoves.Enqueue(() => ExecuteMoveNow(move_, sender_, lastMoveId_));
+				if (_waitingMoves.Count == 1)
+				{
+					RunWaitingMoves();
+				}
+				return;
+			}
+			ExecuteMoveNow(move_, sender_, lastMoveId_);
+		}
+
+		static GameManager _waitingMovesGame;
+		static readonly Queue<Action> _waitingMoves = new Queue<Action>();
+		static int _endTurnAt = -1;
+
+		static bool GetBTurnChangeAhead()
+		{
+			return GameManager.MeMB != null && GameManager.MeMB.CurrentTurn == _endTurnAt;
+		}
+
+		static void RunWaitingMoves()
+		{
+			RWUtils.WaitForConditionBeforeExecute(GameManager.MB, () =>
+			{
+				_waitingMoves.Dequeue()();
+				if (_waitingMoves.Count > 0)
+				{
+					RunWaitingMoves();
+				}
+			}, () => !GetBTurnChangeAhead(), 0.1f, 10f, "NH1");
+		}
+
+		static void ExecuteMoveNow(RecieveDataMove move_, Sender sender_, int lastMoveId_)
+		{
+
 			if (RWDebug.IsDebug)
 			{
 				RWDebug.Log("NetworkHandler.ExecuteMove " + move_.dataType + " sender " + sender_ + " move " + lastMoveId_);
@@ -259,6 +304,7 @@ namespace ZalteNia
 					NetworkActionsImplementations.Pass((UserObject.Owner)move_.GetInt(0), move_.GetBool(1), move_.GetInt(2, 0));
 					break;
 				case DataType.EndTurn:
+					_endTurnAt = GameManager.MeMB.CurrentTurn;
 					NetworkActionsImplementations.EndTurn();
 					break;
 				case DataType.Ready:
