@@ -278,7 +278,6 @@ namespace ZalteNia
 
 		static void ExecuteMoveNow(RecieveDataMove move_, Sender sender_, int lastMoveId_)
 		{
-
 			if (RWDebug.IsDebug)
 			{
 				RWDebug.Log("NetworkHandler.ExecuteMove " + move_.dataType + " sender " + sender_ + " move " + lastMoveId_);
