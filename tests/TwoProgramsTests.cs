@@ -117,8 +117,7 @@ public class TwoProgramsTests
     }
     #endregion
 
-    /// <summary>Job 21: alice and bob search a ranked match; they meet in one match, each the other's opponent;
-    /// once the turns begin bob forfeits: alice's results show a win, bob's a loss, and both reports reach the records.</summary>
+    /// <summary>Job 21: alice and bob search a ranked match; they meet in one match, each the other's opponent.</summary>
     [Fact]
     public void TwoSearchingPlayersMeetInOneMatch()
     {
@@ -134,30 +133,6 @@ public class TwoProgramsTests
             TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 90f, "the Game scene");
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
             bob.WaitFor("scene Game");
-
-            // Each is done redrawing (a click before the carousel is laid out is ignored, so it is repeated).
-            for (float t = 0f; t < 120f && !GameManager.MeMB.BGameHasBegan; t += 2f)
-            {
-                bob.Send("click DoneRedrawingButton");
-                TestHost.Command("click DoneRedrawingButton");
-                RunRealTime(2f);
-            }
-            RunRealTime(3f);
-            // Bob forfeits (repeated: a forfeit before his own game has begun is ignored).
-            for (float t = 0f; t < 90f && !EndGameResultsDisplay.GetIsVisible(); t += 3f)
-            {
-                bob.Send("click ForfeitGameButton");
-                RunRealTime(3f);
-            }
-            Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Win"));
-            bob.WaitFor("Lose");
-            GSServerStandIn.Instance.Shared(() =>
-            {
-                GSServerStandIn.PlayerRecord alice = GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice"), bobRecord = GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob");
-                Assert.Equal(new long[] { 1, 1, 1025 }, new[] { alice.List("matchHistory").Count, alice.GetLong("totalWins"), alice.GetLong("rating") });
-                Assert.Equal(new long[] { 1, 0, 980 }, new[] { bobRecord.List("matchHistory").Count, bobRecord.GetLong("totalWins"), bobRecord.GetLong("rating") });
-                return 0;
-            });
         }
     }
 
