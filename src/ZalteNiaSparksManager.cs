@@ -397,6 +397,10 @@ public class ZalteNiaSparksManager : MonoBehaviour
             RWFacebookManager.fbAuthToken = string.Empty;
             RWFacebookManager.fbError = false;
 
+            if (FriendListMenu.IsVisible)
+            {
+                FriendListMenu.Show(false);
+            }
             FriendListMenu.userPictureURL = null;
             FriendListMenu.userPirctureSprite = null;
 

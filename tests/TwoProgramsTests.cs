@@ -208,6 +208,34 @@ public class TwoProgramsTests
         Assert.Contains("bob - Offline", TestHost.Command("look"));
     }
 
+    /// <summary>Job 26: bob's removal, then his friend request, reach alice's open list without a search; her accept
+    /// reaches his ("You and alice are now friends."); when she logs out, her friends panel closes.</summary>
+    [Fact]
+    public void FriendsChangesReachTheOtherProgramAndTheListClosesAtLogOut()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            bob.Send("click FriendListMenuButton");
+            TestHost.Click("FriendListMenuButton");
+            bob.WaitFor("alice - In The MainMenu");
+            string bobRow = "Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob").Id;
+            Assert.NotNull(TestHost.Find(bobRow));
+            bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/RemoveFriendButton");
+            RunRealTimeUntil(() => TestHost.Find(bobRow) == null, 20f, "bob's removal");
+            bob.Send("type FindInput alice");
+            bob.Send("submit FindInput");
+            RunRealTimeUntil(() => TestHost.Command("look").Contains("bob has sent you a friend request."), 20f, "bob's request");
+            Assert.Contains("bob - friend request", TestHost.Command("look"));
+            TestHost.Click(bobRow);
+            bob.WaitFor("You and alice are now friends.");
+        }
+        TestHost.Command("key Escape");
+        TestHost.Command("click LogOutButton");
+        TestHost.Command("click YesButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Login", 30f, "the Login scene");
+        Assert.False(FriendListMenu.IsVisible);
+    }
+
     /// <summary>Job 27: alice plays a free game against the computer; bob watches it from his friend row (the Game
     /// scene from her image) and sees the card she plays on her lane; he leaves (the forfeit button): he is back
     /// in the main menu and alice's game no longer counts him.</summary>

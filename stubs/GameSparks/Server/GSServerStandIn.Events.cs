@@ -75,9 +75,9 @@ namespace GameSparks.Core
                 // Friends
                 case "findPlayer": return Ev_FindPlayer(r, p);
                 case "sendFriendRequest": return Ev_SendFriendRequest(r, p);
-                case "acceptFriendRequest": return Ev_AnswerFriendRequest(r, p, true);
-                case "declineFriendRequest": return Ev_AnswerFriendRequest(r, p, false);
-                case "CancelPendingFriendRequest": return Ev_AnswerFriendRequest(r, p, false);
+                case "acceptFriendRequest": return Ev_AnswerFriendRequest(r, p, true, "FriendRequestAccepted");
+                case "declineFriendRequest": return Ev_AnswerFriendRequest(r, p, false, "FriendRequestDeclined");
+                case "CancelPendingFriendRequest": return Ev_AnswerFriendRequest(r, p, false, "CancelPendingRequest");
                 case "removeFriend": return Ev_RemoveFriend(r, p);
 
                 // Matches
@@ -710,11 +710,13 @@ namespace GameSparks.Core
             sent_["friendStatus"] = "pending";
             p.List("friendRequests").Add(sent_);
             other_.List("friendRequests").Add(Copy(request_));
+            PushScriptMessage("FriendRequest", Obj("senderDisplayName", p.DisplayName), other_.Id);
             return ScriptResponse(r, Obj("friendRequest", Copy(request_)));
         }
 
-        /// <summary>Accepting makes both players friends; accepting, declining or cancelling ends the request for both.</summary>
-        GSData Ev_AnswerFriendRequest(GSData r, PlayerRecord p, bool bAccept_)
+        /// <summary>Accepting makes both players friends; accepting, declining or cancelling ends the request for both,
+        /// and the other player gets the script message extCode_.</summary>
+        GSData Ev_AnswerFriendRequest(GSData r, PlayerRecord p, bool bAccept_, string extCode_)
         {
             string requestId_ = r.GetString("friendRequestId");
             PlayerRecord other_ = Player(r.GetString("otherPlayerId"));
@@ -726,6 +728,7 @@ namespace GameSparks.Core
                 if (!p.List("friends").Contains(other_.Id)) p.List("friends").Add(other_.Id);
                 if (!other_.List("friends").Contains(p.Id)) other_.List("friends").Add(p.Id);
             }
+            PushScriptMessage(extCode_, Obj("senderDisplayName", p.DisplayName), other_.Id);
             return ScriptResponse(r, Obj("otherPlayerId", other_.Id, "accepted", bAccept_));
         }
 
@@ -735,6 +738,7 @@ namespace GameSparks.Core
             PlayerRecord other_ = Player(id_);
             if (!p.List("friends").Remove(id_)) return ErrorResponse(r, "message", "NOT_A_FRIEND");
             if (other_ != null) other_.List("friends").Remove(p.Id);
+            PushScriptMessage("RemovePlayer", Obj("senderDisplayName", p.DisplayName), id_);
             return ScriptResponse(r, Obj("friendPlayerId", id_));
         }
         #endregion
