@@ -283,6 +283,29 @@ public class ModesTests
         }
         return false;
     }
+
+    /// <summary>Job 29: the player lets the turn's time run out in a ranked bot match (the turn that the server
+    /// keeps, announced with its time, is set as started long ago): the server's EndTurn ends it by time-up, the
+    /// player's board plays a card by itself, and the bot's turn follows.</summary>
+    [Fact]
+    public void RankedBot_TurnTimeRunsOut_TheTurnEndsByTimeUpAndTheMatchGoesOn()
+    {
+        string id = LogIn();
+        Open("MultiplayerButton", "MultiplayerMenu");
+        ChooseFirstDeck();
+        TestHost.Click("FindMatchButton");
+        ZalteNia.GameManager gm = null;
+        TestHost.RunUntil(() => (gm = ZalteNia.GameManager.MeMB) != null && gm.BGameHasBegan && gm.CurrentPlayerTurn == RWUtils.Me
+            && Server(id).Data.GetGSData("currentTurn") != null && Server(id).Data.GetGSData("currentTurn").GetLong("turn") == gm.CurrentTurn, 120f, "my timed turn");
+        Assert.Equal(60, Server(id).Data.GetGSData("currentTurn").GetLong("turnTime"));
+        int hand = ZalteNia.OwnerTools.GetHand(RWUtils.Me).Cards.Count;
+
+        Server(id).Object("currentTurn")["started"] = 0L;
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn != RWUtils.Me, 10f, "the turn's end by time-up");
+        Assert.Contains(gm.TurnsTimeEnded, x => x.player == RWUtils.Me);
+        Assert.Equal(hand - 1, ZalteNia.OwnerTools.GetHand(RWUtils.Me).Cards.Count);
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == RWUtils.Me, 30f, "my next turn after the bot's");
+    }
     #endregion
 
     #region Job 23: placement, league, end-game screen

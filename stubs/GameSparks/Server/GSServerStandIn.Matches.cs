@@ -141,17 +141,18 @@ namespace GameSparks.Core
             if (done_.Count >= 2) _matches.Remove(matchId_);
         }
 
-        /// <summary>The end-turn time-up of the player's shared match: once the turn that startTurn announced has
-        /// run its time, both players get the EndTurn script message {matchId, round, turn, playerTurn}.</summary>
+        /// <summary>The end-turn time-up of the player's match: once the turn that startTurn announced has run its
+        /// time, both players of a shared match (else the player alone) get the EndTurn script message {matchId,
+        /// round, turn, playerTurn}.</summary>
         void EndTurnIfTimeUp(PlayerRecord p)
         {
             GSData match_ = SharedMatch(p.GetString("currentMatchId"));
-            GSData turn_ = match_ == null ? null : match_.GetGSData("currentTurn");
+            GSData turn_ = match_ == null ? p.Data.GetGSData("currentTurn") : match_.GetGSData("currentTurn");
             if (turn_ == null || (turn_.GetBoolean("ended") ?? false) || (turn_.GetLong("turnTime") ?? 0) <= 0) return;
             if (NowMillis() - (turn_.GetLong("started") ?? 0) < (turn_.GetLong("turnTime") ?? 0) * 1000) return;
             turn_.BaseData["ended"] = true;
-            foreach (string id_ in match_.GetStringList("players"))
-                PushScriptMessage("EndTurn", Obj("matchId", match_.GetString("matchId"), "round", turn_.GetLong("round"), "turn", turn_.GetLong("turn"),
+            foreach (string id_ in match_ == null ? new List<string> { p.Id } : match_.GetStringList("players"))
+                PushScriptMessage("EndTurn", Obj("matchId", turn_.GetString("matchId"), "round", turn_.GetLong("round"), "turn", turn_.GetLong("turn"),
                     "playerTurn", turn_.GetString("playerTurn")), id_);
         }
 

@@ -30,7 +30,7 @@ namespace GameSparks.Core
         }
 
         /// <summary>Called by GS.Update every frame: the connected player's program refreshes "lastSeen", takes
-        /// its messages (Shared) and ends the turns of its shared match whose time is up.</summary>
+        /// its messages (Shared) and ends the turns of its match whose time is up.</summary>
         internal static void PollInstance()
         {
             GSServerStandIn server_ = _instance;
