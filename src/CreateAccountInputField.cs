@@ -228,7 +228,8 @@ public class CreateAccountInputField : RWInputField
 				break;
 		}
 
-		if (bRefreshMessages_)
+		// A name or e-mail that the server said is taken keeps its message.
+		if (bRefreshMessages_ && (error_.Length > 0 || (_type == Type.UserName ? UsernameAvailable : _type != Type.Email || EmailAvailable)))
 		{
 			SetMessage(error_);
 		}
@@ -241,6 +242,7 @@ public class CreateAccountInputField : RWInputField
 		bool bCorrect_ = GetBFieldIsFilledCorrectly(true);
 		if (bCorrect_)
 		{
+			SetMessage(string.Empty);
 			if (_type == Type.UserName)
 			{
 				UsernameAvailable = true;
