@@ -108,6 +108,28 @@ public class ModesTests
         Assert.Equal(2, Singleplayer.CampaignManager.CurrentStage);
     }
 
+    /// <summary>The stage's match ended by its last round, won: the player's closing line shows, and the results
+    /// only after the closing lines.</summary>
+    [Fact]
+    public void Campaign_StageMatchEnds_ShowsTheClosingLinesBeforeTheResults()
+    {
+        LogIn();
+        Open("SinglePlayerButton", "SingleplayerMenu");
+        TestHost.Click("CampaignModeButton");
+        ChooseFirstDeck();
+        TestHost.Click("PlayAgainstAISingleplayerButton");
+        TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 50f, "the redraw");
+        TestHost.Click("DoneRedrawingButton");
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 40f, "the match after the story");
+
+        ZalteNia.GameManager.MeMB.CurrentRound = 3;
+        ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
+        ZalteNia.GameManagerFunctions.EndCurrentRoundImplement(ZalteNia.GameManager.MeMB);
+        TestHost.RunUntil(() => TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text")?.GetComponent<TMPro.TextMeshPro>().text.StartsWith("We Won!") == true, 15f, "the player's closing line");
+        Assert.False(ZalteNia.EndGameResultsDisplay.GetIsVisible());
+        TestHost.RunUntil(ZalteNia.EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+    }
+
     [Theory]
     [InlineData(2, 3, true, 4, 3)]    // first win of stage 3: the map moves on to stage 4
     [InlineData(5, 3, true, 3, -1)]   // a stage won before: nothing moves

@@ -1207,9 +1207,15 @@ namespace ZalteNia
         }
         else
         {
+          // In a campaign or the event campaign the stage's closing lines come first, then EndGame.
           var iGameEndCoroutine = new System.Action (() =>
           {
-            this_.EndGame ();
+            if (BNorm && GameManager.BInCampaign)
+              CampaignInGameDialogueManager.ShowDialogueOfAct (false, this_.EndGame, this_.GetGameWinner ().player == RWUtils.Me);
+            else if (BNorm && GameManager.BInEventCampaign)
+              EventCampaign.ECInGameDialogueManager.ShowDialogueForCurrentStage (false, this_.EndGame, this_.GetGameWinner ().player == RWUtils.Me);
+            else
+              this_.EndGame ();
           });
 
           // Without infinite rounds the match lasts at most three rounds. After round 1 or 2 it
