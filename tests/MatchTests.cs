@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GameSparks.Core;
 using UnityEngine;
 using Xunit;
@@ -18,8 +19,9 @@ public class MatchTests
     /// <summary>Logs in a player who has finished onboarding (with setUp's changes to the server's record, if any),
     /// opens the singleplayer menu, clicks the deck tile (the first, or e.g. GameDeck#2) and
     /// PlayAgainstAISingleplayerButton (with both sides played by the AI when bAIvsAI), then runs until the match
-    /// in the Game scene has begun (or, with bRedraw, until its redraw carousel is ready). Returns the player's id.</summary>
-    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI, bool bRedraw = false, string deck = "GameDeck", Action<GSServerStandIn.PlayerRecord> setUp = null)
+    /// in the Game scene has begun (or, with bRedraw, until its redraw carousel is ready); beforeTheDeal runs once the
+    /// Game scene is open, before its cards are dealt. Returns the player's id.</summary>
+    private static string StartFreeGameAgainstAI(string name, bool bAIvsAI, bool bRedraw = false, string deck = "GameDeck", Action<GSServerStandIn.PlayerRecord> setUp = null, Action beforeTheDeal = null)
     {
         string id = TestHost.LogIn(name, (int)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck, setUp ?? (x => { }));
         TestHost.Click("SinglePlayerButton");
@@ -28,6 +30,11 @@ public class MatchTests
         Assert.Empty(TestHost.Command("click " + deck));
         GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = bAIvsAI;
         TestHost.Click("PlayAgainstAISingleplayerButton");
+        if (beforeTheDeal != null)
+        {
+            TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 30f, "the Game scene");
+            beforeTheDeal();
+        }
         TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && GameManager.MeMB != null
             && (bRedraw ? RedrawCardsCarousel.BInitiated : GameManager.MeMB.BGameHasBegan), 60f, "the match to begin");
         return id;
@@ -196,28 +203,31 @@ public class MatchTests
         Assert.Equal(card.GetPowerPoints(), P1.GetPowerPoints());
     }
 
-    /// <summary>Job 28: a unit that asks for a target (Energy Steal, put first in the deck: an enemy unit of the
-    /// Strength lane; the AI is the hard Humans one, rich in such units) dragged onto the board waits for the
-    /// player's click; the enemy unit clicked loses 2 power and the turn goes to the AI.</summary>
+    /// <summary>Job 28: a unit that asks for a target (Energy Steal, put first in the match's deck before the deal: an
+    /// enemy unit of the Strength lane; the AI is the hard Humans one, dealt its Black Knights, such units, first and
+    /// no Frenzy, whose passive gains back) dragged onto the board waits for the player's click; the enemy unit
+    /// clicked loses 2 power and the turn goes to the AI.</summary>
     [Fact]
     public void AUnitThatAsksForATargetTakesTheClickedEnemyUnit()
     {
-        StartFreeGameAgainstAI("targeter", false, setUp: x =>
+        StartFreeGameAgainstAI("targeter", false, setUp: x => x.Object("playerPrefs")["AgainstAISettings"] = "{\"Difficulty\":\"2\",\"Race\":\"1\"}", beforeTheDeal: () =>
         {
-            List<object> cards = (List<object>)((Dictionary<string, object>)x.List("decks")[0])["cards"];
-            cards.Remove(92L);
-            cards.Insert(0, 92L);
-            x.Object("playerPrefs")["AgainstAISettings"] = "{\"Difficulty\":\"2\",\"Race\":\"1\"}";
+            List<int> cards = GameManager.serverMatchData.Player1.Deck.CardsIDs;
+            cards.Remove(92);
+            cards.Insert(0, 92);
+            List<int> ai = GameManager.serverMatchData.Player2.Deck.CardsIDs;
+            ai.RemoveAll(x => x == 6 || x == 23);
+            ai.InsertRange(0, new[] { 6, 6 });
         });
         GameManager gm = GameManager.MeMB;
         UntilMyTurn(gm);
-        while (!P2.GetBoard().MyBattleField.GetCards().Exists(x => x.MyAffiliation == Card.Affiliation.Strength))
+        while (TestHost.Find("UserBoardPlayer2/UserBattleField/StrengthSection/GameCard") == null)
         {
-            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.ID != 92 && x.MyAffiliation == Card.Affiliation.Strength);
-            TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/StrengthSection");
+            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.ID != 92);
+            TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
             UntilMyTurn(gm);
         }
-        GameCard target = (GameCard)P2.GetBoard().MyBattleField.GetCards().Find(x => x.MyAffiliation == Card.Affiliation.Strength);
+        GameCard target = TestHost.Find("UserBoardPlayer2/UserBattleField/StrengthSection/GameCard").GetComponent<GameCard>();
         int power = target.GetPowerPoints();
 
         GameCard stealer = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 92);
@@ -250,6 +260,29 @@ public class MatchTests
         TestHost.RunUntil(() => GameManager.MeMB.BGameHasBegan, 20f, "the match to begin");
         Assert.True(chosen.IsUnit ? P1.GetGraveyardMB().Cards.Contains(chosen) : P1.GetDeck().Cards.Contains(chosen));
         Assert.DoesNotContain(chosen, P1.GetHand().Cards);
+    }
+
+    /// <summary>Jobs 17-22, 25: each match deals the deck shuffled: two free games with one deck open at the redraw
+    /// with all the deck's cards dealt (hand, then deck) in different orders.</summary>
+    [Fact]
+    public void EachFreeGameDealsTheDeckShuffled()
+    {
+        Func<List<int>> dealt = () => P1.GetHand().Cards.Concat(P1.GetDeck().Cards).Select(x => x.ID).ToList();
+        StartFreeGameAgainstAI("shuffled", false, true);
+        List<int> first = dealt();
+        Assert.Equal(UserProfile.CurrentData.Decks[0].CardsIDs.OrderBy(x => x), first.OrderBy(x => x));
+
+        TestHost.Command("click DoneRedrawingButton");
+        TestHost.RunUntil(() => GameManager.MeMB.BGameHasBegan, 20f, "the first game to begin");
+        TestHost.Command("click ForfeitGameButton");
+        TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+        LeaveTheResults();
+        TestHost.Command("click GameDeck");
+        TestHost.Click("PlayAgainstAISingleplayerButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game" && RedrawCardsCarousel.BInitiated, 60f, "the second game's redraw");
+        List<int> second = dealt();
+        Assert.Equal(first.OrderBy(x => x), second.OrderBy(x => x));
+        Assert.NotEqual(first, second);
     }
 
     /// <summary>Job 29: a new round opens with the redraw of the hand; once it is done the hand's cards lie in the

@@ -73,14 +73,28 @@ namespace GameSparks.Core
             return ScriptResponse(r, match_);
         }
 
-        /// <summary>A player of a match: the public data and the deck last set by SET_LAST_USED_DECK.</summary>
+        /// <summary>A player of a match: the public data and the deck last set by SET_LAST_USED_DECK (dealt shuffled).</summary>
         Dictionary<string, object> MatchPlayer(PlayerRecord p)
         {
             GSData myDeck_ = DeckById(p, p.GetString("lastUsedDeck"));
             if (myDeck_ == null && p.List("decks").Count > 0) myDeck_ = new GSData((Dictionary<string, object>)p.List("decks")[0]);
             Dictionary<string, object> me_ = PublicPlayerData(p);
-            me_["deck"] = myDeck_ == null ? Obj("deckId", string.Empty, "cards", new List<object>()) : Copy(myDeck_.BaseData);
+            me_["deck"] = myDeck_ == null ? Obj("deckId", string.Empty, "cards", new List<object>()) : Shuffled((Dictionary<string, object>)Copy(myDeck_.BaseData));
             return me_;
+        }
+
+        /// <summary>The deck with its cards in a new random order, as a match deals it.</summary>
+        Dictionary<string, object> Shuffled(Dictionary<string, object> deck_)
+        {
+            List<object> cards_ = (List<object>)deck_["cards"];
+            for (int i = cards_.Count - 1; i > 0; i--)
+            {
+                int j = _random.Next(i + 1);
+                object card_ = cards_[i];
+                cards_[i] = cards_[j];
+                cards_[j] = card_;
+            }
+            return deck_;
         }
 
         /// <summary>
@@ -155,7 +169,7 @@ namespace GameSparks.Core
                     "playerTurn", turn_.GetString("playerTurn")), id_);
         }
 
-        /// <summary>A deck of aiDecks.json ("AIDecks" → "decks" → "optionN" → race → difficulty); missing
+        /// <summary>A deck of aiDecks.json ("AIDecks" → "decks" → "optionN" → race → difficulty), dealt shuffled; missing
         /// race or difficulty picks among those present.</summary>
         Dictionary<string, object> PickAIDeck(string race_, string difficulty_)
         {
@@ -177,7 +191,7 @@ namespace GameSparks.Core
                 List<string> levels_ = new List<string>(race_Data.BaseData.Keys);
                 deck_ = race_Data.GetGSData(levels_.Contains("Normal") ? "Normal" : levels_[_random.Next(levels_.Count)]);
             }
-            Dictionary<string, object> copy_ = CopyObject((Dictionary<string, object>)deck_.BaseData);
+            Dictionary<string, object> copy_ = Shuffled(CopyObject((Dictionary<string, object>)deck_.BaseData));
             if (!copy_.ContainsKey("deckId")) copy_["deckId"] = "AI_" + NewId();
             return copy_;
         }
