@@ -473,7 +473,7 @@ public class TutorialManager : UnityEngine.MonoBehaviour, IRWUpdate
         DrawCardsInstantly();
 
         List<int> user0Ids = new List<int>() { 63, 23 };
-        List<int> user1Ids = new List<int>() { 98, 88, 98 };
+        List<int> user1Ids = new List<int>() { 88, 98 };
 
         CreateTutorialCards(UserObject.Owner.Player1, user0Ids);
         CreateTutorialCards(UserObject.Owner.Player2, user1Ids);
@@ -989,13 +989,13 @@ public class TutorialManager : UnityEngine.MonoBehaviour, IRWUpdate
         if (bPlayer_)
         {
             // Player hand IDs match the forced cards of round 1: 21 on turn 1, 92 on turn 3 and
-            // 124 on turn 5. The opponent's 104 and 122 are what GetCardToPlayForAIHandler asks
-            // for in round 1 turn 2 and round 2 turn 3.
+            // 124 on turn 5. The opponent's 104, 98 and 122 are what GetCardToPlayForAIHandler asks
+            // for in round 1 turns 2 and 4 and round 2 turn 3.
             return new List<int> { 92, 21, 124 };
         }
         else
         {
-            return new List<int> { 104, 122 };
+            return new List<int> { 104, 122, 98 };
         }
     }
 

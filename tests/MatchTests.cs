@@ -275,6 +275,45 @@ public class MatchTests
         Assert.All(P1.GetHandMB().Cards, x => Assert.Same(P1.GetHandMB().GridTransform, ((GameCard)x).transform.parent));
     }
 
+    /// <summary>Jobs 17-22, 28: each round deals its cards once. Round 1 opens with the redraw's ten cards and
+    /// burns none at its first turn; round 2 adds two cards to each hand, and its first turn draws none more.</summary>
+    [Fact]
+    public void EachRoundDealsItsCardsOnce()
+    {
+        StartFreeGameAgainstAI("dealer", false, true);
+        GameManager gm = GameManager.MeMB;
+        TestHost.Command("click DoneRedrawingButton");
+        TestHost.RunUntil(() => gm.CurrentTurn == 1 && !gm.BTurnChangingInProgress, 30f, "the first turn");
+        Assert.Empty(P1.GetGraveyard().Cards);
+        Assert.Empty(P2.GetGraveyard().Cards);
+        Assert.Equal(new[] { 10, 10 }, new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count });
+
+        // Two units played leave room in my hand for round 2's cards.
+        for (int i = 0; i < 2; i++)
+        {
+            UntilMyTurn(gm);
+            GameCard unit = (GameCard)P1.GetHand().Cards.Find(x => ((GameCard)x).IsUnit);
+            TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
+        }
+        UntilMyTurn(gm);
+        TestHost.Command("hold PassButton 1.5");
+        int[] hands = null;
+        TestHost.RunUntil(() =>
+        {
+            if (gm.CurrentRound == 1)
+            {
+                hands = new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count };
+            }
+            return RedrawCardsCarousel.IsOnScreen && gm.CurrentRound == 2;
+        }, 200f, "the second round's redraw");
+        Assert.Equal(new[] { hands[0] + 2, Math.Min(10, hands[1] + 2) }, new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count });
+
+        int[] decks = { P1.GetDeck().Cards.Count, P2.GetDeck().Cards.Count };
+        TestHost.Command("click DoneRedrawingButton");
+        TestHost.RunUntil(() => gm.CurrentTurn == 1 && !gm.BTurnChangingInProgress, 30f, "round 2's first turn");
+        Assert.Equal(decks, new[] { P1.GetDeck().Cards.Count, P2.GetDeck().Cards.Count });
+    }
+
     /// <summary>Job 30: once the heroes have announced themselves the emote button shows; it opens the emote
     /// choice, and a chosen emote plays over my hero and closes the choice.</summary>
     [Fact]

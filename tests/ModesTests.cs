@@ -93,7 +93,7 @@ public class ModesTests
         TestHost.Click("DoneRedrawingButton");
         TestHost.RunUntil(() => TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the story's first line");
         Assert.NotEmpty(TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text").GetComponent<TMPro.TextMeshPro>().text);
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 30f, "the match after the story");
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 30f, "the match after the story, on my turn");
 
         long gold = Server(id).GetLong("gold");
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
@@ -592,7 +592,7 @@ public class ModesTests
         Assert.NotNull(Card.Params.GetReferenceByID(boss));
         TestHost.Click("DoneRedrawingButton");
         TestHost.RunUntil(() => TestHost.Find("ECInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the stage's first line");
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 30f, "the match after the lines");
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 30f, "the match after the lines, on my turn");
 
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
         ZalteNia.GameManagerFunctions.EndGame(ZalteNia.GameManager.MeMB);

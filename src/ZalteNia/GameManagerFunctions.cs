@@ -1751,20 +1751,11 @@ namespace ZalteNia
 
       this_.InitiatePassButtonForNewTurn();
 
-      if (this_.CurrentTurn == 1)
+      // Offline the opponent's opening hand is dealt in the drawing queue after my redraw; the first
+      // turn waits for it.
+      if (UserDeckFunctions.BQueueDrawingCardsInProgress && !OpponentAI.InSimulatingModeOrOtherThread)
       {
-        // AI simulation starts both draws without waiting. The real game draws Player1
-        // first, then Player2, and waits for each.
-        if (OpponentAI.InSimulatingModeOrOtherThread)
-        {
-          RWUtils.RunSimCoroutine(UserObject.Owner.Player1.GetDeck().DrawCardsCoroutine(1)); //Only draw 1 card for each round so far ,no matter which deck
-          RWUtils.RunSimCoroutine(UserObject.Owner.Player2.GetDeck().DrawCardsCoroutine(1));
-        }
-        else
-        {
-          yield return MB.StartCoroutine(UserObject.Owner.Player1.GetDeck().DrawCardsCoroutine(1)); //Only draw 1 card for each round so far ,no matter which deck
-          yield return MB.StartCoroutine(UserObject.Owner.Player2.GetDeck().DrawCardsCoroutine(1));
-        }
+        yield return RWUtils.WaitWhile(0.3f, 5, "GMF1754", () => UserDeckFunctions.BQueueDrawingCardsInProgress);
       }
 
       if (TutorialManager.InTutorialMode)

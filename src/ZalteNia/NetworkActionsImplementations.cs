@@ -680,7 +680,7 @@ namespace ZalteNia
 					OwnerTools.GetHand(RWUtils.P2).Cards.Count == 0)
 				{
 					SoundsManager.PlayCardsFromDeckToHandWithAnimation();
-					OwnerTools.GetDeck(RWUtils.P2).DrawCards(GamePlaySettingsManager.GetCardsToStartWithInHand(false));
+					OwnerTools.GetDeck(RWUtils.P2).DrawCardsInQueue(GamePlaySettingsManager.GetCardsToStartWithInHand(false));
 				}
 					
 				UserObject.Owner player_ = RWUtils.P1;
