@@ -120,7 +120,7 @@ public class ModesTests
         TestHost.Click("PlayAgainstAISingleplayerButton");
         TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 50f, "the redraw");
         TestHost.Click("DoneRedrawingButton");
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame, 40f, "the match after the story");
+        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 40f, "the match after the story, on my turn");
 
         ZalteNia.GameManager.MeMB.CurrentRound = 3;
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
