@@ -1011,7 +1011,9 @@ public static class Scenes
         Link(Get(pass, "ZalteNia.OpponentPassLabel"), "_background", Hidden(New("Background", pass, "SpriteRenderer")));
         GameObject hideParent = New("HideCardsButtonParent", null);
         GameObject hide = Button("HideCardsButton", hideParent, "ZalteNia.HideCardsButton");
-        Link(Get(hide, "ZalteNia.HideCardsButton"), "textMesh_label", Text("Label", hide));
+        GameObject hideLabel = Text("Label", hide);
+        hideLabel.GetComponent<TMPro.TextMeshPro>().text = "Hide";
+        Link(Get(hide, "ZalteNia.HideCardsButton"), "textMesh_label", hideLabel);
         Link(Get(hide, "ZalteNia.HideCardsButton"), "_parent", hideParent.transform);
     }
 

@@ -238,6 +238,34 @@ public class MatchTests
         Assert.Equal(power - Math.Min(2, power), target.GetPowerPoints());
     }
 
+    /// <summary>Issue 25 item 4: Far Sight (put first in the match's deck before the deal) dragged onto the board
+    /// shows the deck's top 3 cards in the middle with the hide button, whose clicks hide them and show them again;
+    /// the card clicked then goes to the hand and the button away.</summary>
+    [Fact]
+    public void FarSightShowsTheDecksTopCardsWithTheHideButton()
+    {
+        StartFreeGameAgainstAI("seer", false, beforeTheDeal: () => GameManager.serverMatchData.Player1.Deck.CardsIDs.Insert(0, 140));
+        GameManager gm = GameManager.MeMB;
+        UntilMyTurn(gm);
+        List<int> top = P1.GetDeck().Cards.Take(3).Select(x => x.ID).ToList();
+        GameCard seer = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 140);
+        Assert.Empty(TestHost.Command("drag " + Typed(seer) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
+        TestHost.RunUntil(() => HideCardsButton.IsVisible, 10f, "the hide button");
+        Assert.Equal(top, gm.MiddleGrid.Cards.Select(x => x.ID));
+
+        GameMiddleGrid grid = GameManager.GetRealGameMiddleGrid();
+        Assert.Empty(TestHost.Command("click HideCardsButton"));
+        Assert.False(grid.IsVisible);
+        Assert.Empty(TestHost.Command("click HideCardsButton"));
+        Assert.True(grid.IsVisible);
+
+        GameCard taken = TestHost.Find("GameMiddleGrid/GameCard").GetComponent<GameCard>();
+        Assert.Empty(TestHost.Command("click GameMiddleGrid/GameCard"));
+        TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 10f, "the AI's turn");
+        Assert.Contains(taken, P1.GetHand().Cards);
+        Assert.False(HideCardsButton.IsVisible);
+    }
+
     /// <summary>Job 29: a click on a card of the redraw carousel chooses it; the redraw button swaps it for the
     /// next card of the deck and one redraw fewer is left; when the redraw is done the chosen card is not in the
     /// hand (a unit goes to the graveyard).</summary>
