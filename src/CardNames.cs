@@ -1,9 +1,8 @@
 /// <summary>
 /// Names of cards that the balance-simulation decks (SimulationDecksAgainstCampaignAI) list by
-/// name, cast to the card id. The card data that the repository holds (ability tables, sounds,
-/// campaign cards) names none of these cards, so their ids are kept in one range of their own
-/// (900 and up, which no card of the data uses) until the card data that names them is added;
-/// a deck built from them then finds no card params for these entries.
+/// name, cast to the card id. Their ids are kept in one range of their own (900 and up): the
+/// server's card data (cards.json and its texts) holds them as plain Mercenaries units with no
+/// ability, under these names.
 /// </summary>
 public enum CardNames
 {

@@ -694,6 +694,8 @@ public class RWAssetBundlesManager : MonoBehaviour {
 		DebugLocalPaths[ RWAssetBundle.Type.Global_LoginObjects		] = "global/global_loginobjects";
 		DebugLocalPaths[ RWAssetBundle.Type.Global_InnkeeperMessages	] = "global/global_innkeeper_messages";
 		DebugLocalPaths[ RWAssetBundle.Type.Global_OneTimeMessages	] = "global/global_one_time_messages";
+		DebugLocalPaths[ RWAssetBundle.Type.Gameplay_Objects			] = platformFolderName_ + "gameplay_objects";
+		DebugLocalPaths[ RWAssetBundle.Type.Global_Gameplay_Objects	] = "global/global_gameplay_objects";
 	}
 
 	/// <summary>

@@ -433,6 +433,82 @@ public class MatchTests
         TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");
         Assert.Equal(new[] { "win3", "spells5", "humans10" }, RWPlayer.Me.RegularQuests.ConvertAll(x => x.ShortCode));
     }
+
+    /// <summary>Job 45: the balance simulation as the editor starts it, the Game scene played in debugging mode with
+    /// its settings for a campaign stage (both decks by the path Campaign:1, AI vs AI): the debugging start logs in,
+    /// Player1 gets the stage's simulation deck (the CardNames cards) and Player2 the campaign AI's, both sides play
+    /// cards, the results reload the Game scene for the next game, and MatchesResults holds Player1's win ratio.</summary>
+    [Fact]
+    public void CampaignStageSimulationPlaysAIvsAIAndSavesTheWinRatio()
+    {
+        string folder = Environment.CurrentDirectory;
+        try
+        {
+            TestHost.Boot(true);
+            // The editor plays the Game scene itself (in the project's folder, with its locally built bundles, each a
+            // bundle file as the server's are, and their manifest), in debugging mode, with the settings of the
+            // scene's inspector each time the scene loads; the managers are those the boot made.
+            UnityEngine.Object.DestroyImmediate(TestHost.Find("ServerSwitcher"));
+            Environment.CurrentDirectory = Environment.GetEnvironmentVariable("CARDGAME_HOME");
+            string bundles = Application.dataPath + "/AssetBundles/";
+            RWAssetBundlesManager.InitiateDebugLocalPaths();
+            foreach (string path in RWAssetBundlesManager.DebugLocalPaths.Values)
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(bundles + path));
+                System.IO.File.WriteAllText(bundles + path, "UnityFS\0" + path);
+            }
+            System.IO.File.WriteAllLines(bundles + "AssetBundles", RWAssetBundlesManager.DebugLocalPaths.Values);
+            string id = GSServerStandIn.Instance.CreateAccount("simulator", "secret", "simulator@example.org");
+            GSServerStandIn.Instance.Player(id).SetLong("onboardingStatus", (long)Constants.UserOnBoardingStatus.DeckBuilder_DoneCreatingDeck);
+            // As a fresh start of the editor has them: debugging mode, no single player game, no bundles loaded.
+            GameManager.BDebuggingMode = true;
+            GameManager.BSinglePlayerMode = false;
+            typeof(RWAssetBundlesManager).GetProperty("IsInitiated").GetSetMethod(true).Invoke(null, new object[] { false });
+            Action<string> build = UnityEngine.SceneManagement.SceneManager.SceneBuilder;
+            UnityEngine.SceneManagement.SceneManager.SceneBuilder = name =>
+            {
+                build(name);
+                if (name != "Game")
+                {
+                    return;
+                }
+                foreach (KeyValuePair<string, object> field in new Dictionary<string, object> { { "_overrideUserName", "simulator" },
+                    { "_overridePassowrd", "secret" }, { "_b_AI_vs_AI", true }, { "_deckType", "UsePath" }, { "_deckPath", "Campaign:1" },
+                    { "_AIDeckType", "UsePath" }, { "_AIDeckPath", "Campaign:1" }, { "_bDontShowNotifications", true }, { "_bDontShowSimulationStory", true } })
+                {
+                    SceneParts.Link(TestHost.Find("GamePlaySettingsManager").GetComponent<GamePlaySettingsManager>(), field.Key, field.Value);
+                }
+            };
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
+
+            TestHost.RunUntil(() => GameManager.MeMB != null && GameManager.MeMB.BGameHasBegan, 60f, "the game to begin");
+            GameManager gm = GameManager.MeMB;
+            bool[] played = new bool[2];
+            TestHost.RunUntil(() =>
+            {
+                played[0] |= gm.Player1Board.MyBattleField.GetCards().Any(x => x.ID > 900);
+                played[1] |= gm.Player2Board.MyBattleField.GetCards().Count > 0;
+                return gm.BGameHasEnded;
+            }, 600f, "the game's end");
+            UserObject.Owner winner = GameManagerFunctions.GetGameWinner(gm).player;
+            TestHost.RunUntil(() => GameManager.MeMB != gm && GameManager.MeMB.BGameHasBegan, 60f, "the next game to begin");
+
+            Assert.Equal(new[] { true, true }, played);
+            Assert.Contains(P1.GetHand().Cards, x => x.ID > 900);
+            string results = System.IO.File.ReadAllText(System.IO.Directory.GetFiles("MatchesResults").Single()).Replace("\r", "");
+            float ratio = 100f * (winner == P1 ? 1 : 0) / (winner == UserObject.Owner.None ? 0 : 1);
+            Assert.EndsWith("Winner: " + winner + "\nPlayer1 TotalWins: " + (winner == P1 ? 1 : 0) + "\nPlayer2 TotalWins: " + (winner == P2 ? 1 : 0)
+                + "\n\nPlayer1 win ratio: " + ratio + "%\n-----------------------\n", results);
+        }
+        finally
+        {
+            // What the debugging start left for the next start of the program.
+            Environment.CurrentDirectory = folder;
+            GameManager.BDebuggingMode = false;
+            RWAssetBundlesManager.BDebugFromLocal = false;
+            RWAssetBundlesManager.BDontUseAssetBundles = false;
+        }
+    }
     #endregion
 
     #region Rules

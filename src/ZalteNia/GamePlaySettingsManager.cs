@@ -702,6 +702,11 @@ namespace ZalteNia
 			{
 				yield return null;
 			}
+			// The decks go into the match that Awake makes once the log-in has set MyPlayerId.
+			while (GameManager.serverMatchData == null || GameManager.serverMatchData.Player1.PlayerId != ZalteNiaSparksManager.MyPlayerId)
+			{
+				yield return null;
+			}
 			bool bFinishedFetchingCards_ = false;
 			// The callback is registered before the request is sent, so a quick reply still sets
 			// the flag.
