@@ -47,7 +47,7 @@ public class MatchTests
 
     /// <summary>A card in the player's hand as the player types it: UserHandGrid/GameCard#k, k its place in the
     /// grid as look lists it.</summary>
-    private static string Typed(GameCard card)
+    internal static string Typed(GameCard card)
     {
         Transform grid = card.transform.parent;
         int k = 1;
@@ -183,15 +183,15 @@ public class MatchTests
     }
 
     /// <summary>Jobs 17, 28: the second deck tile chosen (GameDeck#2, the Monsters starter of hero 73) is the
-    /// player's deck in the match; a hand card dragged onto a lane of another affiliation goes back to the hand,
-    /// dragged onto its own lane it is played there and counts in the player's power.</summary>
+    /// player's deck in the match; a hand card (a plain Monsters unit of the shuffled deal) dragged onto a lane of another
+    /// affiliation goes back to the hand, dragged onto its own lane it is played there and counts in the player's power.</summary>
     [Fact]
     public void DraggedOntoItsLaneAHandCardIsPlayed()
     {
         StartFreeGameAgainstAI("dragger", false, deck: "GameDeck#2");
         Assert.Equal(73, P1.GetHeroID());
         UntilMyTurn(GameManager.MeMB);
-        GameCard card = (GameCard)P1.GetBoard().MyHand.Cards[0];
+        GameCard card = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Monsters);
         string wrongLane = card.MyAffiliation == Card.Affiliation.Strength ? "AgilitySection" : "StrengthSection";
 
         Assert.Empty(TestHost.Command("drag " + Typed(card) + " UserBoardPlayer1/UserBattleField/" + wrongLane));
@@ -349,11 +349,11 @@ public class MatchTests
         Assert.Empty(P2.GetGraveyard().Cards);
         Assert.Equal(new[] { 10, 10 }, new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count });
 
-        // Two units played leave room in my hand for round 2's cards.
+        // Two units played (plain Humans units of the shuffled deal) leave room in my hand for round 2's cards.
         for (int i = 0; i < 2; i++)
         {
             UntilMyTurn(gm);
-            GameCard unit = (GameCard)P1.GetHand().Cards.Find(x => ((GameCard)x).IsUnit);
+            GameCard unit = (GameCard)P1.GetHand().Cards.Find(x => x.MyRace == Card.Race.Humans);
             TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
         }
         UntilMyTurn(gm);
@@ -455,7 +455,7 @@ public class MatchTests
     {
         StartFreeGameAgainstAI("commander", false, setUp: x => ((Dictionary<string, object>)x.List("regularQuests")[1])["counter"] = 19L);
         UntilMyTurn(GameManager.MeMB);
-        GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => ((GameCard)x).IsUnit);
+        GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
         Assert.Empty(TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section"));
         TestHost.Command("click ForfeitGameButton");
         TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");

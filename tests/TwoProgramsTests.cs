@@ -258,7 +258,8 @@ public class TwoProgramsTests
             bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/SpectateFriendButton");
             bob.WaitFor("scene Game");
             RunRealTime(3f);
-            TestHost.Command("drag UserBoardPlayer1/UserHand/UserHandGrid/GameCard#1 UserBoardPlayer1/UserBattleField/" + ((GameCard)RWUtils.Me.GetBoard().MyHand.Cards[0]).MyAffiliation + "Section");
+            GameCard unit = (GameCard)RWUtils.Me.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
+            TestHost.Command("drag " + MatchTests.Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
             Func<string, string> aliceLanes = seen => seen.Substring(seen.IndexOf("UserBattleField#1"), seen.IndexOf("UserActiveHero#1") - seen.IndexOf("UserBattleField#1"));
             string bobSees = bob.WaitFor("UserActiveHero#1");
             for (float t = 0f; t < 20f && !aliceLanes(bobSees).Contains("GameCard"); t += 1f) bobSees = bob.WaitFor("UserActiveHero#1");
