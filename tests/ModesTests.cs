@@ -63,6 +63,13 @@ public class ModesTests
         return Server(id).Data.GetGSData("currentMatch");
     }
 
+    /// <summary>The match has begun and is not held (its story or lines are over), on my turn, no turn change under way.</summary>
+    private static bool MatchOnMyTurn()
+    {
+        return ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn
+            && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress;
+    }
+
     private static void ClickObject(GameObject go)
     {
         Assert.True(go != null && UICamera.Click(go), "no click on " + (go == null ? "null" : go.name));
@@ -93,7 +100,7 @@ public class ModesTests
         TestHost.Click("DoneRedrawingButton");
         TestHost.RunUntil(() => TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the story's first line");
         Assert.NotEmpty(TestHost.Find("CampaignInGameDialogueManager/DialogueBubblePlayer/Message/Text").GetComponent<TMPro.TextMeshPro>().text);
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 30f, "the match after the story, on my turn");
+        TestHost.RunUntil(MatchOnMyTurn, 30f, "the match after the story, on my turn");
 
         long gold = Server(id).GetLong("gold");
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
@@ -120,7 +127,7 @@ public class ModesTests
         TestHost.Click("PlayAgainstAISingleplayerButton");
         TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 50f, "the redraw");
         TestHost.Click("DoneRedrawingButton");
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 40f, "the match after the story, on my turn");
+        TestHost.RunUntil(MatchOnMyTurn, 40f, "the match after the story, on my turn");
 
         ZalteNia.GameManager.MeMB.CurrentRound = 3;
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
@@ -637,7 +644,7 @@ public class ModesTests
         Assert.NotNull(Card.Params.GetReferenceByID(boss));
         TestHost.Click("DoneRedrawingButton");
         TestHost.RunUntil(() => TestHost.Find("ECInGameDialogueManager/DialogueBubblePlayer/Message/Text") != null, 10f, "the stage's first line");
-        TestHost.RunUntil(() => ZalteNia.GameManager.MeMB.BGameHasBegan && !ZalteNia.GameManager.BHoldGame && ZalteNia.GameManager.MeMB.IsMyTurn && !ZalteNia.GameManager.MeMB.BTurnChangingInProgress, 30f, "the match after the lines, on my turn");
+        TestHost.RunUntil(MatchOnMyTurn, 30f, "the match after the lines, on my turn");
 
         ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
         ZalteNia.GameManagerFunctions.EndGame(ZalteNia.GameManager.MeMB);
