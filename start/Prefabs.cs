@@ -9,6 +9,10 @@ using static SceneParts;
 
 public static class Prefabs
 {
+    /// <summary>The explanation of a keyword beside an enlarged card (GameEnlargedCardExtraInfo: its headline and
+    /// description), which the Game scene's GameStorageManager holds.</summary>
+    internal static GameObject GameEnlargedCardExtraInfo { get; private set; }
+
     /// <summary>Makes and registers the prefabs.</summary>
     public static void Register()
     {
@@ -27,6 +31,19 @@ public static class Prefabs
             Link(storage, "prefab_gameCard", gameCard);
             Link(storage, "prefab_matchHistoryPiece", matchHistoryPiece);
             Link(storage, "prefab_matchHistoryInfluencePresentorCard", influenceCard);
+        });
+        GameEnlargedCardExtraInfo = Asset("GameEnlargedCardExtraInfo", x =>
+        {
+            Component info = Add(x, "ZalteNia.GameEnlargedCardExtraInfo");
+            Link(info, "_tmPro_headline", Text("Headline", x));
+            Link(info, "_tmPro_description", Text("Description", x));
+        });
+        // A line of an enlarged board card's list of the abilities applied to it.
+        Put("Global_Gameplay_Objects", "AbilityEffectHistoryTicket", x =>
+        {
+            Component ticket = Add(x, "ZalteNia.AbilityEffectHistoryTicket");
+            Link(ticket, "_textMesh_cardName", Text("CardName", x));
+            Link(ticket, "_textMesh_description", Text("Description", x));
         });
         AssetBundle.Register("Gameplay_Objects", "EndGameResultsDisplay", Asset("EndGameResultsDisplay", EndGameResultsDisplay));
         AssetBundle.Register("Gameplay_Objects", "PurchaseGoldMenu", Asset("PurchaseGoldMenu", PurchaseGoldMenu));

@@ -785,6 +785,9 @@ public static class Scenes
         New("VisualEffectsManager", null, "ZalteNia.VisualEffectsManager");
         New("BoardShake", null, "ZalteNia.BoardShake");
         EnlargedCard();
+        ShowBeforeGo();
+        GameStorage();
+        SelectACardMessage();
         // The curve of a hovered board card's enlarging.
         Link(Get(New("GameAnimationCurves", null, "GameAnimationCurves"), "GameAnimationCurves"), "EnlargeOnBattleField", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
         GameObject arrow = New("ChoosingTargetArrow", null, "ZalteNia.ChoosingTargetArrow");
@@ -874,7 +877,12 @@ public static class Scenes
         }
         GameObject name = New("UserNameDisplay", board, "TMPro.TextMeshPro", "ZalteNia.UserNameDisplay");
         Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
-        Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
+        // The deck's pile: a hover on it shows how many cards are left in it.
+        GameObject deck = New("GameBoardDeckSocket", board, "BoxCollider", "ZalteNia.GameBoardDeckSocket");
+        Link(Get(deck, "ZalteNia.GameBoardDeckSocket"), "_side", side);
+        GameObject amount = New("DeckCardsAmount", deck, "ZalteNia.DeckCardsAmount");
+        Link(Get(amount, "ZalteNia.DeckCardsAmount"), "_textMesh_amount", Text("Text", amount));
+        Link(Get(deck, "ZalteNia.GameBoardDeckSocket"), "_deckCardsAmount", amount);
         LeagueIcon(board, side);
         // The development build's console (its Awake turns on its input, label, collider and sprite; off in a release).
         GameObject console = Owned(New("DrawCardByID", board, "BoxCollider", "UISprite", "UIInput", "ZalteNia.DrawCardByID"), owner);
@@ -990,6 +998,29 @@ public static class Scenes
         Link(enlargedCard, "_abilityEffectHistoryTickets_Holder", New("AbilityEffectHistoryTicketsHolder", enlarged));
         GameObject extraInfos = New("GameEnlargedCardExtraInfosPanel", null, "TweenPosition", "TweenScale");
         Link(Add(extraInfos, "ZalteNia.GameEnlargedCardExtraInfosPanel"), "_table", New("Table", extraInfos, "UITable"));
+    }
+
+    /// <summary>The place above the board where a card is held up for both players before it goes (the shown cards
+    /// and their effects go under it), and the card that an ability grants or reveals there: a game card of its
+    /// own, which hides itself at its start.</summary>
+    private static void ShowBeforeGo()
+    {
+        New("ShowBeforeGoArea", null, "ZalteNia.ShowBeforeGoArea");
+        Prefabs.Card(New("GrantedAbilityPresentorCard", null), "ZalteNia.GameCard", "ZalteNia.GrantedAbilityPresentorCard");
+    }
+
+    /// <summary>The holder of the prefab of a keyword's explanation, which the panel beside the enlarged card
+    /// shows one per keyword of the card.</summary>
+    private static void GameStorage()
+    {
+        Link(Get(New("GameStorageManager", null, "GameStorageManager"), "GameStorageManager"), "_gameEnlargedCardExtraInfoPrefab", Prefabs.GameEnlargedCardExtraInfo);
+    }
+
+    /// <summary>The prompt to select a card (it hides itself until an ability asks the player for a card).</summary>
+    private static void SelectACardMessage()
+    {
+        GameObject message = New("GameSelectACardMessage", null, "GameSelectACardMessage");
+        Text("Text", message).GetComponent<TMPro.TextMeshPro>().text = "Select a card";
     }
 
     /// <summary>The player's UI that the carousel moves aside while it shows, the redraw's buttons beside the

@@ -625,4 +625,27 @@ public class MatchTests
         }
     }
     #endregion
+
+    /// <summary>Issue 29 item 1: the hero Archmage Leshar (the Humans deck's, its spells put last in the match's deck
+    /// before the deal) dragged onto the board casts a spell from the deck, which is first held up face up in
+    /// ShowBeforeGoArea, above the board for both players.</summary>
+    [Fact]
+    public void ASpellCastFromTheDeckIsHeldUpBeforeItActs()
+    {
+        StartFreeGameAgainstAI("leshar", false, beforeTheDeal: () =>
+        {
+            List<int> cards = GameManager.serverMatchData.Player1.Deck.CardsIDs;
+            cards.RemoveAll(x => x == 92 || x == 124 || x == 122);
+            cards.AddRange(new[] { 92, 124, 122 });
+        });
+        UntilMyTurn(GameManager.MeMB);
+        GameCard hero = (GameCard)OwnerTools.GetActiveHero(P1).HeroCard;
+        Assert.Equal(1, hero.ID);
+
+        Assert.Empty(TestHost.Command("drag \"UserBoardPlayer1/UserActiveHero/" + hero.name + "\" UserBoardPlayer1/UserBattleField/IntelligenceSection"));
+        TestHost.RunUntil(ShowBeforeGoArea.GetBHasACard, 10f, "a card held up");
+        GameCard held = ShowBeforeGoArea.GetTransform().GetComponentInChildren<GameCard>();
+        Assert.Contains(held.ID, new[] { 92, 124, 122 });
+        Assert.NotNull(TestHost.Find("ShowBeforeGoArea/" + held.name + "/Content"));
+    }
 }
