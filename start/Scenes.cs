@@ -267,7 +267,7 @@ public static class Scenes
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_units_counter", Text("Units", counter));
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "textMesh_spells_counter", Text("Spells", counter));
         Link(Get(counter, "DeckBuilder.ChosenCardsCounter"), "_amountMessage", Hidden(Text("AmountMessage", counter)));
-        GameObject rarities = New("ChosenCardsRaritiesCounter", null, "DeckBuilder.ChosenCardsRaritiesCounter");
+        GameObject rarities = New("ChosenCardsRaritiesCounter", null, "BoxCollider", "DeckBuilder.ChosenCardsRaritiesCounter");
         foreach (string rarity in new[] { "mythicals", "uniques", "rares", "basics" })
         {
             Link(Get(rarities, "DeckBuilder.ChosenCardsRaritiesCounter"), "_" + rarity + "Counter", Text(rarity, rarities));
@@ -358,6 +358,7 @@ public static class Scenes
         Link(Get(fusion, "DeckBuilder.FusionPanel"), "_fusionBulbGlowEffect", Hidden(New("FusionBulbGlow", fusion)));
         New("CardBacksPanel", rotator, "DeckBuilder.CardBacksPanel");
         HeroInDeck();
+        CardsParts(craftingContent, fusion);
         BackToMainMenu();
     }
 
@@ -367,6 +368,22 @@ public static class Scenes
         GameObject hero = Button("HeroInDeck", null, "DeckBuilder.HeroInDeck");
         Link(Get(hero, "DeckBuilder.HeroInDeck"), "spriteRenderer_avatar", New("Avatar", hero, "SpriteRenderer"));
         Link(Get(hero, "DeckBuilder.HeroInDeck"), "textMesh_name", Text("Name", hero));
+    }
+
+    /// <summary>The deck builder's parts around the cards: the deck's details (shown over the rarities counter), the
+    /// big card of a hovered card in the deck's list, the available cards' page counter, the notice of a card that
+    /// can't be crafted (its content shown while the notice is in), the click behind the crafting panel's buttons
+    /// that closes the enlarged card, and the fusion panel's button that opens the fusion instructions.</summary>
+    private static void CardsParts(GameObject craftingContent, GameObject fusion)
+    {
+        DeckDetails();
+        Prefabs.Card(New("ChosenCardEnlargedCard", null), "Card", "DeckBuilder.ChosenCardEnlargedCard");
+        GameObject choosing = New("CardsChoosingPanel", null, "DeckBuilder.CardsChoosingPanel");
+        Link(Get(choosing, "DeckBuilder.CardsChoosingPanel"), "_textMesh_pageCounter", Text("PageCounter", choosing));
+        GameObject uncraftable = New("UncraftableMessage", null, "TweenPosition", "DeckBuilder.UncraftableMessage");
+        Link(Get(uncraftable, "DeckBuilder.UncraftableMessage"), "_content", New("Content", uncraftable));
+        New("CraftingPanelBackClickBlocker", craftingContent, "BoxCollider", "DeckBuilder.CraftingPanelBackClickBlocker");
+        Button("OpenFusionInstructionsButton", fusion, "OpenFusionInstructionsButton");
     }
 
     /// <summary>A cards section of the deck builder: its grid, and for the scrolled ones their panel, scroll view
@@ -570,6 +587,7 @@ public static class Scenes
         GameObject timer = New("ResetAdventureTimer", null, "Adventure.ResetAdventureTimer");
         Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
         Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
+        ChosenDeckPanel("AdventureInfoPanel", "Adventure.AdventureInfoPanel");
         UpgradeAdventurePaymentPanel();
         DecksPanel();
         BackToMainMenu();
@@ -722,6 +740,28 @@ public static class Scenes
     {
         GameObject panel = New("GameDecksPanel", null, "UIPanel", "UIScrollView", "GameDecksPanel");
         New("Grid", panel, "UIGrid");
+        DeckDetails();
+    }
+
+    /// <summary>The details of a hovered or pressed deck (DeckDetailsViewer): its units, spells, total and average
+    /// power, runes cost, rarities and affiliations, its units of each power (0 to 9 and more), and the frame that
+    /// places it beside the deck.</summary>
+    private static void DeckDetails()
+    {
+        GameObject viewer = New("DeckDetailsViewer", null, "DeckDetailsViewer");
+        Component details = Get(viewer, "DeckDetailsViewer");
+        foreach (string label in new[] { "units", "spells", "totalPower", "avaragePower", "runesCost", "mythicalAmounts", "uniqueAmounts",
+            "rareAmounts", "basicAmounts", "strengthAmounts", "agilityAmounts", "intelligenceAmounts" })
+        {
+            Link(details, "_" + label, Text(label, viewer));
+        }
+        GameObject[] powers = new GameObject[10];
+        for (int i = 0; i < powers.Length; i++)
+        {
+            powers[i] = Text("power" + i, viewer);
+        }
+        Link(details, "_powers", powers);
+        Link(details, "_frame", New("Frame", viewer, "SpriteRenderer"));
     }
 
     /// <summary>The chosen deck's panel of a pre-match menu: the deck's name and race, the player's level with
