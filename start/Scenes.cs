@@ -371,18 +371,22 @@ public static class Scenes
     }
 
     /// <summary>The deck builder's parts around the cards: the deck's details (shown over the rarities counter), the
-    /// big card of a hovered card in the deck's list, the available cards' page counter, the notice of a card that
-    /// can't be crafted (its content shown while the notice is in), the click behind the crafting panel's buttons
-    /// that closes the enlarged card, and the fusion panel's button that opens the fusion instructions.</summary>
+    /// big card of a hovered card in the deck's list (its content shown with it), the available cards' page counter,
+    /// the notice of a card that can't be crafted (its content shown while the notice is in), the click behind the
+    /// crafting panel's buttons (farther from the camera) that closes the enlarged card, and the fusion panel's
+    /// button that opens the fusion instructions.</summary>
     private static void CardsParts(GameObject craftingContent, GameObject fusion)
     {
         DeckDetails();
-        Prefabs.Card(New("ChosenCardEnlargedCard", null), "Card", "DeckBuilder.ChosenCardEnlargedCard");
+        GameObject enlarged = New("ChosenCardEnlargedCard", null);
+        Prefabs.Card(enlarged, "Card", "DeckBuilder.ChosenCardEnlargedCard");
+        Hidden(enlarged.transform.Find("Content").gameObject);
         GameObject choosing = New("CardsChoosingPanel", null, "DeckBuilder.CardsChoosingPanel");
         Link(Get(choosing, "DeckBuilder.CardsChoosingPanel"), "_textMesh_pageCounter", Text("PageCounter", choosing));
         GameObject uncraftable = New("UncraftableMessage", null, "TweenPosition", "DeckBuilder.UncraftableMessage");
         Link(Get(uncraftable, "DeckBuilder.UncraftableMessage"), "_content", New("Content", uncraftable));
-        New("CraftingPanelBackClickBlocker", craftingContent, "BoxCollider", "DeckBuilder.CraftingPanelBackClickBlocker");
+        GameObject blocker = New("CraftingPanelBackClickBlocker", craftingContent, "BoxCollider", "DeckBuilder.CraftingPanelBackClickBlocker");
+        blocker.transform.localPosition = new Vector3(0f, 0f, 1f);
         Button("OpenFusionInstructionsButton", fusion, "OpenFusionInstructionsButton");
     }
 

@@ -493,4 +493,24 @@ public class DeckBuilderTests
         }
     }
     #endregion
+
+    #region Job 10: a deck's details
+    /// <summary>Over an open deck's rarities counter, the deck's details show what its cards add up to.</summary>
+    [Fact]
+    public void DeckDetails_HoverTheOpenDecksCounter_ShowsItsUnitsSpellsPowerAndRunesCost()
+    {
+        GSServerStandIn.PlayerRecord player = OpenDeckBuilder("reader");
+        List<Card.Params> cards = player.List("decks").Select(x => new GSData((Dictionary<string, object>)x)).First(x => x.GetString("deckId") == "starter_humans")
+            .GetIntList("cards").Select(x => Card.CardsParamsCollection[x]).ToList();
+        Assert.True(UICamera.Click(DeckBuilderDeck.Decks.First(x => x.DeckId == "starter_humans").gameObject));
+        TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "the deck");
+        Assert.True(UICamera.Hover(TestHost.Find("ChosenCardsRaritiesCounter")));
+
+        Func<string, string> text = name => TestHost.Find("DeckDetailsViewer/" + name).GetComponent<TMPro.TextMeshPro>().text;
+        Assert.Equal(cards.Count(x => x.IsUnit).ToString(), text("units"));
+        Assert.Equal(cards.Count(x => x.IsSpell).ToString(), text("spells"));
+        Assert.Equal(cards.Sum(x => x.powerPoints).ToString(), text("totalPower"));
+        Assert.Equal(cards.Sum(x => x.crafting_buy_price).ToString(), text("runesCost"));
+    }
+    #endregion
 }
