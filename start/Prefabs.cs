@@ -166,6 +166,12 @@ public static class Prefabs
             Button("BackClickCollider", x);
             Link(Add(x, "Adventure.AdventureRewardsPanel"), "_content", content);
         });
+        // The campaign act's payment panel, opened by the map's UnlockActButton: its buy button.
+        Put("Global_Gameplay_Objects", "CampaignActPurchasePaymentPanel", x =>
+        {
+            Closable(x, "Singleplayer.CampaignActPurchasePaymentPanel");
+            Button("BuyCampaignActButton", x, "Singleplayer.BuyCampaignActButton");
+        });
         Menus();
     }
 

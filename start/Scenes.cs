@@ -397,6 +397,7 @@ public static class Scenes
         }
         GameObject campaign = New("CampaignManager", null, "Singleplayer.CampaignManager");
         GameObject map = New("CampaignMap", campaign, "Singleplayer.CampaignMap");
+        Button("UnlockActButton", campaign, "Singleplayer.UnlockActButton");
         for (int number = 1; number <= 15; number++)
         {
             GameObject mark = Button("StageMark" + number, map, "Singleplayer.CampaignMapStageMark");
@@ -409,7 +410,6 @@ public static class Scenes
         }
         New("AgainstAIManager", null, "Singleplayer.AgainstAIManager");
         Button("PlayAgainstAISingleplayerButton", null, "Singleplayer.PlayAgainstAISingleplayerButton");
-        Button("BuyCampaignActButton", null, "Singleplayer.BuyCampaignActButton");
         ChosenDeckPanel("SingleplayerChosenDeckPanel", "Singleplayer.SingleplayerChosenDeckPanel");
         GameObject stage = New("CampaignChosenStagePanel", null, "Singleplayer.CampaignChosenStagePanel");
         Component stagePanel = Get(stage, "Singleplayer.CampaignChosenStagePanel");

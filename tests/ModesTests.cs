@@ -167,6 +167,8 @@ public class ModesTests
         Assert.Equal(6, Singleplayer.CampaignManager.CurrentStage);
         Assert.False(RWPlayer.Me.GetBHasVirtualGood(VirtualGood.Type.campaign_act2));
 
+        TestHost.Click("UnlockActButton");
+        TestHost.Run(1f);
         TestHost.Click("BuyCampaignActButton");
         TestHost.Run(1f);
 
