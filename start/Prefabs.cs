@@ -172,6 +172,13 @@ public static class Prefabs
             Closable(x, "Singleplayer.CampaignActPurchasePaymentPanel");
             Button("BuyCampaignActButton", x, "Singleplayer.BuyCampaignActButton");
         });
+        // The card that a campaign stage's first win upgrades: the card before and after.
+        Put("Global_Gameplay_Objects", "UpgradeCardPanel", x =>
+        {
+            Closable(x, "Singleplayer.UpgradeCardPanel");
+            Card(New("FromCard", x), "Card");
+            Card(New("ToCard", x), "UpgradedCard");
+        });
         Menus();
     }
 

@@ -688,4 +688,39 @@ public class ModesTests
         }
     }
     #endregion
+
+    #region Job 18: campaign card upgrades
+    /// <summary>Stage 1 upgrades Town Guard (21) to Exiled Guard (167): its first win is recorded with the upgrade,
+    /// the map shows the upgrade panel, and the player's copies are the upgraded card.</summary>
+    [Fact]
+    public void Campaign_FirstWinOfAStageWithAnUpgrade_RecordsItAndShowsTheUpgradePanel()
+    {
+        string id = LogIn();
+        Open("SinglePlayerButton", "SingleplayerMenu");
+        TestHost.Click("CampaignModeButton");
+        Assert.False(DeckBuilder.DeckBuilderManager.GetBShouldCardBeVisibleInAvailableCardsSection(167));
+        ChooseFirstDeck();
+        TestHost.Click("PlayAgainstAISingleplayerButton");
+        TestHost.RunUntil(() => ZalteNia.RedrawCardsCarousel.BInitiated, 50f, "the redraw");
+        TestHost.Click("DoneRedrawingButton");
+        TestHost.RunUntil(MatchOnMyTurn, 40f, "the match after the story, on my turn");
+
+        ZalteNia.OwnerTools.GetBoard(ZalteNia.UserObject.Owner.Player1).Wins = 2;
+        ZalteNia.GameManagerFunctions.EndGame(ZalteNia.GameManager.MeMB);
+        TestHost.RunUntil(ZalteNia.EndGameResultsDisplay.GetIsVisible, 30f, "the results");
+        TestHost.Run(3f);
+        TestHost.Command("click EndGameResultsDisplay(Clone)");
+        TestHost.RunUntil(() => TestHost.Find("UpgradeCardPanel(Clone)") != null, 30f, "the upgrade panel");
+
+        Assert.Equal(167, TestHost.Find("UpgradeCardPanel(Clone)/ToCard").GetComponent<Card>().ID);
+        GSData upgrade = new GSData((Dictionary<string, object>)Server(id).List("upgradedCards").Single());
+        Assert.Equal(21, upgrade.GetInt("from"));
+        Assert.Equal(167, upgrade.GetInt("to"));
+        Assert.Equal(167, UserProfile.CurrentData.UpgradedCards[21]);
+        Assert.Equal(3, UserProfile.CurrentData.CardsIDs.Count(x => x == 167));
+        Assert.DoesNotContain(21, UserProfile.CurrentData.CardsIDs);
+        Assert.True(DeckBuilder.DeckBuilderManager.GetBShouldCardBeVisibleInAvailableCardsSection(167));
+        Assert.False(DeckBuilder.DeckBuilderManager.GetBShouldCardBeVisibleInAvailableCardsSection(21));
+    }
+    #endregion
 }

@@ -59,6 +59,9 @@ namespace Singleplayer
                 ShowMode(CurrentMode);
             }
             BInitiated = true;
+            // The cover that BlackSpriteCover leaves black in this scene lifts once the mode is shown; its
+            // fade-out then shows the pending quests (and a campaign card upgrade first).
+            BlackSpriteCover.Fade(false, BlackSpriteCover.GetDurationFor_MainMenu_To_Scene());
         }
 
         private void OnDestroy()

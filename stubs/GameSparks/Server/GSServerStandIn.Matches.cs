@@ -355,7 +355,11 @@ namespace GameSparks.Core
                 {
                     case "Campaign":
                         long stage_ = report_.GetLong("campaignStage") ?? 0;
-                        if (stage_ > p.GetLong("campaignStatus")) p.SetLong("campaignStatus", stage_);
+                        if (stage_ > p.GetLong("campaignStatus"))
+                        {
+                            p.SetLong("campaignStatus", stage_);
+                            UpgradeCardsOfStage(p, stage_);
+                        }
                         break;
                     case "Adventure":
                         long won_ = p.GetLong("adventureStatus") + 1;
@@ -387,6 +391,29 @@ namespace GameSparks.Core
             return ScriptResponse(r, Obj("result", result_, "xp", bundle_ == null ? 0 : (bundle_.GetLong("xp") ?? 0),
                 "gold", bundle_ == null ? 0 : (bundle_.GetLong("gold") ?? 0), "ratingChange", ratingChange_, "rewards", given_,
                 "playerRaces", Copy(p.Object("playerRaces")), "updatedQuests", updatedQuests_));
+        }
+
+        /// <summary>
+        /// A campaign stage's first win upgrades the stage's card (loginConfig.json "cardsUpgrades" {from, to,
+        /// campaignStage}): the upgrade is kept in the player's upgradedCards, and the player's copies of the card,
+        /// in the collection and in the decks, become the upgraded card.
+        /// </summary>
+        void UpgradeCardsOfStage(PlayerRecord p, long stage_)
+        {
+            foreach (GSData upgrade_ in LoginConfig.GetGSDataList("cardsUpgrades") ?? new List<GSData>())
+            {
+                if (upgrade_.GetLong("campaignStage") != stage_) continue;
+                int from_ = upgrade_.GetInt("from") ?? 0, to_ = upgrade_.GetInt("to") ?? 0;
+                p.List("upgradedCards").Add(Obj("from", (long)from_, "to", (long)to_));
+                int copies_ = CountCard(p, from_);
+                p.List("cards").RemoveAll(c => Convert.ToInt64(c) == from_);
+                for (int i = 0; i < copies_; i++) AddCard(p, to_);
+                foreach (object deck_ in p.List("decks"))
+                {
+                    List<object> cards_ = (List<object>)((Dictionary<string, object>)deck_)["cards"];
+                    for (int i = 0; i < cards_.Count; i++) if (Convert.ToInt64(cards_[i]) == from_) cards_[i] = (long)to_;
+                }
+            }
         }
 
         /// <summary>
