@@ -183,6 +183,19 @@ public static class Prefabs
             Button("BackClickCollider", x);
             Link(Add(x, "Adventure.AdventureRewardsPanel"), "_content", content);
         });
+        // The campaign act's payment panel, opened by the map's UnlockActButton: its buy button.
+        Put("Global_Gameplay_Objects", "CampaignActPurchasePaymentPanel", x =>
+        {
+            Closable(x, "Singleplayer.CampaignActPurchasePaymentPanel");
+            Button("BuyCampaignActButton", x, "Singleplayer.BuyCampaignActButton");
+        });
+        // The card that a campaign stage's first win upgrades: the card before and after.
+        Put("Global_Gameplay_Objects", "UpgradeCardPanel", x =>
+        {
+            Closable(x, "Singleplayer.UpgradeCardPanel");
+            Card(New("FromCard", x), "Card");
+            Card(New("ToCard", x), "UpgradedCard");
+        });
         Menus();
     }
 
