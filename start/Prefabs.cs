@@ -545,8 +545,8 @@ public static class Prefabs
     }
 
     /// <summary>The settings: the sound and music volume sliders (each with its thumb), the frame rate options
-    /// (in game and in the background) and the run-in-background box, the account connection buttons, and the back
-    /// collider that closes it.</summary>
+    /// (in game and in the background), the quality and resolution options and the run-in-background box, the account
+    /// connection buttons, and the back collider that closes it.</summary>
     private static void SettingsMenu(GameObject root)
     {
         Add(root, "SettingsMenu");
@@ -560,7 +560,7 @@ public static class Prefabs
             New("Max", slider).transform.localPosition = new Vector3(0.5f, 0f, 0f);
             Link(Add(slider, "VolumeSlider"), "_type", type);
         }
-        foreach (string option in new[] { "InGameFPSPopupList", "BackgroundFPSPopupList" })
+        foreach (string option in new[] { "InGameFPSPopupList", "BackgroundFPSPopupList", "QualityOptionsPopupList", "ResolutionsListDropDown" })
         {
             New("Label", Button(option, root, option), "UILabel");
         }

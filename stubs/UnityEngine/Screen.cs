@@ -1,30 +1,25 @@
-// Stand-in for the Unity engine: Screen, a fixed 1920x1080 window (the start program or a test may change it
-// with SetResolution).
+// Stand-in for the Unity engine: Screen, a 1920x1080 window unless SetResolution changed it; as Unity's desktop
+// player, the size set is kept in the player's prefs (its "Screenmanager Resolution" keys) for the next start.
 namespace UnityEngine
 {
     public static class Screen
     {
-        #region Fields
-        private static int s_width = 1920;
-        private static int s_height = 1080;
-        #endregion
-
         #region Properties
         public static int width
         {
-            get { return s_width; }
+            get { return PlayerPrefs.GetInt("Screenmanager Resolution Width", 1920); }
         }
 
         public static int height
         {
-            get { return s_height; }
+            get { return PlayerPrefs.GetInt("Screenmanager Resolution Height", 1080); }
         }
         #endregion
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            s_width = width;
-            s_height = height;
+            PlayerPrefs.SetInt("Screenmanager Resolution Width", width);
+            PlayerPrefs.SetInt("Screenmanager Resolution Height", height);
         }
     }
 }
