@@ -108,6 +108,7 @@ public static class Scenes
         New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
         YesNoScreen();
+        NotificationManager();
     }
 
     /// <summary>The question with its yes and no buttons (hidden until a question is put, e.g. log out's).</summary>
@@ -122,6 +123,17 @@ public static class Scenes
         Link(question, "_message", message);
         Link(question, "yes", yes);
         Link(question, "no", no);
+    }
+
+    /// <summary>The short notice over whatever is open (a purchase's progress and outcome): its message with the
+    /// title and the description (it hides itself until a notice comes).</summary>
+    private static void NotificationManager()
+    {
+        GameObject notification = New("NotificationManager", null);
+        GameObject message = New("Message", notification);
+        Component manager = Add(notification, "NotificationManager");
+        Link(manager, "_textMesh_title", Text("Title", message));
+        Link(manager, "_textMesh_description", Text("Description", message));
     }
     #endregion
 
