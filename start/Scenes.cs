@@ -473,15 +473,7 @@ public static class Scenes
             Link(Add(Text("AvailableChestPriceDisplay", option), "Shop.AvailableChestPriceDisplay"), "_type", chestType);
             GameObject panel = New("PurchaseMenuPanel_" + chestType, null, "VirtualGoodPurchaseMenuPanel");
             Link(Get(panel, "VirtualGoodPurchaseMenuPanel"), "_type", chestType);
-            GameObject buy = Button("BuyWithGoldButton_" + chestType, panel, "BuyVirtualGoodGoldButton");
-            Component buyButton = Get(buy, "BuyVirtualGoodGoldButton");
-            Link(buyButton, "_type", chestType);
-            Link(buyButton, "_priceText", Text("Price", buy));
-            Link(buyButton, "_glow", New("Glow", buy));
-            GameObject discount = New("Discount", buy);
-            Link(buyButton, "_discount", discount);
-            Link(buyButton, "_discountPrice", Text("DiscountPrice", discount));
-            Link(buyButton, "_discountPercentage", Text("DiscountPercentage", discount));
+            GoldPrice(Button("BuyWithGoldButton_" + chestType, panel), "BuyVirtualGoodGoldButton", chestType);
         }
         Prefabs.PurchaseGoldMenu(New("PurchaseGoldMenu", null));
         New("OptionChestsLightSpot", null, "UnityEngine.Light", "Shop.OptionChestsLightSpot");
@@ -491,8 +483,8 @@ public static class Scenes
     }
 
     /// <summary>The shop's two sets of offers (ShopBuyButtonsTweener shows one): the chests (the option
-    /// chests) and the packs, a button per timed offer (shown while it is on) that opens its pop-up, with
-    /// the pack's buy button; and a button per set.</summary>
+    /// chests, each with the button that opens its purchase panel) and the packs, a button per timed offer
+    /// (shown while it is on) that opens its pop-up, with the pack's buy button; and a button per set.</summary>
     private static void ShopBuyButtons()
     {
         GameObject tweener = New("ShopBuyButtonsTweener", null, "Shop.ShopBuyButtonsTweener");
@@ -500,6 +492,7 @@ public static class Scenes
         foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
         {
             GameObject.Find("OptionChest_" + chestType).transform.SetParent(chests.transform, false);
+            GoldPrice(Button("OpenVirtualGoodPurchaseMenuPanelButton_" + chestType, chests), "OpenVirtualGoodPurchaseMenuPanelButton", chestType);
         }
         GameObject packs = New("Packs", tweener);
         foreach (VirtualGood.Type pack in VirtualGood.TimedOffersTypes)
@@ -514,6 +507,21 @@ public static class Scenes
         {
             Link(Add(Button("ShopChangeModeButton_" + mode, null), "Shop.ShopChangeModeButton"), "_mode", mode);
         }
+    }
+
+    /// <summary>A button with the gold price of a chest (its buy button, and the button beside the option chest that
+    /// opens its purchase panel): the button script of typeName with the chest's type, its price, the glow while the
+    /// player can buy it and its discount (the discounted price and percentage).</summary>
+    private static void GoldPrice(GameObject button, string typeName, string chestType)
+    {
+        Component price = Add(button, typeName);
+        Link(price, "_type", chestType);
+        Link(price, "_priceText", Text("Price", button));
+        Link(price, "_glow", New("Glow", button));
+        GameObject discount = New("Discount", button);
+        Link(price, "_discount", discount);
+        Link(price, "_discountPrice", Text("DiscountPrice", discount));
+        Link(price, "_discountPercentage", Text("DiscountPercentage", discount));
     }
 
     /// <summary>The card menu of a credit-card purchase: the card's fields (the numbers as long as a card
