@@ -28,7 +28,8 @@ public class PlayersAreSearchingForMatchIndicator : IndicatorButtonBase
     {
         get
         {
-            return _searchingPlayerIds.Count > 0;
+            // A type's list stays, emptied, once its players stopped: the players are counted, not the types.
+            return new List<List<string>>( _searchingPlayerIds.Values ).Exists( x => x.Count > 0 );
         }
     }
     

@@ -93,6 +93,7 @@ public static class Prefabs
             Button("ShopButton", x);
             Button("BackClickCollider", x);
         });
+        Put("Global_Gameplay_Objects", "PlayersAreSearchingForMatchMessage", x => { Closable(x, "PlayersAreSearchingForMatchMessage"); New("Message", x, "UILabel"); });
         Put("Global_Gameplay_Objects", "WaitingForPurchaseToFinishMessage", x =>
         {
             Add(x, "AudioSource");

@@ -209,6 +209,17 @@ public static class Scenes
         Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
         Message("OnBoardingMainMenuSmallMessage", null, "MainMenu.OnBoardingMainMenuSmallMessage", false);
+        PlayersAreSearchingForMatchIndicators();
+    }
+
+    /// <summary>The indicators that other players are searching for a ranked or an unranked match: each shows itself
+    /// (at its scene's place) while one is, and a click on it tells so.</summary>
+    private static void PlayersAreSearchingForMatchIndicators()
+    {
+        foreach (string type in new[] { "Ranked", "UnRanked" })
+        {
+            Link(Add(Button("PlayersAreSearchingForMatchIndicator_" + type, null), "PlayersAreSearchingForMatchIndicator"), "_type", type);
+        }
     }
 
     /// <summary>The social object kept across scenes (made once) with the friends panel (it closes itself until
@@ -480,6 +491,7 @@ public static class Scenes
         ShopBuyButtons();
         CreditCardMenu();
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     /// <summary>The shop's two sets of offers (ShopBuyButtonsTweener shows one): the chests (the option
@@ -562,6 +574,7 @@ public static class Scenes
         Button("EarnedCardsPanelOpenNextChestButton", null, "OpenChest.EarnedCardsPanelOpenNextChestButton");
         Button("EarnedCardsPanelShopButton", null, "OpenChest.EarnedCardsPanelShopButton");
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     private static void MultiplayerMenu()
@@ -578,6 +591,7 @@ public static class Scenes
         New("MatchType", ChosenDeckPanel("MultiPlayerChosenDeckPanel", "Multiplayer.MultiPlayerChosenDeckPanel"), "UILabel");
         DecksPanel();
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     private static void AdventureMenu()
@@ -735,6 +749,7 @@ public static class Scenes
     private static void TutorialMenu()
     {
         New("TutorialDontDestroyOnLoad", null, "TutorialDontDestroyOnLoad", "TutorialManager");
+        PlayersAreSearchingForMatchIndicators();
     }
 
     /// <summary>The scrolled list of the player's decks of a pre-match menu (its grid gets a tile per deck).</summary>

@@ -136,6 +136,22 @@ public class TwoProgramsTests
         }
     }
 
+    /// <summary>Job 21: while bob searches a ranked match, alice's main menu shows that players are searching (a click
+    /// tells it); it goes when he cancels.</summary>
+    [Fact]
+    public void AnotherPlayersSearchShowsInTheMainMenuUntilItEnds()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            foreach (string line in new[] { "click MultiplayerButton", "click GameDeck#2", "click FindMatchButton" }) bob.Send(line);
+            RunRealTimeUntil(() => TestHost.Find("PlayersAreSearchingForMatchIndicator_Ranked") != null, 60f, "the indicator of bob's search");
+            TestHost.Click("PlayersAreSearchingForMatchIndicator_Ranked");
+            Assert.Contains("Players are searching for a ranked game right now!", TestHost.Command("look"));
+            bob.Send("click CancelGameSearchingButton");
+            RunRealTimeUntil(() => TestHost.Find("PlayersAreSearchingForMatchIndicator_Ranked") == null, 30f, "the end of bob's search");
+        }
+    }
+
     /// <summary>Job 25: alice challenges bob; he declines once (she reads it), then accepts; both reach the
     /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both; she forfeits it,
     /// and the challenge's score counts bob's win on both.</summary>

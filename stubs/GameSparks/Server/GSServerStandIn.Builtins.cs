@@ -156,7 +156,7 @@ namespace GameSparks.Core
             string action_ = request_.GetString("action");
             if (action_ == "cancel")
             {
-                player_.SetString("searchingForMatch", null);
+                SetSearching(player_, null);
                 return NewResponse(request_);
             }
             PushMatchNotFound(request_.GetString("matchShortCode"));

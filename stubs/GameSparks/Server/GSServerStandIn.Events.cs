@@ -83,7 +83,7 @@ namespace GameSparks.Core
                 // Matches
                 case "startMatch": return Ev_StartMatch(r, p);
                 case "reportMatchResult": return Ev_ReportMatchResult(r, p);
-                case "stopSearchingForMatch": p.SetString("searchingForMatch", null); return ScriptResponse(r, null);
+                case "stopSearchingForMatch": SetSearching(p, null); return ScriptResponse(r, null);
                 case "leaveMatch": return Ev_LeaveMatch(r, p);
                 case "startTurn": return Ev_StartTurn(r, p);
                 case "checkMatchStatus": return Ev_CheckMatchStatus(r, p);

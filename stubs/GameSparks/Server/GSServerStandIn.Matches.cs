@@ -29,7 +29,7 @@ namespace GameSparks.Core
             if (Array.IndexOf(AI_MATCH_TYPES, type_) < 0)
             {
                 string searchId_ = NewId();
-                p.SetString("searchingForMatch", searchId_);
+                SetSearching(p, searchId_);
                 string playerId_ = p.Id;
                 // The search meets after its answer (on the next frame), as a server's matchmaking does.
                 GS.Deliver(() => Shared(() =>
@@ -49,7 +49,7 @@ namespace GameSparks.Core
                 {
                     PlayerRecord searcher_ = Player(playerId_);
                     if (searcher_ == null || searcher_.GetString("searchingForMatch") != searchId_ || CurrentPlayerId != playerId_) return 0;
-                    searcher_.SetString("searchingForMatch", null);
+                    SetSearching(searcher_, null);
                     PushMatchNotFound(type_);
                     return 0;
                 }));
@@ -71,6 +71,19 @@ namespace GameSparks.Core
             p.Doc["currentMatch"] = Copy(match_);
             p.SetString("currentMatchId", matchId_);
             return ScriptResponse(r, match_);
+        }
+
+        /// <summary>The player's search starts (searchId_) or ends (null, once): the record keeps it, and the other online
+        /// players hear it as the script message playerStartSearchingForMatch or playerStopSearchingForMatch {playerId,
+        /// matchType}.</summary>
+        void SetSearching(PlayerRecord p, string searchId_)
+        {
+            if (searchId_ == null && string.IsNullOrEmpty(p.GetString("searchingForMatch"))) return;
+            p.SetString("searchingForMatch", searchId_);
+            foreach (PlayerRecord other_ in AllPlayers())
+            {
+                if (other_.Id != p.Id) PushScriptMessage(searchId_ == null ? "playerStopSearchingForMatch" : "playerStartSearchingForMatch", Obj("playerId", p.Id, "matchType", p.GetString("lastMatchType")), other_.Id);
+            }
         }
 
         /// <summary>A player of a match: the public data and the deck last set by SET_LAST_USED_DECK (dealt shuffled).</summary>
@@ -114,7 +127,7 @@ namespace GameSparks.Core
             foreach (PlayerRecord q in new[] { first_, second_ }) participants_.Add(Obj("id", q.Id, "displayName", q.DisplayName, "online", true));
             foreach (PlayerRecord q in new[] { first_, second_ })
             {
-                q.SetString("searchingForMatch", null);
+                SetSearching(q, null);
                 q.SetString("lastMatchType", type_);
                 q.Doc["currentMatch"] = Copy(match_);
                 q.SetString("currentMatchId", matchId_);

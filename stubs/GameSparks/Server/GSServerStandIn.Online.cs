@@ -58,7 +58,7 @@ namespace GameSparks.Core
                 PlayerRecord me_ = Player(CurrentPlayerId);
                 if (me_ == null) return 0;
                 me_.SetLong("lastSeen", 0);
-                me_.SetString("searchingForMatch", null);
+                SetSearching(me_, null);
                 SendTeamChatMessage(new GSData(Obj("message", "updateStatus:0")), me_);
                 return 0;
             });
