@@ -108,6 +108,7 @@ public static class Scenes
         New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
         YesNoScreen();
+        NotificationManager();
     }
 
     /// <summary>The question with its yes and no buttons (hidden until a question is put, e.g. log out's).</summary>
@@ -122,6 +123,17 @@ public static class Scenes
         Link(question, "_message", message);
         Link(question, "yes", yes);
         Link(question, "no", no);
+    }
+
+    /// <summary>The short notice over whatever is open (a purchase's progress and outcome): its message with the
+    /// title and the description (it hides itself until a notice comes).</summary>
+    private static void NotificationManager()
+    {
+        GameObject notification = New("NotificationManager", null);
+        GameObject message = New("Message", notification);
+        Component manager = Add(notification, "NotificationManager");
+        Link(manager, "_textMesh_title", Text("Title", message));
+        Link(manager, "_textMesh_description", Text("Description", message));
     }
     #endregion
 
@@ -197,6 +209,17 @@ public static class Scenes
         Add(questsAmount, "MainMenu.MainMenuQuestsAmountViewer");
         New("MainMenuPostTutorialBlackBG", null, "SpriteRenderer", "MainMenu.MainMenuPostTutorialBlackBG");
         Message("OnBoardingMainMenuSmallMessage", null, "MainMenu.OnBoardingMainMenuSmallMessage", false);
+        PlayersAreSearchingForMatchIndicators();
+    }
+
+    /// <summary>The indicators that other players are searching for a ranked or an unranked match: each shows itself
+    /// (at its scene's place) while one is, and a click on it tells so.</summary>
+    private static void PlayersAreSearchingForMatchIndicators()
+    {
+        foreach (string type in new[] { "Ranked", "UnRanked" })
+        {
+            Link(Add(Button("PlayersAreSearchingForMatchIndicator_" + type, null), "PlayersAreSearchingForMatchIndicator"), "_type", type);
+        }
     }
 
     /// <summary>The social object kept across scenes (made once) with the friends panel (it closes itself until
@@ -482,26 +505,19 @@ public static class Scenes
             Link(Add(Text("AvailableChestPriceDisplay", option), "Shop.AvailableChestPriceDisplay"), "_type", chestType);
             GameObject panel = New("PurchaseMenuPanel_" + chestType, null, "VirtualGoodPurchaseMenuPanel");
             Link(Get(panel, "VirtualGoodPurchaseMenuPanel"), "_type", chestType);
-            GameObject buy = Button("BuyWithGoldButton_" + chestType, panel, "BuyVirtualGoodGoldButton");
-            Component buyButton = Get(buy, "BuyVirtualGoodGoldButton");
-            Link(buyButton, "_type", chestType);
-            Link(buyButton, "_priceText", Text("Price", buy));
-            Link(buyButton, "_glow", New("Glow", buy));
-            GameObject discount = New("Discount", buy);
-            Link(buyButton, "_discount", discount);
-            Link(buyButton, "_discountPrice", Text("DiscountPrice", discount));
-            Link(buyButton, "_discountPercentage", Text("DiscountPercentage", discount));
+            GoldPrice(Button("BuyWithGoldButton_" + chestType, panel), "BuyVirtualGoodGoldButton", chestType);
         }
         Prefabs.PurchaseGoldMenu(New("PurchaseGoldMenu", null));
         New("OptionChestsLightSpot", null, "UnityEngine.Light", "Shop.OptionChestsLightSpot");
         ShopBuyButtons();
         CreditCardMenu();
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     /// <summary>The shop's two sets of offers (ShopBuyButtonsTweener shows one): the chests (the option
-    /// chests) and the packs, a button per timed offer (shown while it is on) that opens its pop-up, with
-    /// the pack's buy button; and a button per set.</summary>
+    /// chests, each with the button that opens its purchase panel) and the packs, a button per timed offer
+    /// (shown while it is on) that opens its pop-up, with the pack's buy button; and a button per set.</summary>
     private static void ShopBuyButtons()
     {
         GameObject tweener = New("ShopBuyButtonsTweener", null, "Shop.ShopBuyButtonsTweener");
@@ -509,6 +525,7 @@ public static class Scenes
         foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
         {
             GameObject.Find("OptionChest_" + chestType).transform.SetParent(chests.transform, false);
+            GoldPrice(Button("OpenVirtualGoodPurchaseMenuPanelButton_" + chestType, chests), "OpenVirtualGoodPurchaseMenuPanelButton", chestType);
         }
         GameObject packs = New("Packs", tweener);
         foreach (VirtualGood.Type pack in VirtualGood.TimedOffersTypes)
@@ -523,6 +540,21 @@ public static class Scenes
         {
             Link(Add(Button("ShopChangeModeButton_" + mode, null), "Shop.ShopChangeModeButton"), "_mode", mode);
         }
+    }
+
+    /// <summary>A button with the gold price of a chest (its buy button, and the button beside the option chest that
+    /// opens its purchase panel): the button script of typeName with the chest's type, its price, the glow while the
+    /// player can buy it and its discount (the discounted price and percentage).</summary>
+    private static void GoldPrice(GameObject button, string typeName, string chestType)
+    {
+        Component price = Add(button, typeName);
+        Link(price, "_type", chestType);
+        Link(price, "_priceText", Text("Price", button));
+        Link(price, "_glow", New("Glow", button));
+        GameObject discount = New("Discount", button);
+        Link(price, "_discount", discount);
+        Link(price, "_discountPrice", Text("DiscountPrice", discount));
+        Link(price, "_discountPercentage", Text("DiscountPercentage", discount));
     }
 
     /// <summary>The card menu of a credit-card purchase: the card's fields (the numbers as long as a card
@@ -563,6 +595,7 @@ public static class Scenes
         Button("EarnedCardsPanelOpenNextChestButton", null, "OpenChest.EarnedCardsPanelOpenNextChestButton");
         Button("EarnedCardsPanelShopButton", null, "OpenChest.EarnedCardsPanelShopButton");
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     private static void MultiplayerMenu()
@@ -579,6 +612,7 @@ public static class Scenes
         New("MatchType", ChosenDeckPanel("MultiPlayerChosenDeckPanel", "Multiplayer.MultiPlayerChosenDeckPanel"), "UILabel");
         DecksPanel();
         BackToMainMenu();
+        PlayersAreSearchingForMatchIndicators();
     }
 
     private static void AdventureMenu()
@@ -737,6 +771,7 @@ public static class Scenes
     private static void TutorialMenu()
     {
         New("TutorialDontDestroyOnLoad", null, "TutorialDontDestroyOnLoad", "TutorialManager");
+        PlayersAreSearchingForMatchIndicators();
     }
 
     /// <summary>The scrolled list of the player's decks of a pre-match menu (its grid gets a tile per deck).</summary>
