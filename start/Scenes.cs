@@ -382,6 +382,7 @@ public static class Scenes
         New("CardBacksPanel", rotator, "DeckBuilder.CardBacksPanel");
         HeroInDeck();
         CardsParts(craftingContent, fusion);
+        PlayersAreSearchingForMatchIndicators();
         BackToMainMenu();
     }
 
@@ -455,6 +456,7 @@ public static class Scenes
         New("AgainstAIManager", null, "Singleplayer.AgainstAIManager");
         Button("PlayAgainstAISingleplayerButton", null, "Singleplayer.PlayAgainstAISingleplayerButton");
         ChosenDeckPanel("SingleplayerChosenDeckPanel", "Singleplayer.SingleplayerChosenDeckPanel");
+        PlayersAreSearchingForMatchIndicators();
         GameObject stage = New("CampaignChosenStagePanel", null, "Singleplayer.CampaignChosenStagePanel");
         Component stagePanel = Get(stage, "Singleplayer.CampaignChosenStagePanel");
         Link(stagePanel, "_textMesh_title", Text("Title", stage));
@@ -626,6 +628,7 @@ public static class Scenes
         Link(Get(timer, "Adventure.ResetAdventureTimer"), "_tmPro", Text("Text", timer));
         Button("UpgradeAdventureTypeButton", null, "Adventure.UpgradeAdventureTypeButton");
         ChosenDeckPanel("AdventureInfoPanel", "Adventure.AdventureInfoPanel");
+        PlayersAreSearchingForMatchIndicators();
         UpgradeAdventurePaymentPanel();
         DecksPanel();
         BackToMainMenu();
@@ -907,6 +910,7 @@ public static class Scenes
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
         Tutorial();
+        PlayersAreSearchingForMatchIndicators();
         // The story of a campaign or event match: each manager's speech bubbles.
         foreach (string dialogues in new[] { "ZalteNia.CampaignInGameDialogueManager", "EventCampaign.ECInGameDialogueManager" })
         {
