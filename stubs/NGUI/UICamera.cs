@@ -212,7 +212,8 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// Clicks go with the mouse (touchID -1 left, -2 right): hover, OnPress(true), selection (OnSelect),
-    /// OnPress(false), OnClick. Returns false when go can't receive input.
+    /// OnPress(false), OnHover(true) again (NGUI restores the visual state of the object still under the
+    /// mouse), OnClick. Returns false when go can't receive input.
     /// </summary>
     public static bool Click(GameObject go, int touchID = LEFT_MOUSE_TOUCH_ID)
     {
@@ -224,6 +225,7 @@ public class UICamera : MonoBehaviour
         Notify(go, "OnPress", true);
         selectedObject = go;
         Notify(go, "OnPress", false);
+        Notify(go, "OnHover", true);
         Notify(go, "OnClick", null);
         currentTouchID = LEFT_MOUSE_TOUCH_ID;
         return true;
@@ -231,8 +233,8 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// Presses (bPressed_ true) or releases the mouse button on go, for a press that is held over frames:
-    /// hover, OnPress(true) and the selection (OnSelect), later OnPress(false). Returns false when go can't
-    /// receive input.
+    /// hover, OnPress(true) and the selection (OnSelect), later OnPress(false) and OnHover(true) again, as
+    /// at a click. Returns false when go can't receive input.
     /// </summary>
     public static bool Press(GameObject go, bool bPressed_)
     {
@@ -245,12 +247,17 @@ public class UICamera : MonoBehaviour
         {
             selectedObject = go;
         }
+        else
+        {
+            Notify(go, "OnHover", true);
+        }
         return true;
     }
 
     /// <summary>
-    /// Releases the button pressed on go with Press(go, true) while the mouse is still over it: OnPress(false),
-    /// then OnClick, as NGUI sends a click however long the press was. Returns false when go can't receive input.
+    /// Releases the button pressed on go with Press(go, true) while the mouse is still over it: OnPress(false)
+    /// and OnHover(true), then OnClick, as NGUI sends a click however long the press was. Returns false
+    /// when go can't receive input.
     /// </summary>
     public static bool Release(GameObject go)
     {
