@@ -60,11 +60,11 @@ public class VSDisplay : TweenNotification
     /// <summary>
     /// Once the banner has hidden, the starting hand is chosen: the redraw carousel with the first ten cards
     /// of the deck, or straight to Ready when the carousel is skipped. The tutorial skips the carousel itself
-    /// after its opening messages.
+    /// after its opening messages; a spectator has his board and carousel from the watched player's image.
     /// </summary>
     private static void OnAnnounced()
     {
-        if (TutorialManager.InTutorialMode)
+        if (TutorialManager.InTutorialMode || ZalteNia.GameManager.BSpectateMode)
         {
             return;
         }

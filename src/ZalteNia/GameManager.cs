@@ -2643,7 +2643,8 @@ namespace  ZalteNia
                 x.Cast<GameCard>("1721").Do(y=>y.RefreshAfterApplyingGameImage());
             });
             
-            if (GameTurnTimer.BShouldTimerWork) {
+            // An image taken before the game began holds no turn yet, so no turn's timer runs.
+            if (GameTurnTimer.BShouldTimerWork && BGameHasBegan) {
                 GameTurnTimer.StartVisualTimer();
                 TimerScript.ForceTime(OwnerTools.GetBoard(CurrentPlayerTurn).CurrentTurnTimeLeft);
             }
