@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using GameSparks.Core;
 using Xunit;
@@ -114,6 +116,32 @@ public class TwoProgramsTests
         TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 60f, "the main menu");
         second.WaitFor("scene MainMenu");
         return second;
+    }
+
+    /// <summary>alice starts a free game against the computer and reaches her first turn; bob watches it from
+    /// his friend row once she has played her first turn's units (none, or one).</summary>
+    private static void WatchAGameAgainstTheComputer(SecondProgram bob, int units = 0)
+    {
+        foreach (string button in new[] { "SinglePlayerButton", "PlayAgainstAIModeButton", "PlayAgainstAISingleplayerButton", "GameDeck#1", "PlayAgainstAISingleplayerButton" })
+        {
+            TestHost.Command("click " + button);
+            RunRealTime(1.5f);
+        }
+        for (float t = 0f; t < 30f && TestHost.Find("DoneRedrawingButton") == null; t += 1f) RunRealTime(1f);
+        TestHost.Command("click DoneRedrawingButton");
+        for (float t = 0f; t < 60f && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 0.5f) RunRealTime(0.5f);
+        for (int turn = RWUtils.GManager.CurrentTurn; units-- > 0; )
+        {
+            GameCard unit = (GameCard)RWUtils.Me.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
+            TestHost.Command("drag " + MatchTests.Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
+            RunRealTimeUntil(() => RWUtils.GManager.CurrentTurn > turn + 1 && PassButton.GetBPassButtonCanBeClickedByHuman(), 60f, "her next turn");
+        }
+
+        bob.Send("click FriendListMenuButton");
+        bob.WaitFor("SpectateFriendButton");
+        bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/SpectateFriendButton");
+        bob.WaitFor("scene Game");
+        RunRealTime(3f);
     }
     #endregion
 
@@ -244,20 +272,7 @@ public class TwoProgramsTests
     {
         using (SecondProgram bob = StartBoth())
         {
-            foreach (string button in new[] { "SinglePlayerButton", "PlayAgainstAIModeButton", "PlayAgainstAISingleplayerButton", "GameDeck#1", "PlayAgainstAISingleplayerButton" })
-            {
-                TestHost.Command("click " + button);
-                RunRealTime(1.5f);
-            }
-            for (float t = 0f; t < 30f && TestHost.Find("DoneRedrawingButton") == null; t += 1f) RunRealTime(1f);
-            TestHost.Command("click DoneRedrawingButton");
-            for (float t = 0f; t < 60f && !PassButton.GetBPassButtonCanBeClickedByHuman(); t += 0.5f) RunRealTime(0.5f);
-
-            bob.Send("click FriendListMenuButton");
-            bob.WaitFor("SpectateFriendButton");
-            bob.Send("click Friend_" + GSServerStandIn.Instance.FindPlayerByNameOrEmail("alice").Id + "/SpectateFriendButton");
-            bob.WaitFor("scene Game");
-            RunRealTime(3f);
+            WatchAGameAgainstTheComputer(bob);
             GameCard unit = (GameCard)RWUtils.Me.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
             TestHost.Command("drag " + MatchTests.Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
             Func<string, string> aliceLanes = seen => seen.Substring(seen.IndexOf("UserBattleField#1"), seen.IndexOf("UserActiveHero#1") - seen.IndexOf("UserBattleField#1"));
@@ -268,6 +283,33 @@ public class TwoProgramsTests
             bob.Send("click ForfeitGameButton");
             bob.WaitFor("scene MainMenu");
             RunRealTimeUntil(() => GameManager.SpectatingFriendsIDs.Count == 0, 30f, "bob's leaving reaches alice");
+        }
+    }
+
+    /// <summary>Job 27: bob, watching alice's game against the computer, holds exactly her hand's cards, also
+    /// once she has passed and the next round has dealt its cards.</summary>
+    [Fact]
+    public void AWatchingFriendHoldsTheWatchedHandAcrossARoundChange()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            WatchAGameAgainstTheComputer(bob, 1);
+            Func<string, string> hand = seen => string.Join(",", Regex.Matches(seen.Substring(seen.IndexOf("UserHandGrid#1"), seen.IndexOf("UserDeck#1") - seen.IndexOf("UserHandGrid#1")), "TextMesh Name#\\d+  \"([^\"]*)\"").Select(x => x.Groups[1].Value).OrderBy(x => x));
+            Action bobHoldsHerHand = () =>
+            {
+                string aliceHolds = string.Join(",", RWUtils.Me.GetBoard().MyHand.Cards.Select(x => x.Name).OrderBy(x => x));
+                string bobSees = hand(bob.WaitFor("UserDeck#1"));
+                for (float t = 0f; t < 10f && bobSees != aliceHolds; t += 1f) bobSees = hand(bob.WaitFor("UserDeck#1"));
+                Assert.Equal(aliceHolds, bobSees);
+            };
+            // A redraw carousel of his own would have sent its cards to the hand by now (15 s).
+            RunRealTime(20f);
+            bobHoldsHerHand();
+            TestHost.Command("hold PassButton 1.5");
+            RunRealTimeUntil(() => RedrawCardsCarousel.IsOnScreen && RWUtils.GManager.CurrentRound == 2, 120f, "the second round's redraw");
+            TestHost.Command("click DoneRedrawingButton");
+            RunRealTimeUntil(() => !RedrawCardsCarousel.IsOnScreen, 10f, "the redraw's end");
+            bobHoldsHerHand();
         }
     }
 
