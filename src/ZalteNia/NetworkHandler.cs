@@ -388,7 +388,9 @@ namespace ZalteNia
 				case DataType.DoneRedraw:
 					if (GameManager.BSpectateMode)
 					{
-						RedrawCardsCarousel.DoneRedrawing();
+						// The watched player can be done before the spectator's own carousel of the new
+						// round is up: ended before it, the carousel would take the hand and then hide with it.
+						RWUtils.WaitForConditionBeforeExecute(GameManager.MB, RedrawCardsCarousel.DoneRedrawing, () => RedrawCardsCarousel.IsOnScreen, 0.1f, 10f, "NH2");
 					}
 					break;
 				case DataType.InitiateHero_Debugging:
