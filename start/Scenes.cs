@@ -825,6 +825,8 @@ public static class Scenes
         New("TurnChangeNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.TurnChangeNotifierDisplay");
         New("WinLoseDrawRoundNotifierDisplay", null, "TMPro.TextMeshPro", "ZalteNia.WinLoseDrawRoundNotifierDisplay");
         Tutorial();
+        WaitingMessages();
+        SkipTutorial();
         // The story of a campaign or event match: each manager's speech bubbles.
         foreach (string dialogues in new[] { "ZalteNia.CampaignInGameDialogueManager", "EventCampaign.ECInGameDialogueManager" })
         {
@@ -874,6 +876,8 @@ public static class Scenes
         }
         GameObject name = New("UserNameDisplay", board, "TMPro.TextMeshPro", "ZalteNia.UserNameDisplay");
         Link(Get(name, "ZalteNia.UserNameDisplay"), "_side", side);
+        Link(Get(name, "ZalteNia.UserNameDisplay"), "_textMesh_name", name);
+        OpponentProfileButton(name, side);
         Link(Add(New("GameBoardDeckSocket", board), "ZalteNia.GameBoardDeckSocket"), "_side", side);
         LeagueIcon(board, side);
         // The development build's console (its Awake turns on its input, label, collider and sprite; off in a release).
@@ -1090,6 +1094,40 @@ public static class Scenes
             Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "Side", sideObject.transform);
             Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "VisualContent", Hidden(New(name + "VisualContent", sideObject, "SpriteRenderer")));
             Link(Get(cards, "ZalteNia.MatchHistoryCardsPanel"), "_" + side + "Grid", New(name + "Grid", sideObject, "UIGrid"));
+        }
+    }
+
+    /// <summary>The messages that wait for the other player (his turn or his redraw, with his time left on the timer;
+    /// his choice from a graveyard): each a notification whose message, its text and timer, shows while it waits.</summary>
+    private static void WaitingMessages()
+    {
+        foreach (string type in new[] { "WaitingForOtherPlayerMessage", "WaitingForOtherPlayerToFinishRedrawMessage", "WaitingForOtherPlayerToChooseFromGraveyardMessage" })
+        {
+            GameObject waiting = New(type, null, "ZalteNia." + type);
+            GameObject message = New("Message", waiting);
+            Text("Text", message);
+            Link(Get(waiting, "ZalteNia." + type), "_theNotifier", message);
+            Link(Get(waiting, "ZalteNia." + type), "_textMesh_timer", Text("Timer", message));
+        }
+    }
+
+    /// <summary>The tutorial match's button that skips the tutorial (won at once; the results destroy it), with its
+    /// label; made in the tutorial's match only.</summary>
+    private static void SkipTutorial()
+    {
+        if (FindType("TutorialManager")?.GetField("InTutorialMode").GetValue(null) is true)
+        {
+            Text("Label", Button("SkipTutorialButton", null, "SkipTutorialButton"));
+        }
+    }
+
+    /// <summary>On the opponent's name, the button that opens his profile (its Awake hides it outside multiplayer and
+    /// bot matches, and then shows the name's background of a singleplayer match).</summary>
+    private static void OpponentProfileButton(GameObject name, string side)
+    {
+        if (side == "Opponent")
+        {
+            Link(Add(Button("OpenOpponentProfileMenuButton", name), "ZalteNia.OpenOpponentProfileMenuButton"), "_nameBackgroundForSingleplayer", New("NameBackgroundForSingleplayer", name));
         }
     }
     #endregion
