@@ -36,6 +36,12 @@ public static class Prefabs
             New("BackClickCollider", x, "BoxCollider");
             Add(x, "ZalteNia.RedrawWarningNotificationMessage");
         });
+        AssetBundle.Register("Gameplay_Objects", "OpponentDisconnectedMessage", Asset("OpponentDisconnectedMessage", x =>
+        {
+            Text("Text", x);
+            New("BackClickCollider", x, "BoxCollider");
+            Add(x, "ZalteNia.OpponentDisconnectedMessage");
+        }));
         Put("Global_Gameplay_Objects", "MeshesAndEffectsStorageGlobal", x =>
         {
             Component storage = Add(x, "MeshesAndEffectsStorageGlobal");
@@ -78,6 +84,8 @@ public static class Prefabs
             {
                 New(label, x, "UILabel");
             }
+            GameObject request = Button("SendOpponentFriendRequestButton", x);
+            Link(Add(request, "ZalteNia.SendOpponentFriendRequestButton"), "_text", Text("Text", request));
         });
         Put("Global_Gameplay_Objects", "JourneyMenu", x =>
         {
