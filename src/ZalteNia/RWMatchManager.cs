@@ -1102,6 +1102,7 @@ namespace ZalteNia
                             if (RWUtils.GManagerMB.BGameHasBegan)
                             {
                                 GameManager.ForcedWinner = RWUtils.Me;
+                                GameManager.MeMB.BEndGameDueToOpponentDisconnection = reason_ == LeaveMatchReason.Disconnected;
                                 lEndGame_ = true;
                             }
                             break;
