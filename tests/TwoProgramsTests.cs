@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -87,8 +88,9 @@ public class TwoProgramsTests
     }
 
     /// <summary>Boots alice's program on a player folder shared through players.json, registers alice and bob
-    /// (onboarded, friends), starts bob's program logging in, and logs alice in. Returns bob's program.</summary>
-    private static SecondProgram StartBoth()
+    /// (onboarded, friends unless bFriends is false), starts bob's program logging in, and logs alice in. Returns
+    /// bob's program.</summary>
+    private static SecondProgram StartBoth(bool bFriends = true)
     {
         TestHost.Boot();
         GSServerStandIn.SaveFolder = UnityEngine.Application.persistentDataPath;
@@ -101,7 +103,7 @@ public class TwoProgramsTests
             foreach (string id in new[] { alice, bob })
             {
                 GSServerStandIn.Instance.Player(id).SetLong("onboardingStatus", (long)Constants.UserOnBoardingStatus.FinishedUserOnBoarding);
-                GSServerStandIn.Instance.Player(id).List("friends").Add(id == alice ? bob : alice);
+                if (bFriends) GSServerStandIn.Instance.Player(id).List("friends").Add(id == alice ? bob : alice);
             }
             return 0;
         });
@@ -115,6 +117,20 @@ public class TwoProgramsTests
         second.WaitFor("scene MainMenu");
         return second;
     }
+
+    /// <summary>Bob, then alice, search a ranked match: they meet, each in the Game scene.</summary>
+    private static void MeetInARankedMatch(SecondProgram bob)
+    {
+        foreach (string line in new[] { "click MultiplayerButton", "click GameDeck#2", "click FindMatchButton" }) bob.Send(line);
+        bob.WaitFor("Searching for an opponent");
+        TestHost.Click("MultiplayerButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "MultiplayerMenu", 10f, "the multiplayer menu");
+        TestHost.Run(1f);
+        TestHost.Command("click GameDeck");
+        TestHost.Command("click FindMatchButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 90f, "the Game scene");
+        bob.WaitFor("scene Game");
+    }
     #endregion
 
     /// <summary>Job 21: alice and bob search a ranked match; they meet in one match, each the other's opponent.</summary>
@@ -123,16 +139,51 @@ public class TwoProgramsTests
     {
         using (SecondProgram bob = StartBoth())
         {
-            foreach (string line in new[] { "click MultiplayerButton", "click GameDeck#2", "click FindMatchButton" }) bob.Send(line);
-            bob.WaitFor("Searching for an opponent");
-            TestHost.Click("MultiplayerButton");
-            TestHost.RunUntil(() => TestHost.ActiveScene() == "MultiplayerMenu", 10f, "the multiplayer menu");
-            TestHost.Run(1f);
-            TestHost.Command("click GameDeck");
-            TestHost.Command("click FindMatchButton");
-            TestHost.RunUntil(() => TestHost.ActiveScene() == "Game", 90f, "the Game scene");
+            MeetInARankedMatch(bob);
             Assert.Equal("bob", GameManager.Opponent.DisplayName);
-            bob.WaitFor("scene Game");
+        }
+    }
+
+    /// <summary>Job 32: bob's program quits in the middle of his ranked match against alice: she reads that her
+    /// opponent left, and once she closes it her results show her win.</summary>
+    [Fact]
+    public void TheOpponentsProgramQuitsAndSheReadsWhyThenWins()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            MeetInARankedMatch(bob);
+            for (float t = 0f; t < 150f && !RWUtils.GManagerMB.BGameHasBegan; t += 1f)
+            {
+                TestHost.Command("click DoneRedrawingButton");
+                bob.Send("click DoneRedrawingButton");
+                RunRealTime(1f);
+            }
+        }
+        RunRealTimeUntil(() => OpponentDisconnectedMessage.IsVisible && !OpponentDisconnectedMessage.Instance.IsTweeningInProgress, 60f, "the opponent-left message");
+        Assert.False(EndGameResultsDisplay.GetIsVisible());
+        TestHost.Click("OpponentDisconnectedMessage(Clone)/BackClickCollider");
+        RunRealTimeUntil(() => EndGameResultsDisplay.GetIsVisible(), 20f, "the results");
+        Assert.Equal(RWUtils.Me, GameManager.ForcedWinner);
+    }
+
+    /// <summary>Job 26: in a ranked match alice opens her opponent's profile from his name and sends him a friend
+    /// request: bob's record holds it, and in his program alice's profile offers to accept it.</summary>
+    [Fact]
+    public void FromAMatchTheOpponentsProfileSendsHimAFriendRequest()
+    {
+        using (SecondProgram bob = StartBoth(false))
+        {
+            MeetInARankedMatch(bob);
+            TestHost.Click("OpenOpponentProfileMenuButton");
+            RunRealTime(1f);
+            Assert.Equal("bob", ProfileMenu.Shown.DisplayName);
+            TestHost.Click("SendOpponentFriendRequestButton");
+            RunRealTimeUntil(() => TestHost.Command("look").Contains("Pending friend request"), 20f, "the request sent");
+            string bobId = GSServerStandIn.Instance.FindPlayerByNameOrEmail("bob").Id;
+            List<object> requests = GSServerStandIn.Instance.Shared(() => GSServerStandIn.Instance.Player(bobId).List("friendRequests"));
+            Assert.Equal("alice", ((Dictionary<string, object>)Assert.Single(requests))["senderDisplayName"]);
+            bob.Send("click OpenOpponentProfileMenuButton");
+            bob.WaitFor("Accept friend request");
         }
     }
 
