@@ -262,7 +262,7 @@ public class MatchTests
         GameCard taken = TestHost.Find("GameMiddleGrid/GameCard").GetComponent<GameCard>();
         Assert.Empty(TestHost.Command("click GameMiddleGrid/GameCard"));
         TestHost.RunUntil(() => gm.CurrentPlayerTurn == P2, 10f, "the AI's turn");
-        Assert.Contains(taken, P1.GetHand().Cards);
+        Assert.Contains(taken, P1.GetHandMB().Cards);
         Assert.False(HideCardsButton.IsVisible);
     }
 
