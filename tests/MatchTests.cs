@@ -424,6 +424,36 @@ public class MatchTests
         Assert.False(P1.GetGraveyardMB().IsVisible);
     }
 
+    /// <summary>Job 31: the hero Demon Mark (the Monsters deck's) moves power between the players' totals, influences
+    /// on no card; its history piece clicked shows enlarged, with no influence card and no exception.</summary>
+    [Fact]
+    public void APlayersTotalInfluencePieceShowsWithNoCard()
+    {
+        StartFreeGameAgainstAI("demonmark", false, deck: "GameDeck#2");
+        UntilMyTurn(GameManager.MeMB);
+        GameCard hero = (GameCard)OwnerTools.GetActiveHero(P1).HeroCard;
+        Assert.Empty(TestHost.Command("drag \"UserBoardPlayer1/UserActiveHero/" + hero.name + "\" UserBoardPlayer1/UserBattleField/StrengthSection"));
+        TestHost.RunUntil(() => TestHost.Find("MatchHistoryPiece Demon Mark") != null, 10f, "the hero's piece");
+        MatchHistoryPiece piece = TestHost.Find("MatchHistoryPiece Demon Mark").GetComponent<MatchHistoryPiece>();
+        Assert.Contains(piece.Influences, x => x.MyChange.action == GameActions.Actions.AddPowerPointsToPlayer);
+
+        List<Exception> thrown = new List<Exception>();
+        Action<Exception> record = thrown.Add;
+        Engine.ExceptionThrown += record;
+        try
+        {
+            TestHost.Command("click \"MatchHistoryPiece Demon Mark\"");
+        }
+        finally
+        {
+            Engine.ExceptionThrown -= record;
+        }
+        Assert.Empty(thrown);
+        Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
+        Assert.Equal("Demon Mark", TestHost.Find("EnlargedCard/Content/TextMesh Name").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<MatchHistoryInfluenceCard>());
+    }
+
     /// <summary>Job 32: a forfeited free game is lost and reported: the results show the loss and the XP bar, and
     /// the server holds the result in the match history with its XP and gold, and no current match.</summary>
     [Fact]

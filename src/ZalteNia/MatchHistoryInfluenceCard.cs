@@ -70,8 +70,8 @@ namespace ZalteNia
 
 			foreach (MatchHistoryPiece.Influence dIns in influences_)
 			{
-				// Influences without a ByCard, or on a dummy card, get no card.
-				if (dIns.ByCard == null) { continue; }
+				// Influences without a ByCard or an OnCard (a player's total), or on a dummy card, get no card.
+				if (dIns.ByCard == null || dIns.OnCard == null) { continue; }
 				if (GameCardFunctions.IsDummy(dIns.OnCard)) { continue; }
 
 				if (RWUtils.IsNull(dIns.MyChange, "73")) { continue; }
@@ -191,7 +191,7 @@ namespace ZalteNia
 		{
 			if (RWUtils.IsNull(_gameCard, "1")) { return; }
 			if (RWUtils.IsNull(influence_, "2")) { return; }
-			if (RWUtils.IsNull(influence_.OnCardUnqiueID, "3")) { return; }
+			if (RWUtils.IsNull(influence_.OnCard, "3")) { return; }
 
 			_gameCard.SetCardActive(true);
 			_gameCard.Player = RWNetworkManager.GetMyPlayer();
