@@ -172,6 +172,28 @@ public class TwoProgramsTests
         }
     }
 
+    /// <summary>Job 32: bob's program quits in the middle of his ranked match against alice: she reads that her
+    /// opponent left, and once she closes it her results show her win.</summary>
+    [Fact]
+    public void TheOpponentsProgramQuitsAndSheReadsWhyThenWins()
+    {
+        using (SecondProgram bob = StartBoth())
+        {
+            MeetInARankedMatch(bob);
+            for (float t = 0f; t < 150f && !RWUtils.GManagerMB.BGameHasBegan; t += 1f)
+            {
+                TestHost.Command("click DoneRedrawingButton");
+                bob.Send("click DoneRedrawingButton");
+                RunRealTime(1f);
+            }
+        }
+        RunRealTimeUntil(() => OpponentDisconnectedMessage.IsVisible && !OpponentDisconnectedMessage.Instance.IsTweeningInProgress, 60f, "the opponent-left message");
+        Assert.False(EndGameResultsDisplay.GetIsVisible());
+        TestHost.Click("OpponentDisconnectedMessage(Clone)/BackClickCollider");
+        RunRealTimeUntil(() => EndGameResultsDisplay.GetIsVisible(), 20f, "the results");
+        Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Win"));
+    }
+
     /// <summary>Job 26: in a ranked match alice opens her opponent's profile from his name and sends him a friend
     /// request: bob's record holds it, and in his program alice's profile offers to accept it.</summary>
     [Fact]

@@ -545,6 +545,7 @@ namespace ZalteNia
 
         static void LoadGameSceneForMultiplayerMatch()
         {
+            GameManager.BSinglePlayerMode = false;
             MusicManager.FadeTo(MusicManager.MusicType.Game);
 
             string scene_ = Constants.GetGameSceneName();
