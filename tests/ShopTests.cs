@@ -121,7 +121,6 @@ public class ShopTests
     }
 
     [Theory]
-    [InlineData("paypal")]
     [InlineData("credit_card")]
     [InlineData("google")]
     [InlineData("apple")]
@@ -137,6 +136,25 @@ public class ShopTests
         TestHost.RunUntil(() => WaitingForPurchaseToFinishMessage.IsFailed, 10f, "the purchase to be answered unpaid");
         TestHost.Run(1f);
         Assert.Equal(10, RWPlayer.Me.Gold);
+        Assert.Equal(10, record.GetLong("gold"));
+    }
+
+    /// <summary>A PayPal order the buyer never pays stays open: the waiting message stays until its OK closes it with
+    /// the purchase-in-process notice, and another PayPal purchase is refused as in progress.</summary>
+    [Fact]
+    public void GoldForRealMoney_UnpaidPayPalOrder_StaysOpenAndIsInProgress()
+    {
+        GSServerStandIn.PlayerRecord record = ToGoldMenu();
+        TestHost.Click("PayOptionButton_paypal");
+        TestHost.Click("BuyGoldPackButton_gold1");
+        TestHost.Run(3f);
+        Assert.True(WaitingForPurchaseToFinishMessage.IsLoading);
+        TestHost.Click("WaitingForPurchaseOkButton");
+        TestHost.RunUntil(() => TestHost.Find("WaitingForPurchaseOkButton") == null, 5f, "the waiting message to close");
+        Assert.True(NotificationManager.instance.IsVisible);
+        TestHost.Click("BuyGoldPackButton_gold1");
+        Assert.Equal("In Progress", TestHost.Find("NotificationManager/Message/Description").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Null(TestHost.Find("WaitingForPurchaseOkButton"));
         Assert.Equal(10, record.GetLong("gold"));
     }
 

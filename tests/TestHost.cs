@@ -28,6 +28,7 @@ public static class TestHost
         TutorialManager.ResetStaticVariables();
         DeckBuilder.DeckBuilderDeck.SetCurrentDeck(null);
         DeckBuilder.DeckBuilderOnBoardingManager.ResetStaticVariables();
+        ZalteNiaSparksManager.BPayPalInProgress = false;
         ZalteNia.GamePlaySettingsManager.BForceAIvsAIForMultipleDebuggingGame = false;
         ZalteNia.GamePlaySettingsManager.BNetworkAutomaticDebuggingMode = false;
         ZalteNia.GamePlaySettingsManager.BTwitchBotOn = false;

@@ -99,14 +99,17 @@ namespace GameSparks.Core
             return _cardInfos.TryGetValue(id_, out info_) ? info_ : null;
         }
 
-        /// <summary>The ids of the cards of a rarity (heroes excluded unless asked), of any race or one.</summary>
+        /// <summary>The ids of the cards of a rarity (heroes excluded unless asked), of any race or one, for the
+        /// random draws: a card earned only by an upgrade (a "to" of loginConfig's cardsUpgrades) is left out.</summary>
         List<int> CardsOfRarity(int rarity_, int race_ = 0)
         {
             List<int> ids_ = new List<int>();
+            List<GSData> upgrades_ = LoginConfig.GetGSDataList("cardsUpgrades") ?? new List<GSData>();
             foreach (CardInfo info_ in _cardInfos.Values)
             {
                 if (info_.Rarity != rarity_) continue;
                 if (race_ != 0 && info_.Race != race_) continue;
+                if (upgrades_.Exists(x => x.GetInt("to") == info_.Id)) continue;
                 ids_.Add(info_.Id);
             }
             ids_.Sort();

@@ -659,13 +659,15 @@ namespace GameSparks.Core
             }
         }
 
-        /// <summary>Unpaid unless a test marked the purchase paid; a paid PayPal purchase is also confirmed
-        /// by the buyVirtualGoodPaypalResponse script message, as the client waits for it.</summary>
+        /// <summary>Unpaid unless a test marked the purchase paid. PayPal opens an order (a plain success reply)
+        /// whose outcome is the buyVirtualGoodPaypalResponse script message, as the client waits for it: an unpaid
+        /// order is one the buyer never pays (nothing granted, no message); a paid one is granted and confirmed.</summary>
         GSData Ev_BuyWithRealMoney(GSData r, PlayerRecord p, string shortCode_, int amount_)
         {
-            if (!TakeRealMoneyPayment(ref shortCode_)) return ErrorResponse(r, "message", "PAYMENT_NOT_COMPLETED");
+            bool bPayPal_ = r.GetString("eventKey") == "buyVirtualGoodPaypal";
+            if (!TakeRealMoneyPayment(ref shortCode_)) return bPayPal_ ? ScriptResponse(r, null) : ErrorResponse(r, "message", "PAYMENT_NOT_COMPLETED");
             GrantGood(p, shortCode_, Math.Max(1, amount_));
-            if (r.GetString("eventKey") == "buyVirtualGoodPaypal")
+            if (bPayPal_)
                 PushScriptMessage("buyVirtualGoodPaypalResponse", Obj("status", "success", "virtualGoodShortCode", shortCode_, "message", "success"));
             return ScriptResponse(r, Obj("virtualGood", shortCode_, "amount", amount_, "message", "success"));
         }
