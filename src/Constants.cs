@@ -76,14 +76,14 @@ public static class Constants
 	}
 
 	/// <summary>
-	/// Stages 5 to 10 need act 2, 11 to 15 need act 3, and 16 to 20 need act 4. For example, stage
-	/// 4 returns None, stage 15 returns campaign_act3, and stage 21 returns None.
+	/// Stages 6 to 10 need act 2, 11 to 15 need act 3, and 16 to 20 need act 4. For example, stage
+	/// 5 returns None, stage 15 returns campaign_act3, and stage 21 returns None.
 	/// </summary>
 	public static VirtualGood.Type GetVirtualGoodRequiredForStage(int stage_)
 	{
 		VirtualGood.Type virtualGood = VirtualGood.Type.None;
 
-		if (stage_ >= 5 && stage_ < 11)
+		if (stage_ >= 6 && stage_ < 11)
 			virtualGood = VirtualGood.Type.campaign_act2;
 		else if (stage_ >= 11 && stage_ < 16)
 			virtualGood = VirtualGood.Type.campaign_act3;

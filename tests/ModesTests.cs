@@ -176,6 +176,21 @@ public class ModesTests
         Assert.Equal(bought ? gold - 300 : gold, Server(id).GetLong("gold"));
         Assert.Equal(!bought, TestHost.Find("PurchaseGoldMenu(Clone)") != null);
     }
+
+    /// <summary>Stage 5 ends act I: the map shows its play button; act II is asked for from stage 6 on.</summary>
+    [Theory]
+    [InlineData(4, 5, false)]
+    [InlineData(5, 6, true)]
+    public void Campaign_OpenTheMap_AsksForActIIFromStage6(int campaignStatus, int stage, bool bActAsked)
+    {
+        LogIn(p => p.SetLong("campaignStatus", campaignStatus));
+        Open("SinglePlayerButton", "SingleplayerMenu");
+        TestHost.Click("CampaignModeButton");
+        Assert.Equal(stage, Singleplayer.CampaignManager.CurrentStage);
+
+        Assert.Equal(bActAsked, Singleplayer.UnlockActButton.IsVisible);
+        Assert.Equal(!bActAsked, TestHost.Find("PlayAgainstAISingleplayerButton") != null);
+    }
     #endregion
 
     #region Job 19: adventure
