@@ -1190,7 +1190,8 @@ namespace ZalteNia
             const int TIME_BEFORE_MESSAGE = 3;
             bool bWaitMessageIsVisible_ = false;
 
-            // The wait ends silently as soon as the round, the turn or the player on turn changes.
+            // The wait ends as soon as the round, the turn or the player on turn changes, and hides
+            // the message if it showed it.
             while
             (
                 RWUtils.GManagerMB.CurrentRound == round_ &&
@@ -1237,6 +1238,8 @@ namespace ZalteNia
                 timer_ += Time.deltaTime;
                 yield return null;
             }
+
+            if (bWaitMessageIsVisible_) { WaitingForOtherPlayerMessage.Hide(); }
         }
 
         static void DecideForcedWinner()
