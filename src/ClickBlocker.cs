@@ -4,7 +4,8 @@ using UnityEngine;
 /// A screen-wide collider in front of everything that takes the clicks while it is enabled, so
 /// nothing behind it can be clicked. EnableWithDifferentLayer moves it to another layer (for
 /// example above the enlarged card) and DisableAndRestoreDefaultLayer puts it back. One blocker
-/// lives across scenes; it is made the first time it is needed.
+/// lives in a scene, as the scene's own (so a scene loaded with the blocker on starts unblocked);
+/// it is made the first time it is needed.
 /// </summary>
 public class ClickBlocker : MonoBehaviour
 {
@@ -69,7 +70,6 @@ public class ClickBlocker : MonoBehaviour
         if (instance == null)
         {
             GameObject blocker_ = new GameObject("ClickBlocker");
-            DontDestroyOnLoad(blocker_);
             blocker_.transform.position = POSITION;
             BoxCollider collider_ = blocker_.AddComponent<BoxCollider>();
             collider_.size = SIZE;

@@ -225,6 +225,7 @@ public static class Prefabs
         {
             GameObject prefab = Engine.NewPrefab(name);
             build(prefab);
+            Scenes.Place(name, new[] { prefab }, true);
             return prefab;
         }
         finally

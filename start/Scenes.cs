@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using static SceneParts;
 
 public static class Scenes
@@ -52,6 +53,63 @@ public static class Scenes
             case "TutorialMenu": TutorialMenu(); break;
             case "Game": Game(); break;
             default: Console.WriteLine("[start] no objects for scene " + sceneName); break;
+        }
+        Place(name, SceneManager.GetActiveScene().GetRootGameObjects(), false);
+    }
+    #endregion
+
+    #region Places
+    /// <summary>
+    /// What the auto tester clicks, by scene or prefab (names, or paths from a root). Its mouse is a ray from the
+    /// main camera through an object's place, so each of these stands at a place of its own in front of the camera,
+    /// the rest at the origin: a scene's from the first place on, a prefab's (a panel shown at the origin over a
+    /// scene) from the last place back. A grid's children go on its row, a cell (200) apart.
+    /// </summary>
+    private static readonly Dictionary<string, string[]> s_places = new Dictionary<string, string[]>
+    {
+        { "MainMenu", new[] { "SinglePlayerButton", "MultiplayerButton", "DeckBuilderButton", "ShopButton", "OpenChestButton", "AdventureButton",
+            "EventButton", "ProfileButton", "QuestsButton", "DailyRewardButton", "JourneyButton", "OpenGlossaryButton", "FriendListMenuButton" } },
+        { "DeckBuilder", new[] { "EnterCraftingModeButton", "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton", "FillDeckButton",
+            "DoneCreatingDeckButton", "NextButton", "BackToMainMenuButton", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature", "ChooseRaceMenu/Monsters",
+            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton", "EnlargedCardCraftingPanel/Content/Front/CraftButton",
+            "AvailableCardsSection", "CardsInDeckSection", "RotatingPanelsRotator" } },
+        { "SingleplayerMenu", new[] { "ChooseModeMenu/CampaignModeButton", "ChooseModeMenu/PlayAgainstAIModeButton", "CampaignManager/UnlockActButton",
+            "PlayAgainstAISingleplayerButton", "GameDecksPanel", "BackToMainMenuButton" } },
+        { "ShopMenu", new[] { "OpenOpenChestSceneButton", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest1",
+            "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest2", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest3",
+            "PurchaseMenuPanel_chest1/BuyWithGoldButton_chest1", "PurchaseMenuPanel_chest2/BuyWithGoldButton_chest2",
+            "PurchaseMenuPanel_chest3/BuyWithGoldButton_chest3", "BackToMainMenuButton" } },
+        { "OpenChestMenu", new[] { "PurchasedChest", "EarnedCardsPanelOpenNextChestButton", "BackToMainMenuButton" } },
+        { "MultiplayerMenu", new[] { "FindMatchButton", "CancelGameSearchingButton", "GameDecksPanel", "BackToMainMenuButton" } },
+        { "AdventureMenu", new[] { "PlayAgainstAIAdventureButton", "UpgradeAdventureTypeButton", "UpgradeAdventurePaymentPanel/UpgradeAdventurePayButton",
+            "GameDecksPanel", "BackToMainMenuButton" } },
+        { "Game", new[] { "RedrawCardsCarousel/DoneRedrawingButton" } },
+        { "DailyRewardMenu", new[] { "DailyRewardMenu/DailyRewardCollectButton" } },
+        { "WaitingForPurchaseToFinishMessage", new[] { "WaitingForPurchaseToFinishMessage/WaitingForPurchaseOkButton" } },
+        { "CampaignActPurchasePaymentPanel", new[] { "CampaignActPurchasePaymentPanel/BuyCampaignActButton" } },
+    };
+
+    /// <summary>Puts the objects that s_places lists for key, found from roots (every object of that name), at
+    /// their places (from the last place back when bFromLast): seven a row, four rows, keeping their depth.</summary>
+    internal static void Place(string key, GameObject[] roots, bool bFromLast)
+    {
+        string[] names;
+        if (!s_places.TryGetValue(key, out names))
+        {
+            return;
+        }
+        for (int i = 0; i < names.Length; i++)
+        {
+            int place = bFromLast ? 27 - i : i;
+            string[] path = names[i].Split(new[] { '/' }, 2);
+            foreach (GameObject root in roots)
+            {
+                Transform t = root.name != path[0] ? null : path.Length == 1 ? root.transform : root.transform.Find(path[1]);
+                if (t != null)
+                {
+                    t.localPosition = new Vector3(-7.5f + 2.5f * (place % 7), 3.75f - 2.5f * (place / 7), t.localPosition.z);
+                }
+            }
         }
     }
     #endregion
@@ -104,6 +162,9 @@ public static class Scenes
     {
         GameObject camera = New("Main Camera", null, "Camera", "UICamera");
         camera.tag = "MainCamera";
+        // NGUI's camera: it looks straight at the scene's places (Place), from in front of them.
+        camera.GetComponent<Camera>().orthographic = true;
+        camera.transform.position = new Vector3(0f, 0f, -10f);
         New("UI Root", null, "UIPanel", "RWUIRoot");
         New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
@@ -177,13 +238,9 @@ public static class Scenes
     {
         New("MainMenuManager", null, "MainMenu.MainMenuManager");
         FriendListMenu();
-        // The menu's buttons stand apart, so that a pointer at a button's place (the auto tester's mouse) can hover
-        // that button alone.
-        int place = 0;
         foreach (string type in new[] { "SinglePlayer", "Multiplayer", "DeckBuilder", "Shop", "OpenChest", "Adventure", "Event" })
         {
             GameObject button = Button(type + "Button", null);
-            button.transform.position = new Vector3(-9f + 3f * place++, -3f, 0f);
             if (type == "OpenChest")
             {
                 // The chests' button: enabled while the player holds a chest, its label counting them.
@@ -197,7 +254,6 @@ public static class Scenes
         foreach (string type in new[] { "Profile", "Quests", "DailyReward", "Journey" })
         {
             GameObject button = Button(type + "Button", null);
-            button.transform.position = new Vector3(-9f + 3f * place++, 3f, 0f);
             Component panelButton = Add(button, "MainMenu.MainMenuOpenMenuPanelButton");
             Link(panelButton, "_type", type);
             Link(panelButton, "_glow", Hidden(New("Glow", button)));
@@ -229,8 +285,6 @@ public static class Scenes
     private static void FriendListMenu()
     {
         GameObject button = New("FriendListMenuButton", null, "BoxCollider");
-        // To the side of the menu's scene buttons, which stand at the origin.
-        button.transform.position = new Vector3(4f, 2f, 0f);
         New("Label", button, "UILabel");
         Add(button, "FriendListMenuButton");
         Type socialMenu = FindType("SocialMenu");

@@ -334,9 +334,6 @@ public class ShopTests
     {
         TestHost.LogIn("robot", DONE_ONBOARDING);
         Assert.Equal("MainMenu", TestHost.ActiveScene());
-        // The auto tester's mouse is a ray from the main camera; the start builds every scene object around the
-        // origin, where the camera stands, so the camera is stepped back to see the menu's buttons apart.
-        Camera.main.transform.position = new Vector3(0f, 0f, -10f);
         try
         {
             RWAutoTester.Begin();

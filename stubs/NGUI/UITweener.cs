@@ -17,8 +17,9 @@ public abstract class UITweener : MonoBehaviour
 
     #region Settings
     public Style style = Style.Once;
-    /// <summary>Maps the linear progress 0..1 to the applied factor; null means linear.</summary>
-    public AnimationCurve animationCurve;
+    /// <summary>Maps the linear progress 0..1 to the applied factor; null means linear. Linear to begin with, as
+    /// NGUI's (a new script's curve field would otherwise get an empty curve, which holds the tween at its start).</summary>
+    public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
     public float delay;
     public float duration = 1f;
     /// <summary>When true the tween runs on real time, not slowed or stopped by Time.timeScale.</summary>
