@@ -69,10 +69,14 @@ public static class Scenes
     {
         { "MainMenu", new[] { "SinglePlayerButton", "MultiplayerButton", "DeckBuilderButton", "ShopButton", "OpenChestButton", "AdventureButton",
             "EventButton", "ProfileButton", "QuestsButton", "DailyRewardButton", "JourneyButton", "OpenGlossaryButton", "FriendListMenuButton" } },
-        { "DeckBuilder", new[] { "EnterCraftingModeButton", "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton", "FillDeckButton",
-            "DoneCreatingDeckButton", "NextButton", "BackToMainMenuButton", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature", "ChooseRaceMenu/Monsters",
-            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton", "EnlargedCardCraftingPanel/Content/Front/CraftButton",
-            "AvailableCardsSection", "CardsInDeckSection", "RotatingPanelsRotator" } },
+        // The hero options on the lowest row: the tester's sweep over the screen (from the bottom) meets them first.
+        { "DeckBuilder", new[] { "AvailableCardsSection", "CardsInDeckSection", "RotatingPanelsRotator", "EnterCraftingModeButton",
+            "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton",
+            "FillDeckButton", "DoneCreatingDeckButton", "NextButton", "BackToMainMenuButton", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature",
+            "ChooseRaceMenu/Monsters",
+            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton", null, null, null, null,
+            "EnlargedCardCraftingPanel/Content/Front/CraftButton",
+            "ChooseHeroMenu/HeroOption0", "ChooseHeroMenu/HeroOption1", "ChooseHeroMenu/HeroOption2", "ChooseHeroMenu/HeroOption3" } },
         { "SingleplayerMenu", new[] { "ChooseModeMenu/CampaignModeButton", "ChooseModeMenu/PlayAgainstAIModeButton", "CampaignManager/UnlockActButton",
             "PlayAgainstAISingleplayerButton", "GameDecksPanel", "BackToMainMenuButton" } },
         { "ShopMenu", new[] { "OpenOpenChestSceneButton", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest1",
@@ -101,6 +105,10 @@ public static class Scenes
         for (int i = 0; i < names.Length; i++)
         {
             int place = bFromLast ? 27 - i : i;
+            if (names[i] == null)
+            {
+                continue;
+            }
             string[] path = names[i].Split(new[] { '/' }, 2);
             foreach (GameObject root in roots)
             {
@@ -166,7 +174,10 @@ public static class Scenes
         camera.GetComponent<Camera>().orthographic = true;
         camera.transform.position = new Vector3(0f, 0f, -10f);
         New("UI Root", null, "UIPanel", "RWUIRoot");
-        New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
+        // The cover's collider takes every click while it shows: it spans the screen in front of the scene.
+        GameObject cover = New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
+        cover.transform.position = new Vector3(0f, 0f, -5f);
+        cover.GetComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
         YesNoScreen();
         NotificationManager();

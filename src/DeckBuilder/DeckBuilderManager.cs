@@ -556,10 +556,13 @@ namespace DeckBuilder
             }
 
             // Queued for every mode, so the card list, race filter and search are refreshed
-            // whichever panel is shown.
+            // whichever panel is shown, and the clicks blocked for the change (a hero chosen, a
+            // deck entered or done) are let through again.
             RotatingPanelsRotator.AddOnFinishForNextRotation(()
                 =>
                 {
+                    ClickBlocker.Enabled = false;
+
                     if (InCardBacksMode)
                     {
                         AvailableCardsSection.SetMode(AvailableCardsSection.Mode.CardBacks);
