@@ -62,21 +62,23 @@ public static class Scenes
     /// <summary>
     /// What the auto tester clicks, by scene or prefab (names, or paths from a root). Its mouse is a ray from the
     /// main camera through an object's place, so each of these stands at a place of its own in front of the camera,
-    /// the rest at the origin: a scene's from the first place on, a prefab's (a panel shown at the origin over a
-    /// scene) from the last place back. A grid's children go on its row, a cell (200) apart.
+    /// the rest at the origin: a scene's from the first place on (its roots at depth 20, behind the click blocker
+    /// that the code puts at depth 1 in front of the scene, as far as the deck builder's turning panels reach), a prefab's (a panel shown at the origin over a scene) from the last place
+    /// back. A grid's children go on its row, a cell (200) apart.
     /// </summary>
     private static readonly Dictionary<string, string[]> s_places = new Dictionary<string, string[]>
     {
         { "MainMenu", new[] { "SinglePlayerButton", "MultiplayerButton", "DeckBuilderButton", "ShopButton", "OpenChestButton", "AdventureButton",
             "EventButton", "ProfileButton", "QuestsButton", "DailyRewardButton", "JourneyButton", "OpenGlossaryButton", "FriendListMenuButton" } },
-        // The hero options on the lowest row: the tester's sweep over the screen (from the bottom) meets them first.
-        { "DeckBuilder", new[] { "AvailableCardsSection", "CardsInDeckSection", "RotatingPanelsRotator", "EnterCraftingModeButton",
-            "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton",
-            "FillDeckButton", "DoneCreatingDeckButton", "NextButton", "BackToMainMenuButton", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature",
-            "ChooseRaceMenu/Monsters",
-            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton", null, null, null, null,
-            "EnlargedCardCraftingPanel/Content/Front/CraftButton",
-            "ChooseHeroMenu/HeroOption0", "ChooseHeroMenu/HeroOption1", "ChooseHeroMenu/HeroOption2", "ChooseHeroMenu/HeroOption3" } },
+        // A row for the decks (a tile 1.5 apart), the hero options on the lowest row: the tester's sweep over the
+        // screen (from the bottom) meets them first.
+        { "DeckBuilder", new[] { "RotatingPanelsRotator", null, null, null, null, null, "EnterCraftingModeButton",
+            "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton", "FillDeckButton", "DoneCreatingDeckButton", "NextButton",
+            "BackToMainMenuButton",
+            "AvailableCardsSection", "CardsInDeckSection", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature", "ChooseRaceMenu/Monsters",
+            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton",
+            "ChooseHeroMenu/HeroOption0", "ChooseHeroMenu/HeroOption1", "ChooseHeroMenu/HeroOption2", "ChooseHeroMenu/HeroOption3",
+            "EnlargedCardCraftingPanel/Content/Front/CraftButton" } },
         { "SingleplayerMenu", new[] { "ChooseModeMenu/CampaignModeButton", "ChooseModeMenu/PlayAgainstAIModeButton", "CampaignManager/UnlockActButton",
             "PlayAgainstAISingleplayerButton", "GameDecksPanel", "BackToMainMenuButton" } },
         { "ShopMenu", new[] { "OpenOpenChestSceneButton", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest1",
@@ -94,7 +96,8 @@ public static class Scenes
     };
 
     /// <summary>Puts the objects that s_places lists for key, found from roots (every object of that name), at
-    /// their places (from the last place back when bFromLast): seven a row, four rows, keeping their depth.</summary>
+    /// their places (from the last place back when bFromLast): seven a row, four rows; a scene's roots at depth 20,
+    /// the others keeping theirs.</summary>
     internal static void Place(string key, GameObject[] roots, bool bFromLast)
     {
         string[] names;
@@ -115,7 +118,7 @@ public static class Scenes
                 Transform t = root.name != path[0] ? null : path.Length == 1 ? root.transform : root.transform.Find(path[1]);
                 if (t != null)
                 {
-                    t.localPosition = new Vector3(-7.5f + 2.5f * (place % 7), 3.75f - 2.5f * (place / 7), t.localPosition.z);
+                    t.localPosition = new Vector3(-7.5f + 2.5f * (place % 7), 3.75f - 2.5f * (place / 7), t == root.transform && !bFromLast ? 20f : t.localPosition.z);
                 }
             }
         }
@@ -439,7 +442,10 @@ public static class Scenes
         // fusion and card backs.
         GameObject rotator = New("RotatingPanelsRotator", null, "DeckBuilder.RotatingPanelsRotator");
         GameObject decks = New("DecksPanel", rotator, "UIPanel", "UIScrollView", "DeckBuilder.DecksPanel");
-        Link(Get(decks, "DeckBuilder.DecksPanel"), "_grid", New("Grid", decks, "UIGrid"));
+        GameObject decksGrid = New("Grid", decks, "UIGrid");
+        // The tiles close together, so that the rotator turns them with the panels (not a cell of 200 out).
+        decksGrid.GetComponent<UIGrid>().cellWidth = 1.5f;
+        Link(Get(decks, "DeckBuilder.DecksPanel"), "_grid", decksGrid);
         New("CreateDeckPanel", rotator, "DeckBuilder.CreateDeckPanel");
         New("CraftingPanel", rotator, "DeckBuilder.CraftingPanel");
         GameObject fusion = New("FusionPanel", rotator, "DeckBuilder.FusionPanel");
