@@ -59,6 +59,7 @@ namespace MainMenu
                 ScrollableItem scrollable_ = item_.AddComponent<ScrollableItem>();
                 GameObject button_ = new GameObject("CollectButton");
                 button_.transform.SetParent(item_.transform, false);
+                button_.AddComponent<BoxCollider>();
                 button_.AddComponent<JourneyQuestItemCollectButton>();
                 item_.AddComponent<JourneyQuestItem>().Initiate(quest_);
                 AddItem(scrollable_);
