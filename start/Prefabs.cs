@@ -415,12 +415,12 @@ public static class Prefabs
         Link(card, "_textMesh_powerPointsAddition", Text("PowerPointsAddition", root));
     }
 
-    /// <summary>The results at the end of a match (a click on it goes on): in its content the win, lose and draw
-    /// banners with the race avatars (hidden until the result shows one), the player's level and XP bar, and
-    /// the table of both players' round points and win signs.</summary>
+    /// <summary>The results at the end of a match (a click on it, anywhere on the screen, goes on): in its content the
+    /// win, lose and draw banners with the race avatars (hidden until the result shows one), the player's level and XP
+    /// bar, and the table of both players' round points and win signs.</summary>
     private static void EndGameResultsDisplay(GameObject root)
     {
-        Add(root, "BoxCollider");
+        ((BoxCollider)Add(root, "BoxCollider")).size = new Vector3(100000f, 100000f, 0.01f);
         Component display = Add(root, "ZalteNia.EndGameResultsDisplay");
         GameObject content = New("Content", root);
         Link(display, "_content", content);
@@ -469,7 +469,9 @@ public static class Prefabs
         Add(root, "Adventure.AdventureMap");
         for (int stage = 1; stage <= 10; stage++)
         {
+            // The stages along the map, each stage's reward under its mark.
             GameObject mark = New("StageMark" + stage, root, "BoxCollider");
+            mark.transform.localPosition = new Vector3(2f * stage - 11f, 1f, 0f);
             Component stageMark = Add(mark, "Adventure.AdventureMapStageMark");
             Link(stageMark, "_stage", stage);
             foreach (string sprite in new[] { "notFinished", "notFinishedHover", "notFinishedPressed", "finished", "numberFinished" })
@@ -477,6 +479,7 @@ public static class Prefabs
                 Link(stageMark, "_sprite_" + sprite, New(sprite, mark, "UISprite"));
             }
             GameObject reward = New("Reward" + stage, root, "BoxCollider");
+            reward.transform.localPosition = new Vector3(2f * stage - 11f, -1f, 0f);
             Component mapReward = Add(reward, "Adventure.AdventureMapReward");
             Link(mapReward, "_stage", stage);
             Link(mapReward, "_openedState", Hidden(New("Open", reward)));

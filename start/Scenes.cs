@@ -62,23 +62,20 @@ public static class Scenes
     /// <summary>
     /// What the auto tester clicks, by scene or prefab (names, or paths from a root). Its mouse is a ray from the
     /// main camera through an object's place, so each of these stands at a place of its own in front of the camera,
-    /// the rest at the origin: a scene's from the first place on (its roots at depth 20, behind the click blocker
-    /// that the code puts at depth 1 in front of the scene, as far as the deck builder's turning panels reach), a prefab's (a panel shown at the origin over a scene) from the last place
-    /// back. A grid's children go on its row, a cell (200) apart.
+    /// the rest at the origin: a scene's from the first place on (its roots at depth 50, behind the click blocker that
+    /// the code puts at depth 1 and the panels that it shows at depths up to 40), a prefab's (a panel shown at the
+    /// origin over a scene) from the last place back. A grid's children go on its row, a cell (200) apart.
     /// </summary>
     private static readonly Dictionary<string, string[]> s_places = new Dictionary<string, string[]>
     {
         { "MainMenu", new[] { "SinglePlayerButton", "MultiplayerButton", "DeckBuilderButton", "ShopButton", "OpenChestButton", "AdventureButton",
             "EventButton", "ProfileButton", "QuestsButton", "DailyRewardButton", "JourneyButton", "OpenGlossaryButton", "FriendListMenuButton" } },
-        // A row for the decks (a tile 1.5 apart), the hero options on the lowest row: the tester's sweep over the
-        // screen (from the bottom) meets them first.
+        // A row for the decks (a tile 1.5 apart).
         { "DeckBuilder", new[] { "RotatingPanelsRotator", null, null, null, null, null, "EnterCraftingModeButton",
             "DoneCraftingModeButton", "SalvageAllOpenButton", "CreateDeckButton", "FillDeckButton", "DoneCreatingDeckButton", "NextButton",
             "BackToMainMenuButton",
             "AvailableCardsSection", "CardsInDeckSection", "ChooseRaceMenu/Humans", "ChooseRaceMenu/Nature", "ChooseRaceMenu/Monsters",
-            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton",
-            "ChooseHeroMenu/HeroOption0", "ChooseHeroMenu/HeroOption1", "ChooseHeroMenu/HeroOption2", "ChooseHeroMenu/HeroOption3",
-            "EnlargedCardCraftingPanel/Content/Front/CraftButton" } },
+            "ChooseRaceMenu/Mercenaries", "SalvageAllScreen/Content/SalvageAllButton", "EnlargedCardCraftingPanel/Content/Front/CraftButton" } },
         { "SingleplayerMenu", new[] { "ChooseModeMenu/CampaignModeButton", "ChooseModeMenu/PlayAgainstAIModeButton", "CampaignManager/UnlockActButton",
             "PlayAgainstAISingleplayerButton", "GameDecksPanel", "BackToMainMenuButton" } },
         { "ShopMenu", new[] { "OpenOpenChestSceneButton", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest1",
@@ -88,7 +85,7 @@ public static class Scenes
         { "OpenChestMenu", new[] { "PurchasedChest", "EarnedCardsPanelOpenNextChestButton", "BackToMainMenuButton" } },
         { "MultiplayerMenu", new[] { "FindMatchButton", "CancelGameSearchingButton", "GameDecksPanel", "BackToMainMenuButton" } },
         { "AdventureMenu", new[] { "PlayAgainstAIAdventureButton", "UpgradeAdventureTypeButton", "UpgradeAdventurePaymentPanel/UpgradeAdventurePayButton",
-            "GameDecksPanel", "BackToMainMenuButton" } },
+            "GameDecksPanel", "BackToMainMenuButton", "ResetAdventureButton" } },
         { "Game", new[] { "RedrawCardsCarousel/DoneRedrawingButton" } },
         { "DailyRewardMenu", new[] { "DailyRewardMenu/DailyRewardCollectButton" } },
         { "WaitingForPurchaseToFinishMessage", new[] { "WaitingForPurchaseToFinishMessage/WaitingForPurchaseOkButton" } },
@@ -96,7 +93,7 @@ public static class Scenes
     };
 
     /// <summary>Puts the objects that s_places lists for key, found from roots (every object of that name), at
-    /// their places (from the last place back when bFromLast): seven a row, four rows; a scene's roots at depth 20,
+    /// their places (from the last place back when bFromLast): seven a row, four rows; a scene's roots at depth 50,
     /// the others keeping theirs.</summary>
     internal static void Place(string key, GameObject[] roots, bool bFromLast)
     {
@@ -118,7 +115,7 @@ public static class Scenes
                 Transform t = root.name != path[0] ? null : path.Length == 1 ? root.transform : root.transform.Find(path[1]);
                 if (t != null)
                 {
-                    t.localPosition = new Vector3(-7.5f + 2.5f * (place % 7), 3.75f - 2.5f * (place / 7), t == root.transform && !bFromLast ? 20f : t.localPosition.z);
+                    t.localPosition = new Vector3(-7.5f + 2.5f * (place % 7), 3.75f - 2.5f * (place / 7), t == root.transform && !bFromLast ? 50f : t.localPosition.z);
                 }
             }
         }
@@ -180,7 +177,7 @@ public static class Scenes
         // The cover's collider takes every click while it shows: it spans the screen in front of the scene.
         GameObject cover = New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         cover.transform.position = new Vector3(0f, 0f, -5f);
-        cover.GetComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
+        cover.GetComponent<BoxCollider>().size = new Vector3(100000f, 100000f, 0.01f);
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
         YesNoScreen();
         NotificationManager();
@@ -387,6 +384,9 @@ public static class Scenes
         {
             heroOptions[i] = New("HeroOption" + i, chooseHero);
             Prefabs.Card(heroOptions[i], "DeckBuilder.ChooseHeroMenuOptionCard");
+            // The four cards side by side across the screen, so that a click anywhere on the menu meets one.
+            heroOptions[i].transform.localPosition = new Vector3(-6.75f + 4.5f * i, 0f, 0f);
+            heroOptions[i].GetComponent<BoxCollider>().size = new Vector3(4.5f, 100f, 1f);
             Link(Get(heroOptions[i], "DeckBuilder.ChooseHeroMenuOptionCard"), "_clickEffect", Hidden(New("ClickEffect", heroOptions[i])));
         }
         Link(Get(chooseHero, "DeckBuilder.ChooseHeroMenu"), "_cards", heroOptions);
@@ -482,6 +482,8 @@ public static class Scenes
         Link(Get(uncraftable, "DeckBuilder.UncraftableMessage"), "_content", New("Content", uncraftable));
         GameObject blocker = New("CraftingPanelBackClickBlocker", craftingContent, "BoxCollider", "DeckBuilder.CraftingPanelBackClickBlocker");
         blocker.transform.localPosition = new Vector3(0f, 0f, 1f);
+        // It covers the screen, as the panels' back click colliders do.
+        blocker.GetComponent<BoxCollider>().size = new Vector3(100000f, 100000f, 0.01f);
         Button("OpenFusionInstructionsButton", fusion, "OpenFusionInstructionsButton");
     }
 

@@ -327,19 +327,23 @@ public class ShopTests
     #endregion
 
     #region Job 43: auto tester
-    /// <summary>The auto tester plays by clicks: from the main menu it opens another scene by itself, and
-    /// matches are AI against AI while it runs.</summary>
+    /// <summary>The auto tester plays by clicks: from the main menu it goes to the deck builder by itself, crafts a
+    /// card there and makes a deck of its own, and matches are AI against AI while it runs.</summary>
     [Fact]
     public void AutoTester_DrivesTheMainMenu_AndMakesMatchesAIvsAI()
     {
         TestHost.LogIn("robot", DONE_ONBOARDING);
         Assert.Equal("MainMenu", TestHost.ActiveScene());
+        long runes = RWPlayer.Me.Runes;
         try
         {
             RWAutoTester.Begin();
             Assert.True(ZalteNia.GamePlaySettingsManager.BAIvsAI);
             // A player without the tester's decks is taken to the deck builder first.
-            TestHost.RunUntil(() => TestHost.ActiveScene() == "DeckBuilder", 60f, "the auto tester to open the deck builder");
+            TestHost.RunUntil(() => UserProfile.CurrentData.Decks.Exists(x => x.Name.StartsWith(RWAutoTester.DeckBuilderHandler.BASE_DECK_NAME)),
+                60f, "the auto tester's first deck");
+            Assert.Equal("DeckBuilder", TestHost.ActiveScene());
+            Assert.True(RWPlayer.Me.Runes < runes, "no card crafted");
             Assert.True(ZalteNia.GamePlaySettingsManager.BAIvsAI);
         }
         finally
