@@ -100,7 +100,8 @@ namespace GameSparks.Core
         }
 
         /// <summary>The ids of the cards of a rarity (heroes excluded unless asked), of any race or one, for the
-        /// random draws: a card earned only by an upgrade (a "to" of loginConfig's cardsUpgrades) is left out.</summary>
+        /// random draws: a card earned only by an upgrade (a "to" of loginConfig's cardsUpgrades) or an uncraftable one
+        /// other than a hero (made only by an ability, as 225 The Keystone) is left out.</summary>
         List<int> CardsOfRarity(int rarity_, int race_ = 0)
         {
             List<int> ids_ = new List<int>();
@@ -109,7 +110,7 @@ namespace GameSparks.Core
             {
                 if (info_.Rarity != rarity_) continue;
                 if (race_ != 0 && info_.Race != race_) continue;
-                if (upgrades_.Exists(x => x.GetInt("to") == info_.Id)) continue;
+                if (upgrades_.Exists(x => x.GetInt("to") == info_.Id) || (!info_.BCraftable && rarity_ != RARITY_HERO)) continue;
                 ids_.Add(info_.Id);
             }
             ids_.Sort();
