@@ -81,7 +81,10 @@ public static class Scenes
         { "ShopMenu", new[] { "OpenOpenChestSceneButton", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest1",
             "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest2", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest3",
             "PurchaseMenuPanel_chest1/BuyWithGoldButton_chest1", "PurchaseMenuPanel_chest2/BuyWithGoldButton_chest2",
-            "PurchaseMenuPanel_chest3/BuyWithGoldButton_chest3", "BackToMainMenuButton" } },
+            "PurchaseMenuPanel_chest3/BuyWithGoldButton_chest3", "BackToMainMenuButton",
+            "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest4", "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest5",
+            "ShopBuyButtonsTweener/Chests/OpenVirtualGoodPurchaseMenuPanelButton_chest6", "PurchaseMenuPanel_chest4/BuyWithGoldButton_chest4",
+            "PurchaseMenuPanel_chest5/BuyWithGoldButton_chest5", "PurchaseMenuPanel_chest6/BuyWithGoldButton_chest6" } },
         { "OpenChestMenu", new[] { "PurchasedChest", "EarnedCardsPanelOpenNextChestButton", "BackToMainMenuButton" } },
         { "MultiplayerMenu", new[] { "FindMatchButton", "CancelGameSearchingButton", "GameDecksPanel", "BackToMainMenuButton" } },
         { "AdventureMenu", new[] { "PlayAgainstAIAdventureButton", "UpgradeAdventureTypeButton", "UpgradeAdventurePaymentPanel/UpgradeAdventurePayButton",
@@ -573,7 +576,7 @@ public static class Scenes
         New("Label", Button("OpenOpenChestSceneButton", null, "OpenOpenChestSceneButton"), "UILabel");
         Button("ChosenChestPanel", null, "Shop.ChosenChestPanel");
         Button("WatchAdForRewardButton", null, "WatchAdForRewardButton");
-        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        foreach (string chestType in Array.ConvertAll(VirtualGood.ChestsForGoldTypes, x => x.ToString()))
         {
             GameObject option = Button("OptionChest_" + chestType, null, "AudioSource", "Shop.OptionChest");
             Link(Get(option, "Shop.OptionChest"), "_type", chestType);
@@ -597,7 +600,7 @@ public static class Scenes
     {
         GameObject tweener = New("ShopBuyButtonsTweener", null, "Shop.ShopBuyButtonsTweener");
         GameObject chests = New("Chests", tweener);
-        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        foreach (string chestType in Array.ConvertAll(VirtualGood.ChestsForGoldTypes, x => x.ToString()))
         {
             GameObject.Find("OptionChest_" + chestType).transform.SetParent(chests.transform, false);
             GoldPrice(Button("OpenVirtualGoodPurchaseMenuPanelButton_" + chestType, chests), "OpenVirtualGoodPurchaseMenuPanelButton", chestType);
@@ -655,14 +658,14 @@ public static class Scenes
         New("OpenChestManager", null, "OpenChest.OpenChestManager");
         New("AmountOfChestsLeftToOpenDisplay", null, "TMPro.TextMeshPro", "OpenChest.AmountOfChestsLeftToOpenDisplay");
         // One chest per chest type, all named PurchasedChest: only the one on the table is active.
-        foreach (string chestType in new[] { "chest1", "chest2", "chest3" })
+        foreach (string chestType in Array.ConvertAll(VirtualGood.ChestsForGoldTypes, x => x.ToString()))
         {
             GameObject chest = Button("PurchasedChest", null, "OpenChest.PurchasedChest");
             Link(Get(chest, "OpenChest.PurchasedChest"), "_type", chestType);
             Link(Get(chest, "OpenChest.PurchasedChest"), "content", New("Content", chest));
         }
         GameObject earned = New("EarnedCardsPanel", null, "OpenChest.EarnedCardsPanel");
-        // As many slots as the biggest chest gives cards (chest3: 8).
+        // As many slots as the biggest chest gives cards (chest3 to chest6: 8).
         for (int i = 0; i < 8; i++)
         {
             Prefabs.Card(New("EarnedCard" + i, earned), "EarnedCard");
