@@ -420,7 +420,7 @@ public static class Prefabs
     /// bar, and the table of both players' round points and win signs.</summary>
     private static void EndGameResultsDisplay(GameObject root)
     {
-        ((BoxCollider)Add(root, "BoxCollider")).size = new Vector3(100000f, 100000f, 0.01f);
+        ((BoxCollider)Add(root, "BoxCollider")).size = SCREEN_COVER;
         Component display = Add(root, "ZalteNia.EndGameResultsDisplay");
         GameObject content = New("Content", root);
         Link(display, "_content", content);

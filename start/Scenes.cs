@@ -180,7 +180,7 @@ public static class Scenes
         // The cover's collider takes every click while it shows: it spans the screen in front of the scene.
         GameObject cover = New("BlackSpriteCover", null, "SpriteRenderer", "BoxCollider", "BlackSpriteCover");
         cover.transform.position = new Vector3(0f, 0f, -5f);
-        cover.GetComponent<BoxCollider>().size = new Vector3(100000f, 100000f, 0.01f);
+        cover.GetComponent<BoxCollider>().size = SCREEN_COVER;
         New("BlackSpriteCoverCamera", null, "Camera", "UICamera", "BlackSpriteCoverCamera");
         YesNoScreen();
         NotificationManager();
@@ -486,7 +486,7 @@ public static class Scenes
         GameObject blocker = New("CraftingPanelBackClickBlocker", craftingContent, "BoxCollider", "DeckBuilder.CraftingPanelBackClickBlocker");
         blocker.transform.localPosition = new Vector3(0f, 0f, 1f);
         // It covers the screen, as the panels' back click colliders do.
-        blocker.GetComponent<BoxCollider>().size = new Vector3(100000f, 100000f, 0.01f);
+        blocker.GetComponent<BoxCollider>().size = SCREEN_COVER;
         Button("OpenFusionInstructionsButton", fusion, "OpenFusionInstructionsButton");
     }
 
