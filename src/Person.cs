@@ -84,10 +84,10 @@ public class Person
             // A missing "playerRaces" block gives an empty dictionary, so every total below
             // returns 0.
             PlayerRaces = ParsePlayerRaces(playerData_.GetGSData("playerRaces"));
-            // Each value from "matchesPlacement" becomes one entry: 1 is Won and 0 is Lost. The
-            // length of this list is what BFinishedPlacementMatches checks.
+            // Each value from "matchesPlacement" becomes one entry: 1 is Won, 0 is Lost and 0.5
+            // is Draw. The length of this list is what BFinishedPlacementMatches checks.
             PlacementMatchesStatus = RWUtils.GetFrom(
-                playerData_.GetIntList("matchesPlacement"),
+                playerData_.GetFloatList("matchesPlacement"),
                 x_ =>
                 {
                     switch (x_)

@@ -380,6 +380,21 @@ public class ModesTests
         }
     }
 
+    /// <summary>The server records a drawn placement match as 0.5.</summary>
+    [Fact]
+    public void EndGame_AfterADrawnPlacementMatch_ShowsItAsDraw()
+    {
+        LogIn(p => p.List("matchesPlacement").Add(0.5));
+        UserProfile.SetMatchType(Constants.MatchType.Ranked);
+        RWPlayer.Me.SetAsPlacementMatchIfNeeded();
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.GetEndGameSceneName());
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "EndGameMenu", 10f, "the end-game screen");
+        TestHost.Run(4f);
+
+        Assert.NotNull(TestHost.Find("PlacementMatch1/draw"));
+    }
+
     [Fact]
     public void EndGame_AfterPlacement_ShowsThePlayerStatusWithTheRatingChange()
     {
