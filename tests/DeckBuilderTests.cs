@@ -402,6 +402,21 @@ public class DeckBuilderTests
         Assert.Equal(before, player.Ints("cards"));
         Assert.Equal(2, CardsToTransmuteSection.Instance.Cards.Count);
     }
+
+    [Fact]
+    public void Fusion_CardClickedOffTheList_CanBeChosenAgainButNotPastItsCopies()
+    {
+        // One Alchemist (8) owned: clicked off the list it goes back in, and a second copy is refused.
+        OpenDeckBuilder("unfuser", p => p.SetInts("cards", p.Ints("cards").Append(8).ToList()));
+        EnterMode("EnterFusionModeButton", DeckBuilderManager.Mode.Fusion);
+        ClickCard(8);
+        TestHost.Click("CardsToTransmuteSection/CardToTransmute");
+        TestHost.Run(1f);
+        Assert.Empty(CardsToTransmuteSection.Instance.Cards);
+        ClickCard(8);
+        ClickCard(8);
+        Assert.Equal(new List<int> { 8 }, CardsToTransmuteSection.Instance.Cards.GetIDs());
+    }
     #endregion
 
     #region Job 15: card backs

@@ -338,12 +338,13 @@ namespace DeckBuilder
 
         void ResetChosenCounterOnAllCardsInternal()
         {
-            // Only the current Cards list is reset; filtered-out cards keep their counters.
+            // Only the current Cards list is reset; filtered-out cards keep their counters. The
+            // copies still in the fusion list stay chosen.
             foreach (IDeckBuilderCard card_ in Cards)
             {
                 if (RWUtils.IsValid(card_))
                 {
-                    card_.ChosenCounter = 0;
+                    card_.ChosenCounter = CardsToTransmuteSection.Instance.Cards.GetAmountOfCardsWithID(card_.ID);
                 }
             }
         }
