@@ -120,14 +120,7 @@ namespace DeckBuilder
             // card, MB card, units or spells, and rarity.
             SetAmount(_currentAmount - 1);
 
-            IDeckBuilderCard card = RWUtils.FindWithID(AvailableCardsSection.Instance.AllUnitsAndSpells, ID);
-            card.ChosenCounter -= 1;
-
-            DeckBuilderCard MB = RWUtils.FindWithID(DeckBuilderManager.MBCards, ID);
-            if (MB != null)
-            {
-                MB.ChosenCounter -= 1;
-            }
+            LowerChosenCounter();
 
             if (IsUnit)
             {

@@ -47,14 +47,8 @@ namespace DeckBuilder
             transform.position = Constants.OUT_OF_VIEW; // move yourself to a far away position
             _pooledCards.Add(this); // add yourself to the cardsInDeck pool
             SetCardActive(false);
-            // The copy is no longer chosen: the data card and the page card count one less, as a
-            // deck row does, so the card can go into the fusion list again.
-            RWUtils.FindWithID(AvailableCardsSection.Instance.AllUnitsAndSpells, ID).ChosenCounter -= 1;
-            DeckBuilderCard MB = RWUtils.FindWithID(DeckBuilderManager.MBCards, ID);
-            if (MB != null)
-            {
-                MB.ChosenCounter -= 1;
-            }
+            // The copy is no longer chosen, so the card can go into the fusion list again.
+            LowerChosenCounter();
             // Keeps the rarity counter and the available cards in step with the removal.
             ChosenCardsRaritiesCounter.Remove(MyRarity);
             AvailableCardsSection.RefreshMBCards();

@@ -197,6 +197,23 @@ namespace DeckBuilder
         }
 
         public virtual void ClickChosenCard() { }
+
+        /// <summary>
+        /// One copy of this card leaves its section: the data card and the page card count one
+        /// less chosen.
+        /// </summary>
+        protected void LowerChosenCounter()
+        {
+            IDeckBuilderCard card = RWUtils.FindWithID(AvailableCardsSection.Instance.AllUnitsAndSpells, ID);
+            card.ChosenCounter -= 1;
+
+            DeckBuilderCard MB = RWUtils.FindWithID(DeckBuilderManager.MBCards, ID);
+            if (MB != null)
+            {
+                MB.ChosenCounter -= 1;
+            }
+        }
+
         /// <summary>
         /// The drag works on a clone. The hover frame and preview are cleared so they don't stay up
         /// during the drag.
