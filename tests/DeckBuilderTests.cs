@@ -417,6 +417,25 @@ public class DeckBuilderTests
         ClickCard(8);
         Assert.Equal(new List<int> { 8 }, CardsToTransmuteSection.Instance.Cards.GetIDs());
     }
+
+    [Fact]
+    public void Fusion_CardsLeftInTheList_AreNotSavedWithADeckOpenedAfterwards()
+    {
+        // An Alchemist (8) and a Footman (25) left in the fusion list; the starter deck opened and done unchanged.
+        GSServerStandIn.PlayerRecord player = OpenDeckBuilder("keeper", p => p.SetInts("cards", p.Ints("cards").Append(8).ToList()));
+        Func<List<int>> starter = () => player.List("decks").Select(x => new GSData((Dictionary<string, object>)x)).First(x => x.GetString("deckId") == "starter_humans").GetIntList("cards");
+        List<int> before = starter();
+        EnterMode("EnterFusionModeButton", DeckBuilderManager.Mode.Fusion);
+        ClickCard(8);
+        ClickCard(25);
+        EnterMode("DoneFusionModeButton", DeckBuilderManager.Mode.Main);
+        Assert.True(UICamera.Click(DeckBuilderDeck.Decks.First(x => x.DeckId == "starter_humans").gameObject));
+        TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "the deck");
+        TestHost.Run(1f);
+        EnterMode("DoneCreatingDeckButton", DeckBuilderManager.Mode.Main);
+        TestHost.Run(1f);
+        Assert.Equal(before.OrderBy(x => x), starter().OrderBy(x => x));
+    }
     #endregion
 
     #region Job 15: card backs

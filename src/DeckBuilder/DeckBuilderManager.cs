@@ -488,6 +488,9 @@ namespace DeckBuilder
 
                     raceToShow_ = CurrentDeckRace;
 
+                    // The deck counts only its own copies: the fusion list's copies leave it.
+                    CardsToTransmuteSection.RemoveCards();
+
                     DeckNameInputField.Show(true);
 
                     CreateDeckPanel.Show(true);
