@@ -191,14 +191,14 @@ public class MatchTests
         StartFreeGameAgainstAI("dragger", false, deck: "GameDeck#2");
         Assert.Equal(73, P1.GetHeroID());
         UntilMyTurn(GameManager.MeMB);
-        GameCard card = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Monsters);
+        GameCard card = (GameCard)P1.GetBoardMB().MyHand.Cards.Find(x => x.MyRace == Card.Race.Monsters);
         string wrongLane = card.MyAffiliation == Card.Affiliation.Strength ? "AgilitySection" : "StrengthSection";
 
         Assert.Empty(TestHost.Command("drag " + Typed(card) + " UserBoardPlayer1/UserBattleField/" + wrongLane));
         Assert.True(card.InHand);
 
         Assert.Empty(TestHost.Command("drag " + Typed(card) + " UserBoardPlayer1/UserBattleField/" + card.MyAffiliation + "Section"));
-        Assert.Contains(card, P1.GetBoard().MyBattleField.GetCards());
+        Assert.Contains(card, P1.GetBoardMB().MyBattleField.GetCards());
         Assert.Equal(card.MyAffiliation + "Section", card.transform.parent.name);
         Assert.Equal(card.GetPowerPoints(), P1.GetPowerPoints());
     }
@@ -223,14 +223,14 @@ public class MatchTests
         UntilMyTurn(gm);
         while (TestHost.Find("UserBoardPlayer2/UserBattleField/StrengthSection/GameCard") == null)
         {
-            GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.IsUnit() && x.ID != 92);
+            GameCard unit = (GameCard)P1.GetBoardMB().MyHand.Cards.Find(x => x.IsUnit() && x.ID != 92);
             TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
             UntilMyTurn(gm);
         }
         GameCard target = TestHost.Find("UserBoardPlayer2/UserBattleField/StrengthSection/GameCard").GetComponent<GameCard>();
         int power = target.GetPowerPoints();
 
-        GameCard stealer = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 92);
+        GameCard stealer = (GameCard)P1.GetBoardMB().MyHand.Cards.Find(x => x.ID == 92);
         Assert.Empty(TestHost.Command("drag " + Typed(stealer) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
         Assert.True(gm.GetBWaitForPlayerClick());
         Assert.Empty(TestHost.Command("click UserBoardPlayer2/UserBattleField/StrengthSection/GameCard"));
@@ -247,8 +247,8 @@ public class MatchTests
         StartFreeGameAgainstAI("seer", false, beforeTheDeal: () => GameManager.serverMatchData.Player1.Deck.CardsIDs.Insert(0, 140));
         GameManager gm = GameManager.MeMB;
         UntilMyTurn(gm);
-        List<int> top = P1.GetDeck().Cards.Take(3).Select(x => x.ID).ToList();
-        GameCard seer = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.ID == 140);
+        List<int> top = P1.GetBoardMB().Deck.Cards.Take(3).Select(x => x.ID).ToList();
+        GameCard seer = (GameCard)P1.GetBoardMB().MyHand.Cards.Find(x => x.ID == 140);
         Assert.Empty(TestHost.Command("drag " + Typed(seer) + " UserBoardPlayer1/UserBattleField/StrengthSection"));
         TestHost.RunUntil(() => HideCardsButton.IsVisible, 10f, "the hide button");
         Assert.Equal(top, gm.MiddleGrid.Cards.Select(x => x.ID));
@@ -286,8 +286,8 @@ public class MatchTests
         Assert.Equal("Redraw (2 left)", TestHost.Find("RedrawCardsCarousel/RedrawsCounter").GetComponent<TMPro.TextMeshPro>().text);
         TestHost.Command("click DoneRedrawingButton");
         TestHost.RunUntil(() => GameManager.MeMB.BGameHasBegan, 20f, "the match to begin");
-        Assert.True(chosen.IsUnit ? P1.GetGraveyardMB().Cards.Contains(chosen) : P1.GetDeck().Cards.Contains(chosen));
-        Assert.DoesNotContain(chosen, P1.GetHand().Cards);
+        Assert.True(chosen.IsUnit ? P1.GetGraveyardMB().Cards.Contains(chosen) : P1.GetBoardMB().Deck.Cards.Contains(chosen));
+        Assert.DoesNotContain(chosen, P1.GetHandMB().Cards);
     }
 
     /// <summary>Jobs 17-22, 25: each match deals the deck shuffled: two free games with one deck open at the redraw
@@ -295,7 +295,7 @@ public class MatchTests
     [Fact]
     public void EachFreeGameDealsTheDeckShuffled()
     {
-        Func<List<int>> dealt = () => P1.GetHand().Cards.Concat(P1.GetDeck().Cards).Select(x => x.ID).ToList();
+        Func<List<int>> dealt = () => P1.GetHandMB().Cards.Concat(P1.GetBoardMB().Deck.Cards).Select(x => x.ID).ToList();
         StartFreeGameAgainstAI("shuffled", false, true);
         List<int> first = dealt();
         Assert.Equal(UserProfile.CurrentData.Decks[0].CardsIDs.OrderBy(x => x), first.OrderBy(x => x));
@@ -345,15 +345,15 @@ public class MatchTests
         GameManager gm = GameManager.MeMB;
         TestHost.Command("click DoneRedrawingButton");
         TestHost.RunUntil(() => gm.CurrentTurn == 1 && !gm.BTurnChangingInProgress, 30f, "the first turn");
-        Assert.Empty(P1.GetGraveyard().Cards);
-        Assert.Empty(P2.GetGraveyard().Cards);
-        Assert.Equal(new[] { 10, 10 }, new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count });
+        Assert.Empty(P1.GetGraveyardMB().Cards);
+        Assert.Empty(P2.GetGraveyardMB().Cards);
+        Assert.Equal(new[] { 10, 10 }, new[] { P1.GetHandMB().Cards.Count, P2.GetHandMB().Cards.Count });
 
         // Two units played (plain Humans units of the shuffled deal) leave room in my hand for round 2's cards.
         for (int i = 0; i < 2; i++)
         {
             UntilMyTurn(gm);
-            GameCard unit = (GameCard)P1.GetHand().Cards.Find(x => x.MyRace == Card.Race.Humans);
+            GameCard unit = (GameCard)P1.GetHandMB().Cards.Find(x => x.MyRace == Card.Race.Humans);
             TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section");
         }
         UntilMyTurn(gm);
@@ -363,16 +363,16 @@ public class MatchTests
         {
             if (gm.CurrentRound == 1)
             {
-                hands = new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count };
+                hands = new[] { P1.GetHandMB().Cards.Count, P2.GetHandMB().Cards.Count };
             }
             return RedrawCardsCarousel.IsOnScreen && gm.CurrentRound == 2;
         }, 200f, "the second round's redraw");
-        Assert.Equal(new[] { hands[0] + 2, Math.Min(10, hands[1] + 2) }, new[] { P1.GetHand().Cards.Count, P2.GetHand().Cards.Count });
+        Assert.Equal(new[] { hands[0] + 2, Math.Min(10, hands[1] + 2) }, new[] { P1.GetHandMB().Cards.Count, P2.GetHandMB().Cards.Count });
 
-        int[] decks = { P1.GetDeck().Cards.Count, P2.GetDeck().Cards.Count };
+        int[] decks = { P1.GetBoardMB().Deck.Cards.Count, P2.GetBoardMB().Deck.Cards.Count };
         TestHost.Command("click DoneRedrawingButton");
         TestHost.RunUntil(() => gm.CurrentTurn == 1 && !gm.BTurnChangingInProgress, 30f, "round 2's first turn");
-        Assert.Equal(decks, new[] { P1.GetDeck().Cards.Count, P2.GetDeck().Cards.Count });
+        Assert.Equal(decks, new[] { P1.GetBoardMB().Deck.Cards.Count, P2.GetBoardMB().Deck.Cards.Count });
     }
 
     /// <summary>Job 30: once the heroes have announced themselves the emote button shows; it opens the emote
@@ -410,7 +410,7 @@ public class MatchTests
         Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
         Assert.Equal(piece.CardParamsWhenInfluencing.name, TestHost.Find("EnlargedCard/Content/TextMesh Name").GetComponent<TMPro.TextMeshPro>().text);
 
-        foreach (IGameCard card in P1.GetHand().Cards.GetRange(0, 9))
+        foreach (IGameCard card in P1.GetHandMB().Cards.GetRange(0, 9))
         {
             GameActions.SendToGraveyard(card, card, false, DeathReason.Redraw);
         }
@@ -485,7 +485,7 @@ public class MatchTests
     {
         StartFreeGameAgainstAI("commander", false, setUp: x => ((Dictionary<string, object>)x.List("regularQuests")[1])["counter"] = 19L);
         UntilMyTurn(GameManager.MeMB);
-        GameCard unit = (GameCard)P1.GetBoard().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
+        GameCard unit = (GameCard)P1.GetBoardMB().MyHand.Cards.Find(x => x.MyRace == Card.Race.Humans);
         Assert.Empty(TestHost.Command("drag " + Typed(unit) + " UserBoardPlayer1/UserBattleField/" + unit.MyAffiliation + "Section"));
         TestHost.Command("click ForfeitGameButton");
         TestHost.RunUntil(EndGameResultsDisplay.GetIsVisible, 30f, "the results");
@@ -552,7 +552,7 @@ public class MatchTests
             TestHost.RunUntil(() => GameManager.MeMB != gm && GameManager.MeMB.BGameHasBegan, 60f, "the next game to begin");
 
             Assert.Equal(new[] { true, true }, played);
-            Assert.Contains(P1.GetHand().Cards, x => x.ID > 900);
+            Assert.Contains(P1.GetHandMB().Cards, x => x.ID > 900);
             string results = System.IO.File.ReadAllText(System.IO.Directory.GetFiles("MatchesResults").Single()).Replace("\r", "");
             float ratio = 100f * (winner == P1 ? 1 : 0) / (winner == UserObject.Owner.None ? 0 : 1);
             Assert.EndsWith("Winner: " + winner + "\nPlayer1 TotalWins: " + (winner == P1 ? 1 : 0) + "\nPlayer2 TotalWins: " + (winner == P2 ? 1 : 0)
@@ -583,8 +583,8 @@ public class MatchTests
         gm.CurrentRound = 2;
         foreach (UserObject.Owner player in new[] { P1, P2 })
         {
-            player.GetBoard().PowerPointsByCards = player == P1 ? p1Points : p2Points;
-            player.GetBoard().PowerPointsByAbilities = 0;
+            player.GetBoardMB().PowerPointsByCards = player == P1 ? p1Points : p2Points;
+            player.GetBoardMB().PowerPointsByAbilities = 0;
         }
 
         gm.SetRoundWinner();
@@ -609,7 +609,7 @@ public class MatchTests
         GameManager gm = GameManager.MeMB;
         foreach (UserObject.Owner player in new[] { P1, P2 })
         {
-            IUserBoard board = player.GetBoard();
+            IUserBoard board = player.GetBoardMB();
             board.Wins = player == P1 ? p1Wins : p2Wins;
             board.PowerPointsByCards = player == P1 ? p1Power : p2Power;
             board.PowerPointsByAbilities = 0;
@@ -629,7 +629,7 @@ public class MatchTests
         StartFreeGameAgainstAI("power", true);
         try
         {
-            TestHost.RunUntil(() => P1.GetBoard().MyBattleField.GetCards().Count > 0 && !GameManager.MeMB.BGameHasEnded, 120f, "a card on a lane");
+            TestHost.RunUntil(() => P1.GetBoardMB().MyBattleField.GetCards().Count > 0 && !GameManager.MeMB.BGameHasEnded, 120f, "a card on a lane");
             // The real game's board: while the AI thinks on its thread, the owner's board is the simulation's.
             IUserBoard board = GameManager.MeMB.Player1Board;
             int lanes = 0;

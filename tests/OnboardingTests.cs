@@ -65,7 +65,7 @@ public class OnboardingTests
         Continue(TutorialMessage.Type.Win2RoundsToWinTheMatch);
         // Only the card the tutorial names is taken: another goes back to the hand.
         Step(() => Helped(TutorialSmallMessage.Type.StartTheGameByPlacingAUnit), "drag " + HAND + "1 " + LANES + "StrengthSection");
-        Assert.Equal(3, UserObject.Owner.Player1.GetHand().Cards.Count);
+        Assert.Equal(3, UserObject.Owner.Player1.GetHandMB().Cards.Count);
         Assert.Equal("", TestHost.Command("drag " + HAND + "2 " + LANES + "StrengthSection"));
         Continue(TutorialMessage.Type.YourPowerPointTotalIsNowHighered);
         Step(() => Helped(TutorialSmallMessage.Type.YouCanPlayOneCardPerTurn), "drag " + HAND + "1 " + LANES + "StrengthSection");
