@@ -338,13 +338,12 @@ namespace DeckBuilder
 
         void ResetChosenCounterOnAllCardsInternal()
         {
-            // Only the current Cards list is reset; filtered-out cards keep their counters. The
-            // copies still in the fusion list stay chosen.
+            // Only the current Cards list is reset; filtered-out cards keep their counters.
             foreach (IDeckBuilderCard card_ in Cards)
             {
                 if (RWUtils.IsValid(card_))
                 {
-                    card_.ChosenCounter = CardsToTransmuteSection.Instance.Cards.GetAmountOfCardsWithID(card_.ID);
+                    card_.ChosenCounter = 0;
                 }
             }
         }
