@@ -173,6 +173,8 @@ namespace Adventure
             ProgressBar.ShowFailedMessage("ERROR");
             ClickBlocker.Enabled = false;
             LoadingCircle.Hide();
+            RWUtils.SetActiveWithLog(_openedState, false);
+            Show(State.Close);
         }
 
         #region editor only
