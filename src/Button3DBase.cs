@@ -261,6 +261,10 @@ public abstract class Button3DBase : MonoBehaviour
 
         if(_tweenPosition == null)
         {
+            if (!isPressed && OnClicked != null)
+            {
+                OnClicked();
+            }
             return;
         }
 
@@ -410,6 +414,14 @@ public abstract class Button3DBase : MonoBehaviour
 
     protected void OverrideStateMesh(State state_, MeshRenderer mesh_)
     {
+        if (CurrentState == state_)
+        {
+            ShowNormalMode(false);
+            ShowHoverMode(false);
+            ShowPressedMode(false);
+            ShowDisabledMode(false);
+        }
+
         switch (state_)
         {
             case State.Normal:
@@ -467,10 +479,7 @@ public abstract class Button3DBase : MonoBehaviour
                 break;
         }
 
-        if (CurrentState == state_)
-        {
-            SetStateImplement(state_);
-        }
+        SetStateImplement(CurrentState);
     }
 
     [ContextMenu("Get All GameObjects States")]
