@@ -297,11 +297,11 @@ public class CampaignDialogueBubble : TweenMessage
     {
         if (onFinish != null)
         {
-            onFinish();
-            // The slot is cleared only after the action returns. A Show made from inside that
-            // action stores a new callback, and this line then clears it. If the action throws,
-            // this line is never reached and the action stays stored.
+            // The slot is cleared before the action runs. A Show made from inside that action
+            // stores a new callback, and that callback stays in place for the next hide.
+            System.Action action = onFinish;
             onFinish = null;
+            action();
         }
     }
 
@@ -496,7 +496,7 @@ public class CampaignDialogueBubble : TweenMessage
                     case UserProfile.LanguageType.HE:
                         currentDialogue = "We should probably be careful around these woods. They harbor outlaws and criminals."; break;
                     case UserProfile.LanguageType.POR:
-                        currentDialogue = "Você nunca mais verá o seu amigo novamente."; break;
+                        currentDialogue = "Devemos ter cuidado nestes bosques. Eles abrigam foras da lei e criminosos."; break;
                     case UserProfile.LanguageType.GER:
                         currentDialogue = "We should probably be careful around these woods. They harbor outlaws and criminals."; break;
                     case UserProfile.LanguageType.FR:
