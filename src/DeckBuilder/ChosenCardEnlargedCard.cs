@@ -88,6 +88,8 @@ namespace DeckBuilder
 
             instance.transform.position = position_;
             instance.transform.localScale = Vector3.one * scale_;
+            if (instance._panel != null)
+                instance._panel.alpha = 1f;
         }
 
         public void HideImplement()
