@@ -72,7 +72,11 @@ namespace DeckBuilder
                     UserProfile.UpdateUserOnBoardingStatus(Constants.UserOnBoardingStatus.DeckBuilder_ChosedADeckRace, null);
             }
 
-            if (!_enabled) return;
+            if (!_enabled)
+            {
+                _bClickable = true;
+                return;
+            }
 
             // Block if current deck count is 9.
             if (UserProfile.CurrentData.Decks.Count == 9)
