@@ -263,6 +263,14 @@ namespace DeckBuilder
                                         if(ProgressBar.IsVisible)
                                             return;
 
+                                        if(cardObj == null)
+                                        {
+                                            IsOnboardingCrafting = false;
+                                            InstructionsHand.Hide();
+                                            UICamera.constraintEventsTo = null;
+                                            return;
+                                        }
+
                                         // The hand is positioned only after the rewards panel
                                         // hides, so it points at the card's final position.
                                         RewardsMenuPanel.Instance.AddToNextOnHideFinish(delegate
