@@ -93,7 +93,7 @@ namespace DeckBuilder
 				UncraftableMessage.Hide ();
 			}
 			RWUtils.CustomPlay (_tweenPosition, _startPosition, _tweenDuration, () => {
-				RWUtils.SetActiveSafe (_content, true);
+				Show (false);
 			});
 		}
 
