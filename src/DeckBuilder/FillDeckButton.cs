@@ -257,11 +257,11 @@ namespace DeckBuilder
                 availableSpellsFilterd_.Sort((card1_, card2_) =>
                 {
                     // Spells of the deck's race sort ahead of others.
-                    if (card1_.MyRace == DeckBuilderManager.CurrentDeckRace)
+                    if (card1_.MyRace == DeckBuilderManager.CurrentDeckRace && card2_.MyRace != DeckBuilderManager.CurrentDeckRace)
                     {
                         return -1;
                     }
-                    else if (card2_.MyRace == DeckBuilderManager.CurrentDeckRace)
+                    else if (card2_.MyRace == DeckBuilderManager.CurrentDeckRace && card1_.MyRace != DeckBuilderManager.CurrentDeckRace)
                     {
                         return 1;
                     }
