@@ -57,7 +57,9 @@ namespace DeckBuilder
 			// The content is deactivated only after one tween duration, so it stays visible while
 			// sliding out.
 			RWUtils.SetTimer (this, () => {
-				ShowContent (false);
+				if (!_bVisible) {
+					ShowContent (false);
+				}
 			}, _tweenPosition.duration);
 			_tweenPosition.PlayReverse ();
 		}
