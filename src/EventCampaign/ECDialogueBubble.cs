@@ -43,7 +43,7 @@ namespace EventCampaign
             public Vector3 bubblePosition;
 
             /// <summary>
-            /// Assigned to the text rect's position property when this entry matches.
+            /// Assigned to the text rect's localPosition property when this entry matches.
             /// </summary>
             public Vector3 tmProPosition;
 
@@ -197,11 +197,12 @@ namespace EventCampaign
                 // has already cleared the field.
                 if (onFinish != null)
                 {
-                    onFinish();
-                    // onFinish is cleared only after it has run. If the callback calls Show again,
-                    // the new callback that Show stores is wiped by this line, so a chained Show
-                    // made from inside the callback never gets its own callback.
+                    Action callback = onFinish;
+                    // onFinish is cleared before it runs. If the callback calls Show again, the new
+                    // callback that Show stores is kept, so a chained Show made from inside the
+                    // callback gets its own callback.
                     onFinish = null;
+                    callback();
                 }
             }, () => !ZalteNia.GameManager.IsAIThinking || !ZalteNia.GameManager.IsValid, 3f, "ECDB83");
         }
@@ -1751,7 +1752,7 @@ namespace EventCampaign
                 {
                     // The text rect's position and size are set together, so the text box always
                     // comes from the same entry as the bubble.
-                    _tmProRect.position = extraAdjustments.tmProPosition;
+                    _tmProRect.localPosition = extraAdjustments.tmProPosition;
                     _tmProRect.sizeDelta = extraAdjustments.tmProWidthHeight;
                 }
             }
