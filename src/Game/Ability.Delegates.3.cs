@@ -673,10 +673,13 @@ namespace Game {
 							}
 						}));
 				}
-				else if (BNorm) {
-					yield return CoroutinesYieldsCollection.GetForDuration(1.8f);
-					GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.NoCardsLeftEffect, null, null, 
-						this_.Player, Card.Affiliation.None);
+				else {
+					if (BNorm) {
+						yield return CoroutinesYieldsCollection.GetForDuration(1.8f);
+						GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.NoCardsLeftEffect, null, null, 
+							this_.Player, Card.Affiliation.None);
+					}
+					GameActions.EndTurn();
 				}
 			}
 			
