@@ -156,7 +156,7 @@ namespace Game
 		{
 			// The campaign hold is set even when there is no instance. The dialogue callback
 			// releases it.
-			if (GameManager.BInCampaign)
+			if (GameManager.BInCampaign && (RWUtils.IsNull(Instance) || !Instance._bDoneRedrawingAlreadyCalled))
 			{
 				GameManager.BHoldGame = true;
 			}
@@ -411,6 +411,11 @@ namespace Game
 
 					RWUtils.SetTimer(Instance, () => { Instance._bRedrawingInProgress = false; }, 0.1f);
 				}, 0.1f);
+			}
+			else
+			{
+				Instance._bRedrawingInProgress = false;
+				onFinish_?.Invoke();
 			}
 		}
 
