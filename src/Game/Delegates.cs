@@ -492,8 +492,8 @@ namespace Game
             }
 
             /// <summary>
-            /// Yaggrasil shows a dialogue, shakes the board and creates card 3091. All of this,
-            /// including the EndTurn call, sits inside the BNorm block.
+            /// Yaggrasil shows a dialogue, shakes the board and creates card 3091. The dialogue and
+            /// effects run only when BNorm is set; the card and EndTurn happen either way.
             /// </summary>
             public static IEnumerator Yaggrasil(IGameCard this_/*Summon Yaggrasil Token once*/, float delayBeforeActivation = 0f)
             {
@@ -562,6 +562,11 @@ namespace Game
                         yield return GetForDuration(2.5f);
                     }
 
+                    GameActions.EndTurn();
+                }
+                else
+                {
+                    CreateCard(this_, 3091);
                     GameActions.EndTurn();
                 }
             }
