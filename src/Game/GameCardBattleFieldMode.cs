@@ -193,12 +193,15 @@ namespace Game
             {
                 if (_card.GetCanBeClicked())
                 {
-                    _glowBurstContainer.SetActive(true);
-                    ParticleSystem[] glowBurstParticleSystems = _glowBurstContainer.GetComponentsInChildren<ParticleSystem>();
-
-                    foreach (ParticleSystem particleSystemInstance in glowBurstParticleSystems)
+                    if (_glowBurstContainer)
                     {
-                        particleSystemInstance.Play();
+                        _glowBurstContainer.SetActive(true);
+                        ParticleSystem[] glowBurstParticleSystems = _glowBurstContainer.GetComponentsInChildren<ParticleSystem>();
+
+                        foreach (ParticleSystem particleSystemInstance in glowBurstParticleSystems)
+                        {
+                            particleSystemInstance.Play();
+                        }
                     }
 
 
