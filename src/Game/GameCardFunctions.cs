@@ -748,6 +748,10 @@ namespace Game
                             Game.EnlargedCardCamera.RemoveGameObject(mbCard_.gameObject);
                         }, 2.0f );
                     }
+                    else
+                    {
+                        this_.SetDropZone(params_);
+                    }
                 }
                 else
                 {
