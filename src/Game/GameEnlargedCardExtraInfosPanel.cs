@@ -102,6 +102,7 @@ namespace Game
       // Old tickets go at once, but new ones appear only after DELAY_BEFORE_START, so a quick
       // second show never stacks two sets.
       GameEnlargedCardExtraInfo.RemoveAll();
+      RWUtils.Stop(_timerCoroutine, this);
 
       _timerCoroutine = this.SetTimer(() =>
       {
