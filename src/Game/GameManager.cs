@@ -1690,8 +1690,8 @@ namespace Game
             // Clicks are ignored for the first two seconds after the results appear.
             yield return CoroutinesYieldsCollection.GetForDuration(2f);
             // Loops until OnEndGameResultsDisplayClick stops this coroutine. Input is polled every
-            // frame, and Input.touchCount stays above zero while a finger rests on the screen, so
-            // a held touch delivers a click on each frame.
+            // frame, and a touch counts as a click only in the frame the finger lifts, so a held
+            // touch delivers a single click.
             while (true)
             {
                 // Fills the player status panel once, and only after refreshed user data has come
@@ -1709,7 +1709,7 @@ namespace Game
                     }
                 }
 
-                if (Input.GetMouseButtonUp(0) || Input.touchCount > 0)
+                if (Input.GetMouseButtonUp(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended))
                 {
                     OnEndGameResultsDisplayClick();
                 }
