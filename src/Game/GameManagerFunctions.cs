@@ -789,7 +789,7 @@ namespace Game
                 {
                     if (GameManager.BInCampaign)
                     {
-                        bool bMethodWasPlayer1_ = this_.GetCurrnetRoundWinner() == UserObject.Owner.Player1;
+                        bool bMethodWasPlayer1_ = winner_ == UserObject.Owner.Player1;
                         CampaignInGameDialogueManager.ShowDialogueOfAct(false, () => {
                             this_.EndGame();
                         }, bMethodWasPlayer1_);
