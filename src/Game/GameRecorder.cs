@@ -68,7 +68,7 @@ namespace Game
         [ContextMenu("Save Current Record Now")]
         void SaveCurrentRecordNow()
         {
-            RWUtils.SaveGameRecordToFile(_current, _nameOfRecordToLoad);
+            RWUtils.SaveGameRecordToFile(_current, _nameOfRecordToSave);
         }
 
         [ContextMenu("Start Recording Now")]
