@@ -53,9 +53,9 @@ namespace Game
 				return;
 			}
 
-			// This replaces any pending action rather than adding to it, so only the last one
-			// registered before the grids reposition will run.
-			instance._onNextInitiated = action_;
+			// This adds to any pending action, so every one registered before the grids
+			// reposition will run.
+			instance._onNextInitiated += action_;
 		}
 
 		public static void Hide()

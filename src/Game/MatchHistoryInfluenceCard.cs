@@ -145,8 +145,8 @@ namespace Game
 
 		private static void MarkShowArrowBetweenCards(MatchHistoryInfluenceCard card1_, MatchHistoryInfluenceCard card2_)
 		{
-			// Registered after both Create calls, because each Create registers FixRotation and a
-			// later registration replaces an earlier one.
+			// Registered after both Create calls, so it runs after the FixRotation that each Create
+			// registers.
 			MatchHistoryCardsPanel.AddNextOnInitiatedAction(() =>
 			{
 				List<Transform> cards = new List<Transform>();
