@@ -49,6 +49,14 @@ namespace Game
           }, delegate
           {
             clickedCardFromDic_ = GameCard.GetByUniqueID(clickedCard_.GetUniqueID());
+            if (clickedCardFromDic_ == null)
+            {
+              if (RWDebug.IsDebug)
+              {
+                RWDebug.LogWarning("Waiting for click permissions... clickedCardFromDic_ is null");
+              }
+              return false;
+            }
             if (!gManager_.GetBWaitForPlayerClick())
             {
               if (RWDebug.IsDebug)
