@@ -689,7 +689,7 @@ namespace Game
                         bool getCanBeAffectedBy = GameCardFunctions.GetCanBeAffectedBy(dCard_, byCard_);
                         if (GameCardFunctions.GetBHasAbility(byCard_) && byCard_.MyAbility.IsByChoosing)
                         {
-                            return getCanBeAffectedBy && GameCardFunctions.GetCanBeClickedBy(byCard_, byCard_);
+                            return getCanBeAffectedBy && GameCardFunctions.GetCanBeClickedBy(dCard_, byCard_);
                         }
                         return getCanBeAffectedBy;
                     });
@@ -699,7 +699,7 @@ namespace Game
                     bool getCanBeAffectedBy = GameCardFunctions.GetCanBeAffectedBy(dCard_, byCard_);
                     if (GameCardFunctions.GetBHasAbility(byCard_) && byCard_.MyAbility.IsByChoosing)
                     {
-                        return getCanBeAffectedBy && GameCardFunctions.GetCanBeClickedBy(byCard_, byCard_);
+                        return getCanBeAffectedBy && GameCardFunctions.GetCanBeClickedBy(dCard_, byCard_);
                     }
                     return getCanBeAffectedBy;
                 });
