@@ -950,8 +950,7 @@ namespace Game
 
             bool bShowVFXs_ = false;
 
-            // All the work, the +1 buff included, sits inside BNorm, so outside presentation mode
-            // this passive changes nothing.
+            // Only the tracking setup sits inside BNorm; the +1 buff runs in every mode.
             if (BNorm)
             {
                 appliedAbility_ = AppliedAbility.GetAbilityAppliedBy(this_);
@@ -959,6 +958,7 @@ namespace Game
 
                 passiveInfluenceCards_ = appliedAbility_.PassiveInfluencesTrackingForVFXs;
                 newCards_ = cards_.FindAll((dCard_) => !passiveInfluenceCards_.Contains(dCard_));
+            }
 
                 foreach (var iCard in cards_)
                 {
@@ -986,7 +986,6 @@ namespace Game
                 {
                     RWUtils.RemoveItemsThatAreNoInOtherList(passiveInfluenceCards_, cards_);
                 }
-            }
         }
         #endregion
         #endregion
