@@ -833,14 +833,14 @@ namespace Game
             }
 
             deck_.Name = unitCardParams_.race.ToString();
-            deck_.HeroID = heroId_;
+            deck_.HeroID = heroCardParams_.id;
             deck_.Race = unitCardParams_.race;
             
             int amountOfCardsInDeck_ = 20;
             // The deck is 20 copies of the same card ID.
             for (int i = 0; i < amountOfCardsInDeck_; i++)
             {
-                deck_.CardsIDs.Add(id_);
+                deck_.CardsIDs.Add(unitCardParams_.id);
             }
 
             return deck_;
