@@ -95,13 +95,14 @@ namespace Game
 			{
 				if (activeHero_.IsValid("74 activeHero_"))
 				{
+					Action heroOnFinish_ = onFinish_;
 					if (activeHero_.Player != Owner.Player2)
-					{ onFinish_ = null; } //Make sure Player-2's onFinish is called once.
-					onFinish_ += () =>
+					{ heroOnFinish_ = null; } //Make sure Player-2's onFinish is called once.
+					heroOnFinish_ += () =>
 					{EnlargedCardCamera.RemoveGameObject(activeHero_.gameObject);};
 					if (activeHero_.isActiveAndEnabled)
 					{
-						activeHero_.StartCoroutine(activeHero_.PlayMovingToSocketAnimation(onFinish_));
+						activeHero_.StartCoroutine(activeHero_.PlayMovingToSocketAnimation(heroOnFinish_));
 					}
 				}
 				else if (activeHero_.Player == Owner.Player2 && onFinish_ != null)
