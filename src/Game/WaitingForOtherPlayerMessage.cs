@@ -10,6 +10,8 @@ namespace Game
 		/// </summary>
 		private static WaitingForOtherPlayerMessage instance;
 
+		private Coroutine _timerRoutine;
+
 		[SerializeField]
 		private GameObject _notifier;
 		[SerializeField]
@@ -30,9 +32,13 @@ namespace Game
 			if(RWUtils.IsNull<WaitingForOtherPlayerMessage>(instance, "23"))
 				return;
 
-			// A new countdown starts on every call, including hide. Countdowns already running
-			// keep going, and each one decrements CurrentOtherTime.
-			instance.StartCoroutine(StartTimer());
+			// A new countdown starts only on show, replacing any countdown already running.
+			if(show_)
+			{
+				if(instance._timerRoutine != null)
+					instance.StopCoroutine(instance._timerRoutine);
+				instance._timerRoutine = instance.StartCoroutine(StartTimer());
+			}
 
 			if(show_)
 			{
