@@ -17,14 +17,14 @@ public abstract class GroupedMB<T> : MonoBehaviour where T : GroupedMB<T>
 
     void Awake()
     {
-        _dictionary[_key] = this as T;
-
         SetType(GetEnumType()); 
+
+        _dictionary[_key] = this as T;
     }
 
     private void SetType(System.Type enum_)
     {
-        _key = enum_.GetType().ToString() + (int)(enum_ as System.IConvertible);
+        _key = enum_.ToString();
         _key = _key.Replace(".", "_");
     }
     private static Dictionary<string, T> _dictionary = new Dictionary<string, T>();
