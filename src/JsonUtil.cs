@@ -15,7 +15,7 @@ public static class JsonUtil {
     {
         JSONObject jsonObject = new JSONObject(jsonMessageString);
 
-        string message = jsonObject.GetField("message").str;
+        string message = jsonObject.GetField("message") != null ? jsonObject.GetField("message").str : null;
 
         if (message == null)
         {
@@ -705,7 +705,7 @@ public static class JsonUtil {
     /// <summary>
     /// Treats the text around index_ as one field. It scans forward, then backward, up to 1000
     /// characters each way, stops at a comma or the string end, and returns true on the first
-    /// letter. Quotes and digits do not stop the scan.
+    /// letter, dash or slash. Quotes and digits do not stop the scan.
     /// </summary>
     private static bool Get_B_IsPartOfWord(string string_, int index_)
     {
@@ -716,7 +716,7 @@ public static class JsonUtil {
             int tempIndex = index_ + j;
             if (string_.Length > tempIndex)
             {
-                if (char.IsLetter(string_[tempIndex]))
+                if (char.IsLetter(string_[tempIndex]) || string_[tempIndex] == '-' || string_[tempIndex] == '/')
                 {
                     return true;
                 }
@@ -741,7 +741,7 @@ public static class JsonUtil {
             {
                 int tempIndex = index_ - j;
 
-                if (char.IsLetter(string_[tempIndex]))
+                if (char.IsLetter(string_[tempIndex]) || string_[tempIndex] == '-' || string_[tempIndex] == '/')
                 {
                     return true;
                 }
@@ -931,7 +931,7 @@ public static class JsonUtil {
         jsonObject.Add(registrationInfo_.AnswerToSecretQuestion);
         jsonObject.Add(registrationInfo_.DateOfBirth);
 
-        // Quotes around digits in fields without letters are removed. A purely numeric field
+        // Quotes around digits in fields without letters, dashes or slashes are removed. A purely numeric field
         // therefore goes out as a JSON number and is read back as its digit text.
         return jsonObject.ToString().ClearQuatesFromNumbers();
     }
@@ -1321,7 +1321,7 @@ public static class JsonUtil {
 
         ability.BWorkInActivePassToo = ToBool(json_[6]);
 
-        ability.ExtraParams = json_[7].ToString();
+        ability.ExtraParams = json_[7].ToString().ClearQuates();
 
         return ability;
     }
