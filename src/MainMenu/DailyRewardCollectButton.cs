@@ -209,6 +209,9 @@ namespace MainMenu
 
             if(RWUtils.IsNull(data_, "1"))
             {
+                ClickBlocker.Enabled = false;
+                LoadingCircle.Hide();
+
                 return;
             }
 
