@@ -55,6 +55,11 @@ namespace MainMenu
                 return;
             }
 
+            if(CurrentState == State.Disabled)
+            {
+                SetState(State.Normal);
+            }
+
             switch(_type)
             {
                 case Type.DailyReward:
