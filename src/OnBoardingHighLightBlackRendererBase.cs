@@ -12,6 +12,7 @@ public abstract class OnBoardingHighlightBlackRendererBase: MonoBehaviour {
 
     Color FADED_IN_COLOR = new Color(0, 0, 0, 0.7843137f); // that's 200/255
     int _lastShown = 0;
+    bool _isShown = false;
 
     protected Dictionary<int, GameObject> _dictionary = new Dictionary<int, GameObject>();
 
@@ -30,11 +31,12 @@ public abstract class OnBoardingHighlightBlackRendererBase: MonoBehaviour {
         {
             _blackRenderer.enabled = true;
             if (_blackRenderer.sharedMaterial.IsValid("51", LogType.Error))
-                if (_blackRenderer.sharedMaterial.color == Color.clear)// if that is not already opaqued, then do it
+                if (_blackRenderer.sharedMaterial.color != FADED_IN_COLOR)// if that is not already opaqued, then do it
                     RWUtils.AnimateToColor(_blackRenderer.sharedMaterial, this, FADED_IN_COLOR, 0.3f);
         }
 
         _lastShown = type_;
+        _isShown = true;
     }
 
     private void HideLastState()
@@ -48,12 +50,14 @@ public abstract class OnBoardingHighlightBlackRendererBase: MonoBehaviour {
     protected void HideProtected()
     {
         HideLastState();
+        _isShown = false;
 
         if (_blackRenderer.IsValid("69", LogType.Error) && _blackRenderer.sharedMaterial.IsValid("77", LogType.Error))
             RWUtils.AnimateToColor(_blackRenderer.sharedMaterial, this, Color.clear, 0.3f, () =>
             {
                 // The renderer is turned off only once the 0.3 second fade-out finishes.
-                _blackRenderer.SetEnabled(false, "71");
+                if (!_isShown)
+                    _blackRenderer.SetEnabled(false, "71");
             });
     }
 
