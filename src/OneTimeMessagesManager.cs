@@ -70,15 +70,15 @@ public class OneTimeMessagesManager : MonoBehaviour {
 
         _nextMessageToShow = null;
 
-        // Returns the first key whose value is false, in the data's enumeration order. It returns
-        // null when every message is already true.
+        // Returns the first key whose value is false and that may be shown now, in the data's
+        // enumeration order. It returns null when no such message remains.
         foreach (var pair in Data.BaseData)
         {
             pair.Key.Try( "17", () =>
             {
                 bool b = (bool)pair.Value;
 
-                if (b == false)
+                if (b == false && GetBShouldShowMessage( pair.Key ))
                 {
                     _nextMessageToShow = pair.Key;
                 }
@@ -143,7 +143,7 @@ public class OneTimeMessagesManager : MonoBehaviour {
         bool bShouldShow = true;
 
         // Leagues is held back while the player cannot play ranked multiplayer.
-        if ( _nextMessageToShow == "Leagues" )
+        if ( messageName_ == "Leagues" )
         {
             if ( RWPlayer.Me.GetBCanPlayMultiplayer_Ranked() == false )
             {
