@@ -426,7 +426,10 @@ namespace OpenChest
             if (_animation)
             {
                 if (_animation.gameObject.activeSelf)
+                {
                     _animation.gameObject.SetActive(false);//deactivate and reactivate fixes some weird bugs
+                    _animation.gameObject.SetActive(true);
+                }
                 RWUtils.Do(_animation.GetComponent<SpawnFracturedChestScript>(), lSpawnScript_ =>
                 {
                     if (_animation.gameObject.activeSelf)
@@ -477,6 +480,7 @@ namespace OpenChest
                 msg_,
                 "Error in the server, Please contact the support.",
                 "251");
+            ClickBlocker.Enabled = false;
             GenericTextMessage.Show(msg_);
         }
        
