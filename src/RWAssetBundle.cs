@@ -196,6 +196,7 @@ public class RWAssetBundle {
 		}
 		else {
 			if ( RWUtils.IsNull<UnityEngine.AssetBundleManifest>(RWAssetBundlesManager.TheAssetBundleManifest , "1") ) {
+                _isSendingWebRequestInProgress = false;
                 yield break;
             }
 			List<string> allAssetBundles_ = RWUtils.ToList<string>(RWAssetBundlesManager.TheAssetBundleManifest.GetAllAssetBundles());
