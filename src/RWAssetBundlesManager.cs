@@ -244,7 +244,7 @@ public class RWAssetBundlesManager : MonoBehaviour {
 			// IsBazaar builds fetch Android bundles from their own folder.
 			if (RWUtils.IsBazaar) {
 				url_ = url_.Replace("/AssetBundles_Android/", "/AssetBundles_Android_Bazaar/");
-				backupUrl_ = backupUrl_.Replace("/AssetBundles_Android/", "/AssetBundles_Android_Bazaar/");
+				backupUrl_ = backupUrl_?.Replace("/AssetBundles_Android/", "/AssetBundles_Android_Bazaar/");
 
 			}
 			#endregion //HardCoded Bazaar paths renaming
