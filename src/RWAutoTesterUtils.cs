@@ -20,7 +20,7 @@ public static class RWAutoTesterUtils
     public static void ClickMeAsBackgroundCollider (this IRWAutoTester this_, System.Action onSuccess_ = null)
     {
         MonoBehaviour mb = this_.GetMB();
-        TryClickOnBackClickCollider(mb.gameObject);
+        TryClickOnBackClickCollider(mb.gameObject, onSuccess_);
     }
 
 
