@@ -301,7 +301,9 @@ public static class RWFriendsManager {
             if (friend.PlayerId == playerId) {
 
                 var newMessage = new RWFriendMessage(senderName, playerId, false, msg, DateTime.Now, RWFriendMessage.Type.ChatFromFriendToMe);
-                FriendListMenu.Instance.ShowFriendMessage(newMessage, exportToChatHistory_: false);
+                if (RWUtils.IsValid(FriendListMenu.Instance)) {
+                    FriendListMenu.Instance.ShowFriendMessage(newMessage, exportToChatHistory_: false);
+                }
 
                 friend.chatHistory.Add(newMessage);
 
