@@ -47,7 +47,7 @@ public static class RWGSPlayerDataManager
                 else
                     RWUtils.Run(onFailed_);
             },
-            () => UpdatePlayerPrefs(key_, value_),
+            () => UpdatePlayerPrefs(key_, value_, onSuccess_, onFailed_),
             false);
     }
 
