@@ -15,7 +15,7 @@ public static class RWJsonUtil {
     /// </summary>
     public static string parseServerMessage(string jsonMessageString) {
         JSONObject json_ = new JSONObject(jsonMessageString);
-        string message_ = json_.GetField("message").str;
+        string message_ = json_.GetField("message") == null ? null : json_.GetField("message").str;
         if (message_ == null)
             return "no message found";
         return message_;
@@ -518,7 +518,7 @@ public static class RWJsonUtil {
         //so the NaN values are replaced with 0, and due to GSData being read only
         //we need to create a copy
         string JSON = data_.JSON;
-        string withoutNaNs_ = JSON.Replace(":NaN,", ":0,");
+        string withoutNaNs_ = JSON.Replace(":NaN,", ":0,").Replace(":NaN}", ":0}");
 
         GSRequestData withoutNaNRequestData_ = new GSRequestData(withoutNaNs_);
         return withoutNaNRequestData_;
@@ -677,7 +677,8 @@ public static class RWJsonUtil {
     }
 
     /// <summary>
-    /// Reports whether the comma-delimited field around index_ contains a letter. It scans forward
+    /// Reports whether the comma-delimited field around index_ contains a character other than a
+    /// digit, a quote or a bracket, so that only an all-digit field loses its quotes. It scans forward
     /// from index_ and then backward from index_ (the backward scan includes index_ itself). Each
     /// scan stops at a comma, at the end of the string, or after 1000 characters. Quotes and digits
     /// don't stop a scan.
@@ -688,7 +689,7 @@ public static class RWJsonUtil {
         for (int i_ = 0; i_ < maxSearchValue_; i_++) {
             int newIndex_ = index_ + i_;
             if (string_.Length > newIndex_) {
-                if (char.IsLetter(string_[newIndex_]))
+                if (IsPartOfWordChar(string_[newIndex_]))
                     return true;
                 if (string_[newIndex_] == ',')
                     break;
@@ -703,7 +704,7 @@ public static class RWJsonUtil {
             if (index_ - i_ < 0)
                 break;
             int newIndex_ = index_ - i_;
-            if (char.IsLetter(string_[newIndex_]))
+            if (IsPartOfWordChar(string_[newIndex_]))
                 return true;
             if (string_[newIndex_] == ',')
                 break;
@@ -712,6 +713,10 @@ public static class RWJsonUtil {
     }
 
 
+
+    static bool IsPartOfWordChar(char char_) {
+        return !char.IsDigit(char_) && "\",[]{}".IndexOf(char_) < 0;
+    }
 
     /// <summary>
     /// Parses the character as text: '7' gives 7, and any non-digit gives -1.
