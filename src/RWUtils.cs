@@ -705,7 +705,7 @@ public static partial class RWUtils
         {
             // Every string adds an element, even when conversion fails, so the result has the same
             // length as the input.
-            enums_.Add(enumString_.GetAsEnum(logIfError_, default(T)));
+            enums_.Add(enumString_.GetAsEnum(logIfError_, returnIfFailed_));
         }
         return enums_;
     }
