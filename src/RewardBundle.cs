@@ -293,7 +293,7 @@ public class RewardBundle
                 {
                     RWDebug.LogError("user already have this CardBack " + cardBack);
                 }
-                else
+                else if (bGiveToUser_)
                 {
                     ZalteNiaAnalytics.ResourcesEvents.Source.RewardCardBack(1, cardBack);
                     UserProfile.CurrentData.AddCardBackLocally(cardBack);
