@@ -93,12 +93,12 @@ public abstract class ScrollableItemsMenuPanelBase : MenuPanel
 
 	/// <summary>
 	/// Clamps to 1..Count-2 so the end items are never centered, e.g. 5 items give 1..3; a single
-	/// item gives 0.
+	/// item gives 0 and two items give 0..1.
 	/// </summary>
 	private int GetCropedIndex( int index_ )
 	{
 		int maxIndex = _items.Count - 2;
-		if( maxIndex < 0 ){ return 0; }
+		if( maxIndex < 1 ){ return Mathf.Clamp( index_, 0, Mathf.Max( _items.Count - 1, 0 ) ); }
 		if( index_ > maxIndex ){ return maxIndex; }
 		if( index_ < 1 ){ return 1; }
 		return index_;
