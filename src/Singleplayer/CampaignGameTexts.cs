@@ -2827,7 +2827,7 @@ namespace Singleplayer
                                 }
                             case UserProfile.LanguageType.RU:
                                 {
-                                    outList.Add("<b>Активная способность:</b> получает 1 единицу");
+                                    outList.Add("<b>Активная способность:</b> уменьшает силу юнита на 1 единицу.");
                                     outList.Add("<b>Активная способность:</b> получает 1 единиц силы.");
                                     return outList;
                                 }
@@ -2882,8 +2882,8 @@ namespace Singleplayer
                                 }
                             case UserProfile.LanguageType.RU:
                                 {
-                                    outList.Add("<b>активная способность:</b> дает 1 единицы силы всем союзным юнитам");
                                     outList.Add("<b>активная способность:</b> уменьшает силу всех юнитов противника на 1 единицы.");
+                                    outList.Add("<b>активная способность:</b> дает 1 единицы силы всем союзным юнитам");
                                     return outList;
                                 }
                             case UserProfile.LanguageType.HE:
@@ -3332,7 +3332,7 @@ namespace Singleplayer
                                 }
                             case UserProfile.LanguageType.RU:
                                 {
-                                    return "<b>Пассивная способность:</b> все юниты на поле битвы получают две единицы силы.";
+                                    return "<b>Пассивная способность:</b> все юниты класса Антропо на поле битвы получают 1 единицу силы.";
                                 }
                             case UserProfile.LanguageType.HE:
                                 {
@@ -3671,7 +3671,7 @@ namespace Singleplayer
                                 }
                             case UserProfile.LanguageType.RU:
                                 {
-                                    return "<b>Активная способность:</b> получает 3 единиц силы, если на поле битвы 2 и более юнитов на территории Интеллекта.";
+                                    return "<b>Активная способность:</b> получает 2 единицы силы, если на поле битвы 3 и более юнитов на территории Ловкости.";
                                 }
                             case UserProfile.LanguageType.HE:
                                 {
@@ -3734,7 +3734,7 @@ namespace Singleplayer
                                 }
                             case UserProfile.LanguageType.RU:
                                 {
-                                    return "<b>Активная способность:</b> выберите <b>редкий</b> юнит противника на поле битвы и <b>базовые</b> его копию.";
+                                    return "<b>Активная способность:</b> выберите <b>базовый</b> юнит противника на поле битвы и <b>призовите</b> его копию.";
                                 }
                             case UserProfile.LanguageType.HE:
                                 {
