@@ -616,19 +616,19 @@ public static partial class SoundsStorageManager
                 switch ( tUnitVariant )
                 {
                     case 0:
-                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_o_you_require_my_aid" );
+                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_Do_you_require_my_aid" );
                         break;
                     case 1:
-                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader__am_a_servent_of_the_light" );
+                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_I_am_a_servent_of_the_light" );
                         break;
                     case 2:
-                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader__am_the_wielder_of_foehammar" );
+                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_I_am_the_wielder_of_foehammar" );
                         break;
                     case 3:
-                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader__Journey_to_where_injustice_festers" );
+                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_I_Journey_to_where_injustice_festers" );
                         break;
                     case 4:
-                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_ohanna_smite_my_enemies" );
+                        tRes = RWUtils.RWLoadAsset<AudioClip>( tUnitAssetBundle, "Crusader_Johanna_smite_my_enemies" );
                         break;
                 }
                 break;
