@@ -902,8 +902,6 @@ public class StorageManager : MonoBehaviour
         cardObj.affiliation = affiliation_;
         cardObj.bNormalMode = bNormalMode_;
 
-        cardMeshes.Add(cardObj);
-
         var sb = new StringBuilder();
         sb.Append("Card_" + race_);
         if (affiliation_ == Card.Affiliation.Hero)
@@ -965,6 +963,7 @@ public class StorageManager : MonoBehaviour
         }
 
         cardObj.mesh = RWUtils.RWLoadAsset<Mesh>(AssetBundle_, path);
+        cardMeshes.Add(cardObj);
         
         return cardObj.mesh;
     }
