@@ -1326,6 +1326,7 @@ public static class UserProfile
                 if (deckIds[j] == CurrentData.Decks[i].ID)
                 {
                     CurrentData.Decks.RemoveAt(i);
+                    break;
                 }
             }
         }
