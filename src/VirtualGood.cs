@@ -111,7 +111,7 @@ public class VirtualGood
 			{
 				string text = null;
 				text = BazaarIABEventListener.SkuInfo.Find((BazaarPlugin.BazaarSkuInfo x) => x.Get((BazaarPlugin.BazaarSkuInfo y) => y.ProductId) == this.shortCode).Get((BazaarPlugin.BazaarSkuInfo x) => x.Price);
-				char[] array = text.ToCharArray();
+				char[] array = (text ?? string.Empty).ToCharArray();
 				for (int i = 0; i < array.Length; i++)
 				{
 					char c = array[i];
