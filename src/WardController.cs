@@ -21,6 +21,7 @@ public class WardController : MonoBehaviour {
 
 	private AudioSource audioSource;
 	private Animation _animation;
+	private int wardSwitchId;
 
 	/// <summary>
 	/// An AudioSource on this object is needed whenever an effect plays with a sound set. The
@@ -46,10 +47,11 @@ public class WardController : MonoBehaviour {
 	}
 
 	public void TurnWardOn(bool withEffect) {
+		int switchId = ++wardSwitchId;
 		if (withEffect) {
 			// The switch waits timeWhenEffectHidesOn seconds so the effect covers the change.
 			// Without an effect it happens at once.
-			RWUtils.SetTimer(this, () => { wardOnFull.SetActive(true); }, timeWhenEffectHidesOn);
+			RWUtils.SetTimer(this, () => { if (switchId == wardSwitchId) wardOnFull.SetActive(true); }, timeWhenEffectHidesOn);
 		} else {
 			wardOnFull.SetActive(true);
 		}
@@ -70,9 +72,10 @@ public class WardController : MonoBehaviour {
 	}
 
 	public void TurnWardOff(bool withEffect) {
+		int switchId = ++wardSwitchId;
 		if (withEffect) {
 			// Mirrors TurnWardOn, delayed by timeWhenEffectHidesOff.
-			RWUtils.SetTimer(this, () => { wardOnFull.SetActive(false); }, timeWhenEffectHidesOff);
+			RWUtils.SetTimer(this, () => { if (switchId == wardSwitchId) wardOnFull.SetActive(false); }, timeWhenEffectHidesOff);
 		} else {
 			wardOnFull.SetActive(false);
 		}
