@@ -512,7 +512,7 @@ namespace ZalteNia
 
 			// This flag stays set while the created cards take their drop zones. Only the last
 			// card's finish callback clears it.
-			Ability.BSettingCardsDropZonesAfterCreationInProgress = true;
+			if (amount_ > 0) Ability.BSettingCardsDropZonesAfterCreationInProgress = true;
 			for (int i = 0; i < amount_; i++)
 			{			
 				GameCard.SetDropZoneParams params_ = new GameCard.SetDropZoneParams()
@@ -557,7 +557,7 @@ namespace ZalteNia
 				}
 				
 				IGameCard card_ = GameCard.Create(id_, createForThisPlayer, params_, onPreInitialization_
-					, lOnFinish, false, GameManager.CardType.Logic);
+					, lOnFinish, false, cardType_);
 				if (RWDebug.IsDebug)
 				{
 					string createdBy_ = "Null";
