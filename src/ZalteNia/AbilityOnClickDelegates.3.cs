@@ -839,6 +839,7 @@ namespace ZalteNia
 					}
 
 					GameActions.EndTurn();
+					yield break;
 				}
 			}
 
