@@ -64,12 +64,12 @@ namespace ZalteNia
 					);
 				
 				}
-				// Builds its descriptor with the Immune type, so it is stored as Immune. It passes
+				// Builds its descriptor with the SuperImmuned type. It passes
 				// 0 where Immune passes 5.
 				case VisualEffectsManager.VisualEffectType.SuperImmuned:
 				{
 					return new VisualEffectsManager.VisualEffect(
-						VisualEffectsManager.VisualEffectType.Immune, VisualEffectsManager.VisualEffectTimeOccurance.DropppedOnBattleField,
+						VisualEffectsManager.VisualEffectType.SuperImmuned, VisualEffectsManager.VisualEffectTimeOccurance.DropppedOnBattleField,
 						GameCardFunctions.GetUniqueID( card ), false,
 						prefab_.transform.localPosition, prefab_.transform.rotation, prefab_.transform.localScale,
 						Vector3.zero, 0f, true, 0f,
