@@ -525,13 +525,14 @@ namespace ZalteNia
 
 				// An unparseable count gives -1, so the loop does not run. Spells are skipped but
 				// still use up one of the requested slots.
+				var handCards = RWUtils.GetCopy(OwnerTools.GetHand(Player).Cards);
 				for (int i = 0; i < number; i++)
 				{
-					if (OwnerTools.GetHand(Player).Cards.Count <= i)
+					if (handCards.Count <= i)
 					{
 						break;
 					}
-					var c = OwnerTools.GetHand(Player).Cards[i];
+					var c = handCards[i];
 
 					if (GameCardFunctions.IsSpell(c))
 					{
