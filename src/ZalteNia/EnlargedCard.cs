@@ -228,6 +228,11 @@ namespace ZalteNia
             _this.Player = RWNetworkManager.GetMyPlayer();
             _this.SetCardActive(true);
             Initiate(piece_.CardParamsWhenInfluencing);
+            ResetAnimations();
+            RWUtils.Do(_panel, "167", delegate(UIPanel x)
+            {
+                x.alpha = 1;
+            });
 
             // Here the option is 1-based and 0 means none: option 2 reads
             // battleFormationDescriptions[1]. An empty result keeps the description set by
