@@ -100,9 +100,9 @@ namespace ZalteNia
             this_.CurrentDropZone = image_.CurrentDropZoneID <= -1 ? null : image_.CurrentDropZoneID.GetByID();
             this_.PreviousDropZone = image_.LastDropZoneID <= -1 ? null : image_.LastDropZoneID.GetByID();
             this_.CreatedByCardUniqueID = image_.CreatedByCardUniqueID;
-            // GetImage stores a copy of the ability. This assignment hands the card that stored
-            // copy itself, so applying one image to two cards would make them share it.
-            this_.MyAbility = image_.MyAbiltity;
+            // GetImage stores a copy of the ability. The card gets its own copy of that stored
+            // copy, so applying one image to two cards does not make them share it.
+            this_.MyAbility = image_.MyAbiltity == null ? null : image_.MyAbiltity.GetCopy();
             this_.PassiveInfluenceManipulationTypes = image_.PassiveInfluenceManipulationTypes.GetCopy();
             this_.IsPartOfGame = true;
             this_.BDrawnFromDeck = image_.BDrawnFromDeck;
@@ -142,6 +142,7 @@ namespace ZalteNia
             gameCardImage.LastDropZoneID = this_.PreviousDropZone == null ? DropZone.BIsInDeck.ID : this_.PreviousDropZone.ID;
             gameCardImage.CreatedByCardUniqueID = this_.CreatedByCardUniqueID;
             //------------------------
+            gameCardImage.BPlayAbilityAutomatically = this_.BPlayAbilityAutomatically;
             gameCardImage.LastPowerPointsValue = this_.LastPowerPointsValue;
             gameCardImage.BInsideCarousel = this_.BInsideCarousel;
             gameCardImage.BPreventInteraction = this_.BPreventInteraction;
@@ -153,6 +154,7 @@ namespace ZalteNia
             gameCardImage.ExtraParamsObjects = this_.ExtraParamsObjects.GetCopyWithClones();
             gameCardImage.PermanentExtraParamsObjects = this_.PermanentExtraParamsObjects.GetCopyWithClones();
             gameCardImage.IsImmuned = this_.IsImmuned;
+            gameCardImage.IsSuperImmuned = this_.IsSuperImmuned;
             gameCardImage.DiedInRound = this_.DiedInRound;
             gameCardImage.PlayedInTurn = this_.PlayedInTurn;
             gameCardImage.ActiveAbilitiesAppliedOnMeUniqueIDs = this_.ActiveAbilitiesAppliedOnMe.GetUnqiueIDs();
@@ -580,6 +582,10 @@ namespace ZalteNia
                         this_.SetDropZone(params_);
                         EnlargedCardCamera.RemoveGameObject(mbCard_.gameObject);
                     }, Constants.CARD_BURN_ANIMATION_TIME + 0.6f);
+                }
+                else
+                {
+                    this_.SetDropZone(params_);
                 }
             }
             else
