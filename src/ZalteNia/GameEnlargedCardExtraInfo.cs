@@ -54,7 +54,7 @@ namespace ZalteNia {
 			_list.Add(info_);
 		}
 
-		void OnDestroy() => _list = new List<GameEnlargedCardExtraInfo>();
+		void OnDestroy() => _list.Remove(this);
 
 		public static void RemoveAll() {
 			// With no entries there is nothing to destroy or clear.
