@@ -67,6 +67,7 @@ namespace ZalteNia {
 
 			// Old entries are removed at once, before the delay, so the previous card's keywords
 			// are gone while the new show waits.
+			RWUtils.Stop(_timerCoroutine, this);
 			GameEnlargedCardExtraInfo.RemoveAll();
 			// Runs after DELAY_BEFORE_START, so the card may have been destroyed or changed in the
 			// meantime, and everything is checked again.
