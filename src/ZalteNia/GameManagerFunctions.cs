@@ -189,7 +189,7 @@ namespace ZalteNia
       GameCardFunctions.RemoveFromCurrentDropZone (card_, false);
       GameCardFunctions.RemoveFromMiddleGridsLists (card_);
 
-      if (BNorm)
+      if (BNorm && card_.IsMB ("2a"))
       {
         var realGameCard = (GameCard) card_;
         realGameCard.SetCardActive (false);
@@ -1024,7 +1024,7 @@ namespace ZalteNia
           other_.ForcedTurnsCounter--;
         }
         
-        this_.SetPreviousPlayerTurn (this_.CurrentPlayerTurn);
+        this_.SwitchOwnerTurn ();
         this_.StartNewTurn ();
         yield break;
       }
