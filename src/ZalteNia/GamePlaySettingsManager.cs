@@ -1267,12 +1267,12 @@ namespace ZalteNia
 				heroParams_ = Card.Params.GetCopyByID(1);
 			}
 			deck.Name = testParams_.race.ToString();
-			deck.HeroID = heroId_;
+			deck.HeroID = heroParams_.id;
 			deck.Race = _deckRace;
 			// The deck always holds 20 copies, whatever _unitsAmountInDeck is set to.
 			for (int i = 0; i < 20; i++)
 			{
-				deck.CardsIDs.Add(id_);
+				deck.CardsIDs.Add(testParams_.id);
 			}
 			
 			return deck;
@@ -1323,7 +1323,6 @@ namespace ZalteNia
             else
             {
                 List<int> cardsFor1ActDeck = CampaignCards.GetCardsForAIDeckForStage(stage_);
-                cardsFor1ActDeck.Randomize();
                 deck = CreateAndGetDeck("CampaignAI_" + stage_, cardsFor1ActDeck);
             }
             deck.CardsIDs.Randomize();
@@ -1394,7 +1393,7 @@ namespace ZalteNia
 			int unitCount = 0;
 			// The shuffled pool is walked again until the quota is met, so a small pool gives
 			// duplicates. For 20 units and 8 matching units, the passes add 8, 8 and 4.
-			while (unitCount < _unitsAmountInDeck)
+			while (unitCount < _unitsAmountInDeck && paramsList.Exists(delegate (Card.Params x) { return rarityPredicate(x.rarity) && x.IsUnit; }))
             {
                 foreach (Card.Params lParams in paramsList)
                 {
@@ -1410,7 +1409,7 @@ namespace ZalteNia
                 }
             }
             unitCount = 0;
-			while (unitCount < _spellsAmountInDeck)
+			while (unitCount < _spellsAmountInDeck && paramsList.Exists(delegate (Card.Params x) { return rarityPredicate(x.rarity) && x.affiliation == Card.Affiliation.Spell; }))
             {
                 foreach (Card.Params lParams in paramsList)
                 {
