@@ -240,7 +240,7 @@ namespace ZalteNia
         [ContextMenu("Save Current Record Now")]
         private void SaveCurrentRecordNow()
         {
-            RWUtils.SaveGameRecordToFile(_current, _nameOfRecordToLoad);
+            RWUtils.SaveGameRecordToFile(_current, _nameOfRecordToSave);
         }
 
         [ContextMenu("Start Recording Now")]
