@@ -536,6 +536,9 @@ namespace ZalteNia
         /// </summary>
         public static IEnumerator GetBShouldAIPass(Action<bool> returnBool_)
         {
+            // Each decision starts with the AI's pass check, so cached gains from an earlier turn
+            // are dropped here.
+            _currentGetCardToPlayResults.Clear();
             bool bShowLogs_ = RWDebug.IsDebug && GamePlaySettingsManager.BDontShowSimulationSotry == false;
 
             if (GamePlaySettingsManager.BForceAIPassOnlyNextTurn)
@@ -683,6 +686,8 @@ namespace ZalteNia
 
             if ( RWUtils.IsNull( cardToPlaySimulation_, "1793") == true)
             {
+                if (bWasInSimulatingMode_ == false)
+                    StopSimulationMode();
                 return 0;
             }
             _simulationsCounter++;
@@ -697,6 +702,8 @@ namespace ZalteNia
             if (cardFromNewImage_ == null)
             {
                 RWDebug.LogError("OpponentAI.GetGainFromCardBySimulation_For_GetCardToPlay: No card found with UniqueID: " + _currentSimulatingCardUniqueID + "!");
+                if (bWasInSimulatingMode_ == false)
+                    StopSimulationMode();
                 return 0;
             }
 
@@ -717,6 +724,8 @@ namespace ZalteNia
             SimulationInfo simulationStartInfo_ = RWUtils.Get(_cardToPlaySimulationInfosBefore, _innerGetCardToPlayCounter, "1918");
             if (RWUtils.IsNull( simulationStartInfo_, "1919") == true)
             {
+                if (bWasInSimulatingMode_ == false)
+                    StopSimulationMode();
                 return 0;
             }
 
@@ -932,6 +941,8 @@ namespace ZalteNia
                     RWDebug.GameStory("<color=#F77>GetCardToClick: AI simulation didn't find any card, Taking the one with most gain</color>");
                 gotZeroItems_.Sort( ( x, y) => { if( x.gain > y.gain) return -1; if( x.gain < y.gain) return 1; return 0;});
                 CardAndGain firstItem_ = RWUtils.Get( gotZeroItems_, 0, string.Empty, null);
+                if (bWasInSimulatingMode_ == true)
+                    _innerGetCardOrSectionToClickCounter--;
                 return RWUtils.Get( firstItem_, x => x.uniqueID);
             }
 
