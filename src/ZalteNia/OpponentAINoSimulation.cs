@@ -391,7 +391,7 @@ namespace ZalteNia
 					bool baseIsTargetCheck = GameCardFunctions.GetCanBeAffectedBy ( dCard_ , byCard_ );
 					if ( GameCardFunctions.GetBHasAbility ( byCard_ ) && byCard_.MyAbility.IsByChoosing == true)
 					{
-						return baseIsTargetCheck && GameCardFunctions.GetCanBeClickedBy ( byCard_ , byCard_ );
+						return baseIsTargetCheck && GameCardFunctions.GetCanBeClickedBy ( dCard_ , byCard_ );
 					}
 					else
 					{
