@@ -153,10 +153,11 @@ namespace ZalteNia
                     }
                     else
                     {
-                        // A durable move is sent again at once on any error. A non-durable one is
-                        // only logged.
-                        if (move_.isDurable)
+                        // A durable move is sent again at once after a timeout, and up to five
+                        // times on other errors. A non-durable one is only logged.
+                        if (move_.isDurable && (RWUtils.IsTimeout(response) || !move_.BReachedMaxSendAgainAmount))
                         {
+                            if (!RWUtils.IsTimeout(response)) { move_.sendAgainCounter++; }
                             SendDataMessage(move_);
                         }
 
