@@ -25,7 +25,9 @@ namespace ZalteNia
 
         private void OnDestroy()
         {
-            _dictionary.Remove(_side);
+            T current;
+            if (_dictionary.TryGetValue(_side, out current) && ReferenceEquals(current, this))
+                _dictionary.Remove(_side);
         }
 
         public static T Get(UserObject.Owner player_)
