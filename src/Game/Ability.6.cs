@@ -470,9 +470,8 @@ namespace Game
 
                 List<IGameCard> cards_ = new List<IGameCard>();
 
-                // The flag stays set until the last card's drop zone change finishes; with amount_
-                // 0 it is set and never cleared here.
-                Ability.BSettingCardsDropZonesInProgress = true;
+                // The flag stays set until the last card's drop zone change finishes.
+                if (amount_ > 0) Ability.BSettingCardsDropZonesInProgress = true;
 
                 for (int i = 0; i < amount_; i++)
                 {
