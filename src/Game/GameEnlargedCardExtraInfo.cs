@@ -78,8 +78,7 @@ namespace Game
 
     void OnDestroy()
     {
-      // This resets the shared list for every ticket, not only this one.
-      _list = new List<GameEnlargedCardExtraInfo>();
+      _list.Remove(this);
     }
 
     /// <summary>
