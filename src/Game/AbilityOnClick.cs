@@ -770,7 +770,6 @@ namespace Game
                         GameActions.SendToGraveyard(card_, newCard_);
 
                         if (BNorm) yield return CoroutinesYieldsCollection.GetForDuration(0.5f);
-                        GameActions.EndTurn();
                     }
                 }
 
