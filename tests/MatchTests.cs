@@ -567,6 +567,51 @@ public class MatchTests
             RWAssetBundlesManager.BDontUseAssetBundles = false;
         }
     }
+
+    /// <summary>Job 28: Mirror Image cast with a full hand while the opponent has more power sends the copy to
+    /// the graveyard and ends the turn once, not twice.</summary>
+    [Fact]
+    public void MirrorImageWithAFullHandEndsTheTurnOnce()
+    {
+        StartFreeGameAgainstAI("mirror", false);
+        GameManager gm = GameManager.MeMB;
+        UntilMyTurn(gm);
+        Assert.True(DropZoneFunctions.GetIsFull(OwnerTools.GetHand(P1)));
+        IGameCard p2Hero = OwnerTools.GetActiveHero(P2).HeroCard;
+        IGameCard p2Unit = OwnerTools.GetHand(P2).Cards.First(x => !GameCardFunctions.IsSpell(x));
+        IGameCard clicked = AbilityDelegates.CreateCard(p2Hero, p2Unit.ID, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(P2), p2Unit.MyAffiliation).ID);
+        TestHost.RunUntil(() => !Ability.BSettingCardsDropZonesAfterCreationInProgress, 10f, "the copy on its lane");
+        P2.GetBoardMB().AddPowerPointsByAbility(50, false);
+
+        int ends = 0;
+        gm.BPreventTurnFromEnding = true;
+        gm.OnPreventedTurnFromEnding = () => ends++;
+        try
+        {
+            gm.StartCoroutine(AbilityOnClickDelegates.MirrorImage(OwnerTools.GetActiveHero(P1).HeroCard, clicked));
+            TestHost.Run(10f);
+        }
+        finally
+        {
+            gm.BPreventTurnFromEnding = false;
+            gm.OnPreventedTurnFromEnding = null;
+        }
+        Assert.Equal(1, ends);
+    }
+
+    /// <summary>Job 28: creating no cards (Natural Order on a full lane) leaves no creation in progress for later
+    /// abilities to wait on.</summary>
+    [Fact]
+    public void CreatingNoCardsLeavesNoCreationInProgress()
+    {
+        StartFreeGameAgainstAI("creator", false);
+        UntilMyTurn(GameManager.MeMB);
+        IGameCard hero = OwnerTools.GetActiveHero(P1).HeroCard;
+
+        AbilityDelegates.CreateCards(hero, 180, 0, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(P1), Card.Affiliation.Strength).ID);
+
+        Assert.False(Ability.BSettingCardsDropZonesAfterCreationInProgress);
+    }
     #endregion
 
     #region Rules
