@@ -612,6 +612,29 @@ public class MatchTests
 
         Assert.False(Ability.BSettingCardsDropZonesAfterCreationInProgress);
     }
+
+    /// <summary>Job 31: a history piece shown again after the enlarged card was hidden shows it, not a see-through
+    /// panel.</summary>
+    [Fact]
+    public void HistoryPieceShowsAgainAfterAHide()
+    {
+        StartFreeGameAgainstAI("rehistorian", false);
+        GameManager gm = GameManager.MeMB;
+        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0 || (gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman()), 60f, "a turn");
+        if (MatchHistoryPiece.Visibles.Count == 0)
+        {
+            TestHost.Command("hold PassButton 1.5");
+        }
+        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0, 60f, "the AI's first card");
+        MatchHistoryPiece piece = MatchHistoryPiece.Visibles[0];
+        TestHost.Command("click \"" + piece.name + "\"");
+        EnlargedCard.Hide();
+
+        TestHost.Command("click \"" + piece.name + "\"");
+
+        Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
+        Assert.Equal(1f, EnlargedCard.Instance.GetComponent<UIPanel>().alpha);
+    }
     #endregion
 
     #region Rules
