@@ -654,6 +654,8 @@ namespace ZalteNia
             card_ = RWUtils.GetOrCreateMB(card_);
             if (!UserObjectFunctions.IsMB(card_, "322"))
             {
+                _bRedrawingInProgress = false;
+                RWUtils.Run(onFinish_);
                 yield break;
             }
 
