@@ -846,6 +846,12 @@ namespace ZalteNia
 
                 GameActions.EndTurn();
             }
+            else
+            {
+                AbilityDelegates.CreateCard(this_, 3091, -1, true, false, true,
+                    false, false, null, GameManager.CardType.Logic);
+                GameActions.EndTurn();
+            }
 
             yield break;
         }
