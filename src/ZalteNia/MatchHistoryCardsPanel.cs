@@ -29,8 +29,8 @@ namespace ZalteNia
 		public static void AddNextOnInitiatedAction(Action action_)
 		{
 			if (RWUtils.IsNull(instance, "1")) { return; }
-			// Only one pending action is kept, so each call replaces the previous one.
-			instance._onNextInitiated = action_;
+			// Pending actions add up, so each one registered before the grids reposition runs.
+			instance._onNextInitiated += action_;
 		}
 
 		public static void Hide()

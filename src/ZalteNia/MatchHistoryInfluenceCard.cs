@@ -136,8 +136,8 @@ namespace ZalteNia
 
 		private static void MarkShowArrowBetweenCards(MatchHistoryInfluenceCard card1_, MatchHistoryInfluenceCard card2_)
 		{
-			// This runs after the grids reposition, when the card positions are final. Because the
-			// panel keeps one action, it replaces the FixRotation queued by card2's Initiate.
+			// This runs after the grids reposition, when the card positions are final, after the
+			// FixRotation queued by card2's Initiate.
 			MatchHistoryCardsPanel.AddNextOnInitiatedAction(() =>
 			{
 				List<Transform> transforms = new List<Transform>();
