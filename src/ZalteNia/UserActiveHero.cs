@@ -75,8 +75,8 @@ namespace ZalteNia {
         }
 
         /// <summary>
-        /// Every hero other than Player2 starts a fresh callback chain, dropping what came before.
-        /// Player2 keeps the accumulated chain.
+        /// Only Player2's chain carries onFinish_, so the caller's callback runs once. Every other hero
+        /// gets a chain of its own.
         /// </summary>
         public static void PlayMovingToSocketAnimations(Action onFinish_) {
             if (!TutorialManager.InTutorialMode && !GameManager.BSpectateMode) {
@@ -84,16 +84,17 @@ namespace ZalteNia {
             }
             foreach (var activeHero in _dictionary.Values) {
                 if (activeHero.IsValid("74 activeHero_")) {
+                    Action heroOnFinish_ = onFinish_;
                     if (activeHero.Player != UserObject.Owner.Player2) {
-                        onFinish_ = null;
+                        heroOnFinish_ = null;
                     }
-                    onFinish_ += () => {
+                    heroOnFinish_ += () => {
                         EnlargedCardCamera.RemoveGameObject(activeHero.gameObject); // changing parent messes with camera culling system so we add it to the RemoveGameObject
                     };
                     // The coroutine starts only on an active, enabled hero. Otherwise that hero's
                     // chain never runs.
                     if (activeHero.isActiveAndEnabled) {
-                        activeHero.StartCoroutine(activeHero.PlayMovingToSocketAnimation(onFinish_));
+                        activeHero.StartCoroutine(activeHero.PlayMovingToSocketAnimation(heroOnFinish_));
                     }
                 }
                 else if (activeHero.Player == UserObject.Owner.Player2) {
