@@ -70,7 +70,15 @@ namespace ZalteNia
 								// instance for the id.
 								clickedCardFromDic_ = GameCard.GetByUniqueID(clickedCard_.GetUniqueID());
 								
-								if (!RWUtils.GManagerMB.GetBWaitForPlayerClick())
+								if (clickedCardFromDic_ == null)
+								{
+									if (RWDebug.IsDebug)
+									{
+										RWDebug.LogWarning("Waiting for click permissions... clickedCardFromDic_ is null");
+									}
+									return false;
+								}
+								else if (!RWUtils.GManagerMB.GetBWaitForPlayerClick())
 								{
 									if (RWDebug.IsDebug)
 									{
