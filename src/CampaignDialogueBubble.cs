@@ -1661,7 +1661,7 @@ public class CampaignDialogueBubble : TweenMessage
             }
             if (RWUtils.IsValid(_tmProRect, "362"))
             {
-                _tmProRect.position = finalAdjustment.tmProPosition;
+                _tmProRect.localPosition = finalAdjustment.tmProPosition;
                 _tmProRect.sizeDelta = finalAdjustment.tmProWidthHeight;
             }
         }
