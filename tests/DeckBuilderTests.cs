@@ -176,6 +176,25 @@ public class DeckBuilderTests
         Assert.DoesNotContain(UserProfile.CurrentData.Decks, x => x.ID == "starter_humans");
     }
 
+    /// <summary>A card in the deck's list, hovered after another one, shows its big card (hidden with panel alpha 0
+    /// when the mouse left the first).</summary>
+    [Fact]
+    public void CardInDeck_HoveredAfterAnother_ShowsItsEnlargedCard()
+    {
+        OpenDeckBuilder("viewer");
+        Assert.True(UICamera.Click(DeckBuilderDeck.Decks.First(x => x.DeckId == "starter_humans").gameObject));
+        TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "the deck");
+        TestHost.Run(1f);
+        foreach (int i in new[] { 0, 1 })
+        {
+            Assert.True(UICamera.Hover(((MonoBehaviour)CardsInDeckSection.Instance.Cards[i]).gameObject), "card " + i + " in the deck takes no hover");
+            TestHost.Run(0.5f);
+        }
+
+        Assert.Same(CardsInDeckSection.Instance.Cards[1], ChosenCardEnlargedCard.CurrentCard);
+        Assert.Equal(1f, TestHost.Find("ChosenCardEnlargedCard").GetComponent<UIPanel>().alpha);
+    }
+
     [Fact]
     public void CreateDeck_WithNineDecks_DoesNotOpenTheRaceMenu()
     {
