@@ -635,6 +635,21 @@ public class MatchTests
         Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
         Assert.Equal(1f, EnlargedCard.Instance.GetComponent<UIPanel>().alpha);
     }
+
+    /// <summary>Job 45: the campaign AI's deck of the balance simulation (the path Campaign:N) has the stage's hero,
+    /// the first id of the stage's list, as its hero, and the rest of the list as its cards.</summary>
+    [Fact]
+    public void CampaignStageSimulationGivesTheAITheStagesHero()
+    {
+        StartFreeGameAgainstAI("simulator", false);
+        for (int stage = 1; stage <= 15; stage++)
+        {
+            List<int> ids = Singleplayer.CampaignCards.GetCardsForAIDeckForStage(stage);
+            Deck deck = GamePlaySettingsManager.instance.GetDeckForCampaignAIVsNewUserSimulation(false, stage);
+            Assert.Equal(ids[0], deck.HeroID);
+            Assert.Equal(ids.Skip(1).OrderBy(x => x), deck.CardsIDs.OrderBy(x => x));
+        }
+    }
     #endregion
 
     #region Rules
