@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-7, 40, 41 and 47 of JOBS.md (and issue 10): boot, log in, platform log-ins, accounts, password reset,
+/// Jobs 1-7, 40, 41 and 47 of JOBS.md: boot, log in, platform log-ins, accounts, password reset,
 /// language, main-menu navigation, settings and log-out, help, the start's telemetry; with the rules they rest on.
 /// (Job 42, the asset bundles, is AssetBundlesTests'.)
 /// </summary>
@@ -74,7 +74,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Jobs 1, 2, 4, 6: boot, register and log in (issue 10)
+    #region Jobs 1, 2, 4, 6: boot, register and log in
     [Fact]
     public void Boot_RegisterWithTheFormAndLogIn_ReachesTheFirstSceneOfANewPlayer()
     {

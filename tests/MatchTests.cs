@@ -238,7 +238,7 @@ public class MatchTests
         Assert.Equal(power - Math.Min(2, power), target.GetPowerPoints());
     }
 
-    /// <summary>Issue 25 item 4: Far Sight (put first in the match's deck before the deal) dragged onto the board
+    /// <summary>Far Sight (put first in the match's deck before the deal) dragged onto the board
     /// shows the deck's top 3 cards in the middle with the hide button, whose clicks hide them and show them again;
     /// the card clicked then goes to the hand and the button away.</summary>
     [Fact]
@@ -739,7 +739,7 @@ public class MatchTests
     }
     #endregion
 
-    /// <summary>Issue 29 item 1: the hero Archmage Leshar (the Humans deck's, its spells put last in the match's deck
+    /// <summary>The hero Archmage Leshar (the Humans deck's, its spells put last in the match's deck
     /// before the deal) dragged onto the board casts a spell from the deck, which is first held up face up in
     /// ShowBeforeGoArea, above the board for both players.</summary>
     [Fact]
