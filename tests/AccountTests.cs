@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-7, 40, 41 and 47 of JOBS.md: boot, log in, platform log-ins, accounts, password reset,
+/// Boot, log in, platform log-ins, accounts, password reset,
 /// language, main-menu navigation, settings and log-out, help, the start's telemetry; with the rules they rest on.
-/// (Job 42, the asset bundles, is AssetBundlesTests'.)
+/// (The asset bundles are AssetBundlesTests'.)
 /// </summary>
 public class AccountTests
 {
@@ -74,7 +74,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Jobs 1, 2, 4, 6: boot, register and log in
+    #region Boot, register and log in
     [Fact]
     public void Boot_RegisterWithTheFormAndLogIn_ReachesTheFirstSceneOfANewPlayer()
     {
@@ -126,7 +126,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 1, 47: boot and telemetry
+    #region Boot and telemetry
     [Fact]
     public void Boot_ChecksTheGameStatusLoadsEnglishAndReportsTheStartToTheServer()
     {
@@ -168,7 +168,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 4: create an account (rules)
+    #region Create an account (rules)
     [Theory]
     [InlineData("tester", "fresh@example.org", "Username already exists!")]
     [InlineData("fresh", "tester@example.org", "Email already exists!")]
@@ -194,7 +194,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 2: log in
+    #region Log in
     [Fact]
     public void LogIn_TypedNameAndPassword_FillsThePlayerAndOpensTheMainMenu()
     {
@@ -284,7 +284,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 3: platform log-ins
+    #region Platform log-ins
     [Fact]
     public void FacebookLogIn_NotSignedIn_ShowsTheFacebookFailure()
     {
@@ -310,7 +310,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 5: reset password
+    #region Reset password
     [Fact]
     public void ResetPasswordScreen_Email_SendsTheResetMail()
     {
@@ -334,7 +334,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 6: language
+    #region Language
     [Fact]
     public void Language_ChosenAtLogin_IsKeptAndLoadedAtTheNextStart()
     {
@@ -364,7 +364,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 7: main-menu navigation
+    #region Main-menu navigation
     [Fact]
     public void MainMenu_SceneButtonAndBack_GoToTheDeckBuilderAndReturn()
     {
@@ -377,7 +377,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 40: settings and log out
+    #region Settings and log out
     [Fact]
     public void EscMenu_OpenedWithEscape_LogsOutAfterItsQuestion()
     {
@@ -420,8 +420,8 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 44: development tools
-    /// <summary>Job 44: in a development build (the start's --development) Z+Q+3 on the login screen logs in the
+    #region Development tools
+    /// <summary>In a development build (the start's --development) Z+Q+3 on the login screen logs in the
     /// typed player for a fast game; a release build has no such hotkey.</summary>
     [Theory]
     [InlineData(true)]
@@ -451,7 +451,7 @@ public class AccountTests
     }
     #endregion
 
-    #region Job 41: help
+    #region Help
     [Fact]
     public void GlossaryButton_OpensTheGlossaryWhosePagesTurnOnClickAndItsBackClosesIt()
     {

@@ -8,7 +8,7 @@ using UnityEngine.Networking;
 using Xunit;
 
 /// <summary>
-/// Job 42, asset bundles: at boot the client takes the bundle lists from the server, downloads the MD5 list, the
+/// Asset bundles: at boot the client takes the bundle lists from the server, downloads the MD5 list, the
 /// manifest and the bundles of the login screens, checks each bundle's MD5 and loads it; after log-in it does the
 /// same for the logged-in bundles.
 /// </summary>

@@ -75,7 +75,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 9: daily reward
+    #region Daily reward
     [Fact]
     public void DailyReward_Collect_GivesTheFirstDaysRewardAndClosesTheOffer()
     {
@@ -95,7 +95,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 10: decks
+    #region Decks
     [Fact]
     public void CreateDeck_ChooseRaceAndHeroFillAndDone_SavesAPlayableDeckOnTheServer()
     {
@@ -252,7 +252,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 11: search and filter
+    #region Search and filter
     [Fact]
     public void Search_TypedName_ShowsOnlyTheCardsWithThatName()
     {
@@ -271,7 +271,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 12: craft and salvage
+    #region Craft and salvage
     [Fact]
     public void Craft_ClickedCard_TakesTheRaritysRunesAndAddsACopy()
     {
@@ -338,7 +338,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 13: salvage all
+    #region Salvage all
     [Fact]
     public void SalvageAll_EstimatesTheSurplusThenTheServerGivesThoseRunes()
     {
@@ -375,7 +375,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 14: fusion
+    #region Fusion
     private static void PutInFusion(params int[] ids)
     {
         foreach (int id in ids)
@@ -457,7 +457,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 15: card backs
+    #region Card backs
     [Fact]
     public void CardBacks_CraftEquipAndSalvage_OwnsTheBackThenSellsIt()
     {
@@ -505,7 +505,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 16: crafting lesson
+    #region Crafting lesson
     [Fact]
     public void CraftingButton_FewerRunesThanTheLessonNeeds_SaysSoAndStaysOut()
     {
@@ -547,7 +547,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 10: a deck's details
+    #region A deck's details
     /// <summary>Over an open deck's rarities counter, the deck's details show what its cards add up to.</summary>
     [Fact]
     public void DeckDetails_HoverTheOpenDecksCounter_ShowsItsUnitsSpellsPowerAndRunesCost()

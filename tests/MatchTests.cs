@@ -73,7 +73,7 @@ public class MatchTests
     }
 
     #region Jobs
-    /// <summary>Jobs 17, 32, 44: the server starts a Single match with an AI deck, the match is played round by
+    /// <summary>The server starts a Single match with an AI deck, the match is played round by
     /// round (a round ends only once both sides passed, the higher power wins it), the winner is decided locally
     /// and reported, the results show and the singleplayer menu comes back.</summary>
     [Fact]
@@ -135,7 +135,7 @@ public class MatchTests
         }
     }
 
-    /// <summary>Job 8: a new player is taken from the login straight into the tutorial match, a local match of the
+    /// <summary>A new player is taken from the login straight into the tutorial match, a local match of the
     /// Innkeeper hero (1011) against hero 73, and the server records that the tutorial started.</summary>
     [Fact]
     public void NewPlayerStartsTheTutorialMatch()
@@ -151,7 +151,7 @@ public class MatchTests
         Assert.True(GSServerStandIn.Instance.Player(id).Data.GetLong("onboardingStatus") >= (long)Constants.UserOnBoardingStatus.StartedTutorial);
     }
 
-    /// <summary>Jobs 29, 17: on the player's turn the pass button opens once the turn banner has shown; a quick
+    /// <summary>On the player's turn the pass button opens once the turn banner has shown; a quick
     /// click does not pass, holding it does: the turn goes to the AI, which plays on until it passes too, and only
     /// then the round ends. A player who holds pass at every turn loses the match to the AI, and the results lead
     /// back to the singleplayer menu.</summary>
@@ -182,7 +182,7 @@ public class MatchTests
         Assert.Equal("loss", new GSData((Dictionary<string, object>)history[history.Count - 1]).GetString("result"));
     }
 
-    /// <summary>Jobs 17, 28: the second deck tile chosen (GameDeck#2, the Monsters starter of hero 73) is the
+    /// <summary>The second deck tile chosen (GameDeck#2, the Monsters starter of hero 73) is the
     /// player's deck in the match; a hand card (a plain Monsters unit of the shuffled deal) dragged onto a lane of another
     /// affiliation goes back to the hand, dragged onto its own lane it is played there and counts in the player's power.</summary>
     [Fact]
@@ -203,7 +203,7 @@ public class MatchTests
         Assert.Equal(card.GetPowerPoints(), P1.GetPowerPoints());
     }
 
-    /// <summary>Job 28: a unit that asks for a target (Energy Steal, put first in the match's deck before the deal: an
+    /// <summary>A unit that asks for a target (Energy Steal, put first in the match's deck before the deal: an
     /// enemy unit of the Strength lane; the AI is the hard Humans one, dealt its Black Knights, such units, first and
     /// no Frenzy, whose passive gains back) dragged onto the board waits for the player's click; the enemy unit
     /// clicked loses 2 power and the turn goes to the AI.</summary>
@@ -266,7 +266,7 @@ public class MatchTests
         Assert.False(HideCardsButton.IsVisible);
     }
 
-    /// <summary>Job 29: a click on a card of the redraw carousel chooses it; the redraw button swaps it for the
+    /// <summary>A click on a card of the redraw carousel chooses it; the redraw button swaps it for the
     /// next card of the deck and one redraw fewer is left; when the redraw is done the chosen card is not in the
     /// hand (a unit goes to the graveyard).</summary>
     [Fact]
@@ -290,7 +290,7 @@ public class MatchTests
         Assert.DoesNotContain(chosen, P1.GetHandMB().Cards);
     }
 
-    /// <summary>Jobs 17-22, 25: each match deals the deck shuffled: two free games with one deck open at the redraw
+    /// <summary>Each match deals the deck shuffled: two free games with one deck open at the redraw
     /// with all the deck's cards dealt (hand, then deck) in different orders.</summary>
     [Fact]
     public void EachFreeGameDealsTheDeckShuffled()
@@ -313,7 +313,7 @@ public class MatchTests
         Assert.NotEqual(first, second);
     }
 
-    /// <summary>Job 29: a new round opens with the redraw of the hand; once it is done the hand's cards lie in the
+    /// <summary>A new round opens with the redraw of the hand; once it is done the hand's cards lie in the
     /// hand again.</summary>
     [Fact]
     public void NewRoundsRedrawGivesTheHandBack()
@@ -336,7 +336,7 @@ public class MatchTests
         Assert.All(P1.GetHandMB().Cards, x => Assert.Same(P1.GetHandMB().GridTransform, ((GameCard)x).transform.parent));
     }
 
-    /// <summary>Jobs 17-22, 28: each round deals its cards once. Round 1 opens with the redraw's ten cards and
+    /// <summary>Each round deals its cards once. Round 1 opens with the redraw's ten cards and
     /// burns none at its first turn; round 2 adds two cards to each hand, and its first turn draws none more.</summary>
     [Fact]
     public void EachRoundDealsItsCardsOnce()
@@ -375,7 +375,7 @@ public class MatchTests
         Assert.Equal(decks, new[] { P1.GetBoardMB().Deck.Cards.Count, P2.GetBoardMB().Deck.Cards.Count });
     }
 
-    /// <summary>Job 30: once the heroes have announced themselves the emote button shows; it opens the emote
+    /// <summary>Once the heroes have announced themselves the emote button shows; it opens the emote
     /// choice, and a chosen emote plays over my hero and closes the choice.</summary>
     [Fact]
     public void ChosenEmotePlaysOverMyHero()
@@ -392,7 +392,7 @@ public class MatchTests
         Assert.Null(TestHost.Find("EmotesButtonsPanel/Panel"));
     }
 
-    /// <summary>Job 31: a piece of the match history shows the played card enlarged; an open graveyard lays its
+    /// <summary>A piece of the match history shows the played card enlarged; an open graveyard lays its
     /// cards out in pages of 8 that its buttons turn, and closes again.</summary>
     [Fact]
     public void HistoryPieceAndGraveyardPagesShow()
@@ -424,7 +424,7 @@ public class MatchTests
         Assert.False(P1.GetGraveyardMB().IsVisible);
     }
 
-    /// <summary>Job 31: the hero Demon Mark (the Monsters deck's) moves power between the players' totals, influences
+    /// <summary>The hero Demon Mark (the Monsters deck's) moves power between the players' totals, influences
     /// on no card; its history piece clicked shows enlarged, with no influence card and no exception.</summary>
     [Fact]
     public void APlayersTotalInfluencePieceShowsWithNoCard()
@@ -454,7 +454,7 @@ public class MatchTests
         Assert.Null(UnityEngine.Object.FindObjectOfType<MatchHistoryInfluenceCard>());
     }
 
-    /// <summary>Job 32: a forfeited free game is lost and reported: the results show the loss and the XP bar, and
+    /// <summary>A forfeited free game is lost and reported: the results show the loss and the XP bar, and
     /// the server holds the result in the match history with its XP and gold, and no current match.</summary>
     [Fact]
     public void ForfeitedGameIsReportedAndItsResultsShown()
@@ -478,7 +478,7 @@ public class MatchTests
         LeaveTheResults();
     }
 
-    /// <summary>Job 38: a quest finished by the reported match (Commander, 19 of 20 units, and a unit played)
+    /// <summary>A quest finished by the reported match (Commander, 19 of 20 units, and a unit played)
     /// is followed by the next quest of the list, not by itself again.</summary>
     [Fact]
     public void QuestFinishedByTheMatchIsFollowedByAnother()
@@ -492,7 +492,7 @@ public class MatchTests
         Assert.Equal(new[] { "win3", "spells5", "humans10" }, RWPlayer.Me.RegularQuests.ConvertAll(x => x.ShortCode));
     }
 
-    /// <summary>Job 45: the balance simulation as the editor starts it, the Game scene played in debugging mode with
+    /// <summary>The balance simulation as the editor starts it, the Game scene played in debugging mode with
     /// its settings for a campaign stage (both decks by the path Campaign:1, AI vs AI): the debugging start logs in,
     /// Player1 gets the stage's simulation deck (the CardNames cards) and Player2 the campaign AI's, both sides play
     /// cards, the results reload the Game scene for the next game, and MatchesResults holds Player1's win ratio.</summary>

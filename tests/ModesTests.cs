@@ -77,7 +77,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 18: campaign
+    #region Campaign
     /// <summary>A deck chosen on the open map enables Play; the stage's match (the stage's deck, its hero created
     /// at log-in) opens with its story lines, and its first win is reported: the stage is won, its reward given and
     /// the map is on the next stage.</summary>
@@ -193,7 +193,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 19: adventure
+    #region Adventure
     [Theory]
     [InlineData(0, "Easy")]
     [InlineData(2, "Normal")]
@@ -268,11 +268,11 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 21: multiplayer matchmaking
+    #region Multiplayer matchmaking
     [Fact]
     public void Multiplayer_FindMatch_SearchesAndGivesUpWhenTheServerFindsNoHuman()
     {
-        // Unranked: a ranked search that finds no human turns into a ranked-bot match (job 22).
+        // Unranked: a ranked search that finds no human turns into a ranked-bot match.
         string id = LogIn(p => p.Object("playerPrefs")["LastMultiplayerMatchType"] = "UnRanked");
         Open("MultiplayerButton", "MultiplayerMenu");
         // Before a deck is chosen the button is disabled: a click starts nothing (and does not block the next).
@@ -294,7 +294,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 22: ranked bot
+    #region Ranked bot
     [Fact]
     public void RankedBot_NoHumanFoundWhileSearching_PlaysARankedBotMatchWhoseEndShowsThePlacement()
     {
@@ -330,7 +330,7 @@ public class ModesTests
         return false;
     }
 
-    /// <summary>Job 29: the player lets the turn's time run out in a ranked bot match (the turn that the server
+    /// <summary>The player lets the turn's time run out in a ranked bot match (the turn that the server
     /// keeps, announced with its time, is set as started long ago): the server's EndTurn ends it by time-up, the
     /// player's board plays a card by itself, and the bot's turn follows.</summary>
     [Fact]
@@ -354,7 +354,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 23: placement, league, end-game screen
+    #region Placement, league, end-game screen
     [Theory]
     [InlineData(8, EndGame.EGManager.Mode.PlacementMatches)]
     [InlineData(9, EndGame.EGManager.Mode.FinishedPlacement)]
@@ -454,7 +454,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 24: leaderboard and season match history
+    #region Leaderboard and season match history
     [Fact]
     public void Leaderboard_Open_ListsThePlayersByRating()
     {
@@ -510,7 +510,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Jobs 25-27: friendly challenge, friends, spectating
+    #region Friendly challenge, friends, spectating
     /// <summary>Makes "buddy" and the tester friends, or buddy's friend request to the tester, on the server.</summary>
     private static string Buddy(GSServerStandIn.PlayerRecord me, bool bFriends)
     {
@@ -653,7 +653,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 20: event campaign
+    #region Event campaign
     /// <summary>The stage's cutscene, then its match against the stage's boss (created at log-in) with its story
     /// lines; a win is reported and the stage's reward opens on the way back to the Event scene.</summary>
     [Fact]
@@ -691,7 +691,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 46: twitch bot
+    #region Twitch bot
     [Fact]
     public void TwitchBot_AfterLogIn_QueuesForMultiplayerByItselfAndAgainWhenNoHumanIsFound()
     {
@@ -719,7 +719,7 @@ public class ModesTests
     }
     #endregion
 
-    #region Job 18: campaign card upgrades
+    #region Campaign card upgrades
     /// <summary>Stage 1 upgrades Town Guard (21) to Exiled Guard (167): its first win is recorded with the upgrade,
     /// the map shows the upgrade panel, and the player's copies are the upgraded card.</summary>
     [Fact]

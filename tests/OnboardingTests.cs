@@ -54,7 +54,6 @@ public class OnboardingTests
         TestHost.RunUntil(() => InScene("MainMenu"), 30f, "the main menu after the match");
     }
 
-    /// <summary>Jobs 8 and 16.</summary>
     [Fact]
     public void NewPlayerPlaysTheTutorialAndTheOnboardingToTheMainMenu()
     {

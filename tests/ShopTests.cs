@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 33-39 and 43 of JOBS.md: the shop (chests, goods and runes for gold, gold for real money), timed offers,
+/// The shop (chests, goods and runes for gold, gold for real money), timed offers,
 /// watching an ad, opening chests, quests and journey, the profile and the auto tester; with the rules they rest on.
 /// </summary>
 public class ShopTests
@@ -30,7 +30,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 33: buy chests, goods and runes with gold
+    #region Buy chests, goods and runes with gold
     [Fact]
     public void Shop_BuyChestWithGold_TakesItsPriceAndGivesTheChest()
     {
@@ -106,7 +106,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 34: buy gold for real money
+    #region Buy gold for real money
     /// <summary>Opens the gold purchase menu the way the shop does: a chest the player cannot afford.</summary>
     private static GSServerStandIn.PlayerRecord ToGoldMenu()
     {
@@ -182,7 +182,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 37: open chests
+    #region Open chests
     /// <summary>The biggest chest (chest3, 8 cards) shows and adds every card.</summary>
     [Fact]
     public void OpenChest_ServerRollsTheCards_TheyAreRevealedAndAddedToTheCollection()
@@ -209,7 +209,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 38: quests, journey and achievements
+    #region Quests, journey and achievements
     /// <summary>A race level that the server reports makes the journey reward of that level collectable; it is
     /// collected once.</summary>
     [Fact]
@@ -248,7 +248,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 39: profile and player stats
+    #region Profile and player stats
     private static void SetRace(GSServerStandIn.PlayerRecord record, string race, long xp, long level)
     {
         record.Object("playerRaces")[race] = new System.Collections.Generic.Dictionary<string, object>
@@ -271,7 +271,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 36: watch an ad
+    #region Watch an ad
     /// <summary>No ad service runs: the rewarded video is never ready, nothing is shown and no reward is given;
     /// the result is only logged.</summary>
     [Fact]
@@ -291,7 +291,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 35: timed offers
+    #region Timed offers
     /// <summary>An offer from the server data is shown on entering the main menu with its time counting down,
     /// and only once.</summary>
     [Fact]
@@ -344,7 +344,7 @@ public class ShopTests
     }
     #endregion
 
-    #region Job 43: auto tester
+    #region Auto tester
     /// <summary>The auto tester plays by clicks: from the main menu it goes to the deck builder by itself, crafts a
     /// card there and makes a deck of its own, and matches are AI against AI while it runs.</summary>
     [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 using ZalteNia;
 
 /// <summary>
-/// Two programs on one player folder (jobs 21 and 26): alice in this process, bob in a second start process on
+/// Two programs on one player folder: alice in this process, bob in a second start process on
 /// the same CARDGAME_HOME, fed typed lines; the server stand-in's shared players.json carries what passes
 /// between them.
 /// </summary>
@@ -161,7 +161,7 @@ public class TwoProgramsTests
     }
     #endregion
 
-    /// <summary>Job 21: alice and bob search a ranked match; they meet in one match, each the other's opponent.</summary>
+    /// <summary>alice and bob search a ranked match; they meet in one match, each the other's opponent.</summary>
     [Fact]
     public void TwoSearchingPlayersMeetInOneMatch()
     {
@@ -172,7 +172,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 32: bob's program quits in the middle of his ranked match against alice: she reads that her
+    /// <summary>bob's program quits in the middle of his ranked match against alice: she reads that her
     /// opponent left, and once she closes it her results show her win.</summary>
     [Fact]
     public void TheOpponentsProgramQuitsAndSheReadsWhyThenWins()
@@ -194,7 +194,7 @@ public class TwoProgramsTests
         Assert.NotNull(TestHost.Find("EndGameResultsDisplay(Clone)/Content/Win"));
     }
 
-    /// <summary>Job 26: in a ranked match alice opens her opponent's profile from his name and sends him a friend
+    /// <summary>In a ranked match alice opens her opponent's profile from his name and sends him a friend
     /// request: bob's record holds it, and in his program alice's profile offers to accept it.</summary>
     [Fact]
     public void FromAMatchTheOpponentsProfileSendsHimAFriendRequest()
@@ -215,7 +215,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 21: while bob searches a ranked match, alice's main menu shows that players are searching (a click
+    /// <summary>While bob searches a ranked match, alice's main menu shows that players are searching (a click
     /// tells it); it goes when he cancels.</summary>
     [Fact]
     public void AnotherPlayersSearchShowsInTheMainMenuUntilItEnds()
@@ -231,7 +231,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 25: alice challenges bob; he declines once (she reads it), then accepts; both reach the
+    /// <summary>alice challenges bob; he declines once (she reads it), then accepts; both reach the
     /// FriendlyChallenge scene, choose a deck and get ready, and the Battle match starts on both; she forfeits it,
     /// and the challenge's score counts bob's win on both.</summary>
     [Fact]
@@ -275,7 +275,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 26: with both programs running, each friend list shows the other online; chat lines arrive
+    /// <summary>With both programs running, each friend list shows the other online; chat lines arrive
     /// both ways; once bob's program quits, alice's list shows him offline.</summary>
     [Fact]
     public void FriendsChatAndSeeEachOtherOnlineUntilOneQuits()
@@ -303,7 +303,7 @@ public class TwoProgramsTests
         Assert.Contains("bob - Offline", TestHost.Command("look"));
     }
 
-    /// <summary>Job 26: bob's removal, then his friend request, reach alice's open list without a search; her accept
+    /// <summary>bob's removal, then his friend request, reach alice's open list without a search; her accept
     /// reaches his ("You and alice are now friends."); when she logs out, her friends panel closes.</summary>
     [Fact]
     public void FriendsChangesReachTheOtherProgramAndTheListClosesAtLogOut()
@@ -331,7 +331,7 @@ public class TwoProgramsTests
         Assert.False(FriendListMenu.IsVisible);
     }
 
-    /// <summary>Job 27: alice plays a free game against the computer; bob watches it from his friend row (the Game
+    /// <summary>alice plays a free game against the computer; bob watches it from his friend row (the Game
     /// scene from her image) and sees the card she plays on her lane; he leaves (the forfeit button): he is back
     /// in the main menu and alice's game no longer counts him.</summary>
     [Fact]
@@ -353,7 +353,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 27: bob, watching alice's game against the computer, holds exactly her hand's cards, also
+    /// <summary>bob, watching alice's game against the computer, holds exactly her hand's cards, also
     /// once she has passed and the next round has dealt its cards.</summary>
     [Fact]
     public void AWatchingFriendHoldsTheWatchedHandAcrossARoundChange()
@@ -380,7 +380,7 @@ public class TwoProgramsTests
         }
     }
 
-    /// <summary>Job 46: the Twitch bot (a development build, its hotkey Z+A+1 on the login screen) logs in as
+    /// <summary>The Twitch bot (a development build, its hotkey Z+A+1 on the login screen) logs in as
     /// streamplayer and queues for a ranked match by itself; alice searches one too, and they meet.</summary>
     [Fact]
     public void TheTwitchBotQueuesAndMeetsAPlayerWhoSearches()
