@@ -187,28 +187,28 @@ public class LogInButton : Button3DBase, IRWUpdate
         }
         if (value == string.Empty)
         {
-            string text2 = RWUIMultilanguageManager.GetString(new string[]
+            string noUsernameText = RWUIMultilanguageManager.GetString(new string[]
             {
                 "Scenes",
                 "Login",
                 "ErrorText",
                 "NoUsername"
             });
-            text2 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text2, "Please enter your Username.", "188");
-            LoginErrorMessage.Show(text2, false);
+            noUsernameText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(noUsernameText, "Please enter your Username.", "188");
+            LoginErrorMessage.Show(noUsernameText, false);
             this._bCanBeClicked = true;
         }
         else if (text == string.Empty)
         {
-            string text3 = RWUIMultilanguageManager.GetString(new string[]
+            string noPasswordText = RWUIMultilanguageManager.GetString(new string[]
             {
                 "Scenes",
                 "Login",
                 "ErrorText",
                 "NoPassword"
             });
-            text3 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text3, "Please enter your Password.", "196");
-            LoginErrorMessage.Show(text3, false);
+            noPasswordText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(noPasswordText, "Please enter your Password.", "196");
+            LoginErrorMessage.Show(noPasswordText, false);
             this._bCanBeClicked = true;
         }
         else

@@ -63,8 +63,8 @@ public class LogoIntroToLogInSwitcher : MonoBehaviour
 		ZalteNia.GameManager.BDebuggingMode = false;
 		if (!GameSparks.Core.GS.Available)
 		{
-			float num = 0f;
-			float num2 = 0f;
+			float secondsWaited = 0f;
+			float secondsSinceDotsChanged = 0f;
 			// The dot count goes 3, 0, 1, 2 and repeats, changing once a second.
 			int numberOfDots = 2;
 			while (!GameSparks.Core.GS.Available)
@@ -72,11 +72,11 @@ public class LogoIntroToLogInSwitcher : MonoBehaviour
 				if (LogoIntroProgressBar.Instance != null)
 				{
 					float deltaTime = Time.deltaTime;
-					num += deltaTime;
-					num2 += deltaTime;
-					if (num2 > 1f)
+					secondsWaited += deltaTime;
+					secondsSinceDotsChanged += deltaTime;
+					if (secondsSinceDotsChanged > 1f)
 					{
-						num2 = 0f;
+						secondsSinceDotsChanged = 0f;
 						if (RWUtils.IsValid<LogoIntroProgressBar>(LogoIntroProgressBar.Instance, "63", LogType.Error))
 						{
 							numberOfDots++;
@@ -92,7 +92,7 @@ public class LogoIntroToLogInSwitcher : MonoBehaviour
 				}
 				// Time only accumulates while the progress bar exists. After 20 seconds of it, the
 				// timeout is shown and the routine stops for good.
-				if (num > 20f)
+				if (secondsWaited > 20f)
 				{
 					if (!RWUtils.GetIsActiveSafe(this._timeoutMessage))
 					{

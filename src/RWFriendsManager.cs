@@ -522,13 +522,13 @@ public static class RWFriendsManager {
                 string name = messageData_.GetString("senderDisplayName");
 
                 if (RWUtils.IsValid(FriendListMenu.Instance)) {
-                    string text1 = RWUIMultilanguageManager.GetString("Global", "Chat", "YouAnd");
-                    text1 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text1, "You and", "593");
+                    string youAndText = RWUIMultilanguageManager.GetString("Global", "Chat", "YouAnd");
+                    youAndText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(youAndText, "You and", "593");
 
-                    string text2 = RWUIMultilanguageManager.GetString("Global", "Chat", "AreNowFriends");
-                    text2 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text2, "are now friends.", "595");
+                    string areNowFriendsText = RWUIMultilanguageManager.GetString("Global", "Chat", "AreNowFriends");
+                    areNowFriendsText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(areNowFriendsText, "are now friends.", "595");
 
-                    FriendListMenu.ShowSimpleMessage(text1 + " " + name + " " + text2);
+                    FriendListMenu.ShowSimpleMessage(youAndText + " " + name + " " + areNowFriendsText);
                 }
 
                 if(RWDebug.IsDebug) {

@@ -202,15 +202,15 @@ namespace MainMenu
                     string text = "Finish Act1 in the Single-Player Campaign to access the Valentine's Event.";
 
                     // MultilangWithBackup_BEGIN
-                    string text2 = RWUIMultilanguageManager.GetString("Global", "Messages", "ValentinesRequiresFinishActMessage");
+                    string localizedText = RWUIMultilanguageManager.GetString("Global", "Messages", "ValentinesRequiresFinishActMessage");
 
-                    text2 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(
-                        _stringToCheck: text2,
+                    localizedText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(
+                        _stringToCheck: localizedText,
                         _stringIfNull: text,
                         _debugIdentifier: "121");
                     // MultilangWithBackup_END
 
-                    GenericTextMessage.Show(text2);
+                    GenericTextMessage.Show(localizedText);
 
                     return;
                 }
