@@ -568,7 +568,7 @@ public class MatchTests
         }
     }
 
-    /// <summary>Job 28: Mirror Image cast with a full hand while the opponent has more power sends the copy to
+    /// <summary>Mirror Image cast with a full hand while the opponent has more power sends the copy to
     /// the graveyard and ends the turn once, not twice.</summary>
     [Fact]
     public void MirrorImageWithAFullHandEndsTheTurnOnce()
@@ -599,7 +599,7 @@ public class MatchTests
         Assert.Equal(1, ends);
     }
 
-    /// <summary>Job 28: creating no cards (Natural Order on a full lane) leaves no creation in progress for later
+    /// <summary>Creating no cards (Natural Order on a full lane) leaves no creation in progress for later
     /// abilities to wait on.</summary>
     [Fact]
     public void CreatingNoCardsLeavesNoCreationInProgress()
@@ -613,7 +613,7 @@ public class MatchTests
         Assert.False(Ability.BSettingCardsDropZonesAfterCreationInProgress);
     }
 
-    /// <summary>Job 31: a history piece shown again after the enlarged card was hidden shows it, not a see-through
+    /// <summary>A history piece shown again after the enlarged card was hidden shows it, not a see-through
     /// panel.</summary>
     [Fact]
     public void HistoryPieceShowsAgainAfterAHide()
@@ -636,7 +636,7 @@ public class MatchTests
         Assert.Equal(1f, EnlargedCard.Instance.GetComponent<UIPanel>().alpha);
     }
 
-    /// <summary>Job 45: the campaign AI's deck of the balance simulation (the path Campaign:N) has the stage's hero,
+    /// <summary>The campaign AI's deck of the balance simulation (the path Campaign:N) has the stage's hero,
     /// the first id of the stage's list, as its hero, and the rest of the list as its cards.</summary>
     [Fact]
     public void CampaignStageSimulationGivesTheAITheStagesHero()
