@@ -301,7 +301,9 @@ public static class RWFriendsManager {
             if (friend.PlayerId == playerId) {
 
                 var newMessage = new RWFriendMessage(senderName, playerId, false, msg, DateTime.Now, RWFriendMessage.Type.ChatFromFriendToMe);
-                FriendListMenu.Instance.ShowFriendMessage(newMessage, exportToChatHistory_: false);
+                if (RWUtils.IsValid(FriendListMenu.Instance)) {
+                    FriendListMenu.Instance.ShowFriendMessage(newMessage, exportToChatHistory_: false);
+                }
 
                 friend.chatHistory.Add(newMessage);
 
@@ -520,13 +522,13 @@ public static class RWFriendsManager {
                 string name = messageData_.GetString("senderDisplayName");
 
                 if (RWUtils.IsValid(FriendListMenu.Instance)) {
-                    string text1 = RWUIMultilanguageManager.GetString("Global", "Chat", "YouAnd");
-                    text1 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text1, "You and", "593");
+                    string youAndText = RWUIMultilanguageManager.GetString("Global", "Chat", "YouAnd");
+                    youAndText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(youAndText, "You and", "593");
 
-                    string text2 = RWUIMultilanguageManager.GetString("Global", "Chat", "AreNowFriends");
-                    text2 = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(text2, "are now friends.", "595");
+                    string areNowFriendsText = RWUIMultilanguageManager.GetString("Global", "Chat", "AreNowFriends");
+                    areNowFriendsText = RWUtils.GetOtherStringIfNullOrEmptyForMultilanguage(areNowFriendsText, "are now friends.", "595");
 
-                    FriendListMenu.ShowSimpleMessage(text1 + " " + name + " " + text2);
+                    FriendListMenu.ShowSimpleMessage(youAndText + " " + name + " " + areNowFriendsText);
                 }
 
                 if(RWDebug.IsDebug) {

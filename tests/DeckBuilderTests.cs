@@ -75,7 +75,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 9: daily reward
+    #region Daily reward
     [Fact]
     public void DailyReward_Collect_GivesTheFirstDaysRewardAndClosesTheOffer()
     {
@@ -95,7 +95,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 10: decks
+    #region Decks
     [Fact]
     public void CreateDeck_ChooseRaceAndHeroFillAndDone_SavesAPlayableDeckOnTheServer()
     {
@@ -176,6 +176,25 @@ public class DeckBuilderTests
         Assert.DoesNotContain(UserProfile.CurrentData.Decks, x => x.ID == "starter_humans");
     }
 
+    /// <summary>A card in the deck's list, hovered after another one, shows its big card (hidden with panel alpha 0
+    /// when the mouse left the first).</summary>
+    [Fact]
+    public void CardInDeck_HoveredAfterAnother_ShowsItsEnlargedCard()
+    {
+        OpenDeckBuilder("viewer");
+        Assert.True(UICamera.Click(DeckBuilderDeck.Decks.First(x => x.DeckId == "starter_humans").gameObject));
+        TestHost.RunUntil(() => DeckBuilderManager.InCreateDeckMode && !RotatingPanelsRotator.GetIsRotating(), 10f, "the deck");
+        TestHost.Run(1f);
+        foreach (int i in new[] { 0, 1 })
+        {
+            Assert.True(UICamera.Hover(((MonoBehaviour)CardsInDeckSection.Instance.Cards[i]).gameObject), "card " + i + " in the deck takes no hover");
+            TestHost.Run(0.5f);
+        }
+
+        Assert.Same(CardsInDeckSection.Instance.Cards[1], ChosenCardEnlargedCard.CurrentCard);
+        Assert.Equal(1f, TestHost.Find("ChosenCardEnlargedCard").GetComponent<UIPanel>().alpha);
+    }
+
     [Fact]
     public void CreateDeck_WithNineDecks_DoesNotOpenTheRaceMenu()
     {
@@ -233,7 +252,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 11: search and filter
+    #region Search and filter
     [Fact]
     public void Search_TypedName_ShowsOnlyTheCardsWithThatName()
     {
@@ -252,7 +271,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 12: craft and salvage
+    #region Craft and salvage
     [Fact]
     public void Craft_ClickedCard_TakesTheRaritysRunesAndAddsACopy()
     {
@@ -319,7 +338,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 13: salvage all
+    #region Salvage all
     [Fact]
     public void SalvageAll_EstimatesTheSurplusThenTheServerGivesThoseRunes()
     {
@@ -356,7 +375,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 14: fusion
+    #region Fusion
     private static void PutInFusion(params int[] ids)
     {
         foreach (int id in ids)
@@ -438,7 +457,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 15: card backs
+    #region Card backs
     [Fact]
     public void CardBacks_CraftEquipAndSalvage_OwnsTheBackThenSellsIt()
     {
@@ -486,7 +505,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 16: crafting lesson
+    #region Crafting lesson
     [Fact]
     public void CraftingButton_FewerRunesThanTheLessonNeeds_SaysSoAndStaysOut()
     {
@@ -528,7 +547,7 @@ public class DeckBuilderTests
     }
     #endregion
 
-    #region Job 10: a deck's details
+    #region A deck's details
     /// <summary>Over an open deck's rarities counter, the deck's details show what its cards add up to.</summary>
     [Fact]
     public void DeckDetails_HoverTheOpenDecksCounter_ShowsItsUnitsSpellsPowerAndRunesCost()
