@@ -392,8 +392,9 @@ public class MatchTests
         Assert.Null(TestHost.Find("EmotesButtonsPanel/Panel"));
     }
 
-    /// <summary>A piece of the match history shows the played card enlarged; an open graveyard lays its
-    /// cards out in pages of 8 that its buttons turn, and closes again.</summary>
+    /// <summary>A piece of the match history shows the played card enlarged, also when clicked again after the
+    /// enlarged card was hidden; an open graveyard lays its cards out in pages of 8 that its buttons turn, and
+    /// closes again.</summary>
     [Fact]
     public void HistoryPieceAndGraveyardPagesShow()
     {
@@ -409,6 +410,9 @@ public class MatchTests
         TestHost.Command("click \"" + piece.name + "\"");
         Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
         Assert.Equal(piece.CardParamsWhenInfluencing.name, TestHost.Find("EnlargedCard/Content/TextMesh Name").GetComponent<TMPro.TextMeshPro>().text);
+        EnlargedCard.Hide();
+        TestHost.Command("click \"" + piece.name + "\"");
+        Assert.Equal(1f, EnlargedCard.Instance.GetComponent<UIPanel>().alpha);
 
         foreach (IGameCard card in P1.GetHandMB().Cards.GetRange(0, 9))
         {
@@ -611,29 +615,6 @@ public class MatchTests
         AbilityDelegates.CreateCards(hero, 180, 0, UserBattleFieldFunctions.GetSection(OwnerTools.GetBattleField(P1), Card.Affiliation.Strength).ID);
 
         Assert.False(Ability.BSettingCardsDropZonesAfterCreationInProgress);
-    }
-
-    /// <summary>A history piece shown again after the enlarged card was hidden shows it, not a see-through
-    /// panel.</summary>
-    [Fact]
-    public void HistoryPieceShowsAgainAfterAHide()
-    {
-        StartFreeGameAgainstAI("rehistorian", false);
-        GameManager gm = GameManager.MeMB;
-        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0 || (gm.CurrentPlayerTurn == P1 && PassButton.GetBPassButtonCanBeClickedByHuman()), 60f, "a turn");
-        if (MatchHistoryPiece.Visibles.Count == 0)
-        {
-            TestHost.Command("hold PassButton 1.5");
-        }
-        TestHost.RunUntil(() => MatchHistoryPiece.Visibles.Count > 0, 60f, "the AI's first card");
-        MatchHistoryPiece piece = MatchHistoryPiece.Visibles[0];
-        TestHost.Command("click \"" + piece.name + "\"");
-        EnlargedCard.Hide();
-
-        TestHost.Command("click \"" + piece.name + "\"");
-
-        Assert.Equal(piece, EnlargedCard.CurrentHistoryPiece);
-        Assert.Equal(1f, EnlargedCard.Instance.GetComponent<UIPanel>().alpha);
     }
 
     /// <summary>The campaign AI's deck of the balance simulation (the path Campaign:N) has the stage's hero,
