@@ -1525,10 +1525,11 @@ namespace Game
                         (GameCard) clicked_card_);
                     yield return CoroutinesYieldsCollection.GetForDuration(1.8f);
 
-                    // EndTurn is reached only in the visual branch.
                     GameActions.EndTurn();
                     yield break;
                 }
+
+                GameActions.EndTurn();
             }
 
 
