@@ -210,7 +210,7 @@ namespace DeckBuilder
                 return null;
             }
 
-            return Instance.Cards.GetMBList().ToCardsInDeck();
+            return Instance.Cards.FindAll(x => x.ID == id_).GetMBList().ToCardsInDeck();
         }
 
         #endregion
