@@ -22,12 +22,12 @@ namespace Game
         }
 
         /// <summary>
-        /// A card with ID 4 starts with its ability already marked as used.
+        /// A card with ID 4 or 215 starts with its ability already marked as used.
         /// </summary>
         public void Initiate(IGameCard card_)
         {
             HeroCard = card_;
-            if (card_.ID == 4) { BUsedAbility = true; }
+            if (card_.ID == 4 || card_.ID == 215) { BUsedAbility = true; }
             _bInitiated = true;
         }
 
