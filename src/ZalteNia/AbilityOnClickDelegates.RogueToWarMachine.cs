@@ -486,8 +486,8 @@ namespace ZalteNia
 
 		public static IEnumerator LightningBolt_BattleFormaition(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
-			// Option 1 strikes the clicked card directly. Any other option removes the options and
-			// restarts target selection with card_.
+			// Option 1 strikes the clicked card directly and ends the turn. Any other option removes
+			// the options and restarts target selection with card_.
 			int option_ = clicked_card_.BattleFormationOptionNumber;
 
 			switch (option_)
@@ -502,6 +502,7 @@ namespace ZalteNia
 
 					GameActions.SetImmuned(card_, clicked_card_, false, false, true);
 					GameActions.AddPowerPointsToCard(card_, clicked_card_, -6);
+					GameActions.EndTurn();
 					break;
 
 				default:
