@@ -46,8 +46,11 @@ public class BackToMainMenuButton : Button3DBase, IRWAutoTester
         if (_bAlreadyClicked)
             return;
 
-        // The flag and the loading circle are set before the drag and state checks below, so those
-        // early returns still use up the single click.
+        // If dragging a card, ignore click.
+        if (CardDragDropBase.CurrentlyDragged != null) return;
+
+        if (CurrentState == State.Disabled) return;
+
         _bAlreadyClicked = true;
 
         LoadingCircle.Show();
@@ -58,11 +61,6 @@ public class BackToMainMenuButton : Button3DBase, IRWAutoTester
             // loop still ends on its next pass because _bAlreadyClicked is now set.
             coroutineBounceUntilClickCache_.Stop(this);
         }
-
-        // If dragging a card, ignore click.
-        if (CardDragDropBase.CurrentlyDragged != null) return;
-
-        if (CurrentState == State.Disabled) return;
 
         // Disabling before dispatch stops a second scene handler from running.
         SetState(State.Disabled);

@@ -566,4 +566,30 @@ public class DeckBuilderTests
         Assert.Equal(cards.Sum(x => x.crafting_buy_price).ToString(), text("runesCost"));
     }
     #endregion
+
+    #region Back to the main menu
+    /// <summary>A card dragged by the pointer (the deck builder has none of its own).</summary>
+    private class DraggedCard : CardDragDropBase
+    {
+    }
+
+    /// <summary>The back button clicked while a card is dragged ignores the click; once the drag ends, a click
+    /// goes back to the main menu.</summary>
+    [Fact]
+    public void BackButton_ClickedWhileACardIsDragged_IgnoresThatClickOnly()
+    {
+        OpenDeckBuilder("leaver");
+        GameObject card = new GameObject("DraggedCard", typeof(DraggedCard));
+        Assert.True(UICamera.DragStart(card));
+        TestHost.Click("BackToMainMenuButton");
+        TestHost.Run(1f);
+        Assert.Equal("DeckBuilder", TestHost.ActiveScene());
+        Assert.False(LoadingCircle.IsVisible);
+
+        UICamera.DragEnd();
+        TestHost.Click("BackToMainMenuButton");
+        TestHost.RunUntil(() => TestHost.ActiveScene() == "MainMenu", 20f, "the main menu");
+        Assert.False(LoadingCircle.IsVisible);
+    }
+    #endregion
 }
