@@ -263,8 +263,7 @@ namespace ZalteNia
 		}
 
 		/// <summary>
-		/// Like Simulati, but played as Create. If no section is found, no branch here ends the
-		/// turn.
+		/// Like Simulati, but played as Create.
 		/// </summary>
 		public static IEnumerator Illusion(IGameCard card_, IGameCard clicked_card_, Action onFinish = null)
 		{
@@ -326,6 +325,10 @@ namespace ZalteNia
 					
 					GameActions.EndTurn();
 				}
+			}
+			else
+			{
+				GameActions.EndTurn();
 			}
 		}
 
