@@ -257,8 +257,8 @@ namespace ZalteNia
                 {
                     GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.BackToTheRootsEffect, cardToSacrifice_);
                     yield return CoroutinesYieldsCollection.GetForDuration(2.03f);
-                    GameActions.AddPowerPointsToCard(this_, this_, cardToSacrifice_.PowerPoints, true);
                 }
+                GameActions.AddPowerPointsToCard(this_, this_, cardToSacrifice_.PowerPoints, true);
 
             }
             GameActions.EndTurn();
@@ -879,12 +879,12 @@ namespace ZalteNia
 
                 if (dRandomCard_ != null)
                 {
+                    dRandomCard_.PowerPoints = 3;
+                    GameActions.AddPowerPointsToCard(dRandomCard_, this_, dRandomCard_.PowerPoints, false);
 
                     if (BNorm)
                     {
                         GameActions.ActivateVisualEffect(VisualEffectsManager.VisualEffectType.SkinChanger, dRandomCard_);
-                        dRandomCard_.PowerPoints = 3;
-                        GameActions.AddPowerPointsToCard(dRandomCard_, this_, dRandomCard_.PowerPoints, false);
 
                         yield return CoroutinesYieldsCollection.GetForDuration(3f);
                     }
