@@ -113,8 +113,9 @@ namespace GameSparks.Core
         /// <summary>
         /// Two searching players meet: the match {matchId, matchType, player1 (the one who searched first),
         /// player2} is kept in both records and shared (players, the reason each left, spectators: the
-        /// {playerId, friendId} watching friendId's side, the turn), and each gets a MatchFoundMessage (matchId,
-        /// participants) and a ChallengeStartedMessage with the match as the challenge's scriptData.
+        /// {playerId, friendId} watching friendId's side, the turn, the moves each sent), and each gets a
+        /// MatchFoundMessage (matchId, participants) and a ChallengeStartedMessage with the match as the challenge's
+        /// scriptData.
         /// </summary>
         void StartPlayersMatch(string type_, PlayerRecord first_, PlayerRecord second_)
         {
@@ -122,7 +123,8 @@ namespace GameSparks.Core
             Dictionary<string, object> match_ = Obj("matchId", matchId_, "matchType", type_, "player1", MatchPlayer(first_),
                 "player2", MatchPlayer(second_), "started", NowMillis());
             _matches[matchId_] = Obj("matchId", matchId_, "matchType", type_, "players", new List<object> { first_.Id, second_.Id },
-                "left", new Dictionary<string, object>(), "done", new List<object>(), "spectators", new List<object>());
+                "left", new Dictionary<string, object>(), "done", new List<object>(), "spectators", new List<object>(),
+                "moves", Obj(first_.Id, SentMoves(matchId_), second_.Id, SentMoves(matchId_)));
             List<object> participants_ = new List<object>();
             foreach (PlayerRecord q in new[] { first_, second_ }) participants_.Add(Obj("id", q.Id, "displayName", q.DisplayName, "online", true));
             foreach (PlayerRecord q in new[] { first_, second_ })
@@ -142,6 +144,12 @@ namespace GameSparks.Core
         {
             object match_;
             return matchId_ != null && _matches.TryGetValue(matchId_, out match_) ? new GSData((Dictionary<string, object>)match_) : null;
+        }
+
+        /// <summary>A player's moves in a shared match, as checkMatchStatus gives them to the opponent (opponentlastMatchData).</summary>
+        static Dictionary<string, object> SentMoves(string matchId_)
+        {
+            return Obj("matchId", matchId_, "moves", new List<object>(), "messagesIds", new List<object>());
         }
 
         /// <summary>The other player of a shared match.</summary>
@@ -225,25 +233,30 @@ namespace GameSparks.Core
         }
 
         /// <summary>The time left of the turn that startTurn announced (in a shared match: "TIME_UP" once it is
-        /// over, and "OPPONENT_LEFT_REASON_..." once the opponent left or went offline); -1 when no turn timer runs.</summary>
+        /// over, and "OPPONENT_LEFT_REASON_..." once the opponent left or went offline); -1 when no turn timer runs.
+        /// In a shared match it also gives the opponent's moves (opponentlastMatchData), so that the player takes
+        /// one whose message came before the player's program knew the match.</summary>
         GSData Ev_CheckMatchStatus(GSData r, PlayerRecord p)
         {
             GSData match_ = SharedMatch(r.GetString("matchId"));
             string left_ = match_ == null ? null : OpponentLeftReason(match_, p.Id);
             if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
+            object moves_ = match_ == null ? null : match_.GetGSData("moves").BaseData[OpponentIn(match_, p.Id)];
             GSData turn_ = match_ != null ? match_.GetGSData("currentTurn") : p.Data.GetGSData("currentTurn");
             if (turn_ == null || turn_.GetString("matchId") != r.GetString("matchId") || (turn_.GetLong("turnTime") ?? 0) <= 0)
-                return ScriptResponse(r, Obj("turnTimeLeft", -1, "round", r.GetLong("round") ?? 0, "turn", r.GetLong("turn") ?? 0));
+                return ScriptResponse(r, Obj("turnTimeLeft", -1, "round", r.GetLong("round") ?? 0, "turn", r.GetLong("turn") ?? 0, "opponentlastMatchData", moves_));
             double timeLeft_ = (turn_.GetLong("turnTime") ?? 0) - (NowMillis() - (turn_.GetLong("started") ?? 0)) / 1000.0;
             return ScriptResponse(r, Obj("turnTimeLeft", Math.Max(0, timeLeft_), "round", turn_.GetLong("round") ?? 0,
-                "turn", turn_.GetLong("turn") ?? 0, "playerTurn", turn_.GetString("playerTurn"), "message", match_ != null && timeLeft_ <= 0 ? "TIME_UP" : string.Empty));
+                "turn", turn_.GetLong("turn") ?? 0, "playerTurn", turn_.GetString("playerTurn"), "message", match_ != null && timeLeft_ <= 0 ? "TIME_UP" : string.Empty,
+                "opponentlastMatchData", moves_));
         }
 
         /// <summary>
         /// A move goes to the spectators ("Spectate" script message {d, matchId, sender as seen by the friend they
         /// watch, lastMove: the durable move's id}); a single-player game needs no other relay. In a shared match
         /// the move also goes back to its player (sender "Me") and to the opponent ("Opponent") as a
-        /// "dataTransmission" script message; once the opponent left, the answer says so.
+        /// "dataTransmission" script message, and the durable move is kept for checkMatchStatus; once the
+        /// opponent left, the answer says so.
         /// </summary>
         GSData Ev_DataTransmission(GSData r, PlayerRecord p)
         {
@@ -261,6 +274,8 @@ namespace GameSparks.Core
                 if (left_ != null) return ScriptResponse(r, Obj("message", "OPPONENT_LEFT_REASON_" + left_));
                 PushScriptMessage("dataTransmission", move_(true), p.Id);
                 PushScriptMessage("dataTransmission", move_(false), OpponentIn(match_, p.Id));
+                IDictionary<string, object> sent_ = match_.GetGSData("moves").GetGSData(p.Id).BaseData;
+                if (moveId_ >= 0) { ((List<object>)sent_["moves"]).Add(r.GetString("messageData")); ((List<object>)sent_["messagesIds"]).Add(moveId_); }
             }
             foreach (Dictionary<string, object> spectator_ in Spectators(p))
                 PushScriptMessage("Spectate", move_((string)spectator_["friendId"] == p.Id), (string)spectator_["playerId"]);
